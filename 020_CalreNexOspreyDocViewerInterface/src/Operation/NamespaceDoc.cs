@@ -1,0 +1,6 @@
+namespace CalreNex.Osprey.DocViewerInterface.Contracts.Operation
+{
+    internal class NamespaceDoc
+    {
+    }
+}
