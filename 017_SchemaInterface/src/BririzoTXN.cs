@@ -907,15 +907,15 @@ namespace SchemaInterface
                         // A field with a choice list is reported as "enumeration" and any other
                         // field as "string".
                         return new Node((Schema)this, xpath,
-                            xn.Attributes["name"].Value, false, (string)null, enums != null ? "enumeration" : "string", enums);
+                            xn.Attributes["name"].Value, false, (string)null, enums != null ? "enumeration" : "string", enums, null, null);
                     }
                 case NodeType.Container:
                     {//container/element
-                        return new Node((Schema)this, xpath, xn.Attributes["name"].Value, false, true);
+                        return new Node((Schema)this, xpath, xn.Attributes["name"].Value, false, true, null);
                     }
                 case NodeType.Collection:
                     {//collection
-                        return new Node((Schema)this, xpath, xn.Attributes["name"].Value, false, false);
+                        return new Node((Schema)this, xpath, xn.Attributes["name"].Value, false, false, null);
                     }
                 default:
                     return null;
@@ -1019,7 +1019,7 @@ namespace SchemaInterface
                 mXpaths.Add(_xpath);
                 // Each alias has a placeholder Node with no schema, whose path and name are both
                 // the alias text.
-                mNode = new Node((Schema)null, mName, mName, true, true);
+                mNode = new Node((Schema)null, mName, mName, true, true, null);
             }
 
             private string mName;
