@@ -24,7 +24,7 @@ namespace ConsoleAES
         }
 
         // Puts the nk key words at the head of the schedule w (big-endian words, as in FIPS-197);
-        // the rounds keys are derived by System.Security.Cryptography from them.
+        // the round keys are derived by System.Security.Cryptography from them.
         public void KeyExpansion(byte[] key, ref int[] w, int nk)
         {
             this.nk = nk;
