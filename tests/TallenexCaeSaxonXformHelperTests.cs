@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Saxon.Api;
+using Tallenex.Cae.SaxonXformHelper;
+using Xunit;
+
+namespace Tests
+{
+    public class TallenexCaeSaxonXformHelperTests
+    {
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "019");
+        static readonly string Items = Path.Combine(Data, "items.xml");
+
+        const string ListXsl = @"<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform' xmlns:i='urn:items'>
+  <xsl:param name='title'/>
+  <xsl:param name='skipped' select=""'default'""/>
+  <xsl:template match='/'>
+    <xsl:message>items <xsl:value-of select='count(//i:item)'/></xsl:message>
+    <html><body><h1><xsl:value-of select='$title'/>/<xsl:value-of select='$skipped'/></h1>
+      <xsl:for-each select='//i:item'><p><xsl:value-of select='.'/></p></xsl:for-each></body></html>
+  </xsl:template>
+</xsl:stylesheet>";
+
+        static SaxonDoc Load(string from)
+        {
+            switch (from)
+            {
+                case "file": return new SaxonDoc(new FileInfo(Items));
+                case "string": return new SaxonDoc(File.ReadAllText(Items));
+                case "bytes": return new SaxonDoc(File.ReadAllBytes(Items));
+                case "stream": return new SaxonDoc(File.OpenRead(Items));
+                default:
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(Items);
+                    return new SaxonDoc(doc);
+            }
+        }
+
+        [Theory]
+        [InlineData("file")]
+        [InlineData("string")]
+        [InlineData("bytes")]
+        [InlineData("stream")]
+        [InlineData("dom")]
+        public void TransformToStringRunsTextStylesheetWithParamsAndMessages(string from)
+        {
+            SaxonDoc doc = Load(from);
+            doc.InputParams["title"] = "Items";
+            doc.InputParams["skipped"] = 7;
+            CaeMessageListener listener = new CaeMessageListener();
+
+            string html = doc.TransformToString(ListXsl, null, listener);
+
+            Assert.Equal("list", doc.rootNodeName);
+            Assert.Contains("<h1>Items/default</h1>", html);
+            Assert.Contains("<p>b</p>", html);
+            Assert.Equal("items 2", listener.Messages.Values.Single());
+            Assert.StartsWith("Message 0:  Uri(file:", listener.Messages.Keys.Single());
+        }
+
+        [Fact]
+        public void ExecuteTransformWritesToTheGivenDestination()
+        {
+            SaxonDoc doc = Load("string");
+            XdmDestination destination = new XdmDestination();
+
+            XmlDestination result = doc.ExecuteTransform(ListXsl, destination, null, null);
+
+            Assert.Same(destination, result);
+            Assert.Equal(2, new SaxonDoc(destination).xmlDocument.SelectNodes("//p").Count);
+            Assert.IsType<DomDestination>(doc.ExecuteTransform(ListXsl, null, null, null));
+        }
+
+        [Fact]
+        public void FailingRunThrowsWithTheMessagesSoFar()
+        {
+            const string xsl = @"<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>
+  <xsl:template match='/'><xsl:message>before</xsl:message><xsl:message terminate='yes'>stop</xsl:message></xsl:template>
+</xsl:stylesheet>";
+            SaxonWrapperException ex = Assert.Throws<SaxonWrapperException>(() => Load("string").TransformToString(xsl, null, null));
+
+            Assert.StartsWith("Transformation failed:", ex.Message);
+            Assert.Equal(new[] { "before", "stop" }, ex.XslMessages.Values);
+        }
+
+        [Fact]
+        public void CompileErrorThrowsStaticErrorWithLine()
+        {
+            const string xsl = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>\n<xsl:template match='/'>\n<xsl:value-of/>\n</xsl:template></xsl:stylesheet>";
+
+            StaticError error = Assert.Throws<StaticError>(() => Load("string").TransformToString(xsl, null, null));
+
+            Assert.Equal(3, error.LineNumber);
+        }
+
+        static string RunWrapper(Dictionary<string, string> substitutes)
+        {
+            XmlDocument source = new XmlDocument();
+            source.Load(Items);
+            SaxonWrapper wrapper = new SaxonWrapper();
+            wrapper.BaseUri = new Uri(Data);
+            wrapper.Stylesheet = "main.xsl";
+            wrapper.SubstituteResources = substitutes;
+            StringWriter writer = new StringWriter();
+            Serializer serializer = new Serializer();
+            serializer.SetOutputWriter(writer);
+            XmlDestination destination = serializer;
+            wrapper.ExecuteTransform(source, ref destination);
+            return writer.ToString();
+        }
+
+        [Fact]
+        public void WrapperRunsStylesheetFileAndSubstitutesImports()
+        {
+            Assert.Equal("<out><common>a</common><common>b</common></out>", RunWrapper(null));
+            Assert.Equal("<out><substitute>a</substitute><substitute>b</substitute></out>",
+                RunWrapper(new Dictionary<string, string> { { "common.xsl", "substitute.xsl" } }));
+        }
+
+        [Fact]
+        public void WrapperReportsMissingStylesheet()
+        {
+            SaxonWrapper wrapper = new SaxonWrapper();
+            wrapper.BaseUri = new Uri(Data);
+            wrapper.Stylesheet = "missing.xsl";
+            XmlDestination destination = null;
+
+            SaxonWrapperException ex = Assert.Throws<SaxonWrapperException>(() => wrapper.ExecuteTransform(new XmlDocument(), ref destination));
+
+            Assert.StartsWith("Stylesheet compilation failed:", ex.Message);
+        }
+
+        [Fact]
+        public void XPathEvaluatesOverTheDocument()
+        {
+            SaxonDoc doc = Load("file");
+
+            Assert.Equal("2", doc.evaluateXPath("count(//i:item)", "i", "urn:items").ToString());
+            Assert.Equal("<item xmlns=\"urn:items\">b</item>", doc.selectSingleChild("//i:item[2]", "i", "urn:items").OuterXml);
+            Assert.Null(doc.selectSingleChild("//i:none", "i", "urn:items"));
+        }
+
+        [Fact]
+        public void SaveAndSerializeWriteTheDocument()
+        {
+            SaxonDoc doc = Load("stream");
+            string saved = Path.Combine(Path.GetTempPath(), "saxondoc-saved.xml");
+            string serialized = Path.Combine(Path.GetTempPath(), "saxondoc-serialized.xml");
+
+            Assert.True(doc.save(saved, true));
+            doc.ExecuteTransform(ListXsl, doc.getSerializer(serialized, true, ""), null, null);
+
+            Assert.Equal(doc.xmlDocument.OuterXml, new SaxonDoc(new FileInfo(saved)).xmlDocument.OuterXml);
+            Assert.Equal("list", new SaxonDoc(doc.getBytes()).rootNodeName);
+            Assert.Equal("list", doc.xDocument.Root.Name.LocalName);
+            Assert.Contains("<p>a</p>", File.ReadAllText(serialized));
+        }
+    }
+}
