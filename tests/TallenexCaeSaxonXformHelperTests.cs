@@ -15,11 +15,12 @@ namespace Tests
         static readonly string Items = Path.Combine(Data, "items.xml");
 
         const string ListXsl = @"<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform' xmlns:i='urn:items'>
+  <xsl:output method='xml'/>
   <xsl:param name='title'/>
   <xsl:param name='skipped' select=""'default'""/>
   <xsl:template match='/'>
     <xsl:message>items <xsl:value-of select='count(//i:item)'/></xsl:message>
-    <html><body><h1><xsl:value-of select='$title'/>/<xsl:value-of select='$skipped'/></h1>
+    <html><body><h1><xsl:value-of select='$title'/>/<xsl:value-of select='$skipped'/></h1><br/>
       <xsl:for-each select='//i:item'><p><xsl:value-of select='.'/></p></xsl:for-each></body></html>
   </xsl:template>
 </xsl:stylesheet>";
@@ -57,6 +58,7 @@ namespace Tests
             Assert.Equal("list", doc.rootNodeName);
             Assert.Contains("<h1>Items/default</h1>", html);
             Assert.Contains("<p>b</p>", html);
+            Assert.Contains("<br>", html);
             Assert.Equal("items 2", listener.Messages.Values.Single());
             Assert.StartsWith("Message 0:  Uri(file:", listener.Messages.Keys.Single());
         }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
+using System.Xml.Xsl;
 
 namespace Saxon.Api
 {
@@ -24,9 +25,8 @@ namespace Saxon.Api
 
     /// <summary>
     /// Writes the result as text to a writer, a stream or a file. Of the output properties it
-    /// applies indent and encoding over the stylesheet's xsl:output; the output method comes from
-    /// xsl:output (XmlWriterSettings cannot be given another), and XSLT 1.0 has no character maps
-    /// nor a serializer-level cdata-section-elements, so those properties are kept only.
+    /// applies method, indent and encoding over the stylesheet's xsl:output; XSLT 1.0 has no
+    /// character maps nor a serializer-level cdata-section-elements, so those are kept only.
     /// </summary>
     public class Serializer : XmlDestination
     {
@@ -71,6 +71,15 @@ namespace Saxon.Api
         {
             XmlWriterSettings settings = outputSettings.Clone();
             string value;
+            if (this.outputProperties.TryGetValue(METHOD.LocalName, out value)
+                && !settings.OutputMethod.ToString().Equals(value, StringComparison.OrdinalIgnoreCase))
+            {
+                XmlWriterSettings method = MethodSettings(value);
+                method.Encoding = settings.Encoding;
+                method.Indent = settings.Indent;
+                method.OmitXmlDeclaration = settings.OmitXmlDeclaration;
+                settings = method;
+            }
             if (this.outputProperties.TryGetValue(INDENT.LocalName, out value))
             {
                 settings.Indent = value == "yes";
@@ -90,6 +99,22 @@ namespace Saxon.Api
             // The file is the serializer's own, so closing the writer closes it.
             settings.CloseOutput = true;
             return XmlWriter.Create(new FileStream(this.outputFile, FileMode.Create), settings);
+        }
+
+        /// <summary>
+        /// Writer settings for an output method ("xml", "html", "text"): XmlWriterSettings takes its
+        /// method only from a compiled stylesheet's xsl:output.
+        /// </summary>
+        private static XmlWriterSettings MethodSettings(string method)
+        {
+            XslCompiledTransform transform = new XslCompiledTransform();
+            string stylesheet = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>"
+                + "<xsl:output method='" + method + "'/></xsl:stylesheet>";
+            using (XmlReader reader = XmlReader.Create(new StringReader(stylesheet)))
+            {
+                transform.Load(reader);
+            }
+            return transform.OutputSettings.Clone();
         }
     }
 

@@ -9,7 +9,7 @@ namespace Saxon.Api
 {
     public enum WhitespacePolicy
     {
-        PreserveAll = 1
+        PreserveAll
     }
 
     public enum XdmAxis
@@ -28,7 +28,7 @@ namespace Saxon.Api
     /// </summary>
     public class Processor
     {
-        public XmlResolver XmlResolver { get; set; }
+        public XmlResolver XmlResolver { internal get; set; }
 
         public DocumentBuilder NewDocumentBuilder()
         {
@@ -58,7 +58,7 @@ namespace Saxon.Api
             set { this.whitespacePolicy = value; }
         }
 
-        public Uri BaseUri { get; set; }
+        public Uri BaseUri { internal get; set; }
 
         public XdmNode Build(Stream input)
         {

@@ -60,7 +60,7 @@ namespace Saxon.Api
             this.expression = expression;
         }
 
-        public XdmItem ContextItem { get; set; }
+        public XdmItem ContextItem { internal get; set; }
 
         /// <summary>
         /// The result: a single item as itself, otherwise the sequence of nodes.

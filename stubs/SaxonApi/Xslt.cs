@@ -80,7 +80,7 @@ namespace Saxon.Api
             this.processor = processor;
         }
 
-        public Uri BaseUri { get; set; }
+        public Uri BaseUri { internal get; set; }
 
         /// <summary>
         /// Receives a StaticError for each compile error, when set.
@@ -173,21 +173,21 @@ namespace Saxon.Api
         /// <summary>
         /// Kept only: without xsl:result-document there are no secondary outputs to place.
         /// </summary>
-        public Uri BaseOutputUri { get; set; }
+        public Uri BaseOutputUri { internal get; set; }
 
         /// <summary>
         /// Kept only: XslCompiledTransform has no recoverable errors to choose a policy for.
         /// </summary>
-        public RecoveryPolicy RecoveryPolicy { get; set; }
+        public RecoveryPolicy RecoveryPolicy { internal get; set; }
 
         /// <summary>
         /// Kept only: XSLT 1.0 has no xsl:result-document, so the handler is never called.
         /// </summary>
-        public IResultDocumentHandler ResultDocumentHandler { get; set; }
+        public IResultDocumentHandler ResultDocumentHandler { internal get; set; }
 
-        public IMessageListener MessageListener { get; set; }
+        public IMessageListener MessageListener { internal get; set; }
 
-        public XdmNode InitialContextNode { get; set; }
+        public XdmNode InitialContextNode { internal get; set; }
 
         /// <summary>
         /// Resolves document() calls; null resolves nothing.
