@@ -309,9 +309,9 @@ namespace SchemaInterface
 
             xpath = removeBrackets(xpath);
 
-            // Every "/Txn" is stripped, so "/Txn/Borrowers/Borrower" gives the segments
-            // ["Borrowers", "Borrower"].
-            xpath = xpath.Replace("/Txn", "");
+            // The leading "/Txn" is stripped, so "/Txn/Borrowers/Borrower" gives the segments
+            // ["Borrowers", "Borrower"] and "/Txn/TxnDate" gives ["TxnDate"].
+            xpath = xpath.StartsWith("/Txn/") ? xpath.Substring("/Txn".Length) : xpath;
             xpathSegments = xpath.Trim('/').Split('/');
 
             node = null;
@@ -809,9 +809,9 @@ namespace SchemaInterface
 
             returnList.Sort();
 
-            // Lists are cached per type name only, so a list built from a data node is also what
-            // later schema-only calls for that type receive.
-            if (typeName != null)
+            // Lists are cached per type name, and only when built with enumerations, so a later
+            // call for that type that asks for enumerations still receives them.
+            if (typeName != null && loadEnumerations)
                 mContainerAttributes.Add(typeName, returnList);
 
             return returnList;

@@ -347,16 +347,16 @@ namespace SchemaInterface
 					if (reader.NodeType == XmlNodeType.Element) {
 						trackXpath(reader);
 						for (int errorIndex=0; errorIndex<mValidationErrorsUpdateIndices.Count; errorIndex++) {
-							// Errors raised while reading an element are stamped with the path
-							// known at that moment. Their paths are rewritten here once the next
-							// element start has been read, so each such error carries the path at
-							// that point rather than the path from before the failing node.
+							// Errors raised while reading an element start are stamped with the
+							// path from before that element. Their paths are rewritten here once
+							// the element has been tracked, so each such error carries the path of
+							// the failing element.
 							mValidationErrors[mValidationErrorsUpdateIndices[errorIndex]].updateXpath("/" + (mXPath.Count > 0 ? string.Join("/", mXPath.getFixedArray()) : ""));
 						}
-						// The pending list must be emptied after each rewrite, or older errors
-						// would be moved again to every later element's path.
-						mValidationErrorsUpdateIndices.Clear();
 					}
+					// The pending list is emptied after every node read: errors raised on text or
+					// an end tag already carry their element's path and must not move to the next.
+					mValidationErrorsUpdateIndices.Clear();
 				}
 				return mValidationErrors.getFixedArray();
 			}
@@ -389,7 +389,7 @@ namespace SchemaInterface
 			}
 			string pathToElementOrAttribute = "/" + (mXPath.Count > 0 ? string.Join("/", mXPath.getFixedArray()) : "");
 			mValidationErrors.Add(new XmlValidationMessage(sender, e, pathToElementOrAttribute, attributeName));
-			// Records the position of this error so the next element start can correct its path.
+			// Records the position of this error so an element start read with it can correct its path.
 			// Warnings and errors reported after the last element are never corrected and keep the
 			// path captured here.
 			mValidationErrorsUpdateIndices.Add(mValidationErrors.Count-1);
