@@ -90,9 +90,9 @@ namespace ExcelInterface
 			//Start a new workbook in Excel.
 			if (mExcelApp == null)
 			{
-				// Starts a new application instance from its COM class id.
-				Type type = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
-				mExcelApp = (MSExcel.Application)Activator.CreateInstance(type);
+				// Starts a new application instance (the interop's Application class; Mono cannot
+				// create COM classes from their class id).
+				mExcelApp = new MSExcel.Application();
 			}
 
 			//Make it visible or not.

@@ -128,8 +128,8 @@ namespace ConvertUsingWord
 
             Object oInputFile = inFile;
             Object oOutFile = outFile;
-            // Passed as the ConfirmConversions argument of Open, so Word should not show a
-            // conversion dialog in the background.
+            // Passed as the Visible argument of Open (the twelfth), so Word opens the document
+            // without showing its window.
             Object oIsConverter = false;
 
             try
