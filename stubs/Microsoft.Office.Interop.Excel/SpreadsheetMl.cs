@@ -201,6 +201,7 @@ namespace Microsoft.Office.Interop.Excel
 				workbook.names[(string)name.Attribute(XName.Get("Name", Ss))] = FromR1C1(sheet, reference.Groups[2].Value);
 			}
 			workbook.activeSheet = workbook.activeSheet ?? workbook.Worksheets.list.First();
+			workbook.Worksheets.created = workbook.Worksheets.Count;
 			return workbook;
 		}
 
