@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Collections;
 using System.Xml;
 using System.Security.Permissions;
-using EvnoRex.util;
 
 namespace SyteLio
 {

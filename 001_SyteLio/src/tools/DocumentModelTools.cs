@@ -1649,7 +1649,7 @@ namespace SyteLio.tools
 		public void setTemplateBody(CdsDocument document, bool keepHidden, CdaTools.Version version) {
                         // Only these two CDA versions are accepted. Any other version throws
                         // before the document is touched.
-                        if (version != CdaTools.Version.V2E && version != CdaTools.Version.V2B2) {
+                        if (version != CdaTools.Version.V2 && version != CdaTools.Version.V2B2) {
 					throw new System.Exception("Unsupported CDA Version");
 			}
 

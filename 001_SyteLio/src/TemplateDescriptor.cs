@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+namespace SyteLio
+{
+	/// <summary>
+	/// The descriptor of a document model in a listing of the document model repository.
+	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
+	/// </summary>
+	[Serializable]
+	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]
+	[ComVisible(true),ClassInterface(ClassInterfaceType.AutoDual),Guid("6B03E0A3-6915-5470-8A33-D3C70EAC95CA")]
+	[PermissionSet(SecurityAction.InheritanceDemand, Name = "FullTrust")]
+	public class TemplateDescriptor
+	{
+		[System.Xml.Serialization.XmlElement(IsNullable = true)]
+		public ObjectId objectId;
+
+		[System.Xml.Serialization.XmlElement(IsNullable = true)]
+		public string description;
+
+		[System.Xml.Serialization.XmlElement(IsNullable = true)]
+		public CodedValue worktype;
+
+		[System.Xml.Serialization.XmlElement(IsNullable = true)]
+		public CodedValue authorSpeciality;
+	}
+}
