@@ -794,7 +794,7 @@ namespace SyteLio {
             if (elt == null) {
                 return null;
             }
-            return null;
+            return elt.InnerText;
         }
         private void appendString(XmlElement elt, string s) {
             XmlText text = dom_.CreateTextNode(s);

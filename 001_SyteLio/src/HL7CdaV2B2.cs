@@ -863,11 +863,13 @@ namespace SyteLio
 			nsmgr_.AddNamespace("xsi", "http://www.w3.org/2001/XMLSchema-instance");
 			nsmgr_.AddNamespace("mm", MMextension.MMNS);
 			nav_ = dom_.CreateNavigator();
-			XmlElement rootElement;
-			rootElement = dom_.CreateElement("ClinicalDocument", HL7NS);
-			dom_.AppendChild(rootElement);
-			VersionMajor = 2;
-			VersionMinor = 2;
+			if (dom_.DocumentElement == null) {
+				XmlElement rootElement;
+				rootElement = dom_.CreateElement("ClinicalDocument", HL7NS);
+				dom_.AppendChild(rootElement);
+				VersionMajor = 2;
+				VersionMinor = 2;
+			}
 		}
 
 		private void setEntityName(XmlNode node, EntityName name) {

@@ -39,6 +39,10 @@ namespace SyteLio {
 		/// Constant for the Group type of a property.
 		/// </summary>
 		public static readonly string GROUPE_TYPE = "Group";
+		/// <summary>
+		/// The type of an ObjectId property, as MMextension writes it.
+		/// </summary>
+		public static readonly string OBJECTID_TYPE = "ObjectId";
 		#endregion
 		
 		#region Constructor methods		
@@ -147,9 +151,8 @@ namespace SyteLio {
 			}
 			Property toReturn = new Property();
 			toReturn.name = name;
-			// Only the time string is kept, not the Time object. A null Time gives a null value
-			// with the type still set to Time.
-			toReturn.value = (null == val ? null : val.time);
+			// A null Time gives a null value with the type still set to Time.
+			toReturn.value = val;
 			toReturn.type = TIME_TYPE;
 			return toReturn;
 		}
@@ -244,6 +247,8 @@ namespace SyteLio {
 				toReturn.value = bool.Parse(sv);
 			} else if (type == TIME_TYPE) {
 				toReturn.value = TimeTools.createTime(sv);
+			} else if (type == OBJECTID_TYPE) {
+				toReturn.value = ObjectIdTools.construct(sv);
 			} else {
 				throw new ArgumentException("Unkown type " + type);
 			}
@@ -287,6 +292,8 @@ namespace SyteLio {
 			} else if (type == TIME_TYPE) {
 				// The value must be a Time object or null for this cast to succeed.
 				sv = (null == o ? null : ((Time)o).time);
+			} else if (type == OBJECTID_TYPE) {
+				sv = ObjectIdTools.toString((ObjectId)o);
 			} else {
 				throw new ArgumentException("Unkown type " + type);
 			}

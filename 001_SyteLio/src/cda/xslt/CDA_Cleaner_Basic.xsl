@@ -1,0 +1,18 @@
+<?xml version="1.0" encoding="UTF-8"?>
+<!-- CdsEdit to CDA, basic cleaner (written for the build; the original stylesheet is not in the
+     repository): copies the document and drops the elements marked styleCode="hidden", unless the
+     parameter keepHiddenElements is "true", in which case they stay as normal text. The mm
+     extensions are kept. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+  <xsl:param name="keepHiddenElements" select="'false'"/>
+
+  <xsl:template match="@*|node()">
+    <xsl:copy><xsl:apply-templates select="@*|node()"/></xsl:copy>
+  </xsl:template>
+
+  <xsl:template match="*[@styleCode='hidden']">
+    <xsl:if test="$keepHiddenElements = 'true'">
+      <xsl:copy><xsl:apply-templates select="@*[name() != 'styleCode']|node()"/></xsl:copy>
+    </xsl:if>
+  </xsl:template>
+</xsl:stylesheet>
