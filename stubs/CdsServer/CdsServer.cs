@@ -123,7 +123,7 @@ namespace CdsServer
                 SoapFault fault = e as SoapFault ?? new SoapFault("soapenv:Server", e.Message);
                 status = "500";
                 body = Envelope(new XElement(Soap + "Fault",
-                    new XElement("faultcode", fault.Code), new XElement("faultstring", fault.Message)).ToString());
+                    new XElement("faultcode", fault.Code), new XElement("faultstring", fault.Message), new XElement("detail")).ToString());
             }
             byte[] bytes = Encoding.UTF8.GetBytes(body);
             context.Response.StatusCode = int.Parse(status);

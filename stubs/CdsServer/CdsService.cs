@@ -1,6 +1,6 @@
 // Stand-in for the CDS server (see CdsServer.cs): the base of each service. A service maps its
 // operation names to handlers that take the request element (<op xmlns="urn:cds">args</op>) and
-// give the result: null (xsi:nil), a string/number/bool, an XElement (its content becomes the
+// give the result: null (no return element), a string/number/bool, an XElement (its content becomes the
 // one <opReturn>), an IEnumerable<XElement> (one <opReturn> each), or Void for void operations.
 using System;
 using System.Collections.Generic;
@@ -49,7 +49,7 @@ namespace CdsServer
             }
             XName returnName = Cds + (operation + "Return");
             if (result == null) {
-                response.Add(new XElement(returnName, new XAttribute(Xsi + "nil", "true")));
+                // The clients' return elements are not nillable: no value is no element.
             } else if (result is XElement) {
                 response.Add(new XElement(returnName, ((XElement)result).Attributes(), ((XElement)result).Nodes()));
             } else if (result is IEnumerable<XElement>) {

@@ -1,0 +1,143 @@
+using System;
+using System.Threading;
+using System.Web.Services.Protocols;
+using SyteLio;
+using SyteLio.tools;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>001's SOAP clients against the CDS stand-in server (stubs/CdsServer).</summary>
+    public class SyteLioServiceTests : IDisposable
+    {
+        private readonly CdsServer.CdsServer server_ = new CdsServer.CdsServer(0).Start();
+
+        public void Dispose() { server_.Dispose(); }
+
+        private static CodedValue Code(string code) { return CodedValueTools.Construct(code, code + " name", "2.16.840.1.113883.6.1"); }
+
+        [Fact]
+        public void SystemInfoAnswersSyncAndAsync()
+        {
+            server_.Version = "7.1";
+            WSSystemInfoImplService client = new WSSystemInfoImplService(server_.ServiceUrl("SystemInfo"));
+            Assert.Equal("7.1", client.getSystemVersion());
+            Assert.Equal("anonymous", client.whoami());
+            Assert.Contains(client.listAllEndPoints(), e => e.URI == server_.ServiceUrl("CodingService"));
+            SoapException fault = Assert.Throws<SoapException>(() => client.throwBack("TestException", "thrown back"));
+            Assert.Contains("thrown back", fault.Message);
+
+            string version = null;
+            using (ManualResetEvent done = new ManualResetEvent(false)) {
+                client.getSystemVersionCompleted += (sender, e) => { version = e.Result; done.Set(); };
+                client.getSystemVersionAsync();
+                Assert.True(done.WaitOne(10000));
+            }
+            Assert.Equal("7.1", version);
+        }
+
+        [Fact]
+        public void CodingServiceRunsAChart()
+        {
+            WSCodingServiceImplService client = new WSCodingServiceImplService(server_.ServiceUrl("CodingService"));
+            Assert.True(client.createServiceAt("1.2.3"));
+            ObjectId service = client.getObjectId(ObjectIdTools.construct("1.2.3", null));
+            PatientInfo patient = new PatientInfo();
+            patient.patientName = new EntityName();
+            patient.birthTime = TimeTools.createTime("19700101");
+            ObjectId chart = client.openChart(service, "chart-7", "resource", patient);
+            Assert.Equal("19700101", client.getPatientInfo(chart).birthTime.time);
+            Assert.Equal(chart.extension, client.getWelreVanId("chart-7").extension);
+
+            CdsDocument first = new CdsDocument { content = "<a/>" }, second = new CdsDocument { content = "<b/>" };
+            ObjectId firstId = client.addDocument(chart, first);
+            client.addDocument(chart, second);
+            Assert.Equal(2, client.getDocumentIds(chart).Length);
+            Assert.Equal("<a/>", client.getDocuments(chart, new[] { firstId })[0].content);
+            client.retractDocument(chart, firstId);
+            Assert.Single(client.getAllDocuments(chart));
+
+            Assert.Throws<SoapException>(() => client.getChartResult(chart));
+            Assert.Equal(2, client.processChart(chart).state);
+            Assert.Equal("<b/>", client.getChartResult(chart).content);
+            client.closeChart(chart);
+            Assert.Single(client.listCharts(new TimeInterval(), new[] { 3 }, 0, 10, 0));
+            Assert.Null(client.listCharts(new TimeInterval(), new[] { 1 }, 0, 10, 0)); // no item: no array
+
+            ChartStatus status = null;
+            using (ManualResetEvent done = new ManualResetEvent(false)) {
+                client.getChartStatusCompleted += (sender, e) => { status = e.Result; done.Set(); };
+                client.getChartStatusAsync(chart);
+                Assert.True(done.WaitOne(10000));
+            }
+            Assert.Equal(3, status.state);
+        }
+
+        [Fact]
+        public void DocumentModelRepositoryKeepsModels()
+        {
+            WSDocumentModelRepositoryImplService client = new WSDocumentModelRepositoryImplService(server_.ServiceUrl("DocumentModelRepository"));
+            client.createServiceAt("1.2.3");
+            ObjectId service = client.getObjectId(ObjectIdTools.construct("1.2.3", null));
+            DocumentModelTools tools = DocumentModelTools.construct(Code("11488-4"), "consult");
+            tools.addAbbreviationRuleSingle("CBC", DocumentModelTools.ABBREVIATION_ACTION_EXPAND, new CodedValue[0]);
+            DocumentModel parent = tools.getDocumentModel();
+            ObjectId parentId = client.saveModel(service, parent);
+            DocumentModel child = DocumentModelTools.construct(Code("11488-4"), "consult, cardiology").getDocumentModel();
+            child.authorSpeciality = Code("cardiology");
+            ObjectId childId = client.persistModel(service, child, "dr who", "first cut");
+
+            Assert.Equal("consult", client.getModel(parentId).description);
+            Assert.Equal(childId.extension, client.selectModel(service, Code("11488-4"), Code("cardiology")).extension);
+            Assert.Equal("consult, cardiology", client.getMatchingCompleteModel(service, Code("11488-4"), Code("cardiology")).description);
+            Assert.Equal("consult", client.getMatchingCompleteModelParent(service, Code("11488-4"), Code("cardiology")).description);
+            Assert.Contains("dr who: first cut", client.getChangeLogHistory(service, Code("11488-4"), Code("cardiology")));
+            Assert.Contains("CBC", client.fetchAbbreviationMap(service));
+            Assert.Single(client.listWorktypes(service));
+            Assert.Equal(2, client.listContent(service).Length);
+
+            client.deleteModel(childId);
+            Assert.Null(client.getModel(childId));
+            Assert.Null(client.getMatchingModel(service, Code("11488-4"), Code("cardiology")));
+        }
+
+        [Fact]
+        public void ServiceCatalogFindsServicesAndPartitions()
+        {
+            new WSCodingServiceImplService(server_.ServiceUrl("CodingService")).createServiceAt("1.2.3.4");
+            WSDocumentModelRepositoryImplService models = new WSDocumentModelRepositoryImplService(server_.ServiceUrl("DocumentModelRepository"));
+            models.createServiceAt("1.2.3");
+            ObjectId modelService = models.getObjectId(ObjectIdTools.construct("1.2.3", null));
+            models.saveModel(modelService, DocumentModelTools.construct(Code("11488-4"), "consult").getDocumentModel());
+
+            WSServiceCatalogImplService catalog = new WSServiceCatalogImplService(server_.ServiceUrl("ServiceCatalog"));
+            Assert.Equal("2.25", catalog.getCompanyObjectId().root);
+            Assert.Equal("CodingService", catalog.getServiceFor("CodingService", ObjectIdTools.construct("1.2.3.4.5", null)).extension);
+            Assert.Null(catalog.getServiceFor("CodingService", ObjectIdTools.construct("1.2.3", null)));
+            Assert.Null(catalog.listServicesAt("CodingService", ObjectIdTools.construct("1.2.3", null)));
+            Assert.Equal(2, catalog.listMultipleServicesBelow(new[] { "CodingService", "DocumentModelRepository" }, ObjectIdTools.construct("1.2", null)).Length);
+            Assert.Equal("consult", catalog.getDataPartitionContentAt(ObjectIdTools.construct("1.2.3", null))[0].description);
+        }
+
+        [Fact]
+        public void EndPointManagerFollowsTheRedirectList()
+        {
+            string configured = server_.ServiceUrl("SystemInfo");
+            Assert.Equal(configured, EndPointManager.resolve(null, configured).DestinationEndPoint);
+
+            using (CdsServer.CdsServer other = new CdsServer.CdsServer(0).Start()) {
+                other.Version = "redirected";
+                server_.RedirectList = "# list\n1.2.3=http://unused.invalid\n*=" + other.BaseUrl + "\n";
+                EndPointManagerResult result = EndPointManager.resolve(null, configured);
+                Assert.Equal(other.ServiceUrl("SystemInfo"), result.DestinationEndPoint);
+                Assert.Equal("redirected", new WSSystemInfoImplService(configured).getSystemVersion());
+
+                // Through a proxy the real endpoint goes along in the cdsRedirect header.
+                server_.RedirectList = "proxy=" + other.BaseUrl + "\n";
+                result = EndPointManager.resolve(null, configured);
+                Assert.Equal(other.ServiceUrl("SystemInfo"), result.ProxyServer);
+                Assert.Equal(configured, result.DestinationEndPoint);
+            }
+        }
+    }
+}
