@@ -16,6 +16,17 @@ namespace Tests
 
         private static CodedValue Code(string code) { return CodedValueTools.Construct(code, code + " name", "2.16.840.1.113883.6.1"); }
 
+        /// <summary>Starts an XxxAsync call whose Completed handler hands over the result, and waits for it.</summary>
+        private static T Await<T>(Action<Action<T>> start)
+        {
+            T result = default(T);
+            using (ManualResetEvent done = new ManualResetEvent(false)) {
+                start(value => { result = value; done.Set(); });
+                Assert.True(done.WaitOne(10000));
+            }
+            return result;
+        }
+
         [Fact]
         public void SystemInfoAnswersSyncAndAsync()
         {
@@ -27,13 +38,7 @@ namespace Tests
             SoapException fault = Assert.Throws<SoapException>(() => client.throwBack("TestException", "thrown back"));
             Assert.Contains("thrown back", fault.Message);
 
-            string version = null;
-            using (ManualResetEvent done = new ManualResetEvent(false)) {
-                client.getSystemVersionCompleted += (sender, e) => { version = e.Result; done.Set(); };
-                client.getSystemVersionAsync();
-                Assert.True(done.WaitOne(10000));
-            }
-            Assert.Equal("7.1", version);
+            Assert.Equal("7.1", Await<string>(set => { client.getSystemVersionCompleted += (sender, e) => set(e.Result); client.getSystemVersionAsync(); }));
         }
 
         [Fact]
@@ -64,13 +69,7 @@ namespace Tests
             Assert.Single(client.listCharts(new TimeInterval(), new[] { 3 }, 0, 10, 0));
             Assert.Null(client.listCharts(new TimeInterval(), new[] { 1 }, 0, 10, 0)); // no item: no array
 
-            ChartStatus status = null;
-            using (ManualResetEvent done = new ManualResetEvent(false)) {
-                client.getChartStatusCompleted += (sender, e) => { status = e.Result; done.Set(); };
-                client.getChartStatusAsync(chart);
-                Assert.True(done.WaitOne(10000));
-            }
-            Assert.Equal(3, status.state);
+            Assert.Equal(3, Await<ChartStatus>(set => { client.getChartStatusCompleted += (sender, e) => set(e.Result); client.getChartStatusAsync(chart); }).state);
         }
 
         [Fact]
@@ -94,6 +93,7 @@ namespace Tests
             Assert.Contains("dr who: first cut", client.getChangeLogHistory(service, Code("11488-4"), Code("cardiology")));
             Assert.Contains("CBC", client.fetchAbbreviationMap(service));
             Assert.Single(client.listWorktypes(service));
+            Assert.Equal("cardiology", Await<CodedValue[]>(set => { client.listSpecialtiesCompleted += (sender, e) => set(e.Result); client.listSpecialtiesAsync(service); })[0].code);
             Assert.Equal(2, client.listContent(service).Length);
 
             client.deleteModel(childId);
@@ -112,6 +112,7 @@ namespace Tests
 
             WSServiceCatalogImplService catalog = new WSServiceCatalogImplService(server_.ServiceUrl("ServiceCatalog"));
             Assert.Equal("2.25", catalog.getCompanyObjectId().root);
+            Assert.Single(Await<ObjectId[]>(set => { catalog.listServicesBelowCompleted += (sender, e) => set(e.Result); catalog.listServicesBelowAsync("CodingService", ObjectIdTools.construct("1.2", null)); }));
             Assert.Equal("CodingService", catalog.getServiceFor("CodingService", ObjectIdTools.construct("1.2.3.4.5", null)).extension);
             Assert.Null(catalog.getServiceFor("CodingService", ObjectIdTools.construct("1.2.3", null)));
             Assert.Null(catalog.listServicesAt("CodingService", ObjectIdTools.construct("1.2.3", null)));
