@@ -11,7 +11,7 @@ public partial class ptrLexer : Lexer {
         // digits, a dot, then zero or more digits ("12.", "12.5"). Plain digits with no dot ("12")
         // never complete this rule, because the second form always requires the dot.
         int _type = DECIMAL;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         int alt2 = 2;
         // One character of lookahead picks the form. A dot start goes to the first form, and a
         // digit start (the range handed to mDIGIT below) goes to the second.
@@ -172,7 +172,7 @@ public partial class ptrLexer : Lexer {
         // Examples are ".5e3", "12e-4" and "1.5E+2". Unlike DECIMAL, the digit-first mantissa may
         // omit the dot entirely, so "1e5" is a DOUBLE.
         int _type = DOUBLE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         int alt14 = 2;
         // The same one-character choice as in mDECIMAL: a dot start or a digit start.
         int LA13_0 = input.LA(1);
@@ -426,7 +426,7 @@ public partial class ptrLexer : Lexer {
         // do not match. On success they set the token type; while backtracking, a mismatch sets
         // state.failed instead of throwing.
         int _type = RETURN_LOWER;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:96:5: ( 'return' )
         // ptrLexer.g:96:7: 'return'
         {
@@ -444,7 +444,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IF_LOWER"
     public void mIF_LOWER() {
         int _type = IF_LOWER;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:97:9: ( 'if' )
         // ptrLexer.g:97:11: 'if'
         {
@@ -462,7 +462,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ELSE_LOWER"
     public void mELSE_LOWER() {
         int _type = ELSE_LOWER;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:98:11: ( 'else' )
         // ptrLexer.g:98:13: 'else'
         {
@@ -480,7 +480,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "THEN_LOWER"
     public void mTHEN_LOWER() {
         int _type = THEN_LOWER;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:99:11: ( 'then' )
         // ptrLexer.g:99:13: 'then'
         {
@@ -497,7 +497,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "FOR"
     public void mFOR() {
         int _type = FOR;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:120:5: ( 'for' )
         // ptrLexer.g:120:7: 'for'
         {
@@ -513,7 +513,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IN"
     public void mIN() {
         int _type = IN;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:121:5: ( 'in' )
         // ptrLexer.g:121:7: 'in'
         {
@@ -532,7 +532,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "SOME"
     public void mSOME() {
         int _type = SOME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:122:7: ( 'some' )
         // ptrLexer.g:122:9: 'some'
         {
@@ -550,7 +550,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "EVERY"
     public void mEVERY() {
         int _type = EVERY;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:124:7: ( 'every' )
         // ptrLexer.g:124:9: 'every'
         {
@@ -567,7 +567,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "SATISFIES"
     public void mSATISFIES() {
         int _type = SATISFIES;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:125:11: ( 'satisfies' )
         // ptrLexer.g:125:13: 'satisfies'
         {
@@ -584,7 +584,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "INTERSECT"
     public void mINTERSECT() {
         int _type = INTERSECT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:137:9: ( 'intersect' )
         // ptrLexer.g:137:11: 'intersect'
         {
@@ -602,7 +602,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "TO"
     public void mTO() {
         int _type = TO;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:138:3: ( 'to' )
         // ptrLexer.g:138:5: 'to'
         {
@@ -619,7 +619,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IDIV"
     public void mIDIV() {
         int _type = IDIV;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:139:5: ( 'idiv' )
         // ptrLexer.g:139:7: 'idiv'
         {
@@ -636,7 +636,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DIV"
     public void mDIV() {
         int _type = DIV;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:141:4: ( 'div' )
         // ptrLexer.g:141:6: 'div'
         {
@@ -654,7 +654,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MOD"
     public void mMOD() {
         int _type = MOD;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:142:4: ( 'mod' )
         // ptrLexer.g:142:6: 'mod'
         {
@@ -672,7 +672,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "UNION"
     public void mUNION() {
         int _type = UNION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:143:5: ( 'union' )
         // ptrLexer.g:143:7: 'union'
         {
@@ -689,7 +689,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "INSTANCE"
     public void mINSTANCE() {
         int _type = INSTANCE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:144:9: ( 'instance' )
         // ptrLexer.g:144:11: 'instance'
         {
@@ -706,7 +706,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "OF"
     public void mOF() {
         int _type = OF;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:146:3: ( 'of' )
         // ptrLexer.g:146:5: 'of'
         {
@@ -723,7 +723,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "TREAT"
     public void mTREAT() {
         int _type = TREAT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:152:6: ( 'treat' )
         // ptrLexer.g:152:8: 'treat'
         {
@@ -741,7 +741,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "AS"
     public void mAS() {
         int _type = AS;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:154:3: ( 'as' )
         // ptrLexer.g:154:6: 'as'
         {
@@ -759,7 +759,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CASTABLE"
     public void mCASTABLE() {
         int _type = CASTABLE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:155:9: ( 'castable' )
         // ptrLexer.g:155:11: 'castable'
         {
@@ -777,7 +777,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CAST"
     public void mCAST() {
         int _type = CAST;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:156:5: ( 'cast' )
         // ptrLexer.g:156:7: 'cast'
         {
@@ -795,7 +795,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IS"
     public void mIS() {
         int _type = IS;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:157:3: ( 'is' )
         // ptrLexer.g:157:8: 'is'
         {
@@ -812,7 +812,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ITEM"
     public void mITEM() {
         int _type = ITEM;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:160:6: ( 'item' )
         // ptrLexer.g:160:8: 'item'
         {
@@ -829,7 +829,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "EMPTY_SEQUENCE"
     public void mEMPTY_SEQUENCE() {
         int _type = EMPTY_SEQUENCE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:163:15: ( 'empty-sequence' )
         // ptrLexer.g:163:17: 'empty-sequence'
         {
@@ -847,7 +847,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NODE"
     public void mNODE() {
         int _type = NODE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:167:5: ( 'node' )
         // ptrLexer.g:167:7: 'node'
         {
@@ -864,7 +864,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DOCUMENT_NODE"
     public void mDOCUMENT_NODE() {
         int _type = DOCUMENT_NODE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:168:15: ( 'document-node' )
         // ptrLexer.g:168:17: 'document-node'
         {
@@ -882,7 +882,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "TEXT"
     public void mTEXT() {
         int _type = TEXT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:169:6: ( 'text' )
         // ptrLexer.g:169:8: 'text'
         {
@@ -899,7 +899,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "COMMENT"
     public void mCOMMENT() {
         int _type = COMMENT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:170:8: ( 'comment' )
         // ptrLexer.g:170:10: 'comment'
         {
@@ -916,7 +916,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "PROCESSING_INSTRUCTION"
     public void mPROCESSING_INSTRUCTION() {
         int _type = PROCESSING_INSTRUCTION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:171:22: ( 'processing-instruction' )
         // ptrLexer.g:171:24: 'processing-instruction'
         {
@@ -934,7 +934,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "SCHEMA_ATTRIBUTE"
     public void mSCHEMA_ATTRIBUTE() {
         int _type = SCHEMA_ATTRIBUTE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:172:17: ( 'schema-attribute' )
         // ptrLexer.g:172:19: 'schema-attribute'
         {
@@ -952,7 +952,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ELEMENT"
     public void mELEMENT() {
         int _type = ELEMENT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:179:8: ( 'element' )
         // ptrLexer.g:179:10: 'element'
         {
@@ -969,7 +969,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "SCHEMA_ELEMENT"
     public void mSCHEMA_ELEMENT() {
         int _type = SCHEMA_ELEMENT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:180:15: ( 'schema-element' )
         // ptrLexer.g:180:17: 'schema-element'
         {
@@ -986,7 +986,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CHILD"
     public void mCHILD() {
         int _type = CHILD;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:184:6: ( 'child' )
         // ptrLexer.g:184:8: 'child'
         {
@@ -1003,7 +1003,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DESCENDANT"
     public void mDESCENDANT() {
         int _type = DESCENDANT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:187:11: ( 'descendant' )
         // ptrLexer.g:187:13: 'descendant'
         {
@@ -1021,7 +1021,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ATTRIBUTE"
     public void mATTRIBUTE() {
         int _type = ATTRIBUTE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:190:10: ( 'attribute' )
         // ptrLexer.g:190:12: 'attribute'
         {
@@ -1038,7 +1038,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "SELF"
     public void mSELF() {
         int _type = SELF;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:191:5: ( 'self' )
         // ptrLexer.g:191:10: 'self'
         {
@@ -1056,7 +1056,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DESCENDANT_OR_SELF"
     public void mDESCENDANT_OR_SELF() {
         int _type = DESCENDANT_OR_SELF;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:192:19: ( 'descendant-or-self' )
         // ptrLexer.g:192:21: 'descendant-or-self'
         {
@@ -1073,7 +1073,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "FOLLOWING_SIBLING"
     public void mFOLLOWING_SIBLING() {
         int _type = FOLLOWING_SIBLING;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:193:18: ( 'following-sibling' )
         // ptrLexer.g:193:20: 'following-sibling'
         {
@@ -1090,7 +1090,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "FOLLOWING"
     public void mFOLLOWING() {
         int _type = FOLLOWING;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:194:11: ( 'following' )
         // ptrLexer.g:194:13: 'following'
         {
@@ -1107,7 +1107,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NAMESPACE"
     public void mNAMESPACE() {
         int _type = NAMESPACE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:195:11: ( 'namespace' )
         // ptrLexer.g:195:13: 'namespace'
         {
@@ -1125,7 +1125,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "PARENT"
     public void mPARENT() {
         int _type = PARENT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:196:7: ( 'parent' )
         // ptrLexer.g:196:9: 'parent'
         {
@@ -1142,7 +1142,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ANCESTOR"
     public void mANCESTOR() {
         int _type = ANCESTOR;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:197:9: ( 'ancestor' )
         // ptrLexer.g:197:11: 'ancestor'
         {
@@ -1159,7 +1159,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "PRECEDING_SIBLING"
     public void mPRECEDING_SIBLING() {
         int _type = PRECEDING_SIBLING;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:198:18: ( 'preceding-sibling' )
         // ptrLexer.g:198:20: 'preceding-sibling'
         {
@@ -1176,7 +1176,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "PRECEDING"
     public void mPRECEDING() {
         int _type = PRECEDING;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:199:11: ( 'preceding' )
         // ptrLexer.g:199:13: 'preceding'
         {
@@ -1193,7 +1193,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ANCESTOR_OR_SELF"
     public void mANCESTOR_OR_SELF() {
         int _type = ANCESTOR_OR_SELF;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:200:19: ( 'ancestor-or-self' )
         // ptrLexer.g:200:21: 'ancestor-or-self'
         {
@@ -1210,7 +1210,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "EQ"
     public void mEQ() {
         int _type = EQ;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:203:4: ( 'eq' )
         // ptrLexer.g:203:6: 'eq'
         {
@@ -1228,7 +1228,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NE"
     public void mNE() {
         int _type = NE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:204:4: ( 'ne' )
         // ptrLexer.g:204:6: 'ne'
         {
@@ -1245,7 +1245,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LT"
     public void mLT() {
         int _type = LT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:205:4: ( 'lt' )
         // ptrLexer.g:205:6: 'lt'
         {
@@ -1262,7 +1262,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LE"
     public void mLE() {
         int _type = LE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:206:4: ( 'le' )
         // ptrLexer.g:206:6: 'le'
         {
@@ -1279,7 +1279,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "GT"
     public void mGT() {
         int _type = GT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:207:4: ( 'gt' )
         // ptrLexer.g:207:6: 'gt'
         {
@@ -1296,7 +1296,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "GE"
     public void mGE() {
         int _type = GE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:208:4: ( 'ge' )
         // ptrLexer.g:208:6: 'ge'
         {
@@ -1313,7 +1313,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "QNAME"
     public void mQNAME() {
         int _type = QNAME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:214:6: ( 'QName' )
         // ptrLexer.g:214:8: 'QName'
         {
@@ -1330,7 +1330,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ABS"
     public void mABS() {
         int _type = ABS;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:217:4: ( 'abs' )
         // ptrLexer.g:217:6: 'abs'
         {
@@ -1347,7 +1347,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ADJUST_DATE_TO_TIMEZONE"
     public void mADJUST_DATE_TO_TIMEZONE() {
         int _type = ADJUST_DATE_TO_TIMEZONE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:218:24: ( 'adjust-date-to-timezone' )
         // ptrLexer.g:218:26: 'adjust-date-to-timezone'
         {
@@ -1365,7 +1365,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ADJUST_DATETIME_TO_TIMEZONE"
     public void mADJUST_DATETIME_TO_TIMEZONE() {
         int _type = ADJUST_DATETIME_TO_TIMEZONE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:219:28: ( 'adjust-dateTime-to-timezone' )
         // ptrLexer.g:219:30: 'adjust-dateTime-to-timezone'
         {
@@ -1382,7 +1382,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ADJUST_TIME_TO_TIMEZONE"
     public void mADJUST_TIME_TO_TIMEZONE() {
         int _type = ADJUST_TIME_TO_TIMEZONE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:220:25: ( 'adjust-time-to-timezone' )
         // ptrLexer.g:220:27: 'adjust-time-to-timezone'
         {
@@ -1399,7 +1399,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "AVG"
     public void mAVG() {
         int _type = AVG;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:221:4: ( 'avg' )
         // ptrLexer.g:221:6: 'avg'
         {
@@ -1416,7 +1416,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "BASE_URI"
     public void mBASE_URI() {
         int _type = BASE_URI;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:222:9: ( 'base-uri' )
         // ptrLexer.g:222:11: 'base-uri'
         {
@@ -1433,7 +1433,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "BOOLEAN"
     public void mBOOLEAN() {
         int _type = BOOLEAN;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:223:8: ( 'boolean' )
         // ptrLexer.g:223:10: 'boolean'
         {
@@ -1450,7 +1450,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CEILING"
     public void mCEILING() {
         int _type = CEILING;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:224:8: ( 'ceiling' )
         // ptrLexer.g:224:10: 'ceiling'
         {
@@ -1467,7 +1467,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CODEPOINT_EQUAL"
     public void mCODEPOINT_EQUAL() {
         int _type = CODEPOINT_EQUAL;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:225:17: ( 'codepoint-equal' )
         // ptrLexer.g:225:19: 'codepoint-equal'
         {
@@ -1485,7 +1485,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CODEPOINTS_TO_STRING"
     public void mCODEPOINTS_TO_STRING() {
         int _type = CODEPOINTS_TO_STRING;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:226:21: ( 'codepoints-to-string' )
         // ptrLexer.g:226:23: 'codepoints-to-string'
         {
@@ -1502,7 +1502,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "COLLECTION"
     public void mCOLLECTION() {
         int _type = COLLECTION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:227:10: ( 'collection' )
         // ptrLexer.g:227:12: 'collection'
         {
@@ -1519,7 +1519,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "COMPARE"
     public void mCOMPARE() {
         int _type = COMPARE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:228:9: ( 'compare' )
         // ptrLexer.g:228:11: 'compare'
         {
@@ -1536,7 +1536,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CONCAT"
     public void mCONCAT() {
         int _type = CONCAT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:229:8: ( 'concat' )
         // ptrLexer.g:229:10: 'concat'
         {
@@ -1553,7 +1553,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CONTAINS"
     public void mCONTAINS() {
         int _type = CONTAINS;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:230:10: ( 'contains' )
         // ptrLexer.g:230:12: 'contains'
         {
@@ -1570,7 +1570,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "COUNT"
     public void mCOUNT() {
         int _type = COUNT;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:231:6: ( 'count' )
         // ptrLexer.g:231:8: 'count'
         {
@@ -1587,7 +1587,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CURRENT_DATE"
     public void mCURRENT_DATE() {
         int _type = CURRENT_DATE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:232:13: ( 'current-date' )
         // ptrLexer.g:232:15: 'current-date'
         {
@@ -1604,7 +1604,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CURRENT_DATETIME"
     public void mCURRENT_DATETIME() {
         int _type = CURRENT_DATETIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:233:17: ( 'current-dateTime' )
         // ptrLexer.g:233:19: 'current-dateTime'
         {
@@ -1621,7 +1621,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "CURRENT_TIME"
     public void mCURRENT_TIME() {
         int _type = CURRENT_TIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:234:14: ( 'current-time' )
         // ptrLexer.g:234:16: 'current-time'
         {
@@ -1638,7 +1638,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DATA"
     public void mDATA() {
         int _type = DATA;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:235:6: ( 'data' )
         // ptrLexer.g:235:8: 'data'
         {
@@ -1655,7 +1655,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DATETIME"
     public void mDATETIME() {
         int _type = DATETIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:236:10: ( 'dateTime' )
         // ptrLexer.g:236:12: 'dateTime'
         {
@@ -1672,7 +1672,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DAY_FROM_DATE"
     public void mDAY_FROM_DATE() {
         int _type = DAY_FROM_DATE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:237:14: ( 'day-from-date' )
         // ptrLexer.g:237:16: 'day-from-date'
         {
@@ -1689,7 +1689,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DAY_FROM_DATETIME"
     public void mDAY_FROM_DATETIME() {
         int _type = DAY_FROM_DATETIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:238:18: ( 'day-from-dateTime' )
         // ptrLexer.g:238:20: 'day-from-dateTime'
         {
@@ -1706,7 +1706,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DAYS_FROM_DURATION"
     public void mDAYS_FROM_DURATION() {
         int _type = DAYS_FROM_DURATION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:239:19: ( 'days-from-duration' )
         // ptrLexer.g:239:21: 'days-from-duration'
         {
@@ -1723,7 +1723,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DEEP_EQUAL"
     public void mDEEP_EQUAL() {
         int _type = DEEP_EQUAL;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:240:12: ( 'deep-equal' )
         // ptrLexer.g:240:14: 'deep-equal'
         {
@@ -1740,7 +1740,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DEFAULT_COLLATION"
     public void mDEFAULT_COLLATION() {
         int _type = DEFAULT_COLLATION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:241:18: ( 'default-collation' )
         // ptrLexer.g:241:20: 'default-collation'
         {
@@ -1757,7 +1757,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DISTINCT_VALUES"
     public void mDISTINCT_VALUES() {
         int _type = DISTINCT_VALUES;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:242:16: ( 'distinct-values' )
         // ptrLexer.g:242:18: 'distinct-values'
         {
@@ -1774,7 +1774,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DOC"
     public void mDOC() {
         int _type = DOC;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:243:4: ( 'doc' )
         // ptrLexer.g:243:6: 'doc'
         {
@@ -1792,7 +1792,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DOC_AVAILABLE"
     public void mDOC_AVAILABLE() {
         int _type = DOC_AVAILABLE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:244:14: ( 'doc-available' )
         // ptrLexer.g:244:16: 'doc-available'
         {
@@ -1809,7 +1809,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "DOCUMENT_URI"
     public void mDOCUMENT_URI() {
         int _type = DOCUMENT_URI;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:245:14: ( 'document-uri' )
         // ptrLexer.g:245:16: 'document-uri'
         {
@@ -1826,7 +1826,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "EMPTY"
     public void mEMPTY() {
         int _type = EMPTY;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:246:7: ( 'empty' )
         // ptrLexer.g:246:9: 'empty'
         {
@@ -1843,7 +1843,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ENCODE_FOR_URI"
     public void mENCODE_FOR_URI() {
         int _type = ENCODE_FOR_URI;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:247:16: ( 'encode-for-uri' )
         // ptrLexer.g:247:18: 'encode-for-uri'
         {
@@ -1860,7 +1860,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ENDS_WITH"
     public void mENDS_WITH() {
         int _type = ENDS_WITH;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:248:11: ( 'ends-with' )
         // ptrLexer.g:248:13: 'ends-with'
         {
@@ -1877,7 +1877,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ERROR"
     public void mERROR() {
         int _type = ERROR;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:249:7: ( 'error' )
         // ptrLexer.g:249:9: 'error'
         {
@@ -1894,7 +1894,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ESCAPE_HTML_URI"
     public void mESCAPE_HTML_URI() {
         int _type = ESCAPE_HTML_URI;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:250:17: ( 'escape-html-uri' )
         // ptrLexer.g:250:19: 'escape-html-uri'
         {
@@ -1911,7 +1911,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "EXACTLY_ONE"
     public void mEXACTLY_ONE() {
         int _type = EXACTLY_ONE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:251:13: ( 'exactly-one' )
         // ptrLexer.g:251:15: 'exactly-one'
         {
@@ -1928,7 +1928,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "EXISTS"
     public void mEXISTS() {
         int _type = EXISTS;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:252:8: ( 'exists' )
         // ptrLexer.g:252:10: 'exists'
         {
@@ -1945,7 +1945,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "FALSE"
     public void mFALSE() {
         int _type = FALSE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:253:7: ( 'false' )
         // ptrLexer.g:253:9: 'false'
         {
@@ -1962,7 +1962,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "FLOOR"
     public void mFLOOR() {
         int _type = FLOOR;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:254:7: ( 'floor' )
         // ptrLexer.g:254:9: 'floor'
         {
@@ -1979,7 +1979,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "HOURS_FROM_DATETIME"
     public void mHOURS_FROM_DATETIME() {
         int _type = HOURS_FROM_DATETIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:255:21: ( 'hours-from-dateTime' )
         // ptrLexer.g:255:23: 'hours-from-dateTime'
         {
@@ -1997,7 +1997,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "HOURS_FROM_DURATION"
     public void mHOURS_FROM_DURATION() {
         int _type = HOURS_FROM_DURATION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:256:19: ( 'hours-from-duration' )
         // ptrLexer.g:256:21: 'hours-from-duration'
         {
@@ -2014,7 +2014,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "HOURS_FROM_TIME"
     public void mHOURS_FROM_TIME() {
         int _type = HOURS_FROM_TIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:257:16: ( 'hours-from-time' )
         // ptrLexer.g:257:18: 'hours-from-time'
         {
@@ -2031,7 +2031,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "ID"
     public void mID() {
         int _type = ID;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:258:3: ( 'id' )
         // ptrLexer.g:258:5: 'id'
         {
@@ -2048,7 +2048,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IDREF"
     public void mIDREF() {
         int _type = IDREF;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:259:6: ( 'idref' )
         // ptrLexer.g:259:8: 'idref'
         {
@@ -2065,7 +2065,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IMPLICIT_TIMEZONE"
     public void mIMPLICIT_TIMEZONE() {
         int _type = IMPLICIT_TIMEZONE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:260:18: ( 'implicit-timezone' )
         // ptrLexer.g:260:20: 'implicit-timezone'
         {
@@ -2082,7 +2082,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IN_SCOPE_PREFIXES"
     public void mIN_SCOPE_PREFIXES() {
         int _type = IN_SCOPE_PREFIXES;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:261:18: ( 'in-scope-prefixes' )
         // ptrLexer.g:261:20: 'in-scope-prefixes'
         {
@@ -2100,7 +2100,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "INDEX_OF"
     public void mINDEX_OF() {
         int _type = INDEX_OF;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:262:10: ( 'index-of' )
         // ptrLexer.g:262:12: 'index-of'
         {
@@ -2117,7 +2117,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "INSERT_BEFORE"
     public void mINSERT_BEFORE() {
         int _type = INSERT_BEFORE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:263:15: ( 'insert-before' )
         // ptrLexer.g:263:17: 'insert-before'
         {
@@ -2134,7 +2134,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "IRI_TO_URI"
     public void mIRI_TO_URI() {
         int _type = IRI_TO_URI;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:264:12: ( 'iri-to-uri' )
         // ptrLexer.g:264:14: 'iri-to-uri'
         {
@@ -2151,7 +2151,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LANG"
     public void mLANG() {
         int _type = LANG;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:265:6: ( 'lang' )
         // ptrLexer.g:265:8: 'lang'
         {
@@ -2168,7 +2168,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LAST"
     public void mLAST() {
         int _type = LAST;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:266:6: ( 'last' )
         // ptrLexer.g:266:8: 'last'
         {
@@ -2185,7 +2185,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LOCAL_NAME"
     public void mLOCAL_NAME() {
         int _type = LOCAL_NAME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:267:12: ( 'local-name' )
         // ptrLexer.g:267:14: 'local-name'
         {
@@ -2202,7 +2202,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LOCAL_NAME_FROM_QNAME"
     public void mLOCAL_NAME_FROM_QNAME() {
         int _type = LOCAL_NAME_FROM_QNAME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:268:22: ( 'local-name-from-QName' )
         // ptrLexer.g:268:24: 'local-name-from-QName'
         {
@@ -2219,7 +2219,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "LOWER_CASE"
     public void mLOWER_CASE() {
         int _type = LOWER_CASE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:269:12: ( 'lower-case' )
         // ptrLexer.g:269:14: 'lower-case'
         {
@@ -2236,7 +2236,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MATCHES"
     public void mMATCHES() {
         int _type = MATCHES;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:270:9: ( 'matches' )
         // ptrLexer.g:270:11: 'matches'
         {
@@ -2253,7 +2253,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MAX"
     public void mMAX() {
         int _type = MAX;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:271:6: ( 'max' )
         // ptrLexer.g:271:8: 'max'
         {
@@ -2270,7 +2270,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MIN"
     public void mMIN() {
         int _type = MIN;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:272:6: ( 'min' )
         // ptrLexer.g:272:8: 'min'
         {
@@ -2287,7 +2287,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MINUTES_FROM_DATETIME"
     public void mMINUTES_FROM_DATETIME() {
         int _type = MINUTES_FROM_DATETIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:273:23: ( 'minutes-from-dateTime' )
         // ptrLexer.g:273:25: 'minutes-from-dateTime'
         {
@@ -2305,7 +2305,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MINUTES_FROM_DURATION"
     public void mMINUTES_FROM_DURATION() {
         int _type = MINUTES_FROM_DURATION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:274:21: ( 'minutes-from-duration' )
         // ptrLexer.g:274:23: 'minutes-from-duration'
         {
@@ -2322,7 +2322,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MINUTES_FROM_TIME"
     public void mMINUTES_FROM_TIME() {
         int _type = MINUTES_FROM_TIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:275:18: ( 'minutes-from-time' )
         // ptrLexer.g:275:20: 'minutes-from-time'
         {
@@ -2339,7 +2339,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MONTH_FROM_DATE"
     public void mMONTH_FROM_DATE() {
         int _type = MONTH_FROM_DATE;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:276:17: ( 'month-from-date' )
         // ptrLexer.g:276:19: 'month-from-date'
         {
@@ -2356,7 +2356,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MONTH_FROM_DATETIME"
     public void mMONTH_FROM_DATETIME() {
         int _type = MONTH_FROM_DATETIME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:277:21: ( 'month-from-dateTime' )
         // ptrLexer.g:277:23: 'month-from-dateTime'
         {
@@ -2373,7 +2373,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "MONTHS_FROM_DURATION"
     public void mMONTHS_FROM_DURATION() {
         int _type = MONTHS_FROM_DURATION;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:278:22: ( 'months-from-duration' )
         // ptrLexer.g:278:24: 'months-from-duration'
         {
@@ -2390,7 +2390,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NAME"
     public void mNAME() {
         int _type = NAME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:279:6: ( 'name' )
         // ptrLexer.g:279:8: 'name'
         {
@@ -2408,7 +2408,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NAMESPACE_URI"
     public void mNAMESPACE_URI() {
         int _type = NAMESPACE_URI;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:280:15: ( 'namespace-uri' )
         // ptrLexer.g:280:17: 'namespace-uri'
         {
@@ -2425,7 +2425,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NAMESPACE_URI_FOR_PREFIX"
     public void mNAMESPACE_URI_FOR_PREFIX() {
         int _type = NAMESPACE_URI_FOR_PREFIX;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:281:26: ( 'namespace-uri-for-prefix' )
         // ptrLexer.g:281:28: 'namespace-uri-for-prefix'
         {
@@ -2442,7 +2442,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NAMESPACE_URI_FROM_QNAME"
     public void mNAMESPACE_URI_FROM_QNAME() {
         int _type = NAMESPACE_URI_FROM_QNAME;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:282:25: ( 'namespace-uri-from-QName' )
         // ptrLexer.g:282:27: 'namespace-uri-from-QName'
         {
@@ -2459,7 +2459,7 @@ public partial class ptrLexer : Lexer {
     // $ANTLR start "NILLED"
     public void mNILLED() {
         int _type = NILLED;
-        int _channel = DEFAULT_TOKEN_CHANNEL;
+        int _channel = DefaultTokenChannel;
         // ptrLexer.g:283:8: ( 'nilled' )
         // ptrLexer.g:283:10: 'nilled'
         {

@@ -1,5 +1,3 @@
-namespace Requirements.AuthoringTool.Parsing
-{
     using Antlr.Runtime;
     
     
@@ -21,7 +19,7 @@ namespace Requirements.AuthoringTool.Parsing
 
                     // The mark is taken before Rewind so the stream can be put back exactly after
                     // any predicate has consumed input.
-                    int index4_41 = input.Index();
+                    int index4_41 = input.Index;
                     // Rewind returns to the last mark, so the predicates below start from the
                     // decision point rather than from the current lookahead.
                     input.Rewind();
@@ -58,7 +56,7 @@ namespace Requirements.AuthoringTool.Parsing
                 case 1:
                     int LA4_25 = input.LA(1);
 
-                    int index4_25 = input.Index();
+                    int index4_25 = input.Index;
                     input.Rewind();
                     s = -1;
                     if ((LA4_25 == 41))
@@ -86,7 +84,7 @@ namespace Requirements.AuthoringTool.Parsing
                 case 2:
                     int LA4_4 = input.LA(1);
 
-                    int index4_4 = input.Index();
+                    int index4_4 = input.Index;
                     input.Rewind();
                     s = -1;
                     // This is the include-versus-select choice: when synpred1 parses, the rule is
@@ -110,7 +108,7 @@ namespace Requirements.AuthoringTool.Parsing
                 case 3:
                     int LA4_37 = input.LA(1);
 
-                    int index4_37 = input.Index();
+                    int index4_37 = input.Index;
                     input.Rewind();
                     s = -1;
                     // A ':' is accepted without a predicate, while the other characters need
@@ -260,4 +258,3 @@ namespace Requirements.AuthoringTool.Parsing
             throw nvae;
         }
     }
-}

@@ -155,14 +155,14 @@ namespace Requirements.Parsing.Analysis
                 }
                 else if (recEx is MismatchedSetException)
                 {
-                    Items.Add(((MismatchedSetException)recEx).expecting.ToString(tokenNames));
+                    Items.Add(((MismatchedSetException)recEx).Expecting.ToString(tokenNames));
                 }
 
                 // examine the previous non-ws token in the stream
                 // to see if it's on a white space
                 IToken prevToken = TokenStreamHelper.GetPreviousNonWSToken(mTokenStream,
                     (recEx.Token.TokenIndex != -1) ?
-                        recEx.Token.TokenIndex : mTokenStream.Size()
+                        recEx.Token.TokenIndex : mTokenStream.Count
                 );
                 if (prevToken != null)
                 {

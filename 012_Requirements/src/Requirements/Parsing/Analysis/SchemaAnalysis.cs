@@ -136,6 +136,7 @@ namespace Requirements.Parsing.Analysis
                 this.mTokenStartIndex.Clear();
 
                 int startIndex = 0;
+                this.mTokenStream.Fill();
                 foreach (var token in this.mTokenStream.GetTokens())
                 {
                     // Each token's start is the sum of the lengths of the tokens before it. This
@@ -146,7 +147,7 @@ namespace Requirements.Parsing.Analysis
                     startIndex += token.Text.Length;
                 }
 
-                this.mNumTokens = this.mTokenStream.Size();
+                this.mNumTokens = this.mTokenStream.Count - 1; // the buffer ends with EOF
                 this.mPtr = ptr;
             }
 
@@ -244,7 +245,7 @@ namespace Requirements.Parsing.Analysis
 
                 switch (token.Type)
                 {
-                    case ptrLexer.IF:
+                    case ptrLexer.IF_LOWER:
                     case ptrLexer.WHERE:
                     case ptrLexer.ORDER:
                     case ptrLexer.GROUP:
@@ -254,7 +255,7 @@ namespace Requirements.Parsing.Analysis
                     case ptrLexer.TYPESWITCH:
                         // Inside a let or return body, these keywords end the body. Stepping the
                         // index back leaves this token for the enclosing level to process.
-                        if (startingTokenType == ptrLexer.LET || startingTokenType == ptrLexer.RETURN)
+                        if (startingTokenType == ptrLexer.LET || startingTokenType == ptrLexer.RETURN_LOWER)
                         {
                             this.mTokenIndex--;
                             complete = true;
@@ -276,7 +277,7 @@ namespace Requirements.Parsing.Analysis
                             IToken prevNonWSToken = this.PreviousNonWSToken;
                             if (prevNonWSToken != null)
                             {
-                                if (prevNonWSToken.Type == ptrLexer.EQ || prevNonWSToken.Type == ptrLexer.NE)
+                                if (prevNonWSToken.Type == ptrLexer.EQUAL || prevNonWSToken.Type == ptrLexer.NOTEQUAL)
                                 {
                                     if (tokenUnderContextIndex)
                                     {
@@ -296,7 +297,7 @@ namespace Requirements.Parsing.Analysis
                         considerIgnoringContext = true;
                         break;
                     case ptrLexer.LET:
-                        if (startingTokenType == ptrLexer.LET || startingTokenType == ptrLexer.RETURN)
+                        if (startingTokenType == ptrLexer.LET || startingTokenType == ptrLexer.RETURN_LOWER)
                         {
                             this.mTokenIndex--;
                             complete = true;
@@ -325,19 +326,19 @@ namespace Requirements.Parsing.Analysis
                     case ptrLexer.IDIV:
                     case ptrLexer.MOD:
                     case ptrLexer.CONCAT:
-                    case ptrLexer.ABS_PATH:
-                    case ptrLexer.ALT_ABS_PATH:
+                    case ptrLexer.SLASH:
+                    case ptrLexer.SLASHSLASH:
+                    case ptrLexer.GTE:
+                    case ptrLexer.LTE:
+                    case ptrLexer.EQ:
+                    case ptrLexer.NE:
+                    case ptrLexer.LT:
+                    case ptrLexer.GT:
                     case ptrLexer.GE:
                     case ptrLexer.LE:
-                    case ptrLexer.VALUE_EQ:
-                    case ptrLexer.VALUE_NE:
-                    case ptrLexer.VALUE_LT:
-                    case ptrLexer.VALUE_GT:
-                    case ptrLexer.VALUE_GE:
-                    case ptrLexer.VALUE_LE:
                     case ptrLexer.IS:
-                    case ptrLexer.NODE_BEFORE:
-                    case ptrLexer.NODE_AFTER:
+                    case ptrLexer.PRECEDES:
+                    case ptrLexer.FOLLOWS:
                     case ptrLexer.TO:
                     case ptrLexer.INTERSECT:
                     case ptrLexer.EXCEPT:
@@ -348,10 +349,10 @@ namespace Requirements.Parsing.Analysis
                         contextNodes.AddRange(originalContextNodes);
                         considerIgnoringContext = true;
                         break;
-                    case ptrLexer.EQ:
-                    case ptrLexer.NE:
-                    case ptrLexer.LT:
-                    case ptrLexer.GT:
+                    case ptrLexer.EQUAL:
+                    case ptrLexer.NOTEQUAL:
+                    case ptrLexer.LTHAN:
+                    case ptrLexer.GTHAN:
                         enumerationCacheNodes.Clear();
                         // The left-hand nodes of a comparison are kept so that a value after '='
                         // or '!=' can be offered or checked against their enumerations.
@@ -411,11 +412,11 @@ namespace Requirements.Parsing.Analysis
                         }
 
                         break;
-                    case ptrLexer.LBRAC:
-                        this.AnalyzeInternal(ptrLexer.LBRAC, this.CopyContextList(contextNodes), textContextIndex);
+                    case ptrLexer.LBRACKET:
+                        this.AnalyzeInternal(ptrLexer.LBRACKET, this.CopyContextList(contextNodes), textContextIndex);
                         break;
-                    case ptrLexer.RBRAC:
-                        if (startingTokenType == ptrLexer.LBRAC)
+                    case ptrLexer.RBRACKET:
+                        if (startingTokenType == ptrLexer.LBRACKET)
                         {
                             complete = true;
                         }
@@ -449,7 +450,7 @@ namespace Requirements.Parsing.Analysis
                             }
 
                             IToken nextToken = this.mTokenStream.Get(this.mTokenIndex + 1);
-                            if (nextToken.Type != ptrLexer.ID)
+                            if (nextToken.Type != ptrLexer.IDENTIFIER)
                             {
                                 errorText = "Invalid variable name.";
                                 break;
@@ -476,7 +477,7 @@ namespace Requirements.Parsing.Analysis
                             }
 
                             IToken nextNonWSToken = this.mTokenStream.Get(this.mTokenIndex + 1);
-                            if (nextNonWSToken.Type != ptrLexer.ID)
+                            if (nextNonWSToken.Type != ptrLexer.IDENTIFIER)
                             {
                                 break;
                             }
@@ -525,7 +526,7 @@ namespace Requirements.Parsing.Analysis
                         // return body's nodes replace the context, because satisfies yields a
                         // condition, not nodes.
                         returnNodes = this.AnalyzeInternal(nextNonWSToken1.Type, this.CopyContextList(contextNodes), textContextIndex);
-                        if (nextNonWSToken1.Type == ptrLexer.RETURN)
+                        if (nextNonWSToken1.Type == ptrLexer.RETURN_LOWER)
                         {
                             contextNodes = returnNodes;
                         }
@@ -542,7 +543,7 @@ namespace Requirements.Parsing.Analysis
                         {
                             case ptrLexer.LPAREN:
                                 break;
-                            case ptrLexer.LBRAC:
+                            case ptrLexer.LBRACKET:
                                 break;
                             default:
                                 complete = true;
@@ -550,13 +551,13 @@ namespace Requirements.Parsing.Analysis
                         }
 
                         break;
-                    case ptrLexer.RETURN:
+                    case ptrLexer.RETURN_LOWER:
                     case ptrLexer.SATISFIES:
                         if (startingTokenType == ptrLexer.IN)
                         {
                             complete = true;
                         }
-                        else if (startingTokenType == ptrLexer.RETURN || startingTokenType == ptrLexer.SATISFIES)
+                        else if (startingTokenType == ptrLexer.RETURN_LOWER || startingTokenType == ptrLexer.SATISFIES)
                         {
                             this.mTokenIndex--;
                             complete = true;
@@ -567,27 +568,27 @@ namespace Requirements.Parsing.Analysis
                         }
 
                         break;
-                    case ptrLexer.THEN:
-                        returnNodes = this.AnalyzeInternal(ptrLexer.THEN, this.CopyContextList(contextNodes), textContextIndex);
+                    case ptrLexer.THEN_LOWER:
+                        returnNodes = this.AnalyzeInternal(ptrLexer.THEN_LOWER, this.CopyContextList(contextNodes), textContextIndex);
                         if (this.mTokenIndex >= this.mNumTokens)
                         {
                             break;
                         }
 
                         IToken nextNonWSToken2 = this.mTokenStream.Get(this.mTokenIndex);
-                        if (nextNonWSToken2.Type != ptrLexer.ELSE)
+                        if (nextNonWSToken2.Type != ptrLexer.ELSE_LOWER)
                         {
                             break;
                         }
 
                         // The context after if/then/else is the union of both branches' nodes.
-                        returnNodes.AddRange(this.AnalyzeInternal(ptrLexer.ELSE, this.CopyContextList(contextNodes), textContextIndex));
+                        returnNodes.AddRange(this.AnalyzeInternal(ptrLexer.ELSE_LOWER, this.CopyContextList(contextNodes), textContextIndex));
                         contextNodes.Clear();
                         contextNodes.AddRange(returnNodes);
                         complete = true;
                         break;
-                    case ptrLexer.ELSE:
-                        if (startingTokenType == ptrLexer.THEN)
+                    case ptrLexer.ELSE_LOWER:
+                        if (startingTokenType == ptrLexer.THEN_LOWER)
                         {
                             complete = true;
                             break;
@@ -649,7 +650,7 @@ namespace Requirements.Parsing.Analysis
                         atDocumentNode = true;
                         considerIgnoringContext = false;
                         break;
-                    case ptrLexer.CURRENT_NODE:
+                    case ptrLexer.DOT:
                         if (contextNodes.Count == 0)
                         {
                             errorText = "The context node must be established to use '.'";
@@ -657,7 +658,7 @@ namespace Requirements.Parsing.Analysis
 
                         considerIgnoringContext = false;
                         break;
-                    case ptrLexer.PARENT_NODE:
+                    case ptrLexer.DOTDOT:
                         if (contextNodes.Count == 0)
                         {
                             errorText = "The context node must be established to use '..'";
@@ -670,7 +671,7 @@ namespace Requirements.Parsing.Analysis
                         considerIgnoringContext = false;
                         break;
                     case ptrLexer.STAR:
-                    case ptrLexer.ID:
+                    case ptrLexer.IDENTIFIER:
                         IList<Node> elements;
                         IToken nonWSToken1 = this.PreviousNonWSToken;
                         if (token.Type == ptrLexer.STAR)
@@ -716,7 +717,7 @@ namespace Requirements.Parsing.Analysis
 
                         // resolve names
                         elements = null;
-                        if (nonWSToken1 != null && nonWSToken1.Type == ptrLexer.AXIS)
+                        if (nonWSToken1 != null && nonWSToken1.Type == ptrLexer.DOUBLE_COLON)
                         {
                             // The axis keyword comes before the AXIS separator token, so the
                             // search goes back one more non-whitespace token from that separator.
@@ -758,7 +759,7 @@ namespace Requirements.Parsing.Analysis
                             IToken nonWSToken = this.PreviousNonWSToken;
                             if (nonWSToken != null)
                             {
-                                if (nonWSToken.Type == ptrLexer.EQ || nonWSToken.Type == ptrLexer.NE)
+                                if (nonWSToken.Type == ptrLexer.EQUAL || nonWSToken.Type == ptrLexer.NOTEQUAL)
                                 {
                                     this.AddEnumerations(enumerationCacheNodes);
                                 }
@@ -794,13 +795,13 @@ namespace Requirements.Parsing.Analysis
                         considerIgnoringContext = false;
                         atDocumentNode = false;
                         break;
-                    case ptrLexer.NUMBER:
+                    case ptrLexer.INTEGER:
                         if (tokenUnderContextIndex)
                         {
                             IToken nonWSToken = this.PreviousNonWSToken;
                             if (nonWSToken != null)
                             {
-                                if (nonWSToken.Type == ptrLexer.EQ || nonWSToken.Type == ptrLexer.NE)
+                                if (nonWSToken.Type == ptrLexer.EQUAL || nonWSToken.Type == ptrLexer.NOTEQUAL)
                                 {
                                     this.AddEnumerations(enumerationCacheNodes);
                                 }
@@ -811,10 +812,10 @@ namespace Requirements.Parsing.Analysis
                         if (this.mRepeatableItemsStack.Count > 0)
                         {
                             IToken prevToken2 = this.PreviousNonWSToken;
-                            if (prevToken2 != null && prevToken2.Type == ptrLexer.LBRAC)
+                            if (prevToken2 != null && prevToken2.Type == ptrLexer.LBRACKET)
                             {
                                 IToken nextNonWSToken = this.NextNonWSToken;
-                                if (nextNonWSToken != null && nextNonWSToken.Type == ptrLexer.RBRAC)
+                                if (nextNonWSToken != null && nextNonWSToken.Type == ptrLexer.RBRACKET)
                                 {
                                     foreach (var node in contextNodes)
                                     {
@@ -829,7 +830,7 @@ namespace Requirements.Parsing.Analysis
                         if (tokenUnderContextIndex && enumerationCacheNodes.Count > 0)
                         {
                             IToken prevNonWSToken2 = this.PreviousNonWSToken;
-                            if (prevNonWSToken2 != null && (prevNonWSToken2.Type == ptrLexer.EQ || prevNonWSToken2.Type == ptrLexer.NE))
+                            if (prevNonWSToken2 != null && (prevNonWSToken2.Type == ptrLexer.EQUAL || prevNonWSToken2.Type == ptrLexer.NOTEQUAL))
                             {
                                 this.AddEnumerations(enumerationCacheNodes);
                             }
@@ -840,7 +841,7 @@ namespace Requirements.Parsing.Analysis
                     case ptrLexer.STRING_FUNC:
                     case ptrLexer.SOME:
                     case ptrLexer.EVERY:
-                    case ptrLexer.AXIS:
+                    case ptrLexer.DOUBLE_COLON:
                     case ptrLexer.CHILD:
                     case ptrLexer.DESCENDANT:
                     case ptrLexer.SELF:
@@ -1329,12 +1330,12 @@ namespace Requirements.Parsing.Analysis
                     IList<Node> childList;
                     if ((childList = schemaNode.getChildren()) != null)
                     {
-                        children.AddRange(childList);
+                        ((NodeList)children).AddRange(childList);
                     }
 
                     if ((childList = schemaNode.getAttributes(true)) != null)
                     {
-                        children.AddRange(childList);
+                        ((NodeList)children).AddRange(childList);
                     }
 
                     // make into readonly list

@@ -389,13 +389,13 @@ namespace Requirements.Parsing.Analysis
         {
             ptrLexer lex = new ptrLexer(new ANTLRStringStream(ptr));
 		    CommonTokenStream tokens = new CommonTokenStream(lex);
-			tokens.GetTokens();
+			tokens.Fill();
             StringBuilder builder = new StringBuilder();
 
 			string res = null;
             // The loop appends each token's text one iteration late. That lets "continue" replace
             // res for the current token before it is written out.
-            for (int k = tokens.Size(), i = 0; i < k; i++)
+            for (int k = (tokens.Count - 1) /* the buffer ends with EOF */, i = 0; i < k; i++)
 			{
 				if (res != null)
 				{
@@ -600,12 +600,12 @@ namespace Requirements.Parsing.Analysis
         	// Lex the string
         	ptrLexer lex = new ptrLexer(new ANTLRStringStream(ptr));
 		    CommonTokenStream tokens = new CommonTokenStream(lex);
-			tokens.GetTokens();
+			tokens.Fill();
 
             // Set up some variables
             StringBuilder builder = new StringBuilder();
             int indentLevel = 0;
-            int numTokens = tokens.Size();
+            int numTokens = (tokens.Count - 1) /* the buffer ends with EOF */;
             string currentTokenBuffer = "";
             Boolean indentFlag = false;
             Boolean addReturn = false;

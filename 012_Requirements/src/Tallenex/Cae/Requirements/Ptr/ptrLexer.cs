@@ -1,4 +1,3 @@
-namespace Tallenex.Cae.Requirements.Ptr {
 	using System;
 	
 	using Antlr.Runtime ;
@@ -444,15 +443,10 @@ namespace Tallenex.Cae.Requirements.Ptr {
 		/// </summary>
 		private void InitializeCyclicDFAs()
 		{
-			this.dfa4 = new DFA4(this);
-			this.dfa20 = new DFA20(this);
-	    // Each special-state handler is attached after its DFA is constructed. Predict falls back
-	    // to the handler for states the static tables cannot decide, so without it those states
-	    // could not be resolved.
-	    this.dfa4.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA4_SpecialStateTransition);
-	    this.dfa20.specialStateTransitionHandler = new DFA.SpecialStateTransitionHandler(DFA20_SpecialStateTransition);
+			// Each special-state handler is handed to its DFA when it is constructed.
+			this.dfa4 = new DFA4(this, new SpecialStateTransitionHandler(DFA4_SpecialStateTransition));
+			this.dfa20 = new DFA20(this, new SpecialStateTransitionHandler(DFA20_SpecialStateTransition));
 		}
 	 
 		#endregion DFA
 	}
-}

@@ -1,0 +1,24 @@
+namespace Requirements.Parsing.Analysis
+{
+    /// <summary>A message about a rule and the text range it concerns.</summary>
+    public class PTRMessage
+    {
+        public string Message { get; private set; }
+
+        public int StartIndex { get; private set; }
+
+        public int StopIndex { get; private set; }
+
+        public PTRMessage(string message, int startIndex, int stopIndex)
+        {
+            Message = message;
+            StartIndex = startIndex;
+            StopIndex = stopIndex;
+        }
+    }
+}
+
+// Imported by DynamicRequirementsDocument.cs and ScreenDefinition.cs; nothing is declared in it.
+namespace Requirements.Parsing.Analysis.Executables
+{
+}

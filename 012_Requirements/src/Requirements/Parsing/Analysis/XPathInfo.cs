@@ -1,0 +1,10 @@
+namespace Requirements.Parsing.Analysis
+{
+    /// <summary>An XPath found in a rule and whether it names nodes of the schema.</summary>
+    public class XPathInfo
+    {
+        public string xpath { get; set; }
+
+        public bool valid { get; set; }
+    }
+}
