@@ -155,7 +155,7 @@ namespace Requirements.Parsing.Analysis
                 }
                 else if (recEx is MismatchedSetException)
                 {
-                    Items.Add(((MismatchedSetException)recEx).Expecting.ToString(tokenNames));
+                    Items.Add(((MismatchedSetException)recEx).Expecting?.ToString(tokenNames)); // 3.5 parsers leave Expecting null
                 }
 
                 // examine the previous non-ws token in the stream

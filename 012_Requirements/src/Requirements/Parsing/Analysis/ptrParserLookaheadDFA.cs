@@ -6,7 +6,7 @@ namespace Requirements.Parsing.Analysis
 
     /// <summary>
     /// The tokens that may start a parser rule (the resource ptrParserLookaheadDFAs, made from
-    /// grammar/ptr.g): /LookaheadDFAs/DFA with a Name and one Token element per token name.
+    /// grammar/ptr.g): /LookaheadDFAs/DFA with a Name and the space-separated token names in Tokens.
     /// </summary>
     public class ptrParserLookaheadDFA
     {
@@ -44,11 +44,12 @@ namespace Requirements.Parsing.Analysis
 
                         var lDfa = new ptrParserLookaheadDFA();
                         lDfa.Name = lName.InnerText;
-                        foreach (XmlNode lToken in lNode.SelectNodes("Token"))
+                        var lTokens = lNode.SelectSingleNode("Tokens");
+                        foreach (string lToken in (lTokens == null ? "" : lTokens.InnerText).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             ptrLexerRule lRule;
                             // Tokens without a literal text (names, numbers, strings) offer nothing to complete.
-                            if (lexerRules.TryGetValue(lToken.InnerText, out lRule))
+                            if (lexerRules.TryGetValue(lToken, out lRule))
                             {
                                 lDfa.mValidTokens.Add(lRule);
                             }

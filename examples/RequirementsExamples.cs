@@ -1,0 +1,25 @@
+using System;
+using Requirements.Parsing.Analysis;
+
+namespace Examples
+{
+    public static class RequirementsExamples
+    {
+        // PtrRule "<rule>" [cursor]: the errors, the AST and the completions of a PTR rule.
+        public static void PtrRule(string[] args)
+        {
+            string rule = args.Length > 0 ? args[0] : "IF count(a/b) > 1 THEN PRINT 'x' ENDIF";
+            int cursor = args.Length > 1 ? int.Parse(args[1]) : rule.Length;
+            var lexerRules = ptrLexerRule.Collection.ReadFromXml(Requirements.Properties.Resources.ptrLexerLiteralMatches);
+            var dfas = ptrParserLookaheadDFA.Collection.ReadFromXml(Requirements.Properties.Resources.ptrParserLookaheadDFAs, lexerRules);
+
+            var parsed = new AutoCompletionList(rule, -1, dfas, lexerRules);
+            foreach (TokenError error in parsed.Errors)
+                Console.WriteLine("error at " + error.StartIndex + "-" + error.StopIndex + ": " + error.Message);
+            Console.WriteLine("AST: " + ((Antlr.Runtime.Tree.ITree)parsed.PtrReturn.Tree).ToStringTree());
+
+            var completions = new AutoCompletionList(rule, cursor, dfas, lexerRules);
+            Console.WriteLine("completions at " + cursor + ": " + string.Join(" ", completions.Items));
+        }
+    }
+}

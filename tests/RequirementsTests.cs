@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Antlr.Runtime.Tree;
+using Requirements.Parsing.Analysis;
+using SchemaInterface;
+using Xunit;
+
+namespace Tests
+{
+    public class RequirementsTests
+    {
+        static readonly ptrLexerRule.Collection LexerRules = ptrLexerRule.Collection.ReadFromXml(Requirements.Properties.Resources.ptrLexerLiteralMatches);
+        static readonly ptrParserLookaheadDFA.Collection Dfas = ptrParserLookaheadDFA.Collection.ReadFromXml(Requirements.Properties.Resources.ptrParserLookaheadDFAs, LexerRules);
+
+        static Schema LoanSchema()
+        {
+            return new Generic(Path.Combine("data", "requirements", "loan.xsd"), SchemaType.Unknown);
+        }
+
+        static RuleAnalysis NewAnalysis()
+        {
+            return new RuleAnalysis(LoanSchema(), Dfas, LexerRules);
+        }
+
+        [Fact]
+        public void AnalyzeReportsErrorsWithPositionsAndCompletions()
+        {
+            var analysis = NewAnalysis();
+            analysis.Analyze("IF Amount > 1 THEN PRINT Purpose ENDIF", -1, new List<string> { "/Loan" });
+            Assert.Empty(analysis.Errors);
+
+            analysis.Analyze("IF Amount > 1 PRINT Purpose ENDIF", -1, new List<string> { "/Loan" });
+            TokenError error = Assert.Single(analysis.Errors);
+            Assert.Equal(14, error.StartIndex);
+            Assert.Contains("THEN_UPPER", error.Message);
+
+            analysis.Analyze("Purpose = 'Purchase'", 9, new List<string> { "/Loan" });
+            Assert.Contains(analysis.AutoCompleteOptions, o => o is Enumeration && ((Enumeration)o).value == "Refinance");
+        }
+
+        [Fact]
+        public void AutoCorrectAddsEndIfAndUpperCasesKeywords()
+        {
+            var analysis = NewAnalysis();
+            string corrected = analysis.AutoCorrect("if Amount > 1 then print Purpose");
+            Assert.Equal("IF Amount > 1 THEN\r\n    PRINT Purpose\r\nENDIF", corrected.Replace("\r\n", "\n").Replace("\n", "\r\n"));
+        }
+
+        [Fact]
+        public void MessagesAndContexts()
+        {
+            var analysis = NewAnalysis();
+            Assert.Empty(analysis.GetPTRMessages("PRINT Amount", new List<string> { "/Loan" }));
+            Assert.Contains("/Loan/Borrower", analysis.GetXPathContexts("Borrower", new List<string> { "/Loan" }));
+            PTRMessage message = Assert.Single(analysis.GetPTRMessages("PRINT Purpose = 'Rent'", new List<string> { "/Loan" }));
+            Assert.Contains("not a valid enumeration", message.Message);
+        }
+
+        [Fact]
+        public void AutoCompletionListGivesTreeErrorsAndItems()
+        {
+            var list = new AutoCompletionList("ITERATE Borrower PRINT Name ENDITERATE", -1, Dfas, LexerRules);
+            Assert.Empty(list.Errors);
+            Assert.Equal("(PTR (ITERATE (PRINT (XPATH_EXPR Name)) (XPATH_EXPR Borrower)))", ((ITree)list.PtrReturn.Tree).ToStringTree());
+
+            list = new AutoCompletionList("IF Amount > 1 ", 14, Dfas, LexerRules);
+            Assert.NotEmpty(list.Errors);
+            Assert.Contains("THEN", list.Items);
+        }
+
+        [Fact]
+        public void SchemaAnalysisResolvesNodesAndReportsUnknownNames()
+        {
+            var schemaAnalysis = new SchemaAnalysis(LoanSchema());
+            List<Node> nodes = schemaAnalysis.Analyze("Borrower/@Age", new List<string> { "/Loan" }, -1);
+            Assert.Equal(new[] { "/Loan/Borrower/@Age" }, nodes.Select(n => n.xpath));
+            Assert.Empty(schemaAnalysis.GetErrors());
+
+            schemaAnalysis.Analyze("Borrower/Nickname", new List<string> { "/Loan" }, -1);
+            Assert.NotEmpty(schemaAnalysis.GetErrors());
+        }
+
+        [Fact]
+        public void LexerPicksLongestTokenAndKeywordsOverNames()
+        {
+            var lexer = new ptrLexer(new Antlr.Runtime.ANTLRStringStream("a<=1.5 (: c (: d :) :)IF iffy 'x''y' count-x"));
+            var types = new List<int>();
+            for (var token = lexer.NextToken(); token.Type != Antlr.Runtime.CharStreamConstants.EndOfFile; token = lexer.NextToken())
+                if (token.Channel == 0) types.Add(token.Type);
+            Assert.Equal(new[] { ptrLexer.IDENTIFIER, ptrLexer.LTE, ptrLexer.DECIMAL, ptrLexer.IF_UPPER, ptrLexer.IDENTIFIER, ptrLexer.STRING, ptrLexer.IDENTIFIER }, types);
+        }
+    }
+}
