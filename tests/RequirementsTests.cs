@@ -35,7 +35,7 @@ namespace Tests
             Assert.Equal(14, error.StartIndex);
             Assert.Contains("THEN_UPPER", error.Message);
 
-            analysis.Analyze("Purpose = 'Purchase'", 9, new List<string> { "/Loan" });
+            analysis.Analyze("Purpose = 'Purchase'", 12, new List<string> { "/Loan" });
             Assert.Contains(analysis.AutoCompleteOptions, o => o is Enumeration && ((Enumeration)o).value == "Refinance");
         }
 

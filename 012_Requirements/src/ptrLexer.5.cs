@@ -12,7 +12,7 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
     // Names of the XQuery vocabulary SchemaAnalysis.cs was written for that PTR has no token for. No
     // token has these numbers, so the branches of SchemaAnalysis that test them never run.
     public const int LET = -10, WHERE = -11, ORDER = -12, GROUP = -13, STABLE = -14, WINDOW = -15, TYPESWITCH = -16,
-        SEMICOLON = -17, RAW_LITERAL = -18, TEXT_STRING = -19, DOC_NODE = -20, ANY_ELEMENT = -21;
+        SEMICOLON = -17, RAW_LITERAL = -18, TEXT_STRING = -19, DOC_NODE = -20, ANY_ELEMENT = -21, ABS_PATH = -22, ALT_ABS_PATH = -23;
 
     // Set while DFA20 tries one alternative of mTokens: Predict then answers with it.
     private int mTrialAlternative;

@@ -326,8 +326,8 @@ namespace Requirements.Parsing.Analysis
                     case ptrLexer.IDIV:
                     case ptrLexer.MOD:
                     case ptrLexer.CONCAT:
-                    case ptrLexer.SLASH:
-                    case ptrLexer.SLASHSLASH:
+                    case ptrLexer.ABS_PATH:
+                    case ptrLexer.ALT_ABS_PATH:
                     case ptrLexer.GTE:
                     case ptrLexer.LTE:
                     case ptrLexer.EQ:
