@@ -40,11 +40,12 @@ namespace Tests
         }
 
         [Fact]
-        public void AutoCorrectAddsEndIfAndUpperCasesKeywords()
+        public void AutoCorrectAddsEndIfUpperCasesKeywordsAndInsertsString()
         {
             var analysis = NewAnalysis();
-            string corrected = analysis.AutoCorrect("if Amount > 1 then print Purpose");
-            Assert.Equal("IF Amount > 1 THEN\r\n    PRINT Purpose\r\nENDIF", corrected.Replace("\r\n", "\n").Replace("\n", "\r\n"));
+            Assert.Equal("IF Amount > 1 THEN\n    PRINT Purpose\nENDIF", analysis.AutoCorrect("if Amount > 1 then print Purpose").Replace("\r", ""));
+            // A comparison with '' is made a string comparison.
+            Assert.Equal("IF string(Amount) = '' THEN\n    PRINT Purpose\nENDIF", analysis.AutoCorrect("IF Amount = '' THEN PRINT Purpose ENDIF").Replace("\r", ""));
         }
 
         [Fact]
