@@ -344,7 +344,7 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
 
         public override string Description
         {
-            get { return "()* loopback of 584:14: ( options {greedy=false; } : XMLCOMMENT | ( '(' ~ ':' )=> '(' | ( ':' ~ ')' )=> ':' | ~ ( '(' | ':' ) )*"; }
+            get { return "()* loopback of XMLCOMMENT"; }
         }
 
         // 1 nested comment, 2 '(' not starting one, 3 ':' not ending one, 4 any other character, 5 ':)' ends the loop.
