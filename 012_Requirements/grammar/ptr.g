@@ -12,7 +12,7 @@
  *   elseIfExpr     ^(ELSEIF xpath thenExpr)
  *   iterateExpr    ^(ITERATE (COMMA_DELIMITED | SEMI_COLON_LIST)? nonXpathXpr* xpath)
  *                  (source order: ITERATE separator? xpath statement* ENDITERATE; ENDITERATE dropped)
- *   printExpr      PRINT | ^(PRINT printTarget+)   printTarget: xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL
+ *   printExpr      PRINT | ^(PRINT printTarget+)   printTarget: STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL
  *   printFormat    ^(PRINTFORMAT format printTarget*)   format: a STRING or PF_* token (quoted text)
  *   printMetadata  ^(PRINTMETADATA STRING)
  *   checkbox       ^(CHECKBOX printTarget*)    include ^(INCLUDE STRING)    select ^(SELECT xpath)
@@ -80,8 +80,10 @@ printMetadataExpr
 	:	PRINTMETADATA^ STRING
 	;
 
+// A string literal standing alone is printed as text; followed by an operator it starts an xpath.
 printTarget
-	:	xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL
+	:	{!IsXPathOperator(input.LA(2))}?=> STRING
+	|	xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL
 	;
 
 checkbox:	CHECKBOX^ (options {greedy=true;} : printTarget)*

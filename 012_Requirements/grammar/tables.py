@@ -37,7 +37,7 @@ def strip_rewrites(body):
 
 rules = {}
 for name, body in re.findall(r'(?:public\s+)?(\w+)(?:\s+returns\s*\[[^\]]*\])?\s*(?:options\s*\{[^}]*\}\s*)?:(.*?);\s*(?=\n\S|\Z)', grammar, re.S):
-    body = re.sub(r'\{[^{}]*\}|options\s*\{[^}]*\}\s*:', ' ', body)
+    body = re.sub(r'\{[^{}]*\}\?(=>)?|\{[^{}]*\}|options\s*\{[^}]*\}\s*:', ' ', body)
     body = strip_rewrites(body)
     rules[name] = re.findall(r'\(|\)|\||[*+?]|[A-Za-z_]\w*', re.sub(r'\w+=|[\^!]', ' ', body))
 

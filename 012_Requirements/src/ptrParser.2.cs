@@ -22,6 +22,18 @@ public partial class ptrParser
         ruleStack.Pop();
     }
 
+    // Tokens that continue an xpath after a string literal: a PRINT target "'a' = x" is an xpath, "'a'" alone is text.
+    private static readonly System.Collections.Generic.HashSet<int> mXPathOperators = new System.Collections.Generic.HashSet<int>
+    {
+        EQUAL, NOTEQUAL, LTHAN, LTE, GTHAN, GTE, EQ, NE, LT, LE, GT, GE, IS, PRECEDES, FOLLOWS, TO, PLUS, MINUS, STAR, DIV, IDIV, MOD,
+        UNION, PIPE, INTERSECT, EXCEPT, INSTANCE, TREAT, CASTABLE, CAST, AND, OR, LBRACKET, SLASH, SLASHSLASH
+    };
+
+    private bool IsXPathOperator(int tokenType)
+    {
+        return mXPathOperators.Contains(tokenType);
+    }
+
     public override void DisplayRecognitionError(string[] tokenNames, RecognitionException e)
     {
         if (ParseError != null)

@@ -8,7 +8,7 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 
-// $ANTLR 3.5.3 ptr.g 2026-12-13 19:57:36
+// $ANTLR 3.5.3 ptr.g 2026-12-13 20:03:42
 
 // The variable 'variable' is assigned but its value is never used.
 #pragma warning disable 219
@@ -1919,7 +1919,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_printTarget();
 	partial void LeaveRule_printTarget();
 	// $ANTLR start "printTarget"
-	// ptr.g:83:1: printTarget : ( xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );
+	// ptr.g:84:1: printTarget : ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );
 	[GrammarRule("printTarget")]
 	private AstParserRuleReturnScope<CommonTree, IToken> printTarget()
 	{
@@ -1931,284 +1931,119 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken RETURN_UPPER40 = default(IToken);
-		IToken COMMA41 = default(IToken);
-		IToken DOCSEQUENCE42 = default(IToken);
-		IToken DOCSEQUENCETOTAL43 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> xpath39 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STRING39 = default(IToken);
+		IToken RETURN_UPPER41 = default(IToken);
+		IToken COMMA42 = default(IToken);
+		IToken DOCSEQUENCE43 = default(IToken);
+		IToken DOCSEQUENCETOTAL44 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> xpath40 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree RETURN_UPPER40_tree = default(CommonTree);
-		CommonTree COMMA41_tree = default(CommonTree);
-		CommonTree DOCSEQUENCE42_tree = default(CommonTree);
-		CommonTree DOCSEQUENCETOTAL43_tree = default(CommonTree);
+		CommonTree STRING39_tree = default(CommonTree);
+		CommonTree RETURN_UPPER41_tree = default(CommonTree);
+		CommonTree COMMA42_tree = default(CommonTree);
+		CommonTree DOCSEQUENCE43_tree = default(CommonTree);
+		CommonTree DOCSEQUENCETOTAL44_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "printTarget");
-		DebugLocation(83, 1);
+		DebugLocation(84, 1);
 		try
 		{
-			// ptr.g:84:2: ( xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL )
-			int alt12=5;
+			// ptr.g:85:2: ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL )
+			int alt12=6;
 			try { DebugEnterDecision(12, false);
-			switch (input.LA(1))
+			try
 			{
-			case STRING:
-			case FOR:
-			case DOLLAR:
-			case SOME:
-			case EVERY:
-			case IF_LOWER:
-			case LPAREN:
-			case PLUS:
-			case MINUS:
-			case INTEGER:
-			case DECIMAL:
-			case DOUBLE:
-			case STAR:
-			case SLASHSLASH:
-			case SLASH:
-			case CHILD:
-			case DESCENDANT:
-			case ATTRIBUTE:
-			case SELF:
-			case DESCENDANT_OR_SELF:
-			case FOLLOWING_SIBLING:
-			case FOLLOWING:
-			case NAMESPACE:
-			case AT:
-			case PARENT:
-			case ANCESTOR:
-			case PRECEDING_SIBLING:
-			case PRECEDING:
-			case ANCESTOR_OR_SELF:
-			case DOTDOT:
-			case IDENTIFIER:
-			case DOT:
-			case QNAME:
-			case ABS:
-			case ADJUST_DATE_TO_TIMEZONE:
-			case ADJUST_DATETIME_TO_TIMEZONE:
-			case ADJUST_TIME_TO_TIMEZONE:
-			case AVG:
-			case BASE_URI:
-			case BOOLEAN:
-			case CEILING:
-			case CODEPOINT_EQUAL:
-			case CODEPOINTS_TO_STRING:
-			case COLLECTION:
-			case COMPARE:
-			case CONCAT:
-			case CONTAINS:
-			case COUNT:
-			case CURRENT_DATE:
-			case CURRENT_DATETIME:
-			case CURRENT_TIME:
-			case DATA:
-			case DATETIME:
-			case DAY_FROM_DATE:
-			case DAY_FROM_DATETIME:
-			case DAYS_FROM_DURATION:
-			case DEEP_EQUAL:
-			case DEFAULT_COLLATION:
-			case DISTINCT_VALUES:
-			case DOC:
-			case DOC_AVAILABLE:
-			case DOCUMENT_URI:
-			case EMPTY:
-			case ENCODE_FOR_URI:
-			case ENDS_WITH:
-			case ERROR:
-			case ESCAPE_HTML_URI:
-			case EXACTLY_ONE:
-			case EXISTS:
-			case FALSE:
-			case FLOOR:
-			case HOURS_FROM_DATETIME:
-			case HOURS_FROM_DURATION:
-			case HOURS_FROM_TIME:
-			case ID:
-			case IDREF:
-			case IMPLICIT_TIMEZONE:
-			case IN_SCOPE_PREFIXES:
-			case INDEX_OF:
-			case INSERT_BEFORE:
-			case IRI_TO_URI:
-			case LANG:
-			case LAST:
-			case LOCAL_NAME:
-			case LOCAL_NAME_FROM_QNAME:
-			case LOWER_CASE:
-			case MATCHES:
-			case MAX:
-			case MIN:
-			case MINUTES_FROM_DATETIME:
-			case MINUTES_FROM_DURATION:
-			case MINUTES_FROM_TIME:
-			case MONTH_FROM_DATE:
-			case MONTH_FROM_DATETIME:
-			case MONTHS_FROM_DURATION:
-			case NAME:
-			case NAMESPACE_URI:
-			case NAMESPACE_URI_FOR_PREFIX:
-			case NAMESPACE_URI_FROM_QNAME:
-			case NILLED:
-			case NODE_NAME:
-			case NORMALIZE_SPACE:
-			case NORMALIZE_UNICODE:
-			case NOT:
-			case NUMBER:
-			case ONE_OR_MORE:
-			case POSITION:
-			case PREFIX_FROM_QNAME:
-			case REMOVE:
-			case REPLACE:
-			case RESOLVE_QNAME:
-			case RESOLVE_URI:
-			case REVERSE:
-			case ROOT:
-			case ROUND:
-			case ROUND_HALF_TO_EVEN:
-			case SECONDS_FROM_DATETIME:
-			case SECONDS_FROM_DURATION:
-			case SECONDS_FROM_TIME:
-			case STARTS_WITH:
-			case STATIC_BASE_URI:
-			case STRING_FUNC:
-			case STRING_JOIN:
-			case STRING_LENGTH:
-			case STRING_TO_CODEPOINTS:
-			case SUBSEQUENCE:
-			case SUBSTRING:
-			case SUBSTRING_AFTER:
-			case SUBSTRING_BEFORE:
-			case SUM:
-			case TIMEZONE_FROM_DATE:
-			case TIMEZONE_FROM_DATETIME:
-			case TIMEZONE_FROM_TIME:
-			case TOKENIZE:
-			case TRACE:
-			case TRANSLATE:
-			case TRUE:
-			case UNORDERED:
-			case UPPER_CASE:
-			case YEAR_FROM_DATE:
-			case YEAR_FROM_DATETIME:
-			case YEARS_FROM_DURATION:
-			case ZERO_OR_ONE:
-			case DATE_CON:
-			case YEAR_MONTH_DUR_CON:
-			case INTEGER_CON:
-			case DECIMAL_CON:
-			case DOUBLE_CON:
-			case DATE_TIME_CON:
-			case TIME_CON:
-			case EMPTY_SEQUENCE:
-			case ITEM:
-			case NODE:
-			case DOCUMENT_NODE:
-			case TEXT:
-			case COMMENT:
-			case PROCESSING_INSTRUCTION:
-			case SCHEMA_ATTRIBUTE:
-			case ELEMENT:
-			case SCHEMA_ELEMENT:
-				{
-				alt12 = 1;
-				}
-				break;
-			case RETURN_UPPER:
-				{
-				alt12 = 2;
-				}
-				break;
-			case COMMA:
-				{
-				alt12 = 3;
-				}
-				break;
-			case DOCSEQUENCE:
-				{
-				alt12 = 4;
-				}
-				break;
-			case DOCSEQUENCETOTAL:
-				{
-				alt12 = 5;
-				}
-				break;
-			default:
-				{
-					NoViableAltException nvae = new NoViableAltException("", 12, 0, input, 1);
-					DebugRecognitionException(nvae);
-					throw nvae;
-				}
+				alt12 = dfa12.Predict(input);
 			}
-
+			catch (NoViableAltException nvae)
+			{
+				DebugRecognitionException(nvae);
+				throw;
+			}
 			} finally { DebugExitDecision(12); }
 			switch (alt12)
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:84:4: xpath
+				// ptr.g:85:4: {...}? => STRING
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(84, 4);
-				PushFollow(Follow._xpath_in_printTarget344);
-				xpath39=xpath();
-				PopFollow();
-
-				adaptor.AddChild(root_0, xpath39.Tree);
+				DebugLocation(85, 4);
+				if (!((!IsXPathOperator(input.LA(2)))))
+				{
+					throw new FailedPredicateException(input, "printTarget", "!IsXPathOperator(input.LA(2))");
+				}
+				DebugLocation(85, 39);
+				STRING39=(IToken)Match(input,STRING,Follow._STRING_in_printTarget348); 
+				STRING39_tree = (CommonTree)adaptor.Create(STRING39);
+				adaptor.AddChild(root_0, STRING39_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:84:12: RETURN_UPPER
+				// ptr.g:86:4: xpath
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(84, 12);
-				RETURN_UPPER40=(IToken)Match(input,RETURN_UPPER,Follow._RETURN_UPPER_in_printTarget348); 
-				RETURN_UPPER40_tree = (CommonTree)adaptor.Create(RETURN_UPPER40);
-				adaptor.AddChild(root_0, RETURN_UPPER40_tree);
+				DebugLocation(86, 4);
+				PushFollow(Follow._xpath_in_printTarget353);
+				xpath40=xpath();
+				PopFollow();
+
+				adaptor.AddChild(root_0, xpath40.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:84:27: COMMA
+				// ptr.g:86:12: RETURN_UPPER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(84, 27);
-				COMMA41=(IToken)Match(input,COMMA,Follow._COMMA_in_printTarget352); 
-				COMMA41_tree = (CommonTree)adaptor.Create(COMMA41);
-				adaptor.AddChild(root_0, COMMA41_tree);
+				DebugLocation(86, 12);
+				RETURN_UPPER41=(IToken)Match(input,RETURN_UPPER,Follow._RETURN_UPPER_in_printTarget357); 
+				RETURN_UPPER41_tree = (CommonTree)adaptor.Create(RETURN_UPPER41);
+				adaptor.AddChild(root_0, RETURN_UPPER41_tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:84:35: DOCSEQUENCE
+				// ptr.g:86:27: COMMA
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(84, 35);
-				DOCSEQUENCE42=(IToken)Match(input,DOCSEQUENCE,Follow._DOCSEQUENCE_in_printTarget356); 
-				DOCSEQUENCE42_tree = (CommonTree)adaptor.Create(DOCSEQUENCE42);
-				adaptor.AddChild(root_0, DOCSEQUENCE42_tree);
+				DebugLocation(86, 27);
+				COMMA42=(IToken)Match(input,COMMA,Follow._COMMA_in_printTarget361); 
+				COMMA42_tree = (CommonTree)adaptor.Create(COMMA42);
+				adaptor.AddChild(root_0, COMMA42_tree);
 
 				}
 				break;
 			case 5:
 				DebugEnterAlt(5);
-				// ptr.g:84:49: DOCSEQUENCETOTAL
+				// ptr.g:86:35: DOCSEQUENCE
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(84, 49);
-				DOCSEQUENCETOTAL43=(IToken)Match(input,DOCSEQUENCETOTAL,Follow._DOCSEQUENCETOTAL_in_printTarget360); 
-				DOCSEQUENCETOTAL43_tree = (CommonTree)adaptor.Create(DOCSEQUENCETOTAL43);
-				adaptor.AddChild(root_0, DOCSEQUENCETOTAL43_tree);
+				DebugLocation(86, 35);
+				DOCSEQUENCE43=(IToken)Match(input,DOCSEQUENCE,Follow._DOCSEQUENCE_in_printTarget365); 
+				DOCSEQUENCE43_tree = (CommonTree)adaptor.Create(DOCSEQUENCE43);
+				adaptor.AddChild(root_0, DOCSEQUENCE43_tree);
+
+				}
+				break;
+			case 6:
+				DebugEnterAlt(6);
+				// ptr.g:86:49: DOCSEQUENCETOTAL
+				{
+				root_0 = (CommonTree)adaptor.Nil();
+
+				DebugLocation(86, 49);
+				DOCSEQUENCETOTAL44=(IToken)Match(input,DOCSEQUENCETOTAL,Follow._DOCSEQUENCETOTAL_in_printTarget369); 
+				DOCSEQUENCETOTAL44_tree = (CommonTree)adaptor.Create(DOCSEQUENCETOTAL44);
+				adaptor.AddChild(root_0, DOCSEQUENCETOTAL44_tree);
 
 				}
 				break;
@@ -2233,7 +2068,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("printTarget", 13);
 			LeaveRule_printTarget();
 		}
-		DebugLocation(85, 1);
+		DebugLocation(87, 1);
 		} finally { DebugExitRule(GrammarFileName, "printTarget"); }
 		return retval;
 
@@ -2243,7 +2078,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_checkbox();
 	partial void LeaveRule_checkbox();
 	// $ANTLR start "checkbox"
-	// ptr.g:87:1: checkbox : CHECKBOX ^ ( options {greedy=true; } : printTarget )* ;
+	// ptr.g:89:1: checkbox : CHECKBOX ^ ( options {greedy=true; } : printTarget )* ;
 	[GrammarRule("checkbox")]
 	private AstParserRuleReturnScope<CommonTree, IToken> checkbox()
 	{
@@ -2255,26 +2090,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken CHECKBOX44 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> printTarget45 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken CHECKBOX45 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> printTarget46 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree CHECKBOX44_tree = default(CommonTree);
+		CommonTree CHECKBOX45_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "checkbox");
-		DebugLocation(87, 1);
+		DebugLocation(89, 1);
 		try
 		{
-			// ptr.g:87:9: ( CHECKBOX ^ ( options {greedy=true; } : printTarget )* )
+			// ptr.g:89:9: ( CHECKBOX ^ ( options {greedy=true; } : printTarget )* )
 			DebugEnterAlt(1);
-			// ptr.g:87:11: CHECKBOX ^ ( options {greedy=true; } : printTarget )*
+			// ptr.g:89:11: CHECKBOX ^ ( options {greedy=true; } : printTarget )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(87, 19);
-			CHECKBOX44=(IToken)Match(input,CHECKBOX,Follow._CHECKBOX_in_checkbox369); 
-			CHECKBOX44_tree = (CommonTree)adaptor.Create(CHECKBOX44);
-			root_0 = (CommonTree)adaptor.BecomeRoot(CHECKBOX44_tree, root_0);
-			DebugLocation(87, 21);
-			// ptr.g:87:21: ( options {greedy=true; } : printTarget )*
+			DebugLocation(89, 19);
+			CHECKBOX45=(IToken)Match(input,CHECKBOX,Follow._CHECKBOX_in_checkbox378); 
+			CHECKBOX45_tree = (CommonTree)adaptor.Create(CHECKBOX45);
+			root_0 = (CommonTree)adaptor.BecomeRoot(CHECKBOX45_tree, root_0);
+			DebugLocation(89, 21);
+			// ptr.g:89:21: ( options {greedy=true; } : printTarget )*
 			try { DebugEnterSubRule(13);
 			while (true)
 			{
@@ -2294,14 +2129,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:87:47: printTarget
+					// ptr.g:89:47: printTarget
 					{
-					DebugLocation(87, 47);
-					PushFollow(Follow._printTarget_in_checkbox382);
-					printTarget45=printTarget();
+					DebugLocation(89, 47);
+					PushFollow(Follow._printTarget_in_checkbox391);
+					printTarget46=printTarget();
 					PopFollow();
 
-					adaptor.AddChild(root_0, printTarget45.Tree);
+					adaptor.AddChild(root_0, printTarget46.Tree);
 
 					}
 					break;
@@ -2338,7 +2173,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("checkbox", 14);
 			LeaveRule_checkbox();
 		}
-		DebugLocation(88, 1);
+		DebugLocation(90, 1);
 		} finally { DebugExitRule(GrammarFileName, "checkbox"); }
 		return retval;
 
@@ -2348,7 +2183,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_include();
 	partial void LeaveRule_include();
 	// $ANTLR start "include"
-	// ptr.g:90:1: include : INCLUDE ^ STRING ;
+	// ptr.g:92:1: include : INCLUDE ^ STRING ;
 	[GrammarRule("include")]
 	private AstParserRuleReturnScope<CommonTree, IToken> include()
 	{
@@ -2360,29 +2195,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken INCLUDE46 = default(IToken);
-		IToken STRING47 = default(IToken);
+		IToken INCLUDE47 = default(IToken);
+		IToken STRING48 = default(IToken);
 
-		CommonTree INCLUDE46_tree = default(CommonTree);
-		CommonTree STRING47_tree = default(CommonTree);
+		CommonTree INCLUDE47_tree = default(CommonTree);
+		CommonTree STRING48_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "include");
-		DebugLocation(90, 1);
+		DebugLocation(92, 1);
 		try
 		{
-			// ptr.g:90:9: ( INCLUDE ^ STRING )
+			// ptr.g:92:9: ( INCLUDE ^ STRING )
 			DebugEnterAlt(1);
-			// ptr.g:90:11: INCLUDE ^ STRING
+			// ptr.g:92:11: INCLUDE ^ STRING
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(90, 18);
-			INCLUDE46=(IToken)Match(input,INCLUDE,Follow._INCLUDE_in_include394); 
-			INCLUDE46_tree = (CommonTree)adaptor.Create(INCLUDE46);
-			root_0 = (CommonTree)adaptor.BecomeRoot(INCLUDE46_tree, root_0);
-			DebugLocation(90, 20);
-			STRING47=(IToken)Match(input,STRING,Follow._STRING_in_include397); 
-			STRING47_tree = (CommonTree)adaptor.Create(STRING47);
-			adaptor.AddChild(root_0, STRING47_tree);
+			DebugLocation(92, 18);
+			INCLUDE47=(IToken)Match(input,INCLUDE,Follow._INCLUDE_in_include403); 
+			INCLUDE47_tree = (CommonTree)adaptor.Create(INCLUDE47);
+			root_0 = (CommonTree)adaptor.BecomeRoot(INCLUDE47_tree, root_0);
+			DebugLocation(92, 20);
+			STRING48=(IToken)Match(input,STRING,Follow._STRING_in_include406); 
+			STRING48_tree = (CommonTree)adaptor.Create(STRING48);
+			adaptor.AddChild(root_0, STRING48_tree);
 
 			}
 
@@ -2405,7 +2240,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("include", 15);
 			LeaveRule_include();
 		}
-		DebugLocation(91, 1);
+		DebugLocation(93, 1);
 		} finally { DebugExitRule(GrammarFileName, "include"); }
 		return retval;
 
@@ -2415,7 +2250,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_select();
 	partial void LeaveRule_select();
 	// $ANTLR start "select"
-	// ptr.g:93:1: select : SELECT ^ xpath ;
+	// ptr.g:95:1: select : SELECT ^ xpath ;
 	[GrammarRule("select")]
 	private AstParserRuleReturnScope<CommonTree, IToken> select()
 	{
@@ -2427,30 +2262,30 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken SELECT48 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> xpath49 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken SELECT49 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> xpath50 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree SELECT48_tree = default(CommonTree);
+		CommonTree SELECT49_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "select");
-		DebugLocation(93, 1);
+		DebugLocation(95, 1);
 		try
 		{
-			// ptr.g:93:8: ( SELECT ^ xpath )
+			// ptr.g:95:8: ( SELECT ^ xpath )
 			DebugEnterAlt(1);
-			// ptr.g:93:10: SELECT ^ xpath
+			// ptr.g:95:10: SELECT ^ xpath
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(93, 16);
-			SELECT48=(IToken)Match(input,SELECT,Follow._SELECT_in_select407); 
-			SELECT48_tree = (CommonTree)adaptor.Create(SELECT48);
-			root_0 = (CommonTree)adaptor.BecomeRoot(SELECT48_tree, root_0);
-			DebugLocation(93, 18);
-			PushFollow(Follow._xpath_in_select410);
-			xpath49=xpath();
+			DebugLocation(95, 16);
+			SELECT49=(IToken)Match(input,SELECT,Follow._SELECT_in_select416); 
+			SELECT49_tree = (CommonTree)adaptor.Create(SELECT49);
+			root_0 = (CommonTree)adaptor.BecomeRoot(SELECT49_tree, root_0);
+			DebugLocation(95, 18);
+			PushFollow(Follow._xpath_in_select419);
+			xpath50=xpath();
 			PopFollow();
 
-			adaptor.AddChild(root_0, xpath49.Tree);
+			adaptor.AddChild(root_0, xpath50.Tree);
 
 			}
 
@@ -2473,7 +2308,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("select", 16);
 			LeaveRule_select();
 		}
-		DebugLocation(94, 1);
+		DebugLocation(96, 1);
 		} finally { DebugExitRule(GrammarFileName, "select"); }
 		return retval;
 
@@ -2483,7 +2318,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_outputFormat();
 	partial void LeaveRule_outputFormat();
 	// $ANTLR start "outputFormat"
-	// ptr.g:96:1: outputFormat : ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 );
+	// ptr.g:98:1: outputFormat : ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 );
 	[GrammarRule("outputFormat")]
 	private AstParserRuleReturnScope<CommonTree, IToken> outputFormat()
 	{
@@ -2495,26 +2330,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set50 = default(IToken);
+		IToken set51 = default(IToken);
 
-		CommonTree set50_tree = default(CommonTree);
+		CommonTree set51_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "outputFormat");
-		DebugLocation(96, 1);
+		DebugLocation(98, 1);
 		try
 		{
-			// ptr.g:97:2: ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 )
+			// ptr.g:99:2: ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(97, 2);
+			DebugLocation(99, 2);
 
-			set50=(IToken)input.LT(1);
+			set51=(IToken)input.LT(1);
 			if (input.LA(1)==STRING||(input.LA(1)>=PF_CHECKBOX && input.LA(1)<=PF_STATE2))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set50));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set51));
 				state.errorRecovery=false;
 			}
 			else
@@ -2546,7 +2381,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("outputFormat", 17);
 			LeaveRule_outputFormat();
 		}
-		DebugLocation(108, 1);
+		DebugLocation(110, 1);
 		} finally { DebugExitRule(GrammarFileName, "outputFormat"); }
 		return retval;
 
@@ -2556,7 +2391,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_xpath();
 	partial void LeaveRule_xpath();
 	// $ANTLR start "xpath"
-	// ptr.g:110:1: xpath : exprSingle -> ^( XPATH_EXPR exprSingle ) ;
+	// ptr.g:112:1: xpath : exprSingle -> ^( XPATH_EXPR exprSingle ) ;
 	[GrammarRule("xpath")]
 	private AstParserRuleReturnScope<CommonTree, IToken> xpath()
 	{
@@ -2568,23 +2403,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle51 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle52 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		RewriteRuleSubtreeStream stream_exprSingle=new RewriteRuleSubtreeStream(adaptor,"rule exprSingle");
 		try { DebugEnterRule(GrammarFileName, "xpath");
-		DebugLocation(110, 1);
+		DebugLocation(112, 1);
 		try
 		{
-			// ptr.g:110:7: ( exprSingle -> ^( XPATH_EXPR exprSingle ) )
+			// ptr.g:112:7: ( exprSingle -> ^( XPATH_EXPR exprSingle ) )
 			DebugEnterAlt(1);
-			// ptr.g:110:9: exprSingle
+			// ptr.g:112:9: exprSingle
 			{
-			DebugLocation(110, 9);
-			PushFollow(Follow._exprSingle_in_xpath673);
-			exprSingle51=exprSingle();
+			DebugLocation(112, 9);
+			PushFollow(Follow._exprSingle_in_xpath682);
+			exprSingle52=exprSingle();
 			PopFollow();
 
-			stream_exprSingle.Add(exprSingle51.Tree);
+			stream_exprSingle.Add(exprSingle52.Tree);
 
 
 			{
@@ -2599,16 +2434,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 110:20: -> ^( XPATH_EXPR exprSingle )
+			// 112:20: -> ^( XPATH_EXPR exprSingle )
 			{
-				DebugLocation(110, 23);
-				// ptr.g:110:23: ^( XPATH_EXPR exprSingle )
+				DebugLocation(112, 23);
+				// ptr.g:112:23: ^( XPATH_EXPR exprSingle )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(110, 25);
+				DebugLocation(112, 25);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(XPATH_EXPR, "XPATH_EXPR"), root_1);
 
-				DebugLocation(110, 36);
+				DebugLocation(112, 36);
 				adaptor.AddChild(root_1, stream_exprSingle.NextTree());
 
 				adaptor.AddChild(root_0, root_1);
@@ -2640,7 +2475,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("xpath", 18);
 			LeaveRule_xpath();
 		}
-		DebugLocation(111, 1);
+		DebugLocation(113, 1);
 		} finally { DebugExitRule(GrammarFileName, "xpath"); }
 		return retval;
 
@@ -2650,7 +2485,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_exprSingle();
 	partial void LeaveRule_exprSingle();
 	// $ANTLR start "exprSingle"
-	// ptr.g:113:1: exprSingle : ( forExpr | quantifiedExpr | xpathIfExpr | orExpr );
+	// ptr.g:115:1: exprSingle : ( forExpr | quantifiedExpr | xpathIfExpr | orExpr );
 	[GrammarRule("exprSingle")]
 	private AstParserRuleReturnScope<CommonTree, IToken> exprSingle()
 	{
@@ -2662,16 +2497,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> forExpr52 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> quantifiedExpr53 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> xpathIfExpr54 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> orExpr55 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> forExpr53 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> quantifiedExpr54 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> xpathIfExpr55 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> orExpr56 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "exprSingle");
-		DebugLocation(113, 1);
+		DebugLocation(115, 1);
 		try
 		{
-			// ptr.g:114:2: ( forExpr | quantifiedExpr | xpathIfExpr | orExpr )
+			// ptr.g:116:2: ( forExpr | quantifiedExpr | xpathIfExpr | orExpr )
 			int alt14=4;
 			try { DebugEnterDecision(14, false);
 			switch (input.LA(1))
@@ -2865,61 +2700,61 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:114:4: forExpr
+				// ptr.g:116:4: forExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(114, 4);
-				PushFollow(Follow._forExpr_in_exprSingle692);
-				forExpr52=forExpr();
+				DebugLocation(116, 4);
+				PushFollow(Follow._forExpr_in_exprSingle701);
+				forExpr53=forExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, forExpr52.Tree);
+				adaptor.AddChild(root_0, forExpr53.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:114:14: quantifiedExpr
+				// ptr.g:116:14: quantifiedExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(114, 14);
-				PushFollow(Follow._quantifiedExpr_in_exprSingle696);
-				quantifiedExpr53=quantifiedExpr();
+				DebugLocation(116, 14);
+				PushFollow(Follow._quantifiedExpr_in_exprSingle705);
+				quantifiedExpr54=quantifiedExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, quantifiedExpr53.Tree);
+				adaptor.AddChild(root_0, quantifiedExpr54.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:114:31: xpathIfExpr
+				// ptr.g:116:31: xpathIfExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(114, 31);
-				PushFollow(Follow._xpathIfExpr_in_exprSingle700);
-				xpathIfExpr54=xpathIfExpr();
+				DebugLocation(116, 31);
+				PushFollow(Follow._xpathIfExpr_in_exprSingle709);
+				xpathIfExpr55=xpathIfExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, xpathIfExpr54.Tree);
+				adaptor.AddChild(root_0, xpathIfExpr55.Tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:114:45: orExpr
+				// ptr.g:116:45: orExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(114, 45);
-				PushFollow(Follow._orExpr_in_exprSingle704);
-				orExpr55=orExpr();
+				DebugLocation(116, 45);
+				PushFollow(Follow._orExpr_in_exprSingle713);
+				orExpr56=orExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, orExpr55.Tree);
+				adaptor.AddChild(root_0, orExpr56.Tree);
 
 				}
 				break;
@@ -2944,7 +2779,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("exprSingle", 19);
 			LeaveRule_exprSingle();
 		}
-		DebugLocation(115, 1);
+		DebugLocation(117, 1);
 		} finally { DebugExitRule(GrammarFileName, "exprSingle"); }
 		return retval;
 
@@ -2954,7 +2789,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_exprList();
 	partial void LeaveRule_exprList();
 	// $ANTLR start "exprList"
-	// ptr.g:117:1: exprList : exprSingle ( COMMA exprSingle )* ;
+	// ptr.g:119:1: exprList : exprSingle ( COMMA exprSingle )* ;
 	[GrammarRule("exprList")]
 	private AstParserRuleReturnScope<CommonTree, IToken> exprList()
 	{
@@ -2966,29 +2801,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COMMA57 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle56 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle58 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COMMA58 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle57 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle59 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COMMA57_tree = default(CommonTree);
+		CommonTree COMMA58_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "exprList");
-		DebugLocation(117, 1);
+		DebugLocation(119, 1);
 		try
 		{
-			// ptr.g:117:9: ( exprSingle ( COMMA exprSingle )* )
+			// ptr.g:119:9: ( exprSingle ( COMMA exprSingle )* )
 			DebugEnterAlt(1);
-			// ptr.g:117:11: exprSingle ( COMMA exprSingle )*
+			// ptr.g:119:11: exprSingle ( COMMA exprSingle )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(117, 11);
-			PushFollow(Follow._exprSingle_in_exprList713);
-			exprSingle56=exprSingle();
+			DebugLocation(119, 11);
+			PushFollow(Follow._exprSingle_in_exprList722);
+			exprSingle57=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle56.Tree);
-			DebugLocation(117, 22);
-			// ptr.g:117:22: ( COMMA exprSingle )*
+			adaptor.AddChild(root_0, exprSingle57.Tree);
+			DebugLocation(119, 22);
+			// ptr.g:119:22: ( COMMA exprSingle )*
 			try { DebugEnterSubRule(15);
 			while (true)
 			{
@@ -3007,18 +2842,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:117:23: COMMA exprSingle
+					// ptr.g:119:23: COMMA exprSingle
 					{
-					DebugLocation(117, 23);
-					COMMA57=(IToken)Match(input,COMMA,Follow._COMMA_in_exprList716); 
-					COMMA57_tree = (CommonTree)adaptor.Create(COMMA57);
-					adaptor.AddChild(root_0, COMMA57_tree);
-					DebugLocation(117, 29);
-					PushFollow(Follow._exprSingle_in_exprList718);
-					exprSingle58=exprSingle();
+					DebugLocation(119, 23);
+					COMMA58=(IToken)Match(input,COMMA,Follow._COMMA_in_exprList725); 
+					COMMA58_tree = (CommonTree)adaptor.Create(COMMA58);
+					adaptor.AddChild(root_0, COMMA58_tree);
+					DebugLocation(119, 29);
+					PushFollow(Follow._exprSingle_in_exprList727);
+					exprSingle59=exprSingle();
 					PopFollow();
 
-					adaptor.AddChild(root_0, exprSingle58.Tree);
+					adaptor.AddChild(root_0, exprSingle59.Tree);
 
 					}
 					break;
@@ -3055,7 +2890,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("exprList", 20);
 			LeaveRule_exprList();
 		}
-		DebugLocation(118, 1);
+		DebugLocation(120, 1);
 		} finally { DebugExitRule(GrammarFileName, "exprList"); }
 		return retval;
 
@@ -3065,7 +2900,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_forExpr();
 	partial void LeaveRule_forExpr();
 	// $ANTLR start "forExpr"
-	// ptr.g:120:1: forExpr : FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle ;
+	// ptr.g:122:1: forExpr : FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle ;
 	[GrammarRule("forExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> forExpr()
 	{
@@ -3077,62 +2912,62 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken FOR59 = default(IToken);
-		IToken DOLLAR60 = default(IToken);
-		IToken IN62 = default(IToken);
-		IToken COMMA64 = default(IToken);
-		IToken DOLLAR65 = default(IToken);
-		IToken IN67 = default(IToken);
-		IToken RETURN_LOWER69 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName61 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle63 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName66 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle68 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle70 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken FOR60 = default(IToken);
+		IToken DOLLAR61 = default(IToken);
+		IToken IN63 = default(IToken);
+		IToken COMMA65 = default(IToken);
+		IToken DOLLAR66 = default(IToken);
+		IToken IN68 = default(IToken);
+		IToken RETURN_LOWER70 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName62 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle64 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName67 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle69 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle71 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree FOR59_tree = default(CommonTree);
-		CommonTree DOLLAR60_tree = default(CommonTree);
-		CommonTree IN62_tree = default(CommonTree);
-		CommonTree COMMA64_tree = default(CommonTree);
-		CommonTree DOLLAR65_tree = default(CommonTree);
-		CommonTree IN67_tree = default(CommonTree);
-		CommonTree RETURN_LOWER69_tree = default(CommonTree);
+		CommonTree FOR60_tree = default(CommonTree);
+		CommonTree DOLLAR61_tree = default(CommonTree);
+		CommonTree IN63_tree = default(CommonTree);
+		CommonTree COMMA65_tree = default(CommonTree);
+		CommonTree DOLLAR66_tree = default(CommonTree);
+		CommonTree IN68_tree = default(CommonTree);
+		CommonTree RETURN_LOWER70_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "forExpr");
-		DebugLocation(120, 1);
+		DebugLocation(122, 1);
 		try
 		{
-			// ptr.g:120:9: ( FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle )
+			// ptr.g:122:9: ( FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle )
 			DebugEnterAlt(1);
-			// ptr.g:120:11: FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle
+			// ptr.g:122:11: FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(120, 11);
-			FOR59=(IToken)Match(input,FOR,Follow._FOR_in_forExpr730); 
-			FOR59_tree = (CommonTree)adaptor.Create(FOR59);
-			adaptor.AddChild(root_0, FOR59_tree);
-			DebugLocation(120, 15);
-			DOLLAR60=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_forExpr732); 
-			DOLLAR60_tree = (CommonTree)adaptor.Create(DOLLAR60);
-			adaptor.AddChild(root_0, DOLLAR60_tree);
-			DebugLocation(120, 22);
-			PushFollow(Follow._qName_in_forExpr734);
-			qName61=qName();
+			DebugLocation(122, 11);
+			FOR60=(IToken)Match(input,FOR,Follow._FOR_in_forExpr739); 
+			FOR60_tree = (CommonTree)adaptor.Create(FOR60);
+			adaptor.AddChild(root_0, FOR60_tree);
+			DebugLocation(122, 15);
+			DOLLAR61=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_forExpr741); 
+			DOLLAR61_tree = (CommonTree)adaptor.Create(DOLLAR61);
+			adaptor.AddChild(root_0, DOLLAR61_tree);
+			DebugLocation(122, 22);
+			PushFollow(Follow._qName_in_forExpr743);
+			qName62=qName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, qName61.Tree);
-			DebugLocation(120, 28);
-			IN62=(IToken)Match(input,IN,Follow._IN_in_forExpr736); 
-			IN62_tree = (CommonTree)adaptor.Create(IN62);
-			adaptor.AddChild(root_0, IN62_tree);
-			DebugLocation(120, 31);
-			PushFollow(Follow._exprSingle_in_forExpr738);
-			exprSingle63=exprSingle();
+			adaptor.AddChild(root_0, qName62.Tree);
+			DebugLocation(122, 28);
+			IN63=(IToken)Match(input,IN,Follow._IN_in_forExpr745); 
+			IN63_tree = (CommonTree)adaptor.Create(IN63);
+			adaptor.AddChild(root_0, IN63_tree);
+			DebugLocation(122, 31);
+			PushFollow(Follow._exprSingle_in_forExpr747);
+			exprSingle64=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle63.Tree);
-			DebugLocation(120, 42);
-			// ptr.g:120:42: ( COMMA DOLLAR qName IN exprSingle )*
+			adaptor.AddChild(root_0, exprSingle64.Tree);
+			DebugLocation(122, 42);
+			// ptr.g:122:42: ( COMMA DOLLAR qName IN exprSingle )*
 			try { DebugEnterSubRule(16);
 			while (true)
 			{
@@ -3151,32 +2986,32 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:120:43: COMMA DOLLAR qName IN exprSingle
+					// ptr.g:122:43: COMMA DOLLAR qName IN exprSingle
 					{
-					DebugLocation(120, 43);
-					COMMA64=(IToken)Match(input,COMMA,Follow._COMMA_in_forExpr741); 
-					COMMA64_tree = (CommonTree)adaptor.Create(COMMA64);
-					adaptor.AddChild(root_0, COMMA64_tree);
-					DebugLocation(120, 49);
-					DOLLAR65=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_forExpr743); 
-					DOLLAR65_tree = (CommonTree)adaptor.Create(DOLLAR65);
-					adaptor.AddChild(root_0, DOLLAR65_tree);
-					DebugLocation(120, 56);
-					PushFollow(Follow._qName_in_forExpr745);
-					qName66=qName();
+					DebugLocation(122, 43);
+					COMMA65=(IToken)Match(input,COMMA,Follow._COMMA_in_forExpr750); 
+					COMMA65_tree = (CommonTree)adaptor.Create(COMMA65);
+					adaptor.AddChild(root_0, COMMA65_tree);
+					DebugLocation(122, 49);
+					DOLLAR66=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_forExpr752); 
+					DOLLAR66_tree = (CommonTree)adaptor.Create(DOLLAR66);
+					adaptor.AddChild(root_0, DOLLAR66_tree);
+					DebugLocation(122, 56);
+					PushFollow(Follow._qName_in_forExpr754);
+					qName67=qName();
 					PopFollow();
 
-					adaptor.AddChild(root_0, qName66.Tree);
-					DebugLocation(120, 62);
-					IN67=(IToken)Match(input,IN,Follow._IN_in_forExpr747); 
-					IN67_tree = (CommonTree)adaptor.Create(IN67);
-					adaptor.AddChild(root_0, IN67_tree);
-					DebugLocation(120, 65);
-					PushFollow(Follow._exprSingle_in_forExpr749);
-					exprSingle68=exprSingle();
+					adaptor.AddChild(root_0, qName67.Tree);
+					DebugLocation(122, 62);
+					IN68=(IToken)Match(input,IN,Follow._IN_in_forExpr756); 
+					IN68_tree = (CommonTree)adaptor.Create(IN68);
+					adaptor.AddChild(root_0, IN68_tree);
+					DebugLocation(122, 65);
+					PushFollow(Follow._exprSingle_in_forExpr758);
+					exprSingle69=exprSingle();
 					PopFollow();
 
-					adaptor.AddChild(root_0, exprSingle68.Tree);
+					adaptor.AddChild(root_0, exprSingle69.Tree);
 
 					}
 					break;
@@ -3191,16 +3026,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(16); }
 
-			DebugLocation(120, 78);
-			RETURN_LOWER69=(IToken)Match(input,RETURN_LOWER,Follow._RETURN_LOWER_in_forExpr753); 
-			RETURN_LOWER69_tree = (CommonTree)adaptor.Create(RETURN_LOWER69);
-			adaptor.AddChild(root_0, RETURN_LOWER69_tree);
-			DebugLocation(120, 91);
-			PushFollow(Follow._exprSingle_in_forExpr755);
-			exprSingle70=exprSingle();
+			DebugLocation(122, 78);
+			RETURN_LOWER70=(IToken)Match(input,RETURN_LOWER,Follow._RETURN_LOWER_in_forExpr762); 
+			RETURN_LOWER70_tree = (CommonTree)adaptor.Create(RETURN_LOWER70);
+			adaptor.AddChild(root_0, RETURN_LOWER70_tree);
+			DebugLocation(122, 91);
+			PushFollow(Follow._exprSingle_in_forExpr764);
+			exprSingle71=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle70.Tree);
+			adaptor.AddChild(root_0, exprSingle71.Tree);
 
 			}
 
@@ -3223,7 +3058,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("forExpr", 21);
 			LeaveRule_forExpr();
 		}
-		DebugLocation(121, 1);
+		DebugLocation(123, 1);
 		} finally { DebugExitRule(GrammarFileName, "forExpr"); }
 		return retval;
 
@@ -3233,7 +3068,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_quantifiedExpr();
 	partial void LeaveRule_quantifiedExpr();
 	// $ANTLR start "quantifiedExpr"
-	// ptr.g:123:1: quantifiedExpr : ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle ;
+	// ptr.g:125:1: quantifiedExpr : ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle ;
 	[GrammarRule("quantifiedExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> quantifiedExpr()
 	{
@@ -3245,43 +3080,43 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set71 = default(IToken);
-		IToken DOLLAR72 = default(IToken);
-		IToken IN74 = default(IToken);
-		IToken COMMA76 = default(IToken);
-		IToken DOLLAR77 = default(IToken);
-		IToken IN79 = default(IToken);
-		IToken SATISFIES81 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName73 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle75 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName78 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle80 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle82 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set72 = default(IToken);
+		IToken DOLLAR73 = default(IToken);
+		IToken IN75 = default(IToken);
+		IToken COMMA77 = default(IToken);
+		IToken DOLLAR78 = default(IToken);
+		IToken IN80 = default(IToken);
+		IToken SATISFIES82 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName74 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle76 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName79 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle81 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle83 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set71_tree = default(CommonTree);
-		CommonTree DOLLAR72_tree = default(CommonTree);
-		CommonTree IN74_tree = default(CommonTree);
-		CommonTree COMMA76_tree = default(CommonTree);
-		CommonTree DOLLAR77_tree = default(CommonTree);
-		CommonTree IN79_tree = default(CommonTree);
-		CommonTree SATISFIES81_tree = default(CommonTree);
+		CommonTree set72_tree = default(CommonTree);
+		CommonTree DOLLAR73_tree = default(CommonTree);
+		CommonTree IN75_tree = default(CommonTree);
+		CommonTree COMMA77_tree = default(CommonTree);
+		CommonTree DOLLAR78_tree = default(CommonTree);
+		CommonTree IN80_tree = default(CommonTree);
+		CommonTree SATISFIES82_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "quantifiedExpr");
-		DebugLocation(123, 1);
+		DebugLocation(125, 1);
 		try
 		{
-			// ptr.g:124:2: ( ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle )
+			// ptr.g:126:2: ( ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle )
 			DebugEnterAlt(1);
-			// ptr.g:124:4: ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle
+			// ptr.g:126:4: ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(124, 4);
+			DebugLocation(126, 4);
 
-			set71=(IToken)input.LT(1);
+			set72=(IToken)input.LT(1);
 			if ((input.LA(1)>=SOME && input.LA(1)<=EVERY))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set71));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set72));
 				state.errorRecovery=false;
 			}
 			else
@@ -3291,28 +3126,28 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				throw mse;
 			}
 
-			DebugLocation(124, 19);
-			DOLLAR72=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_quantifiedExpr774); 
-			DOLLAR72_tree = (CommonTree)adaptor.Create(DOLLAR72);
-			adaptor.AddChild(root_0, DOLLAR72_tree);
-			DebugLocation(124, 26);
-			PushFollow(Follow._qName_in_quantifiedExpr776);
-			qName73=qName();
+			DebugLocation(126, 19);
+			DOLLAR73=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_quantifiedExpr783); 
+			DOLLAR73_tree = (CommonTree)adaptor.Create(DOLLAR73);
+			adaptor.AddChild(root_0, DOLLAR73_tree);
+			DebugLocation(126, 26);
+			PushFollow(Follow._qName_in_quantifiedExpr785);
+			qName74=qName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, qName73.Tree);
-			DebugLocation(124, 32);
-			IN74=(IToken)Match(input,IN,Follow._IN_in_quantifiedExpr778); 
-			IN74_tree = (CommonTree)adaptor.Create(IN74);
-			adaptor.AddChild(root_0, IN74_tree);
-			DebugLocation(124, 35);
-			PushFollow(Follow._exprSingle_in_quantifiedExpr780);
-			exprSingle75=exprSingle();
+			adaptor.AddChild(root_0, qName74.Tree);
+			DebugLocation(126, 32);
+			IN75=(IToken)Match(input,IN,Follow._IN_in_quantifiedExpr787); 
+			IN75_tree = (CommonTree)adaptor.Create(IN75);
+			adaptor.AddChild(root_0, IN75_tree);
+			DebugLocation(126, 35);
+			PushFollow(Follow._exprSingle_in_quantifiedExpr789);
+			exprSingle76=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle75.Tree);
-			DebugLocation(124, 46);
-			// ptr.g:124:46: ( COMMA DOLLAR qName IN exprSingle )*
+			adaptor.AddChild(root_0, exprSingle76.Tree);
+			DebugLocation(126, 46);
+			// ptr.g:126:46: ( COMMA DOLLAR qName IN exprSingle )*
 			try { DebugEnterSubRule(17);
 			while (true)
 			{
@@ -3331,32 +3166,32 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:124:47: COMMA DOLLAR qName IN exprSingle
+					// ptr.g:126:47: COMMA DOLLAR qName IN exprSingle
 					{
-					DebugLocation(124, 47);
-					COMMA76=(IToken)Match(input,COMMA,Follow._COMMA_in_quantifiedExpr783); 
-					COMMA76_tree = (CommonTree)adaptor.Create(COMMA76);
-					adaptor.AddChild(root_0, COMMA76_tree);
-					DebugLocation(124, 53);
-					DOLLAR77=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_quantifiedExpr785); 
-					DOLLAR77_tree = (CommonTree)adaptor.Create(DOLLAR77);
-					adaptor.AddChild(root_0, DOLLAR77_tree);
-					DebugLocation(124, 60);
-					PushFollow(Follow._qName_in_quantifiedExpr787);
-					qName78=qName();
+					DebugLocation(126, 47);
+					COMMA77=(IToken)Match(input,COMMA,Follow._COMMA_in_quantifiedExpr792); 
+					COMMA77_tree = (CommonTree)adaptor.Create(COMMA77);
+					adaptor.AddChild(root_0, COMMA77_tree);
+					DebugLocation(126, 53);
+					DOLLAR78=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_quantifiedExpr794); 
+					DOLLAR78_tree = (CommonTree)adaptor.Create(DOLLAR78);
+					adaptor.AddChild(root_0, DOLLAR78_tree);
+					DebugLocation(126, 60);
+					PushFollow(Follow._qName_in_quantifiedExpr796);
+					qName79=qName();
 					PopFollow();
 
-					adaptor.AddChild(root_0, qName78.Tree);
-					DebugLocation(124, 66);
-					IN79=(IToken)Match(input,IN,Follow._IN_in_quantifiedExpr789); 
-					IN79_tree = (CommonTree)adaptor.Create(IN79);
-					adaptor.AddChild(root_0, IN79_tree);
-					DebugLocation(124, 69);
-					PushFollow(Follow._exprSingle_in_quantifiedExpr791);
-					exprSingle80=exprSingle();
+					adaptor.AddChild(root_0, qName79.Tree);
+					DebugLocation(126, 66);
+					IN80=(IToken)Match(input,IN,Follow._IN_in_quantifiedExpr798); 
+					IN80_tree = (CommonTree)adaptor.Create(IN80);
+					adaptor.AddChild(root_0, IN80_tree);
+					DebugLocation(126, 69);
+					PushFollow(Follow._exprSingle_in_quantifiedExpr800);
+					exprSingle81=exprSingle();
 					PopFollow();
 
-					adaptor.AddChild(root_0, exprSingle80.Tree);
+					adaptor.AddChild(root_0, exprSingle81.Tree);
 
 					}
 					break;
@@ -3371,16 +3206,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(17); }
 
-			DebugLocation(124, 82);
-			SATISFIES81=(IToken)Match(input,SATISFIES,Follow._SATISFIES_in_quantifiedExpr795); 
-			SATISFIES81_tree = (CommonTree)adaptor.Create(SATISFIES81);
-			adaptor.AddChild(root_0, SATISFIES81_tree);
-			DebugLocation(124, 92);
-			PushFollow(Follow._exprSingle_in_quantifiedExpr797);
-			exprSingle82=exprSingle();
+			DebugLocation(126, 82);
+			SATISFIES82=(IToken)Match(input,SATISFIES,Follow._SATISFIES_in_quantifiedExpr804); 
+			SATISFIES82_tree = (CommonTree)adaptor.Create(SATISFIES82);
+			adaptor.AddChild(root_0, SATISFIES82_tree);
+			DebugLocation(126, 92);
+			PushFollow(Follow._exprSingle_in_quantifiedExpr806);
+			exprSingle83=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle82.Tree);
+			adaptor.AddChild(root_0, exprSingle83.Tree);
 
 			}
 
@@ -3403,7 +3238,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("quantifiedExpr", 22);
 			LeaveRule_quantifiedExpr();
 		}
-		DebugLocation(125, 1);
+		DebugLocation(127, 1);
 		} finally { DebugExitRule(GrammarFileName, "quantifiedExpr"); }
 		return retval;
 
@@ -3413,7 +3248,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_xpathIfExpr();
 	partial void LeaveRule_xpathIfExpr();
 	// $ANTLR start "xpathIfExpr"
-	// ptr.g:127:1: xpathIfExpr : IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle ;
+	// ptr.g:129:1: xpathIfExpr : IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle ;
 	[GrammarRule("xpathIfExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> xpathIfExpr()
 	{
@@ -3425,68 +3260,68 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IF_LOWER83 = default(IToken);
-		IToken LPAREN84 = default(IToken);
-		IToken RPAREN86 = default(IToken);
-		IToken THEN_LOWER87 = default(IToken);
-		IToken ELSE_LOWER89 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList85 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle88 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle90 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IF_LOWER84 = default(IToken);
+		IToken LPAREN85 = default(IToken);
+		IToken RPAREN87 = default(IToken);
+		IToken THEN_LOWER88 = default(IToken);
+		IToken ELSE_LOWER90 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList86 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle89 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle91 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IF_LOWER83_tree = default(CommonTree);
-		CommonTree LPAREN84_tree = default(CommonTree);
-		CommonTree RPAREN86_tree = default(CommonTree);
-		CommonTree THEN_LOWER87_tree = default(CommonTree);
-		CommonTree ELSE_LOWER89_tree = default(CommonTree);
+		CommonTree IF_LOWER84_tree = default(CommonTree);
+		CommonTree LPAREN85_tree = default(CommonTree);
+		CommonTree RPAREN87_tree = default(CommonTree);
+		CommonTree THEN_LOWER88_tree = default(CommonTree);
+		CommonTree ELSE_LOWER90_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "xpathIfExpr");
-		DebugLocation(127, 1);
+		DebugLocation(129, 1);
 		try
 		{
-			// ptr.g:128:2: ( IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle )
+			// ptr.g:130:2: ( IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle )
 			DebugEnterAlt(1);
-			// ptr.g:128:4: IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle
+			// ptr.g:130:4: IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(128, 4);
-			IF_LOWER83=(IToken)Match(input,IF_LOWER,Follow._IF_LOWER_in_xpathIfExpr808); 
-			IF_LOWER83_tree = (CommonTree)adaptor.Create(IF_LOWER83);
-			adaptor.AddChild(root_0, IF_LOWER83_tree);
-			DebugLocation(128, 13);
-			LPAREN84=(IToken)Match(input,LPAREN,Follow._LPAREN_in_xpathIfExpr810); 
-			LPAREN84_tree = (CommonTree)adaptor.Create(LPAREN84);
-			adaptor.AddChild(root_0, LPAREN84_tree);
-			DebugLocation(128, 20);
-			PushFollow(Follow._exprList_in_xpathIfExpr812);
-			exprList85=exprList();
+			DebugLocation(130, 4);
+			IF_LOWER84=(IToken)Match(input,IF_LOWER,Follow._IF_LOWER_in_xpathIfExpr817); 
+			IF_LOWER84_tree = (CommonTree)adaptor.Create(IF_LOWER84);
+			adaptor.AddChild(root_0, IF_LOWER84_tree);
+			DebugLocation(130, 13);
+			LPAREN85=(IToken)Match(input,LPAREN,Follow._LPAREN_in_xpathIfExpr819); 
+			LPAREN85_tree = (CommonTree)adaptor.Create(LPAREN85);
+			adaptor.AddChild(root_0, LPAREN85_tree);
+			DebugLocation(130, 20);
+			PushFollow(Follow._exprList_in_xpathIfExpr821);
+			exprList86=exprList();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprList85.Tree);
-			DebugLocation(128, 29);
-			RPAREN86=(IToken)Match(input,RPAREN,Follow._RPAREN_in_xpathIfExpr814); 
-			RPAREN86_tree = (CommonTree)adaptor.Create(RPAREN86);
-			adaptor.AddChild(root_0, RPAREN86_tree);
-			DebugLocation(128, 36);
-			THEN_LOWER87=(IToken)Match(input,THEN_LOWER,Follow._THEN_LOWER_in_xpathIfExpr816); 
-			THEN_LOWER87_tree = (CommonTree)adaptor.Create(THEN_LOWER87);
-			adaptor.AddChild(root_0, THEN_LOWER87_tree);
-			DebugLocation(128, 47);
-			PushFollow(Follow._exprSingle_in_xpathIfExpr818);
-			exprSingle88=exprSingle();
+			adaptor.AddChild(root_0, exprList86.Tree);
+			DebugLocation(130, 29);
+			RPAREN87=(IToken)Match(input,RPAREN,Follow._RPAREN_in_xpathIfExpr823); 
+			RPAREN87_tree = (CommonTree)adaptor.Create(RPAREN87);
+			adaptor.AddChild(root_0, RPAREN87_tree);
+			DebugLocation(130, 36);
+			THEN_LOWER88=(IToken)Match(input,THEN_LOWER,Follow._THEN_LOWER_in_xpathIfExpr825); 
+			THEN_LOWER88_tree = (CommonTree)adaptor.Create(THEN_LOWER88);
+			adaptor.AddChild(root_0, THEN_LOWER88_tree);
+			DebugLocation(130, 47);
+			PushFollow(Follow._exprSingle_in_xpathIfExpr827);
+			exprSingle89=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle88.Tree);
-			DebugLocation(128, 58);
-			ELSE_LOWER89=(IToken)Match(input,ELSE_LOWER,Follow._ELSE_LOWER_in_xpathIfExpr820); 
-			ELSE_LOWER89_tree = (CommonTree)adaptor.Create(ELSE_LOWER89);
-			adaptor.AddChild(root_0, ELSE_LOWER89_tree);
-			DebugLocation(128, 69);
-			PushFollow(Follow._exprSingle_in_xpathIfExpr822);
-			exprSingle90=exprSingle();
+			adaptor.AddChild(root_0, exprSingle89.Tree);
+			DebugLocation(130, 58);
+			ELSE_LOWER90=(IToken)Match(input,ELSE_LOWER,Follow._ELSE_LOWER_in_xpathIfExpr829); 
+			ELSE_LOWER90_tree = (CommonTree)adaptor.Create(ELSE_LOWER90);
+			adaptor.AddChild(root_0, ELSE_LOWER90_tree);
+			DebugLocation(130, 69);
+			PushFollow(Follow._exprSingle_in_xpathIfExpr831);
+			exprSingle91=exprSingle();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprSingle90.Tree);
+			adaptor.AddChild(root_0, exprSingle91.Tree);
 
 			}
 
@@ -3509,7 +3344,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("xpathIfExpr", 23);
 			LeaveRule_xpathIfExpr();
 		}
-		DebugLocation(129, 1);
+		DebugLocation(131, 1);
 		} finally { DebugExitRule(GrammarFileName, "xpathIfExpr"); }
 		return retval;
 
@@ -3519,7 +3354,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_orExpr();
 	partial void LeaveRule_orExpr();
 	// $ANTLR start "orExpr"
-	// ptr.g:131:1: orExpr : andExpr ( OR andExpr )* ;
+	// ptr.g:133:1: orExpr : andExpr ( OR andExpr )* ;
 	[GrammarRule("orExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> orExpr()
 	{
@@ -3531,29 +3366,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken OR92 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> andExpr91 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> andExpr93 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken OR93 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> andExpr92 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> andExpr94 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree OR92_tree = default(CommonTree);
+		CommonTree OR93_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "orExpr");
-		DebugLocation(131, 1);
+		DebugLocation(133, 1);
 		try
 		{
-			// ptr.g:131:8: ( andExpr ( OR andExpr )* )
+			// ptr.g:133:8: ( andExpr ( OR andExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:131:10: andExpr ( OR andExpr )*
+			// ptr.g:133:10: andExpr ( OR andExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(131, 10);
-			PushFollow(Follow._andExpr_in_orExpr832);
-			andExpr91=andExpr();
+			DebugLocation(133, 10);
+			PushFollow(Follow._andExpr_in_orExpr841);
+			andExpr92=andExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, andExpr91.Tree);
-			DebugLocation(131, 18);
-			// ptr.g:131:18: ( OR andExpr )*
+			adaptor.AddChild(root_0, andExpr92.Tree);
+			DebugLocation(133, 18);
+			// ptr.g:133:18: ( OR andExpr )*
 			try { DebugEnterSubRule(18);
 			while (true)
 			{
@@ -3572,18 +3407,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:131:19: OR andExpr
+					// ptr.g:133:19: OR andExpr
 					{
-					DebugLocation(131, 19);
-					OR92=(IToken)Match(input,OR,Follow._OR_in_orExpr835); 
-					OR92_tree = (CommonTree)adaptor.Create(OR92);
-					adaptor.AddChild(root_0, OR92_tree);
-					DebugLocation(131, 22);
-					PushFollow(Follow._andExpr_in_orExpr837);
-					andExpr93=andExpr();
+					DebugLocation(133, 19);
+					OR93=(IToken)Match(input,OR,Follow._OR_in_orExpr844); 
+					OR93_tree = (CommonTree)adaptor.Create(OR93);
+					adaptor.AddChild(root_0, OR93_tree);
+					DebugLocation(133, 22);
+					PushFollow(Follow._andExpr_in_orExpr846);
+					andExpr94=andExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, andExpr93.Tree);
+					adaptor.AddChild(root_0, andExpr94.Tree);
 
 					}
 					break;
@@ -3620,7 +3455,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("orExpr", 24);
 			LeaveRule_orExpr();
 		}
-		DebugLocation(132, 1);
+		DebugLocation(134, 1);
 		} finally { DebugExitRule(GrammarFileName, "orExpr"); }
 		return retval;
 
@@ -3630,7 +3465,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_andExpr();
 	partial void LeaveRule_andExpr();
 	// $ANTLR start "andExpr"
-	// ptr.g:134:1: andExpr : comparisonExpr ( AND comparisonExpr )* ;
+	// ptr.g:136:1: andExpr : comparisonExpr ( AND comparisonExpr )* ;
 	[GrammarRule("andExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> andExpr()
 	{
@@ -3642,29 +3477,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken AND95 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> comparisonExpr94 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> comparisonExpr96 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken AND96 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> comparisonExpr95 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> comparisonExpr97 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree AND95_tree = default(CommonTree);
+		CommonTree AND96_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "andExpr");
-		DebugLocation(134, 1);
+		DebugLocation(136, 1);
 		try
 		{
-			// ptr.g:134:9: ( comparisonExpr ( AND comparisonExpr )* )
+			// ptr.g:136:9: ( comparisonExpr ( AND comparisonExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:134:11: comparisonExpr ( AND comparisonExpr )*
+			// ptr.g:136:11: comparisonExpr ( AND comparisonExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(134, 11);
-			PushFollow(Follow._comparisonExpr_in_andExpr849);
-			comparisonExpr94=comparisonExpr();
+			DebugLocation(136, 11);
+			PushFollow(Follow._comparisonExpr_in_andExpr858);
+			comparisonExpr95=comparisonExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, comparisonExpr94.Tree);
-			DebugLocation(134, 26);
-			// ptr.g:134:26: ( AND comparisonExpr )*
+			adaptor.AddChild(root_0, comparisonExpr95.Tree);
+			DebugLocation(136, 26);
+			// ptr.g:136:26: ( AND comparisonExpr )*
 			try { DebugEnterSubRule(19);
 			while (true)
 			{
@@ -3683,18 +3518,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:134:27: AND comparisonExpr
+					// ptr.g:136:27: AND comparisonExpr
 					{
-					DebugLocation(134, 27);
-					AND95=(IToken)Match(input,AND,Follow._AND_in_andExpr852); 
-					AND95_tree = (CommonTree)adaptor.Create(AND95);
-					adaptor.AddChild(root_0, AND95_tree);
-					DebugLocation(134, 31);
-					PushFollow(Follow._comparisonExpr_in_andExpr854);
-					comparisonExpr96=comparisonExpr();
+					DebugLocation(136, 27);
+					AND96=(IToken)Match(input,AND,Follow._AND_in_andExpr861); 
+					AND96_tree = (CommonTree)adaptor.Create(AND96);
+					adaptor.AddChild(root_0, AND96_tree);
+					DebugLocation(136, 31);
+					PushFollow(Follow._comparisonExpr_in_andExpr863);
+					comparisonExpr97=comparisonExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, comparisonExpr96.Tree);
+					adaptor.AddChild(root_0, comparisonExpr97.Tree);
 
 					}
 					break;
@@ -3731,7 +3566,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("andExpr", 25);
 			LeaveRule_andExpr();
 		}
-		DebugLocation(135, 1);
+		DebugLocation(137, 1);
 		} finally { DebugExitRule(GrammarFileName, "andExpr"); }
 		return retval;
 
@@ -3741,7 +3576,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_comparisonExpr();
 	partial void LeaveRule_comparisonExpr();
 	// $ANTLR start "comparisonExpr"
-	// ptr.g:137:1: comparisonExpr : (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? ;
+	// ptr.g:139:1: comparisonExpr : (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? ;
 	[GrammarRule("comparisonExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> comparisonExpr()
 	{
@@ -3755,27 +3590,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		AstParserRuleReturnScope<CommonTree, IToken> l = default(AstParserRuleReturnScope<CommonTree, IToken>);
 		AstParserRuleReturnScope<CommonTree, IToken> r = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> generalComp97 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> otherComp98 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> generalComp98 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> otherComp99 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		RewriteRuleSubtreeStream stream_otherComp=new RewriteRuleSubtreeStream(adaptor,"rule otherComp");
 		RewriteRuleSubtreeStream stream_generalComp=new RewriteRuleSubtreeStream(adaptor,"rule generalComp");
 		RewriteRuleSubtreeStream stream_rangeExpr=new RewriteRuleSubtreeStream(adaptor,"rule rangeExpr");
 		try { DebugEnterRule(GrammarFileName, "comparisonExpr");
-		DebugLocation(137, 1);
+		DebugLocation(139, 1);
 		try
 		{
-			// ptr.g:138:2: ( (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? )
+			// ptr.g:140:2: ( (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? )
 			DebugEnterAlt(1);
-			// ptr.g:138:4: (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
+			// ptr.g:140:4: (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
 			{
-			DebugLocation(138, 4);
-			// ptr.g:138:4: (l= rangeExpr -> $l)
+			DebugLocation(140, 4);
+			// ptr.g:140:4: (l= rangeExpr -> $l)
 			DebugEnterAlt(1);
-			// ptr.g:138:5: l= rangeExpr
+			// ptr.g:140:5: l= rangeExpr
 			{
-			DebugLocation(138, 6);
-			PushFollow(Follow._rangeExpr_in_comparisonExpr870);
+			DebugLocation(140, 6);
+			PushFollow(Follow._rangeExpr_in_comparisonExpr879);
 			l=rangeExpr();
 			PopFollow();
 
@@ -3795,9 +3630,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 138:17: -> $l
+			// 140:17: -> $l
 			{
-				DebugLocation(138, 21);
+				DebugLocation(140, 21);
 				adaptor.AddChild(root_0, stream_l.NextTree());
 
 			}
@@ -3807,8 +3642,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			}
 
-			DebugLocation(139, 3);
-			// ptr.g:139:3: ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
+			DebugLocation(141, 3);
+			// ptr.g:141:3: ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
 			int alt20=3;
 			try { DebugEnterSubRule(20);
 			try { DebugEnterDecision(20, false);
@@ -3827,16 +3662,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:139:5: generalComp r= rangeExpr
+				// ptr.g:141:5: generalComp r= rangeExpr
 				{
-				DebugLocation(139, 5);
-				PushFollow(Follow._generalComp_in_comparisonExpr882);
-				generalComp97=generalComp();
+				DebugLocation(141, 5);
+				PushFollow(Follow._generalComp_in_comparisonExpr891);
+				generalComp98=generalComp();
 				PopFollow();
 
-				stream_generalComp.Add(generalComp97.Tree);
-				DebugLocation(139, 18);
-				PushFollow(Follow._rangeExpr_in_comparisonExpr886);
+				stream_generalComp.Add(generalComp98.Tree);
+				DebugLocation(141, 18);
+				PushFollow(Follow._rangeExpr_in_comparisonExpr895);
 				r=rangeExpr();
 				PopFollow();
 
@@ -3857,35 +3692,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 				root_0 = (CommonTree)adaptor.Nil();
-				// 139:29: -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
+				// 141:29: -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
 				{
-					DebugLocation(139, 32);
-					// ptr.g:139:32: ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
+					DebugLocation(141, 32);
+					// ptr.g:141:32: ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
 					{
 					CommonTree root_1 = (CommonTree)adaptor.Nil();
-					DebugLocation(139, 34);
+					DebugLocation(141, 34);
 					root_1 = (CommonTree)adaptor.BecomeRoot(stream_generalComp.NextNode(), root_1);
 
-					DebugLocation(139, 46);
-					// ptr.g:139:46: ^( VALUE_EXPR $l)
+					DebugLocation(141, 46);
+					// ptr.g:141:46: ^( VALUE_EXPR $l)
 					{
 					CommonTree root_2 = (CommonTree)adaptor.Nil();
-					DebugLocation(139, 48);
+					DebugLocation(141, 48);
 					root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-					DebugLocation(139, 60);
+					DebugLocation(141, 60);
 					adaptor.AddChild(root_2, stream_l.NextTree());
 
 					adaptor.AddChild(root_1, root_2);
 					}
-					DebugLocation(139, 63);
-					// ptr.g:139:63: ^( VALUE_EXPR $r)
+					DebugLocation(141, 63);
+					// ptr.g:141:63: ^( VALUE_EXPR $r)
 					{
 					CommonTree root_2 = (CommonTree)adaptor.Nil();
-					DebugLocation(139, 65);
+					DebugLocation(141, 65);
 					root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-					DebugLocation(139, 77);
+					DebugLocation(141, 77);
 					adaptor.AddChild(root_2, stream_r.NextTree());
 
 					adaptor.AddChild(root_1, root_2);
@@ -3903,16 +3738,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:140:5: otherComp r= rangeExpr
+				// ptr.g:142:5: otherComp r= rangeExpr
 				{
-				DebugLocation(140, 5);
-				PushFollow(Follow._otherComp_in_comparisonExpr912);
-				otherComp98=otherComp();
+				DebugLocation(142, 5);
+				PushFollow(Follow._otherComp_in_comparisonExpr921);
+				otherComp99=otherComp();
 				PopFollow();
 
-				stream_otherComp.Add(otherComp98.Tree);
-				DebugLocation(140, 16);
-				PushFollow(Follow._rangeExpr_in_comparisonExpr916);
+				stream_otherComp.Add(otherComp99.Tree);
+				DebugLocation(142, 16);
+				PushFollow(Follow._rangeExpr_in_comparisonExpr925);
 				r=rangeExpr();
 				PopFollow();
 
@@ -3933,13 +3768,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 				root_0 = (CommonTree)adaptor.Nil();
-				// 140:27: -> $l otherComp $r
+				// 142:27: -> $l otherComp $r
 				{
-					DebugLocation(140, 31);
+					DebugLocation(142, 31);
 					adaptor.AddChild(root_0, stream_l.NextTree());
-					DebugLocation(140, 33);
+					DebugLocation(142, 33);
 					adaptor.AddChild(root_0, stream_otherComp.NextTree());
-					DebugLocation(140, 44);
+					DebugLocation(142, 44);
 					adaptor.AddChild(root_0, stream_r.NextTree());
 
 				}
@@ -3975,7 +3810,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("comparisonExpr", 26);
 			LeaveRule_comparisonExpr();
 		}
-		DebugLocation(142, 1);
+		DebugLocation(144, 1);
 		} finally { DebugExitRule(GrammarFileName, "comparisonExpr"); }
 		return retval;
 
@@ -3985,7 +3820,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_generalComp();
 	partial void LeaveRule_generalComp();
 	// $ANTLR start "generalComp"
-	// ptr.g:144:1: generalComp : ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE );
+	// ptr.g:146:1: generalComp : ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE );
 	[GrammarRule("generalComp")]
 	private AstParserRuleReturnScope<CommonTree, IToken> generalComp()
 	{
@@ -3997,26 +3832,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set99 = default(IToken);
+		IToken set100 = default(IToken);
 
-		CommonTree set99_tree = default(CommonTree);
+		CommonTree set100_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "generalComp");
-		DebugLocation(144, 1);
+		DebugLocation(146, 1);
 		try
 		{
-			// ptr.g:145:2: ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE )
+			// ptr.g:147:2: ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(145, 2);
+			DebugLocation(147, 2);
 
-			set99=(IToken)input.LT(1);
+			set100=(IToken)input.LT(1);
 			if ((input.LA(1)>=EQUAL && input.LA(1)<=GTE))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set99));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set100));
 				state.errorRecovery=false;
 			}
 			else
@@ -4048,7 +3883,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("generalComp", 27);
 			LeaveRule_generalComp();
 		}
-		DebugLocation(146, 1);
+		DebugLocation(148, 1);
 		} finally { DebugExitRule(GrammarFileName, "generalComp"); }
 		return retval;
 
@@ -4058,7 +3893,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_otherComp();
 	partial void LeaveRule_otherComp();
 	// $ANTLR start "otherComp"
-	// ptr.g:148:1: otherComp : ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS );
+	// ptr.g:150:1: otherComp : ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS );
 	[GrammarRule("otherComp")]
 	private AstParserRuleReturnScope<CommonTree, IToken> otherComp()
 	{
@@ -4070,26 +3905,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set100 = default(IToken);
+		IToken set101 = default(IToken);
 
-		CommonTree set100_tree = default(CommonTree);
+		CommonTree set101_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "otherComp");
-		DebugLocation(148, 1);
+		DebugLocation(150, 1);
 		try
 		{
-			// ptr.g:149:2: ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS )
+			// ptr.g:151:2: ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(149, 2);
+			DebugLocation(151, 2);
 
-			set100=(IToken)input.LT(1);
+			set101=(IToken)input.LT(1);
 			if ((input.LA(1)>=EQ && input.LA(1)<=FOLLOWS))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set100));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set101));
 				state.errorRecovery=false;
 			}
 			else
@@ -4121,7 +3956,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("otherComp", 28);
 			LeaveRule_otherComp();
 		}
-		DebugLocation(150, 1);
+		DebugLocation(152, 1);
 		} finally { DebugExitRule(GrammarFileName, "otherComp"); }
 		return retval;
 
@@ -4131,7 +3966,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_rangeExpr();
 	partial void LeaveRule_rangeExpr();
 	// $ANTLR start "rangeExpr"
-	// ptr.g:152:1: rangeExpr : additiveExpr ( TO additiveExpr )? ;
+	// ptr.g:154:1: rangeExpr : additiveExpr ( TO additiveExpr )? ;
 	[GrammarRule("rangeExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> rangeExpr()
 	{
@@ -4143,29 +3978,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken TO102 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> additiveExpr101 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> additiveExpr103 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken TO103 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> additiveExpr102 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> additiveExpr104 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree TO102_tree = default(CommonTree);
+		CommonTree TO103_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "rangeExpr");
-		DebugLocation(152, 1);
+		DebugLocation(154, 1);
 		try
 		{
-			// ptr.g:153:2: ( additiveExpr ( TO additiveExpr )? )
+			// ptr.g:155:2: ( additiveExpr ( TO additiveExpr )? )
 			DebugEnterAlt(1);
-			// ptr.g:153:4: additiveExpr ( TO additiveExpr )?
+			// ptr.g:155:4: additiveExpr ( TO additiveExpr )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(153, 4);
-			PushFollow(Follow._additiveExpr_in_rangeExpr1016);
-			additiveExpr101=additiveExpr();
+			DebugLocation(155, 4);
+			PushFollow(Follow._additiveExpr_in_rangeExpr1025);
+			additiveExpr102=additiveExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, additiveExpr101.Tree);
-			DebugLocation(153, 17);
-			// ptr.g:153:17: ( TO additiveExpr )?
+			adaptor.AddChild(root_0, additiveExpr102.Tree);
+			DebugLocation(155, 17);
+			// ptr.g:155:17: ( TO additiveExpr )?
 			int alt21=2;
 			try { DebugEnterSubRule(21);
 			try { DebugEnterDecision(21, false);
@@ -4180,18 +4015,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:153:18: TO additiveExpr
+				// ptr.g:155:18: TO additiveExpr
 				{
-				DebugLocation(153, 18);
-				TO102=(IToken)Match(input,TO,Follow._TO_in_rangeExpr1019); 
-				TO102_tree = (CommonTree)adaptor.Create(TO102);
-				adaptor.AddChild(root_0, TO102_tree);
-				DebugLocation(153, 21);
-				PushFollow(Follow._additiveExpr_in_rangeExpr1021);
-				additiveExpr103=additiveExpr();
+				DebugLocation(155, 18);
+				TO103=(IToken)Match(input,TO,Follow._TO_in_rangeExpr1028); 
+				TO103_tree = (CommonTree)adaptor.Create(TO103);
+				adaptor.AddChild(root_0, TO103_tree);
+				DebugLocation(155, 21);
+				PushFollow(Follow._additiveExpr_in_rangeExpr1030);
+				additiveExpr104=additiveExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, additiveExpr103.Tree);
+				adaptor.AddChild(root_0, additiveExpr104.Tree);
 
 				}
 				break;
@@ -4221,7 +4056,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("rangeExpr", 29);
 			LeaveRule_rangeExpr();
 		}
-		DebugLocation(154, 1);
+		DebugLocation(156, 1);
 		} finally { DebugExitRule(GrammarFileName, "rangeExpr"); }
 		return retval;
 
@@ -4231,7 +4066,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_additiveExpr();
 	partial void LeaveRule_additiveExpr();
 	// $ANTLR start "additiveExpr"
-	// ptr.g:156:1: additiveExpr : (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* ;
+	// ptr.g:158:1: additiveExpr : (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* ;
 	[GrammarRule("additiveExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> additiveExpr()
 	{
@@ -4252,20 +4087,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleITokenStream stream_MINUS=new RewriteRuleITokenStream(adaptor,"token MINUS");
 		RewriteRuleSubtreeStream stream_multiplicativeExpr=new RewriteRuleSubtreeStream(adaptor,"rule multiplicativeExpr");
 		try { DebugEnterRule(GrammarFileName, "additiveExpr");
-		DebugLocation(156, 1);
+		DebugLocation(158, 1);
 		try
 		{
-			// ptr.g:157:2: ( (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* )
+			// ptr.g:159:2: ( (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* )
 			DebugEnterAlt(1);
-			// ptr.g:157:4: (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
+			// ptr.g:159:4: (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
 			{
-			DebugLocation(157, 4);
-			// ptr.g:157:4: (l= multiplicativeExpr -> $l)
+			DebugLocation(159, 4);
+			// ptr.g:159:4: (l= multiplicativeExpr -> $l)
 			DebugEnterAlt(1);
-			// ptr.g:157:5: l= multiplicativeExpr
+			// ptr.g:159:5: l= multiplicativeExpr
 			{
-			DebugLocation(157, 6);
-			PushFollow(Follow._multiplicativeExpr_in_additiveExpr1037);
+			DebugLocation(159, 6);
+			PushFollow(Follow._multiplicativeExpr_in_additiveExpr1046);
 			l=multiplicativeExpr();
 			PopFollow();
 
@@ -4285,9 +4120,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 157:26: -> $l
+			// 159:26: -> $l
 			{
-				DebugLocation(157, 30);
+				DebugLocation(159, 30);
 				adaptor.AddChild(root_0, stream_l.NextTree());
 
 			}
@@ -4297,8 +4132,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			}
 
-			DebugLocation(158, 3);
-			// ptr.g:158:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
+			DebugLocation(160, 3);
+			// ptr.g:160:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
 			try { DebugEnterSubRule(23);
 			while (true)
 			{
@@ -4318,10 +4153,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:158:29: (op= PLUS |op= MINUS ) r= multiplicativeExpr
+					// ptr.g:160:29: (op= PLUS |op= MINUS ) r= multiplicativeExpr
 					{
-					DebugLocation(158, 29);
-					// ptr.g:158:29: (op= PLUS |op= MINUS )
+					DebugLocation(160, 29);
+					// ptr.g:160:29: (op= PLUS |op= MINUS )
 					int alt22=2;
 					try { DebugEnterSubRule(22);
 					try { DebugEnterDecision(22, false);
@@ -4346,10 +4181,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:158:30: op= PLUS
+						// ptr.g:160:30: op= PLUS
 						{
-						DebugLocation(158, 32);
-						op=(IToken)Match(input,PLUS,Follow._PLUS_in_additiveExpr1060);  
+						DebugLocation(160, 32);
+						op=(IToken)Match(input,PLUS,Follow._PLUS_in_additiveExpr1069);  
 						stream_PLUS.Add(op);
 
 
@@ -4357,10 +4192,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 2:
 						DebugEnterAlt(2);
-						// ptr.g:158:40: op= MINUS
+						// ptr.g:160:40: op= MINUS
 						{
-						DebugLocation(158, 42);
-						op=(IToken)Match(input,MINUS,Follow._MINUS_in_additiveExpr1066);  
+						DebugLocation(160, 42);
+						op=(IToken)Match(input,MINUS,Follow._MINUS_in_additiveExpr1075);  
 						stream_MINUS.Add(op);
 
 
@@ -4370,8 +4205,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					}
 					} finally { DebugExitSubRule(22); }
 
-					DebugLocation(158, 51);
-					PushFollow(Follow._multiplicativeExpr_in_additiveExpr1071);
+					DebugLocation(160, 51);
+					PushFollow(Follow._multiplicativeExpr_in_additiveExpr1080);
 					r=multiplicativeExpr();
 					PopFollow();
 
@@ -4392,35 +4227,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 					root_0 = (CommonTree)adaptor.Nil();
-					// 158:71: -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
+					// 160:71: -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
 					{
-						DebugLocation(158, 74);
-						// ptr.g:158:74: ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
+						DebugLocation(160, 74);
+						// ptr.g:160:74: ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
 						{
 						CommonTree root_1 = (CommonTree)adaptor.Nil();
-						DebugLocation(158, 77);
+						DebugLocation(160, 77);
 						root_1 = (CommonTree)adaptor.BecomeRoot(stream_op.NextNode(), root_1);
 
-						DebugLocation(158, 80);
-						// ptr.g:158:80: ^( VALUE_EXPR $additiveExpr)
+						DebugLocation(160, 80);
+						// ptr.g:160:80: ^( VALUE_EXPR $additiveExpr)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(158, 82);
+						DebugLocation(160, 82);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(158, 94);
+						DebugLocation(160, 94);
 						adaptor.AddChild(root_2, stream_retval.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
 						}
-						DebugLocation(158, 108);
-						// ptr.g:158:108: ^( VALUE_EXPR $r)
+						DebugLocation(160, 108);
+						// ptr.g:160:108: ^( VALUE_EXPR $r)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(158, 110);
+						DebugLocation(160, 110);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(158, 122);
+						DebugLocation(160, 122);
 						adaptor.AddChild(root_2, stream_r.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
@@ -4469,7 +4304,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("additiveExpr", 30);
 			LeaveRule_additiveExpr();
 		}
-		DebugLocation(160, 1);
+		DebugLocation(162, 1);
 		} finally { DebugExitRule(GrammarFileName, "additiveExpr"); }
 		return retval;
 
@@ -4479,7 +4314,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_multiplicativeExpr();
 	partial void LeaveRule_multiplicativeExpr();
 	// $ANTLR start "multiplicativeExpr"
-	// ptr.g:162:1: multiplicativeExpr : (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )* ;
+	// ptr.g:164:1: multiplicativeExpr : (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )* ;
 	[GrammarRule("multiplicativeExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> multiplicativeExpr()
 	{
@@ -4502,20 +4337,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleITokenStream stream_IDIV=new RewriteRuleITokenStream(adaptor,"token IDIV");
 		RewriteRuleSubtreeStream stream_unionExpr=new RewriteRuleSubtreeStream(adaptor,"rule unionExpr");
 		try { DebugEnterRule(GrammarFileName, "multiplicativeExpr");
-		DebugLocation(162, 1);
+		DebugLocation(164, 1);
 		try
 		{
-			// ptr.g:163:2: ( (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )* )
+			// ptr.g:165:2: ( (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )* )
 			DebugEnterAlt(1);
-			// ptr.g:163:4: (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*
+			// ptr.g:165:4: (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*
 			{
-			DebugLocation(163, 4);
-			// ptr.g:163:4: (l= unionExpr -> $l)
+			DebugLocation(165, 4);
+			// ptr.g:165:4: (l= unionExpr -> $l)
 			DebugEnterAlt(1);
-			// ptr.g:163:5: l= unionExpr
+			// ptr.g:165:5: l= unionExpr
 			{
-			DebugLocation(163, 6);
-			PushFollow(Follow._unionExpr_in_multiplicativeExpr1111);
+			DebugLocation(165, 6);
+			PushFollow(Follow._unionExpr_in_multiplicativeExpr1120);
 			l=unionExpr();
 			PopFollow();
 
@@ -4535,9 +4370,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 163:17: -> $l
+			// 165:17: -> $l
 			{
-				DebugLocation(163, 21);
+				DebugLocation(165, 21);
 				adaptor.AddChild(root_0, stream_l.NextTree());
 
 			}
@@ -4547,8 +4382,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			}
 
-			DebugLocation(164, 3);
-			// ptr.g:164:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*
+			DebugLocation(166, 3);
+			// ptr.g:166:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*
 			try { DebugEnterSubRule(25);
 			while (true)
 			{
@@ -4568,10 +4403,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:164:29: (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr
+					// ptr.g:166:29: (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr
 					{
-					DebugLocation(164, 29);
-					// ptr.g:164:29: (op= STAR |op= DIV |op= IDIV |op= MOD )
+					DebugLocation(166, 29);
+					// ptr.g:166:29: (op= STAR |op= DIV |op= IDIV |op= MOD )
 					int alt24=4;
 					try { DebugEnterSubRule(24);
 					try { DebugEnterDecision(24, false);
@@ -4610,10 +4445,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:164:30: op= STAR
+						// ptr.g:166:30: op= STAR
 						{
-						DebugLocation(164, 32);
-						op=(IToken)Match(input,STAR,Follow._STAR_in_multiplicativeExpr1134);  
+						DebugLocation(166, 32);
+						op=(IToken)Match(input,STAR,Follow._STAR_in_multiplicativeExpr1143);  
 						stream_STAR.Add(op);
 
 
@@ -4621,10 +4456,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 2:
 						DebugEnterAlt(2);
-						// ptr.g:164:40: op= DIV
+						// ptr.g:166:40: op= DIV
 						{
-						DebugLocation(164, 42);
-						op=(IToken)Match(input,DIV,Follow._DIV_in_multiplicativeExpr1140);  
+						DebugLocation(166, 42);
+						op=(IToken)Match(input,DIV,Follow._DIV_in_multiplicativeExpr1149);  
 						stream_DIV.Add(op);
 
 
@@ -4632,10 +4467,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 3:
 						DebugEnterAlt(3);
-						// ptr.g:164:49: op= IDIV
+						// ptr.g:166:49: op= IDIV
 						{
-						DebugLocation(164, 51);
-						op=(IToken)Match(input,IDIV,Follow._IDIV_in_multiplicativeExpr1146);  
+						DebugLocation(166, 51);
+						op=(IToken)Match(input,IDIV,Follow._IDIV_in_multiplicativeExpr1155);  
 						stream_IDIV.Add(op);
 
 
@@ -4643,10 +4478,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 4:
 						DebugEnterAlt(4);
-						// ptr.g:164:59: op= MOD
+						// ptr.g:166:59: op= MOD
 						{
-						DebugLocation(164, 61);
-						op=(IToken)Match(input,MOD,Follow._MOD_in_multiplicativeExpr1152);  
+						DebugLocation(166, 61);
+						op=(IToken)Match(input,MOD,Follow._MOD_in_multiplicativeExpr1161);  
 						stream_MOD.Add(op);
 
 
@@ -4656,8 +4491,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					}
 					} finally { DebugExitSubRule(24); }
 
-					DebugLocation(164, 68);
-					PushFollow(Follow._unionExpr_in_multiplicativeExpr1157);
+					DebugLocation(166, 68);
+					PushFollow(Follow._unionExpr_in_multiplicativeExpr1166);
 					r=unionExpr();
 					PopFollow();
 
@@ -4678,35 +4513,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 					root_0 = (CommonTree)adaptor.Nil();
-					// 164:79: -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
+					// 166:79: -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
 					{
-						DebugLocation(164, 82);
-						// ptr.g:164:82: ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
+						DebugLocation(166, 82);
+						// ptr.g:166:82: ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
 						{
 						CommonTree root_1 = (CommonTree)adaptor.Nil();
-						DebugLocation(164, 85);
+						DebugLocation(166, 85);
 						root_1 = (CommonTree)adaptor.BecomeRoot(stream_op.NextNode(), root_1);
 
-						DebugLocation(164, 88);
-						// ptr.g:164:88: ^( VALUE_EXPR $multiplicativeExpr)
+						DebugLocation(166, 88);
+						// ptr.g:166:88: ^( VALUE_EXPR $multiplicativeExpr)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(164, 90);
+						DebugLocation(166, 90);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(164, 102);
+						DebugLocation(166, 102);
 						adaptor.AddChild(root_2, stream_retval.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
 						}
-						DebugLocation(164, 122);
-						// ptr.g:164:122: ^( VALUE_EXPR $r)
+						DebugLocation(166, 122);
+						// ptr.g:166:122: ^( VALUE_EXPR $r)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(164, 124);
+						DebugLocation(166, 124);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(164, 136);
+						DebugLocation(166, 136);
 						adaptor.AddChild(root_2, stream_r.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
@@ -4755,7 +4590,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("multiplicativeExpr", 31);
 			LeaveRule_multiplicativeExpr();
 		}
-		DebugLocation(166, 1);
+		DebugLocation(168, 1);
 		} finally { DebugExitRule(GrammarFileName, "multiplicativeExpr"); }
 		return retval;
 
@@ -4765,7 +4600,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_unionExpr();
 	partial void LeaveRule_unionExpr();
 	// $ANTLR start "unionExpr"
-	// ptr.g:168:1: unionExpr : intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* ;
+	// ptr.g:170:1: unionExpr : intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* ;
 	[GrammarRule("unionExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> unionExpr()
 	{
@@ -4777,29 +4612,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set105 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr104 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr106 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set106 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr105 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr107 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set105_tree = default(CommonTree);
+		CommonTree set106_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "unionExpr");
-		DebugLocation(168, 1);
+		DebugLocation(170, 1);
 		try
 		{
-			// ptr.g:169:2: ( intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* )
+			// ptr.g:171:2: ( intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:169:4: intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )*
+			// ptr.g:171:4: intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(169, 4);
-			PushFollow(Follow._intersectExceptExpr_in_unionExpr1194);
-			intersectExceptExpr104=intersectExceptExpr();
+			DebugLocation(171, 4);
+			PushFollow(Follow._intersectExceptExpr_in_unionExpr1203);
+			intersectExceptExpr105=intersectExceptExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, intersectExceptExpr104.Tree);
-			DebugLocation(169, 24);
-			// ptr.g:169:24: ( ( UNION | PIPE ) intersectExceptExpr )*
+			adaptor.AddChild(root_0, intersectExceptExpr105.Tree);
+			DebugLocation(171, 24);
+			// ptr.g:171:24: ( ( UNION | PIPE ) intersectExceptExpr )*
 			try { DebugEnterSubRule(26);
 			while (true)
 			{
@@ -4818,15 +4653,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:169:25: ( UNION | PIPE ) intersectExceptExpr
+					// ptr.g:171:25: ( UNION | PIPE ) intersectExceptExpr
 					{
-					DebugLocation(169, 25);
+					DebugLocation(171, 25);
 
-					set105=(IToken)input.LT(1);
+					set106=(IToken)input.LT(1);
 					if ((input.LA(1)>=UNION && input.LA(1)<=PIPE))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set105));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set106));
 						state.errorRecovery=false;
 					}
 					else
@@ -4836,12 +4671,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(169, 40);
-					PushFollow(Follow._intersectExceptExpr_in_unionExpr1205);
-					intersectExceptExpr106=intersectExceptExpr();
+					DebugLocation(171, 40);
+					PushFollow(Follow._intersectExceptExpr_in_unionExpr1214);
+					intersectExceptExpr107=intersectExceptExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, intersectExceptExpr106.Tree);
+					adaptor.AddChild(root_0, intersectExceptExpr107.Tree);
 
 					}
 					break;
@@ -4878,7 +4713,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("unionExpr", 32);
 			LeaveRule_unionExpr();
 		}
-		DebugLocation(170, 1);
+		DebugLocation(172, 1);
 		} finally { DebugExitRule(GrammarFileName, "unionExpr"); }
 		return retval;
 
@@ -4888,7 +4723,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_intersectExceptExpr();
 	partial void LeaveRule_intersectExceptExpr();
 	// $ANTLR start "intersectExceptExpr"
-	// ptr.g:172:1: intersectExceptExpr : instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* ;
+	// ptr.g:174:1: intersectExceptExpr : instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* ;
 	[GrammarRule("intersectExceptExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr()
 	{
@@ -4900,29 +4735,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set108 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr107 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr109 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set109 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr108 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr110 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set108_tree = default(CommonTree);
+		CommonTree set109_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "intersectExceptExpr");
-		DebugLocation(172, 1);
+		DebugLocation(174, 1);
 		try
 		{
-			// ptr.g:173:2: ( instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* )
+			// ptr.g:175:2: ( instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:173:4: instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )*
+			// ptr.g:175:4: instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(173, 4);
-			PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1218);
-			instanceofExpr107=instanceofExpr();
+			DebugLocation(175, 4);
+			PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1227);
+			instanceofExpr108=instanceofExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, instanceofExpr107.Tree);
-			DebugLocation(173, 19);
-			// ptr.g:173:19: ( ( INTERSECT | EXCEPT ) instanceofExpr )*
+			adaptor.AddChild(root_0, instanceofExpr108.Tree);
+			DebugLocation(175, 19);
+			// ptr.g:175:19: ( ( INTERSECT | EXCEPT ) instanceofExpr )*
 			try { DebugEnterSubRule(27);
 			while (true)
 			{
@@ -4941,15 +4776,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:173:20: ( INTERSECT | EXCEPT ) instanceofExpr
+					// ptr.g:175:20: ( INTERSECT | EXCEPT ) instanceofExpr
 					{
-					DebugLocation(173, 20);
+					DebugLocation(175, 20);
 
-					set108=(IToken)input.LT(1);
+					set109=(IToken)input.LT(1);
 					if ((input.LA(1)>=INTERSECT && input.LA(1)<=EXCEPT))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set108));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set109));
 						state.errorRecovery=false;
 					}
 					else
@@ -4959,12 +4794,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(173, 41);
-					PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1229);
-					instanceofExpr109=instanceofExpr();
+					DebugLocation(175, 41);
+					PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1238);
+					instanceofExpr110=instanceofExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, instanceofExpr109.Tree);
+					adaptor.AddChild(root_0, instanceofExpr110.Tree);
 
 					}
 					break;
@@ -5001,7 +4836,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("intersectExceptExpr", 33);
 			LeaveRule_intersectExceptExpr();
 		}
-		DebugLocation(174, 1);
+		DebugLocation(176, 1);
 		} finally { DebugExitRule(GrammarFileName, "intersectExceptExpr"); }
 		return retval;
 
@@ -5011,7 +4846,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_instanceofExpr();
 	partial void LeaveRule_instanceofExpr();
 	// $ANTLR start "instanceofExpr"
-	// ptr.g:176:1: instanceofExpr : unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? ;
+	// ptr.g:178:1: instanceofExpr : unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? ;
 	[GrammarRule("instanceofExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr()
 	{
@@ -5023,46 +4858,46 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken INSTANCE111 = default(IToken);
-		IToken OF112 = default(IToken);
-		IToken TREAT114 = default(IToken);
-		IToken AS115 = default(IToken);
-		IToken CASTABLE117 = default(IToken);
-		IToken AS118 = default(IToken);
-		IToken CAST120 = default(IToken);
-		IToken AS121 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> unaryExpr110 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> sequenceType113 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> sequenceType116 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> singleType119 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> singleType122 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken INSTANCE112 = default(IToken);
+		IToken OF113 = default(IToken);
+		IToken TREAT115 = default(IToken);
+		IToken AS116 = default(IToken);
+		IToken CASTABLE118 = default(IToken);
+		IToken AS119 = default(IToken);
+		IToken CAST121 = default(IToken);
+		IToken AS122 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> unaryExpr111 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> sequenceType114 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> sequenceType117 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> singleType120 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> singleType123 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree INSTANCE111_tree = default(CommonTree);
-		CommonTree OF112_tree = default(CommonTree);
-		CommonTree TREAT114_tree = default(CommonTree);
-		CommonTree AS115_tree = default(CommonTree);
-		CommonTree CASTABLE117_tree = default(CommonTree);
-		CommonTree AS118_tree = default(CommonTree);
-		CommonTree CAST120_tree = default(CommonTree);
-		CommonTree AS121_tree = default(CommonTree);
+		CommonTree INSTANCE112_tree = default(CommonTree);
+		CommonTree OF113_tree = default(CommonTree);
+		CommonTree TREAT115_tree = default(CommonTree);
+		CommonTree AS116_tree = default(CommonTree);
+		CommonTree CASTABLE118_tree = default(CommonTree);
+		CommonTree AS119_tree = default(CommonTree);
+		CommonTree CAST121_tree = default(CommonTree);
+		CommonTree AS122_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "instanceofExpr");
-		DebugLocation(176, 1);
+		DebugLocation(178, 1);
 		try
 		{
-			// ptr.g:177:2: ( unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? )
+			// ptr.g:179:2: ( unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? )
 			DebugEnterAlt(1);
-			// ptr.g:177:4: unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
+			// ptr.g:179:4: unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(177, 4);
-			PushFollow(Follow._unaryExpr_in_instanceofExpr1242);
-			unaryExpr110=unaryExpr();
+			DebugLocation(179, 4);
+			PushFollow(Follow._unaryExpr_in_instanceofExpr1251);
+			unaryExpr111=unaryExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, unaryExpr110.Tree);
-			DebugLocation(178, 3);
-			// ptr.g:178:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
+			adaptor.AddChild(root_0, unaryExpr111.Tree);
+			DebugLocation(180, 3);
+			// ptr.g:180:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
 			int alt28=5;
 			try { DebugEnterSubRule(28);
 			try { DebugEnterDecision(28, false);
@@ -5080,85 +4915,85 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:178:5: INSTANCE OF sequenceType
+				// ptr.g:180:5: INSTANCE OF sequenceType
 				{
-				DebugLocation(178, 5);
-				INSTANCE111=(IToken)Match(input,INSTANCE,Follow._INSTANCE_in_instanceofExpr1248); 
-				INSTANCE111_tree = (CommonTree)adaptor.Create(INSTANCE111);
-				adaptor.AddChild(root_0, INSTANCE111_tree);
-				DebugLocation(178, 14);
-				OF112=(IToken)Match(input,OF,Follow._OF_in_instanceofExpr1250); 
-				OF112_tree = (CommonTree)adaptor.Create(OF112);
-				adaptor.AddChild(root_0, OF112_tree);
-				DebugLocation(178, 17);
-				PushFollow(Follow._sequenceType_in_instanceofExpr1252);
-				sequenceType113=sequenceType();
+				DebugLocation(180, 5);
+				INSTANCE112=(IToken)Match(input,INSTANCE,Follow._INSTANCE_in_instanceofExpr1257); 
+				INSTANCE112_tree = (CommonTree)adaptor.Create(INSTANCE112);
+				adaptor.AddChild(root_0, INSTANCE112_tree);
+				DebugLocation(180, 14);
+				OF113=(IToken)Match(input,OF,Follow._OF_in_instanceofExpr1259); 
+				OF113_tree = (CommonTree)adaptor.Create(OF113);
+				adaptor.AddChild(root_0, OF113_tree);
+				DebugLocation(180, 17);
+				PushFollow(Follow._sequenceType_in_instanceofExpr1261);
+				sequenceType114=sequenceType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, sequenceType113.Tree);
+				adaptor.AddChild(root_0, sequenceType114.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:179:5: TREAT AS sequenceType
+				// ptr.g:181:5: TREAT AS sequenceType
 				{
-				DebugLocation(179, 5);
-				TREAT114=(IToken)Match(input,TREAT,Follow._TREAT_in_instanceofExpr1258); 
-				TREAT114_tree = (CommonTree)adaptor.Create(TREAT114);
-				adaptor.AddChild(root_0, TREAT114_tree);
-				DebugLocation(179, 11);
-				AS115=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1260); 
-				AS115_tree = (CommonTree)adaptor.Create(AS115);
-				adaptor.AddChild(root_0, AS115_tree);
-				DebugLocation(179, 14);
-				PushFollow(Follow._sequenceType_in_instanceofExpr1262);
-				sequenceType116=sequenceType();
+				DebugLocation(181, 5);
+				TREAT115=(IToken)Match(input,TREAT,Follow._TREAT_in_instanceofExpr1267); 
+				TREAT115_tree = (CommonTree)adaptor.Create(TREAT115);
+				adaptor.AddChild(root_0, TREAT115_tree);
+				DebugLocation(181, 11);
+				AS116=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1269); 
+				AS116_tree = (CommonTree)adaptor.Create(AS116);
+				adaptor.AddChild(root_0, AS116_tree);
+				DebugLocation(181, 14);
+				PushFollow(Follow._sequenceType_in_instanceofExpr1271);
+				sequenceType117=sequenceType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, sequenceType116.Tree);
+				adaptor.AddChild(root_0, sequenceType117.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:180:5: CASTABLE AS singleType
+				// ptr.g:182:5: CASTABLE AS singleType
 				{
-				DebugLocation(180, 5);
-				CASTABLE117=(IToken)Match(input,CASTABLE,Follow._CASTABLE_in_instanceofExpr1268); 
-				CASTABLE117_tree = (CommonTree)adaptor.Create(CASTABLE117);
-				adaptor.AddChild(root_0, CASTABLE117_tree);
-				DebugLocation(180, 14);
-				AS118=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1270); 
-				AS118_tree = (CommonTree)adaptor.Create(AS118);
-				adaptor.AddChild(root_0, AS118_tree);
-				DebugLocation(180, 17);
-				PushFollow(Follow._singleType_in_instanceofExpr1272);
-				singleType119=singleType();
+				DebugLocation(182, 5);
+				CASTABLE118=(IToken)Match(input,CASTABLE,Follow._CASTABLE_in_instanceofExpr1277); 
+				CASTABLE118_tree = (CommonTree)adaptor.Create(CASTABLE118);
+				adaptor.AddChild(root_0, CASTABLE118_tree);
+				DebugLocation(182, 14);
+				AS119=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1279); 
+				AS119_tree = (CommonTree)adaptor.Create(AS119);
+				adaptor.AddChild(root_0, AS119_tree);
+				DebugLocation(182, 17);
+				PushFollow(Follow._singleType_in_instanceofExpr1281);
+				singleType120=singleType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, singleType119.Tree);
+				adaptor.AddChild(root_0, singleType120.Tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:181:5: CAST AS singleType
+				// ptr.g:183:5: CAST AS singleType
 				{
-				DebugLocation(181, 5);
-				CAST120=(IToken)Match(input,CAST,Follow._CAST_in_instanceofExpr1278); 
-				CAST120_tree = (CommonTree)adaptor.Create(CAST120);
-				adaptor.AddChild(root_0, CAST120_tree);
-				DebugLocation(181, 10);
-				AS121=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1280); 
-				AS121_tree = (CommonTree)adaptor.Create(AS121);
-				adaptor.AddChild(root_0, AS121_tree);
-				DebugLocation(181, 13);
-				PushFollow(Follow._singleType_in_instanceofExpr1282);
-				singleType122=singleType();
+				DebugLocation(183, 5);
+				CAST121=(IToken)Match(input,CAST,Follow._CAST_in_instanceofExpr1287); 
+				CAST121_tree = (CommonTree)adaptor.Create(CAST121);
+				adaptor.AddChild(root_0, CAST121_tree);
+				DebugLocation(183, 10);
+				AS122=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1289); 
+				AS122_tree = (CommonTree)adaptor.Create(AS122);
+				adaptor.AddChild(root_0, AS122_tree);
+				DebugLocation(183, 13);
+				PushFollow(Follow._singleType_in_instanceofExpr1291);
+				singleType123=singleType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, singleType122.Tree);
+				adaptor.AddChild(root_0, singleType123.Tree);
 
 				}
 				break;
@@ -5188,7 +5023,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("instanceofExpr", 34);
 			LeaveRule_instanceofExpr();
 		}
-		DebugLocation(183, 1);
+		DebugLocation(185, 1);
 		} finally { DebugExitRule(GrammarFileName, "instanceofExpr"); }
 		return retval;
 
@@ -5198,7 +5033,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_sequenceType();
 	partial void LeaveRule_sequenceType();
 	// $ANTLR start "sequenceType"
-	// ptr.g:185:1: sequenceType : itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? ;
+	// ptr.g:187:1: sequenceType : itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? ;
 	[GrammarRule("sequenceType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> sequenceType()
 	{
@@ -5210,32 +5045,32 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken QUESTIONMARK124 = default(IToken);
-		IToken STAR125 = default(IToken);
-		IToken PLUS126 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> itemType123 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken QUESTIONMARK125 = default(IToken);
+		IToken STAR126 = default(IToken);
+		IToken PLUS127 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> itemType124 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree QUESTIONMARK124_tree = default(CommonTree);
-		CommonTree STAR125_tree = default(CommonTree);
-		CommonTree PLUS126_tree = default(CommonTree);
+		CommonTree QUESTIONMARK125_tree = default(CommonTree);
+		CommonTree STAR126_tree = default(CommonTree);
+		CommonTree PLUS127_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "sequenceType");
-		DebugLocation(185, 1);
+		DebugLocation(187, 1);
 		try
 		{
-			// ptr.g:186:2: ( itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? )
+			// ptr.g:188:2: ( itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? )
 			DebugEnterAlt(1);
-			// ptr.g:186:4: itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
+			// ptr.g:188:4: itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(186, 4);
-			PushFollow(Follow._itemType_in_sequenceType1298);
-			itemType123=itemType();
+			DebugLocation(188, 4);
+			PushFollow(Follow._itemType_in_sequenceType1307);
+			itemType124=itemType();
 			PopFollow();
 
-			adaptor.AddChild(root_0, itemType123.Tree);
-			DebugLocation(186, 13);
-			// ptr.g:186:13: ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
+			adaptor.AddChild(root_0, itemType124.Tree);
+			DebugLocation(188, 13);
+			// ptr.g:188:13: ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
 			int alt29=4;
 			try { DebugEnterSubRule(29);
 			try { DebugEnterDecision(29, false);
@@ -5263,34 +5098,34 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:186:39: QUESTIONMARK
+				// ptr.g:188:39: QUESTIONMARK
 				{
-				DebugLocation(186, 39);
-				QUESTIONMARK124=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_sequenceType1310); 
-				QUESTIONMARK124_tree = (CommonTree)adaptor.Create(QUESTIONMARK124);
-				adaptor.AddChild(root_0, QUESTIONMARK124_tree);
+				DebugLocation(188, 39);
+				QUESTIONMARK125=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_sequenceType1319); 
+				QUESTIONMARK125_tree = (CommonTree)adaptor.Create(QUESTIONMARK125);
+				adaptor.AddChild(root_0, QUESTIONMARK125_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:186:54: STAR
+				// ptr.g:188:54: STAR
 				{
-				DebugLocation(186, 54);
-				STAR125=(IToken)Match(input,STAR,Follow._STAR_in_sequenceType1314); 
-				STAR125_tree = (CommonTree)adaptor.Create(STAR125);
-				adaptor.AddChild(root_0, STAR125_tree);
+				DebugLocation(188, 54);
+				STAR126=(IToken)Match(input,STAR,Follow._STAR_in_sequenceType1323); 
+				STAR126_tree = (CommonTree)adaptor.Create(STAR126);
+				adaptor.AddChild(root_0, STAR126_tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:186:61: PLUS
+				// ptr.g:188:61: PLUS
 				{
-				DebugLocation(186, 61);
-				PLUS126=(IToken)Match(input,PLUS,Follow._PLUS_in_sequenceType1318); 
-				PLUS126_tree = (CommonTree)adaptor.Create(PLUS126);
-				adaptor.AddChild(root_0, PLUS126_tree);
+				DebugLocation(188, 61);
+				PLUS127=(IToken)Match(input,PLUS,Follow._PLUS_in_sequenceType1327); 
+				PLUS127_tree = (CommonTree)adaptor.Create(PLUS127);
+				adaptor.AddChild(root_0, PLUS127_tree);
 
 				}
 				break;
@@ -5320,7 +5155,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("sequenceType", 35);
 			LeaveRule_sequenceType();
 		}
-		DebugLocation(187, 1);
+		DebugLocation(189, 1);
 		} finally { DebugExitRule(GrammarFileName, "sequenceType"); }
 		return retval;
 
@@ -5330,7 +5165,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_itemType();
 	partial void LeaveRule_itemType();
 	// $ANTLR start "itemType"
-	// ptr.g:189:1: itemType options {k=2; } : ( kindTest | qName );
+	// ptr.g:191:1: itemType options {k=2; } : ( kindTest | qName );
 	[GrammarRule("itemType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> itemType()
 	{
@@ -5342,14 +5177,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> kindTest127 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName128 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindTest128 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName129 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "itemType");
-		DebugLocation(189, 1);
+		DebugLocation(191, 1);
 		try
 		{
-			// ptr.g:191:2: ( kindTest | qName )
+			// ptr.g:193:2: ( kindTest | qName )
 			int alt30=2;
 			try { DebugEnterDecision(30, false);
 			try
@@ -5366,31 +5201,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:191:4: kindTest
+				// ptr.g:193:4: kindTest
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(191, 4);
-				PushFollow(Follow._kindTest_in_itemType1338);
-				kindTest127=kindTest();
+				DebugLocation(193, 4);
+				PushFollow(Follow._kindTest_in_itemType1347);
+				kindTest128=kindTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindTest127.Tree);
+				adaptor.AddChild(root_0, kindTest128.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:191:15: qName
+				// ptr.g:193:15: qName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(191, 15);
-				PushFollow(Follow._qName_in_itemType1342);
-				qName128=qName();
+				DebugLocation(193, 15);
+				PushFollow(Follow._qName_in_itemType1351);
+				qName129=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName128.Tree);
+				adaptor.AddChild(root_0, qName129.Tree);
 
 				}
 				break;
@@ -5415,7 +5250,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("itemType", 36);
 			LeaveRule_itemType();
 		}
-		DebugLocation(192, 1);
+		DebugLocation(194, 1);
 		} finally { DebugExitRule(GrammarFileName, "itemType"); }
 		return retval;
 
@@ -5425,7 +5260,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_singleType();
 	partial void LeaveRule_singleType();
 	// $ANTLR start "singleType"
-	// ptr.g:194:1: singleType : qName ( QUESTIONMARK )? ;
+	// ptr.g:196:1: singleType : qName ( QUESTIONMARK )? ;
 	[GrammarRule("singleType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> singleType()
 	{
@@ -5437,28 +5272,28 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken QUESTIONMARK130 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName129 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken QUESTIONMARK131 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName130 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree QUESTIONMARK130_tree = default(CommonTree);
+		CommonTree QUESTIONMARK131_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "singleType");
-		DebugLocation(194, 1);
+		DebugLocation(196, 1);
 		try
 		{
-			// ptr.g:195:2: ( qName ( QUESTIONMARK )? )
+			// ptr.g:197:2: ( qName ( QUESTIONMARK )? )
 			DebugEnterAlt(1);
-			// ptr.g:195:4: qName ( QUESTIONMARK )?
+			// ptr.g:197:4: qName ( QUESTIONMARK )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(195, 4);
-			PushFollow(Follow._qName_in_singleType1353);
-			qName129=qName();
+			DebugLocation(197, 4);
+			PushFollow(Follow._qName_in_singleType1362);
+			qName130=qName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, qName129.Tree);
-			DebugLocation(195, 10);
-			// ptr.g:195:10: ( QUESTIONMARK )?
+			adaptor.AddChild(root_0, qName130.Tree);
+			DebugLocation(197, 10);
+			// ptr.g:197:10: ( QUESTIONMARK )?
 			int alt31=2;
 			try { DebugEnterSubRule(31);
 			try { DebugEnterDecision(31, false);
@@ -5473,12 +5308,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:195:10: QUESTIONMARK
+				// ptr.g:197:10: QUESTIONMARK
 				{
-				DebugLocation(195, 10);
-				QUESTIONMARK130=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_singleType1355); 
-				QUESTIONMARK130_tree = (CommonTree)adaptor.Create(QUESTIONMARK130);
-				adaptor.AddChild(root_0, QUESTIONMARK130_tree);
+				DebugLocation(197, 10);
+				QUESTIONMARK131=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_singleType1364); 
+				QUESTIONMARK131_tree = (CommonTree)adaptor.Create(QUESTIONMARK131);
+				adaptor.AddChild(root_0, QUESTIONMARK131_tree);
 
 				}
 				break;
@@ -5508,7 +5343,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("singleType", 37);
 			LeaveRule_singleType();
 		}
-		DebugLocation(196, 1);
+		DebugLocation(198, 1);
 		} finally { DebugExitRule(GrammarFileName, "singleType"); }
 		return retval;
 
@@ -5518,7 +5353,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_unaryExpr();
 	partial void LeaveRule_unaryExpr();
 	// $ANTLR start "unaryExpr"
-	// ptr.g:198:1: unaryExpr : ( MINUS | PLUS )* pathExpr ;
+	// ptr.g:200:1: unaryExpr : ( MINUS | PLUS )* pathExpr ;
 	[GrammarRule("unaryExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> unaryExpr()
 	{
@@ -5530,22 +5365,22 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set131 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> pathExpr132 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set132 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> pathExpr133 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set131_tree = default(CommonTree);
+		CommonTree set132_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "unaryExpr");
-		DebugLocation(198, 1);
+		DebugLocation(200, 1);
 		try
 		{
-			// ptr.g:199:2: ( ( MINUS | PLUS )* pathExpr )
+			// ptr.g:201:2: ( ( MINUS | PLUS )* pathExpr )
 			DebugEnterAlt(1);
-			// ptr.g:199:4: ( MINUS | PLUS )* pathExpr
+			// ptr.g:201:4: ( MINUS | PLUS )* pathExpr
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(199, 4);
-			// ptr.g:199:4: ( MINUS | PLUS )*
+			DebugLocation(201, 4);
+			// ptr.g:201:4: ( MINUS | PLUS )*
 			try { DebugEnterSubRule(32);
 			while (true)
 			{
@@ -5566,13 +5401,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					DebugEnterAlt(1);
 					// ptr.g:
 					{
-					DebugLocation(199, 4);
+					DebugLocation(201, 4);
 
-					set131=(IToken)input.LT(1);
+					set132=(IToken)input.LT(1);
 					if ((input.LA(1)>=PLUS && input.LA(1)<=MINUS))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set131));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set132));
 						state.errorRecovery=false;
 					}
 					else
@@ -5596,12 +5431,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(32); }
 
-			DebugLocation(199, 20);
-			PushFollow(Follow._pathExpr_in_unaryExpr1376);
-			pathExpr132=pathExpr();
+			DebugLocation(201, 20);
+			PushFollow(Follow._pathExpr_in_unaryExpr1385);
+			pathExpr133=pathExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, pathExpr132.Tree);
+			adaptor.AddChild(root_0, pathExpr133.Tree);
 
 			}
 
@@ -5624,7 +5459,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("unaryExpr", 38);
 			LeaveRule_unaryExpr();
 		}
-		DebugLocation(200, 1);
+		DebugLocation(202, 1);
 		} finally { DebugExitRule(GrammarFileName, "unaryExpr"); }
 		return retval;
 
@@ -5634,7 +5469,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_pathExpr();
 	partial void LeaveRule_pathExpr();
 	// $ANTLR start "pathExpr"
-	// ptr.g:202:1: pathExpr : ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr );
+	// ptr.g:204:1: pathExpr : ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr );
 	[GrammarRule("pathExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> pathExpr()
 	{
@@ -5646,19 +5481,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken SLASHSLASH133 = default(IToken);
-		IToken SLASH135 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr134 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr136 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken SLASHSLASH134 = default(IToken);
+		IToken SLASH136 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr135 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr137 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr138 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree SLASHSLASH133_tree = default(CommonTree);
-		CommonTree SLASH135_tree = default(CommonTree);
+		CommonTree SLASHSLASH134_tree = default(CommonTree);
+		CommonTree SLASH136_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "pathExpr");
-		DebugLocation(202, 1);
+		DebugLocation(204, 1);
 		try
 		{
-			// ptr.g:202:9: ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr )
+			// ptr.g:204:9: ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr )
 			int alt34=3;
 			try { DebugEnterDecision(34, false);
 			switch (input.LA(1))
@@ -5842,35 +5677,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:202:11: SLASHSLASH relativePathExpr
+				// ptr.g:204:11: SLASHSLASH relativePathExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(202, 11);
-				SLASHSLASH133=(IToken)Match(input,SLASHSLASH,Follow._SLASHSLASH_in_pathExpr1385); 
-				SLASHSLASH133_tree = (CommonTree)adaptor.Create(SLASHSLASH133);
-				adaptor.AddChild(root_0, SLASHSLASH133_tree);
-				DebugLocation(202, 22);
-				PushFollow(Follow._relativePathExpr_in_pathExpr1387);
-				relativePathExpr134=relativePathExpr();
+				DebugLocation(204, 11);
+				SLASHSLASH134=(IToken)Match(input,SLASHSLASH,Follow._SLASHSLASH_in_pathExpr1394); 
+				SLASHSLASH134_tree = (CommonTree)adaptor.Create(SLASHSLASH134);
+				adaptor.AddChild(root_0, SLASHSLASH134_tree);
+				DebugLocation(204, 22);
+				PushFollow(Follow._relativePathExpr_in_pathExpr1396);
+				relativePathExpr135=relativePathExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, relativePathExpr134.Tree);
+				adaptor.AddChild(root_0, relativePathExpr135.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:203:4: SLASH ( options {greedy=true; } : relativePathExpr )?
+				// ptr.g:205:4: SLASH ( options {greedy=true; } : relativePathExpr )?
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(203, 4);
-				SLASH135=(IToken)Match(input,SLASH,Follow._SLASH_in_pathExpr1392); 
-				SLASH135_tree = (CommonTree)adaptor.Create(SLASH135);
-				adaptor.AddChild(root_0, SLASH135_tree);
-				DebugLocation(203, 10);
-				// ptr.g:203:10: ( options {greedy=true; } : relativePathExpr )?
+				DebugLocation(205, 4);
+				SLASH136=(IToken)Match(input,SLASH,Follow._SLASH_in_pathExpr1401); 
+				SLASH136_tree = (CommonTree)adaptor.Create(SLASH136);
+				adaptor.AddChild(root_0, SLASH136_tree);
+				DebugLocation(205, 10);
+				// ptr.g:205:10: ( options {greedy=true; } : relativePathExpr )?
 				int alt33=2;
 				try { DebugEnterSubRule(33);
 				try { DebugEnterDecision(33, false);
@@ -5888,14 +5723,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:203:36: relativePathExpr
+					// ptr.g:205:36: relativePathExpr
 					{
-					DebugLocation(203, 36);
-					PushFollow(Follow._relativePathExpr_in_pathExpr1404);
-					relativePathExpr136=relativePathExpr();
+					DebugLocation(205, 36);
+					PushFollow(Follow._relativePathExpr_in_pathExpr1413);
+					relativePathExpr137=relativePathExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, relativePathExpr136.Tree);
+					adaptor.AddChild(root_0, relativePathExpr137.Tree);
 
 					}
 					break;
@@ -5908,16 +5743,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:204:4: relativePathExpr
+				// ptr.g:206:4: relativePathExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(204, 4);
-				PushFollow(Follow._relativePathExpr_in_pathExpr1411);
-				relativePathExpr137=relativePathExpr();
+				DebugLocation(206, 4);
+				PushFollow(Follow._relativePathExpr_in_pathExpr1420);
+				relativePathExpr138=relativePathExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, relativePathExpr137.Tree);
+				adaptor.AddChild(root_0, relativePathExpr138.Tree);
 
 				}
 				break;
@@ -5942,7 +5777,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("pathExpr", 39);
 			LeaveRule_pathExpr();
 		}
-		DebugLocation(205, 1);
+		DebugLocation(207, 1);
 		} finally { DebugExitRule(GrammarFileName, "pathExpr"); }
 		return retval;
 
@@ -5952,7 +5787,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_relativePathExpr();
 	partial void LeaveRule_relativePathExpr();
 	// $ANTLR start "relativePathExpr"
-	// ptr.g:207:1: relativePathExpr : stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* ;
+	// ptr.g:209:1: relativePathExpr : stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* ;
 	[GrammarRule("relativePathExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr()
 	{
@@ -5964,29 +5799,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set139 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> stepExpr138 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> stepExpr140 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set140 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> stepExpr139 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> stepExpr141 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set139_tree = default(CommonTree);
+		CommonTree set140_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "relativePathExpr");
-		DebugLocation(207, 1);
+		DebugLocation(209, 1);
 		try
 		{
-			// ptr.g:208:2: ( stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* )
+			// ptr.g:210:2: ( stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:208:4: stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
+			// ptr.g:210:4: stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(208, 4);
-			PushFollow(Follow._stepExpr_in_relativePathExpr1422);
-			stepExpr138=stepExpr();
+			DebugLocation(210, 4);
+			PushFollow(Follow._stepExpr_in_relativePathExpr1431);
+			stepExpr139=stepExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, stepExpr138.Tree);
-			DebugLocation(208, 13);
-			// ptr.g:208:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
+			adaptor.AddChild(root_0, stepExpr139.Tree);
+			DebugLocation(210, 13);
+			// ptr.g:210:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
 			try { DebugEnterSubRule(35);
 			while (true)
 			{
@@ -6006,15 +5841,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:208:39: ( SLASH | SLASHSLASH ) stepExpr
+					// ptr.g:210:39: ( SLASH | SLASHSLASH ) stepExpr
 					{
-					DebugLocation(208, 39);
+					DebugLocation(210, 39);
 
-					set139=(IToken)input.LT(1);
+					set140=(IToken)input.LT(1);
 					if ((input.LA(1)>=SLASHSLASH && input.LA(1)<=SLASH))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set139));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set140));
 						state.errorRecovery=false;
 					}
 					else
@@ -6024,12 +5859,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(208, 60);
-					PushFollow(Follow._stepExpr_in_relativePathExpr1442);
-					stepExpr140=stepExpr();
+					DebugLocation(210, 60);
+					PushFollow(Follow._stepExpr_in_relativePathExpr1451);
+					stepExpr141=stepExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, stepExpr140.Tree);
+					adaptor.AddChild(root_0, stepExpr141.Tree);
 
 					}
 					break;
@@ -6066,7 +5901,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("relativePathExpr", 40);
 			LeaveRule_relativePathExpr();
 		}
-		DebugLocation(209, 1);
+		DebugLocation(211, 1);
 		} finally { DebugExitRule(GrammarFileName, "relativePathExpr"); }
 		return retval;
 
@@ -6076,7 +5911,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_stepExpr();
 	partial void LeaveRule_stepExpr();
 	// $ANTLR start "stepExpr"
-	// ptr.g:211:1: stepExpr options {k=2; } : ( filterExpr | axisStep );
+	// ptr.g:213:1: stepExpr options {k=2; } : ( filterExpr | axisStep );
 	[GrammarRule("stepExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> stepExpr()
 	{
@@ -6088,14 +5923,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> filterExpr141 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisStep142 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> filterExpr142 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisStep143 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "stepExpr");
-		DebugLocation(211, 1);
+		DebugLocation(213, 1);
 		try
 		{
-			// ptr.g:213:2: ( filterExpr | axisStep )
+			// ptr.g:215:2: ( filterExpr | axisStep )
 			int alt36=2;
 			try { DebugEnterDecision(36, false);
 			try
@@ -6112,31 +5947,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:213:4: filterExpr
+				// ptr.g:215:4: filterExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(213, 4);
-				PushFollow(Follow._filterExpr_in_stepExpr1462);
-				filterExpr141=filterExpr();
+				DebugLocation(215, 4);
+				PushFollow(Follow._filterExpr_in_stepExpr1471);
+				filterExpr142=filterExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, filterExpr141.Tree);
+				adaptor.AddChild(root_0, filterExpr142.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:214:4: axisStep
+				// ptr.g:216:4: axisStep
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(214, 4);
-				PushFollow(Follow._axisStep_in_stepExpr1467);
-				axisStep142=axisStep();
+				DebugLocation(216, 4);
+				PushFollow(Follow._axisStep_in_stepExpr1476);
+				axisStep143=axisStep();
 				PopFollow();
 
-				adaptor.AddChild(root_0, axisStep142.Tree);
+				adaptor.AddChild(root_0, axisStep143.Tree);
 
 				}
 				break;
@@ -6161,7 +5996,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("stepExpr", 41);
 			LeaveRule_stepExpr();
 		}
-		DebugLocation(215, 1);
+		DebugLocation(217, 1);
 		} finally { DebugExitRule(GrammarFileName, "stepExpr"); }
 		return retval;
 
@@ -6171,7 +6006,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_axisStep();
 	partial void LeaveRule_axisStep();
 	// $ANTLR start "axisStep"
-	// ptr.g:217:1: axisStep : ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* );
+	// ptr.g:219:1: axisStep : ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* );
 	[GrammarRule("axisStep")]
 	private AstParserRuleReturnScope<CommonTree, IToken> axisStep()
 	{
@@ -6183,22 +6018,22 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken DOTDOT143 = default(IToken);
-		IToken DOUBLE_COLON146 = default(IToken);
-		IToken AT147 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate144 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisList145 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> nodeTest148 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate149 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken DOTDOT144 = default(IToken);
+		IToken DOUBLE_COLON147 = default(IToken);
+		IToken AT148 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate145 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisList146 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> nodeTest149 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate150 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree DOTDOT143_tree = default(CommonTree);
-		CommonTree DOUBLE_COLON146_tree = default(CommonTree);
-		CommonTree AT147_tree = default(CommonTree);
+		CommonTree DOTDOT144_tree = default(CommonTree);
+		CommonTree DOUBLE_COLON147_tree = default(CommonTree);
+		CommonTree AT148_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "axisStep");
-		DebugLocation(217, 1);
+		DebugLocation(219, 1);
 		try
 		{
-			// ptr.g:217:9: ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* )
+			// ptr.g:219:9: ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* )
 			int alt40=2;
 			try { DebugEnterDecision(40, false);
 			int LA40_1 = input.LA(1);
@@ -6222,16 +6057,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:217:11: DOTDOT ( predicate )*
+				// ptr.g:219:11: DOTDOT ( predicate )*
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(217, 11);
-				DOTDOT143=(IToken)Match(input,DOTDOT,Follow._DOTDOT_in_axisStep1476); 
-				DOTDOT143_tree = (CommonTree)adaptor.Create(DOTDOT143);
-				adaptor.AddChild(root_0, DOTDOT143_tree);
-				DebugLocation(217, 18);
-				// ptr.g:217:18: ( predicate )*
+				DebugLocation(219, 11);
+				DOTDOT144=(IToken)Match(input,DOTDOT,Follow._DOTDOT_in_axisStep1485); 
+				DOTDOT144_tree = (CommonTree)adaptor.Create(DOTDOT144);
+				adaptor.AddChild(root_0, DOTDOT144_tree);
+				DebugLocation(219, 18);
+				// ptr.g:219:18: ( predicate )*
 				try { DebugEnterSubRule(37);
 				while (true)
 				{
@@ -6251,14 +6086,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:217:18: predicate
+						// ptr.g:219:18: predicate
 						{
-						DebugLocation(217, 18);
-						PushFollow(Follow._predicate_in_axisStep1478);
-						predicate144=predicate();
+						DebugLocation(219, 18);
+						PushFollow(Follow._predicate_in_axisStep1487);
+						predicate145=predicate();
 						PopFollow();
 
-						adaptor.AddChild(root_0, predicate144.Tree);
+						adaptor.AddChild(root_0, predicate145.Tree);
 
 						}
 						break;
@@ -6278,12 +6113,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:218:4: ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )*
+				// ptr.g:220:4: ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )*
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(218, 4);
-				// ptr.g:218:4: ( axisList DOUBLE_COLON | AT )?
+				DebugLocation(220, 4);
+				// ptr.g:220:4: ( axisList DOUBLE_COLON | AT )?
 				int alt38=3;
 				try { DebugEnterSubRule(38);
 				try { DebugEnterDecision(38, false);
@@ -6301,29 +6136,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:218:5: axisList DOUBLE_COLON
+					// ptr.g:220:5: axisList DOUBLE_COLON
 					{
-					DebugLocation(218, 5);
-					PushFollow(Follow._axisList_in_axisStep1485);
-					axisList145=axisList();
+					DebugLocation(220, 5);
+					PushFollow(Follow._axisList_in_axisStep1494);
+					axisList146=axisList();
 					PopFollow();
 
-					adaptor.AddChild(root_0, axisList145.Tree);
-					DebugLocation(218, 14);
-					DOUBLE_COLON146=(IToken)Match(input,DOUBLE_COLON,Follow._DOUBLE_COLON_in_axisStep1487); 
-					DOUBLE_COLON146_tree = (CommonTree)adaptor.Create(DOUBLE_COLON146);
-					adaptor.AddChild(root_0, DOUBLE_COLON146_tree);
+					adaptor.AddChild(root_0, axisList146.Tree);
+					DebugLocation(220, 14);
+					DOUBLE_COLON147=(IToken)Match(input,DOUBLE_COLON,Follow._DOUBLE_COLON_in_axisStep1496); 
+					DOUBLE_COLON147_tree = (CommonTree)adaptor.Create(DOUBLE_COLON147);
+					adaptor.AddChild(root_0, DOUBLE_COLON147_tree);
 
 					}
 					break;
 				case 2:
 					DebugEnterAlt(2);
-					// ptr.g:218:29: AT
+					// ptr.g:220:29: AT
 					{
-					DebugLocation(218, 29);
-					AT147=(IToken)Match(input,AT,Follow._AT_in_axisStep1491); 
-					AT147_tree = (CommonTree)adaptor.Create(AT147);
-					adaptor.AddChild(root_0, AT147_tree);
+					DebugLocation(220, 29);
+					AT148=(IToken)Match(input,AT,Follow._AT_in_axisStep1500); 
+					AT148_tree = (CommonTree)adaptor.Create(AT148);
+					adaptor.AddChild(root_0, AT148_tree);
 
 					}
 					break;
@@ -6331,14 +6166,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				}
 				} finally { DebugExitSubRule(38); }
 
-				DebugLocation(218, 34);
-				PushFollow(Follow._nodeTest_in_axisStep1495);
-				nodeTest148=nodeTest();
+				DebugLocation(220, 34);
+				PushFollow(Follow._nodeTest_in_axisStep1504);
+				nodeTest149=nodeTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, nodeTest148.Tree);
-				DebugLocation(218, 43);
-				// ptr.g:218:43: ( predicate )*
+				adaptor.AddChild(root_0, nodeTest149.Tree);
+				DebugLocation(220, 43);
+				// ptr.g:220:43: ( predicate )*
 				try { DebugEnterSubRule(39);
 				while (true)
 				{
@@ -6358,14 +6193,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:218:43: predicate
+						// ptr.g:220:43: predicate
 						{
-						DebugLocation(218, 43);
-						PushFollow(Follow._predicate_in_axisStep1497);
-						predicate149=predicate();
+						DebugLocation(220, 43);
+						PushFollow(Follow._predicate_in_axisStep1506);
+						predicate150=predicate();
 						PopFollow();
 
-						adaptor.AddChild(root_0, predicate149.Tree);
+						adaptor.AddChild(root_0, predicate150.Tree);
 
 						}
 						break;
@@ -6404,7 +6239,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("axisStep", 42);
 			LeaveRule_axisStep();
 		}
-		DebugLocation(219, 1);
+		DebugLocation(221, 1);
 		} finally { DebugExitRule(GrammarFileName, "axisStep"); }
 		return retval;
 
@@ -6414,7 +6249,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_axisList();
 	partial void LeaveRule_axisList();
 	// $ANTLR start "axisList"
-	// ptr.g:221:1: axisList : ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF );
+	// ptr.g:223:1: axisList : ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF );
 	[GrammarRule("axisList")]
 	private AstParserRuleReturnScope<CommonTree, IToken> axisList()
 	{
@@ -6426,26 +6261,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set150 = default(IToken);
+		IToken set151 = default(IToken);
 
-		CommonTree set150_tree = default(CommonTree);
+		CommonTree set151_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "axisList");
-		DebugLocation(221, 1);
+		DebugLocation(223, 1);
 		try
 		{
-			// ptr.g:221:9: ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF )
+			// ptr.g:223:9: ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(221, 9);
+			DebugLocation(223, 9);
 
-			set150=(IToken)input.LT(1);
+			set151=(IToken)input.LT(1);
 			if ((input.LA(1)>=CHILD && input.LA(1)<=NAMESPACE)||(input.LA(1)>=PARENT && input.LA(1)<=ANCESTOR_OR_SELF))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set150));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set151));
 				state.errorRecovery=false;
 			}
 			else
@@ -6477,7 +6312,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("axisList", 43);
 			LeaveRule_axisList();
 		}
-		DebugLocation(224, 1);
+		DebugLocation(226, 1);
 		} finally { DebugExitRule(GrammarFileName, "axisList"); }
 		return retval;
 
@@ -6487,7 +6322,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_nodeTest();
 	partial void LeaveRule_nodeTest();
 	// $ANTLR start "nodeTest"
-	// ptr.g:226:1: nodeTest options {k=2; } : ( kindTest | nameTest );
+	// ptr.g:228:1: nodeTest options {k=2; } : ( kindTest | nameTest );
 	[GrammarRule("nodeTest")]
 	private AstParserRuleReturnScope<CommonTree, IToken> nodeTest()
 	{
@@ -6499,14 +6334,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> kindTest151 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> nameTest152 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindTest152 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> nameTest153 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "nodeTest");
-		DebugLocation(226, 1);
+		DebugLocation(228, 1);
 		try
 		{
-			// ptr.g:228:2: ( kindTest | nameTest )
+			// ptr.g:230:2: ( kindTest | nameTest )
 			int alt41=2;
 			try { DebugEnterDecision(41, false);
 			try
@@ -6523,31 +6358,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:228:4: kindTest
+				// ptr.g:230:4: kindTest
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(228, 4);
-				PushFollow(Follow._kindTest_in_nodeTest1575);
-				kindTest151=kindTest();
+				DebugLocation(230, 4);
+				PushFollow(Follow._kindTest_in_nodeTest1584);
+				kindTest152=kindTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindTest151.Tree);
+				adaptor.AddChild(root_0, kindTest152.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:229:4: nameTest
+				// ptr.g:231:4: nameTest
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(229, 4);
-				PushFollow(Follow._nameTest_in_nodeTest1580);
-				nameTest152=nameTest();
+				DebugLocation(231, 4);
+				PushFollow(Follow._nameTest_in_nodeTest1589);
+				nameTest153=nameTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, nameTest152.Tree);
+				adaptor.AddChild(root_0, nameTest153.Tree);
 
 				}
 				break;
@@ -6572,7 +6407,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("nodeTest", 44);
 			LeaveRule_nodeTest();
 		}
-		DebugLocation(230, 1);
+		DebugLocation(232, 1);
 		} finally { DebugExitRule(GrammarFileName, "nodeTest"); }
 		return retval;
 
@@ -6582,7 +6417,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_nameTest();
 	partial void LeaveRule_nameTest();
 	// $ANTLR start "nameTest"
-	// ptr.g:232:1: nameTest : ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? );
+	// ptr.g:234:1: nameTest : ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? );
 	[GrammarRule("nameTest")]
 	private AstParserRuleReturnScope<CommonTree, IToken> nameTest()
 	{
@@ -6594,23 +6429,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken STAR153 = default(IToken);
-		IToken COLON154 = default(IToken);
-		IToken COLON157 = default(IToken);
-		IToken STAR158 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName155 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STAR154 = default(IToken);
+		IToken COLON155 = default(IToken);
+		IToken COLON158 = default(IToken);
+		IToken STAR159 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> anyName156 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName159 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName157 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName160 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree STAR153_tree = default(CommonTree);
-		CommonTree COLON154_tree = default(CommonTree);
-		CommonTree COLON157_tree = default(CommonTree);
-		CommonTree STAR158_tree = default(CommonTree);
+		CommonTree STAR154_tree = default(CommonTree);
+		CommonTree COLON155_tree = default(CommonTree);
+		CommonTree COLON158_tree = default(CommonTree);
+		CommonTree STAR159_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "nameTest");
-		DebugLocation(232, 1);
+		DebugLocation(234, 1);
 		try
 		{
-			// ptr.g:232:9: ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? )
+			// ptr.g:234:9: ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? )
 			int alt45=2;
 			try { DebugEnterDecision(45, false);
 			int LA45_1 = input.LA(1);
@@ -6634,16 +6469,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:232:11: STAR ( COLON anyName )?
+				// ptr.g:234:11: STAR ( COLON anyName )?
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(232, 11);
-				STAR153=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1589); 
-				STAR153_tree = (CommonTree)adaptor.Create(STAR153);
-				adaptor.AddChild(root_0, STAR153_tree);
-				DebugLocation(232, 16);
-				// ptr.g:232:16: ( COLON anyName )?
+				DebugLocation(234, 11);
+				STAR154=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1598); 
+				STAR154_tree = (CommonTree)adaptor.Create(STAR154);
+				adaptor.AddChild(root_0, STAR154_tree);
+				DebugLocation(234, 16);
+				// ptr.g:234:16: ( COLON anyName )?
 				int alt42=2;
 				try { DebugEnterSubRule(42);
 				try { DebugEnterDecision(42, false);
@@ -6661,18 +6496,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:232:17: COLON anyName
+					// ptr.g:234:17: COLON anyName
 					{
-					DebugLocation(232, 17);
-					COLON154=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1592); 
-					COLON154_tree = (CommonTree)adaptor.Create(COLON154);
-					adaptor.AddChild(root_0, COLON154_tree);
-					DebugLocation(232, 23);
-					PushFollow(Follow._anyName_in_nameTest1594);
-					anyName155=anyName();
+					DebugLocation(234, 17);
+					COLON155=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1601); 
+					COLON155_tree = (CommonTree)adaptor.Create(COLON155);
+					adaptor.AddChild(root_0, COLON155_tree);
+					DebugLocation(234, 23);
+					PushFollow(Follow._anyName_in_nameTest1603);
+					anyName156=anyName();
 					PopFollow();
 
-					adaptor.AddChild(root_0, anyName155.Tree);
+					adaptor.AddChild(root_0, anyName156.Tree);
 
 					}
 					break;
@@ -6685,18 +6520,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:233:4: anyName ( COLON ( STAR | anyName ) )?
+				// ptr.g:235:4: anyName ( COLON ( STAR | anyName ) )?
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(233, 4);
-				PushFollow(Follow._anyName_in_nameTest1601);
-				anyName156=anyName();
+				DebugLocation(235, 4);
+				PushFollow(Follow._anyName_in_nameTest1610);
+				anyName157=anyName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, anyName156.Tree);
-				DebugLocation(233, 12);
-				// ptr.g:233:12: ( COLON ( STAR | anyName ) )?
+				adaptor.AddChild(root_0, anyName157.Tree);
+				DebugLocation(235, 12);
+				// ptr.g:235:12: ( COLON ( STAR | anyName ) )?
 				int alt44=2;
 				try { DebugEnterSubRule(44);
 				try { DebugEnterDecision(44, false);
@@ -6714,14 +6549,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:233:13: COLON ( STAR | anyName )
+					// ptr.g:235:13: COLON ( STAR | anyName )
 					{
-					DebugLocation(233, 13);
-					COLON157=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1604); 
-					COLON157_tree = (CommonTree)adaptor.Create(COLON157);
-					adaptor.AddChild(root_0, COLON157_tree);
-					DebugLocation(233, 19);
-					// ptr.g:233:19: ( STAR | anyName )
+					DebugLocation(235, 13);
+					COLON158=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1613); 
+					COLON158_tree = (CommonTree)adaptor.Create(COLON158);
+					adaptor.AddChild(root_0, COLON158_tree);
+					DebugLocation(235, 19);
+					// ptr.g:235:19: ( STAR | anyName )
 					int alt43=2;
 					try { DebugEnterSubRule(43);
 					try { DebugEnterDecision(43, false);
@@ -6746,25 +6581,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:233:20: STAR
+						// ptr.g:235:20: STAR
 						{
-						DebugLocation(233, 20);
-						STAR158=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1607); 
-						STAR158_tree = (CommonTree)adaptor.Create(STAR158);
-						adaptor.AddChild(root_0, STAR158_tree);
+						DebugLocation(235, 20);
+						STAR159=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1616); 
+						STAR159_tree = (CommonTree)adaptor.Create(STAR159);
+						adaptor.AddChild(root_0, STAR159_tree);
 
 						}
 						break;
 					case 2:
 						DebugEnterAlt(2);
-						// ptr.g:233:27: anyName
+						// ptr.g:235:27: anyName
 						{
-						DebugLocation(233, 27);
-						PushFollow(Follow._anyName_in_nameTest1611);
-						anyName159=anyName();
+						DebugLocation(235, 27);
+						PushFollow(Follow._anyName_in_nameTest1620);
+						anyName160=anyName();
 						PopFollow();
 
-						adaptor.AddChild(root_0, anyName159.Tree);
+						adaptor.AddChild(root_0, anyName160.Tree);
 
 						}
 						break;
@@ -6803,7 +6638,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("nameTest", 45);
 			LeaveRule_nameTest();
 		}
-		DebugLocation(234, 1);
+		DebugLocation(236, 1);
 		} finally { DebugExitRule(GrammarFileName, "nameTest"); }
 		return retval;
 
@@ -6813,7 +6648,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_kindTest();
 	partial void LeaveRule_kindTest();
 	// $ANTLR start "kindTest"
-	// ptr.g:236:1: kindTest : ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN ;
+	// ptr.g:238:1: kindTest : ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN ;
 	[GrammarRule("kindTest")]
 	private AstParserRuleReturnScope<CommonTree, IToken> kindTest()
 	{
@@ -6825,32 +6660,32 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken ATTRIBUTE161 = default(IToken);
-		IToken LPAREN162 = default(IToken);
-		IToken STAR164 = default(IToken);
-		IToken COMMA165 = default(IToken);
-		IToken RPAREN167 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> kindName160 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName163 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName166 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken ATTRIBUTE162 = default(IToken);
+		IToken LPAREN163 = default(IToken);
+		IToken STAR165 = default(IToken);
+		IToken COMMA166 = default(IToken);
+		IToken RPAREN168 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> kindName161 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName164 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName167 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree ATTRIBUTE161_tree = default(CommonTree);
-		CommonTree LPAREN162_tree = default(CommonTree);
-		CommonTree STAR164_tree = default(CommonTree);
-		CommonTree COMMA165_tree = default(CommonTree);
-		CommonTree RPAREN167_tree = default(CommonTree);
+		CommonTree ATTRIBUTE162_tree = default(CommonTree);
+		CommonTree LPAREN163_tree = default(CommonTree);
+		CommonTree STAR165_tree = default(CommonTree);
+		CommonTree COMMA166_tree = default(CommonTree);
+		CommonTree RPAREN168_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "kindTest");
-		DebugLocation(236, 1);
+		DebugLocation(238, 1);
 		try
 		{
-			// ptr.g:236:9: ( ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN )
+			// ptr.g:238:9: ( ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN )
 			DebugEnterAlt(1);
-			// ptr.g:236:11: ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN
+			// ptr.g:238:11: ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(236, 11);
-			// ptr.g:236:11: ( kindName | ATTRIBUTE )
+			DebugLocation(238, 11);
+			// ptr.g:238:11: ( kindName | ATTRIBUTE )
 			int alt46=2;
 			try { DebugEnterSubRule(46);
 			try { DebugEnterDecision(46, false);
@@ -6875,25 +6710,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:236:12: kindName
+				// ptr.g:238:12: kindName
 				{
-				DebugLocation(236, 12);
-				PushFollow(Follow._kindName_in_kindTest1624);
-				kindName160=kindName();
+				DebugLocation(238, 12);
+				PushFollow(Follow._kindName_in_kindTest1633);
+				kindName161=kindName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindName160.Tree);
+				adaptor.AddChild(root_0, kindName161.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:236:23: ATTRIBUTE
+				// ptr.g:238:23: ATTRIBUTE
 				{
-				DebugLocation(236, 23);
-				ATTRIBUTE161=(IToken)Match(input,ATTRIBUTE,Follow._ATTRIBUTE_in_kindTest1628); 
-				ATTRIBUTE161_tree = (CommonTree)adaptor.Create(ATTRIBUTE161);
-				adaptor.AddChild(root_0, ATTRIBUTE161_tree);
+				DebugLocation(238, 23);
+				ATTRIBUTE162=(IToken)Match(input,ATTRIBUTE,Follow._ATTRIBUTE_in_kindTest1637); 
+				ATTRIBUTE162_tree = (CommonTree)adaptor.Create(ATTRIBUTE162);
+				adaptor.AddChild(root_0, ATTRIBUTE162_tree);
 
 				}
 				break;
@@ -6901,12 +6736,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(46); }
 
-			DebugLocation(236, 34);
-			LPAREN162=(IToken)Match(input,LPAREN,Follow._LPAREN_in_kindTest1631); 
-			LPAREN162_tree = (CommonTree)adaptor.Create(LPAREN162);
-			adaptor.AddChild(root_0, LPAREN162_tree);
-			DebugLocation(236, 41);
-			// ptr.g:236:41: ( qName | STAR )?
+			DebugLocation(238, 34);
+			LPAREN163=(IToken)Match(input,LPAREN,Follow._LPAREN_in_kindTest1640); 
+			LPAREN163_tree = (CommonTree)adaptor.Create(LPAREN163);
+			adaptor.AddChild(root_0, LPAREN163_tree);
+			DebugLocation(238, 41);
+			// ptr.g:238:41: ( qName | STAR )?
 			int alt47=3;
 			try { DebugEnterSubRule(47);
 			try { DebugEnterDecision(47, false);
@@ -6925,25 +6760,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:236:42: qName
+				// ptr.g:238:42: qName
 				{
-				DebugLocation(236, 42);
-				PushFollow(Follow._qName_in_kindTest1634);
-				qName163=qName();
+				DebugLocation(238, 42);
+				PushFollow(Follow._qName_in_kindTest1643);
+				qName164=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName163.Tree);
+				adaptor.AddChild(root_0, qName164.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:236:50: STAR
+				// ptr.g:238:50: STAR
 				{
-				DebugLocation(236, 50);
-				STAR164=(IToken)Match(input,STAR,Follow._STAR_in_kindTest1638); 
-				STAR164_tree = (CommonTree)adaptor.Create(STAR164);
-				adaptor.AddChild(root_0, STAR164_tree);
+				DebugLocation(238, 50);
+				STAR165=(IToken)Match(input,STAR,Follow._STAR_in_kindTest1647); 
+				STAR165_tree = (CommonTree)adaptor.Create(STAR165);
+				adaptor.AddChild(root_0, STAR165_tree);
 
 				}
 				break;
@@ -6951,8 +6786,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(47); }
 
-			DebugLocation(236, 57);
-			// ptr.g:236:57: ( COMMA qName )?
+			DebugLocation(238, 57);
+			// ptr.g:238:57: ( COMMA qName )?
 			int alt48=2;
 			try { DebugEnterSubRule(48);
 			try { DebugEnterDecision(48, false);
@@ -6967,18 +6802,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:236:58: COMMA qName
+				// ptr.g:238:58: COMMA qName
 				{
-				DebugLocation(236, 58);
-				COMMA165=(IToken)Match(input,COMMA,Follow._COMMA_in_kindTest1643); 
-				COMMA165_tree = (CommonTree)adaptor.Create(COMMA165);
-				adaptor.AddChild(root_0, COMMA165_tree);
-				DebugLocation(236, 64);
-				PushFollow(Follow._qName_in_kindTest1645);
-				qName166=qName();
+				DebugLocation(238, 58);
+				COMMA166=(IToken)Match(input,COMMA,Follow._COMMA_in_kindTest1652); 
+				COMMA166_tree = (CommonTree)adaptor.Create(COMMA166);
+				adaptor.AddChild(root_0, COMMA166_tree);
+				DebugLocation(238, 64);
+				PushFollow(Follow._qName_in_kindTest1654);
+				qName167=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName166.Tree);
+				adaptor.AddChild(root_0, qName167.Tree);
 
 				}
 				break;
@@ -6986,10 +6821,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(48); }
 
-			DebugLocation(236, 72);
-			RPAREN167=(IToken)Match(input,RPAREN,Follow._RPAREN_in_kindTest1649); 
-			RPAREN167_tree = (CommonTree)adaptor.Create(RPAREN167);
-			adaptor.AddChild(root_0, RPAREN167_tree);
+			DebugLocation(238, 72);
+			RPAREN168=(IToken)Match(input,RPAREN,Follow._RPAREN_in_kindTest1658); 
+			RPAREN168_tree = (CommonTree)adaptor.Create(RPAREN168);
+			adaptor.AddChild(root_0, RPAREN168_tree);
 
 			}
 
@@ -7012,7 +6847,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("kindTest", 46);
 			LeaveRule_kindTest();
 		}
-		DebugLocation(237, 1);
+		DebugLocation(239, 1);
 		} finally { DebugExitRule(GrammarFileName, "kindTest"); }
 		return retval;
 
@@ -7022,7 +6857,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_kindName();
 	partial void LeaveRule_kindName();
 	// $ANTLR start "kindName"
-	// ptr.g:239:1: kindName : ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT );
+	// ptr.g:241:1: kindName : ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT );
 	[GrammarRule("kindName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> kindName()
 	{
@@ -7034,26 +6869,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set168 = default(IToken);
+		IToken set169 = default(IToken);
 
-		CommonTree set168_tree = default(CommonTree);
+		CommonTree set169_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "kindName");
-		DebugLocation(239, 1);
+		DebugLocation(241, 1);
 		try
 		{
-			// ptr.g:239:9: ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT )
+			// ptr.g:241:9: ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(239, 9);
+			DebugLocation(241, 9);
 
-			set168=(IToken)input.LT(1);
+			set169=(IToken)input.LT(1);
 			if ((input.LA(1)>=EMPTY_SEQUENCE && input.LA(1)<=SCHEMA_ELEMENT))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set168));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set169));
 				state.errorRecovery=false;
 			}
 			else
@@ -7085,7 +6920,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("kindName", 47);
 			LeaveRule_kindName();
 		}
-		DebugLocation(241, 1);
+		DebugLocation(243, 1);
 		} finally { DebugExitRule(GrammarFileName, "kindName"); }
 		return retval;
 
@@ -7095,7 +6930,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_filterExpr();
 	partial void LeaveRule_filterExpr();
 	// $ANTLR start "filterExpr"
-	// ptr.g:243:1: filterExpr : primaryExpr ( predicate )* ;
+	// ptr.g:245:1: filterExpr : primaryExpr ( predicate )* ;
 	[GrammarRule("filterExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> filterExpr()
 	{
@@ -7107,27 +6942,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> primaryExpr169 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate170 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> primaryExpr170 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate171 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "filterExpr");
-		DebugLocation(243, 1);
+		DebugLocation(245, 1);
 		try
 		{
-			// ptr.g:244:2: ( primaryExpr ( predicate )* )
+			// ptr.g:246:2: ( primaryExpr ( predicate )* )
 			DebugEnterAlt(1);
-			// ptr.g:244:4: primaryExpr ( predicate )*
+			// ptr.g:246:4: primaryExpr ( predicate )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(244, 4);
-			PushFollow(Follow._primaryExpr_in_filterExpr1706);
-			primaryExpr169=primaryExpr();
+			DebugLocation(246, 4);
+			PushFollow(Follow._primaryExpr_in_filterExpr1715);
+			primaryExpr170=primaryExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, primaryExpr169.Tree);
-			DebugLocation(244, 16);
-			// ptr.g:244:16: ( predicate )*
+			adaptor.AddChild(root_0, primaryExpr170.Tree);
+			DebugLocation(246, 16);
+			// ptr.g:246:16: ( predicate )*
 			try { DebugEnterSubRule(49);
 			while (true)
 			{
@@ -7147,14 +6982,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:244:16: predicate
+					// ptr.g:246:16: predicate
 					{
-					DebugLocation(244, 16);
-					PushFollow(Follow._predicate_in_filterExpr1708);
-					predicate170=predicate();
+					DebugLocation(246, 16);
+					PushFollow(Follow._predicate_in_filterExpr1717);
+					predicate171=predicate();
 					PopFollow();
 
-					adaptor.AddChild(root_0, predicate170.Tree);
+					adaptor.AddChild(root_0, predicate171.Tree);
 
 					}
 					break;
@@ -7191,7 +7026,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("filterExpr", 48);
 			LeaveRule_filterExpr();
 		}
-		DebugLocation(245, 1);
+		DebugLocation(247, 1);
 		} finally { DebugExitRule(GrammarFileName, "filterExpr"); }
 		return retval;
 
@@ -7201,7 +7036,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_primaryExpr();
 	partial void LeaveRule_primaryExpr();
 	// $ANTLR start "primaryExpr"
-	// ptr.g:247:1: primaryExpr : ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall );
+	// ptr.g:249:1: primaryExpr : ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall );
 	[GrammarRule("primaryExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> primaryExpr()
 	{
@@ -7213,31 +7048,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken STRING171 = default(IToken);
-		IToken INTEGER172 = default(IToken);
-		IToken DECIMAL173 = default(IToken);
-		IToken DOUBLE174 = default(IToken);
-		IToken DOLLAR175 = default(IToken);
-		IToken LPAREN177 = default(IToken);
-		IToken RPAREN179 = default(IToken);
-		IToken DOT180 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName176 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList178 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionCall181 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STRING172 = default(IToken);
+		IToken INTEGER173 = default(IToken);
+		IToken DECIMAL174 = default(IToken);
+		IToken DOUBLE175 = default(IToken);
+		IToken DOLLAR176 = default(IToken);
+		IToken LPAREN178 = default(IToken);
+		IToken RPAREN180 = default(IToken);
+		IToken DOT181 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName177 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList179 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionCall182 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree STRING171_tree = default(CommonTree);
-		CommonTree INTEGER172_tree = default(CommonTree);
-		CommonTree DECIMAL173_tree = default(CommonTree);
-		CommonTree DOUBLE174_tree = default(CommonTree);
-		CommonTree DOLLAR175_tree = default(CommonTree);
-		CommonTree LPAREN177_tree = default(CommonTree);
-		CommonTree RPAREN179_tree = default(CommonTree);
-		CommonTree DOT180_tree = default(CommonTree);
+		CommonTree STRING172_tree = default(CommonTree);
+		CommonTree INTEGER173_tree = default(CommonTree);
+		CommonTree DECIMAL174_tree = default(CommonTree);
+		CommonTree DOUBLE175_tree = default(CommonTree);
+		CommonTree DOLLAR176_tree = default(CommonTree);
+		CommonTree LPAREN178_tree = default(CommonTree);
+		CommonTree RPAREN180_tree = default(CommonTree);
+		CommonTree DOT181_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "primaryExpr");
-		DebugLocation(247, 1);
+		DebugLocation(249, 1);
 		try
 		{
-			// ptr.g:248:2: ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall )
+			// ptr.g:250:2: ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall )
 			int alt51=8;
 			try { DebugEnterDecision(51, false);
 			switch (input.LA(1))
@@ -7413,87 +7248,87 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:248:4: STRING
+				// ptr.g:250:4: STRING
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(248, 4);
-				STRING171=(IToken)Match(input,STRING,Follow._STRING_in_primaryExpr1720); 
-				STRING171_tree = (CommonTree)adaptor.Create(STRING171);
-				adaptor.AddChild(root_0, STRING171_tree);
+				DebugLocation(250, 4);
+				STRING172=(IToken)Match(input,STRING,Follow._STRING_in_primaryExpr1729); 
+				STRING172_tree = (CommonTree)adaptor.Create(STRING172);
+				adaptor.AddChild(root_0, STRING172_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:248:13: INTEGER
+				// ptr.g:250:13: INTEGER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(248, 13);
-				INTEGER172=(IToken)Match(input,INTEGER,Follow._INTEGER_in_primaryExpr1724); 
-				INTEGER172_tree = (CommonTree)adaptor.Create(INTEGER172);
-				adaptor.AddChild(root_0, INTEGER172_tree);
+				DebugLocation(250, 13);
+				INTEGER173=(IToken)Match(input,INTEGER,Follow._INTEGER_in_primaryExpr1733); 
+				INTEGER173_tree = (CommonTree)adaptor.Create(INTEGER173);
+				adaptor.AddChild(root_0, INTEGER173_tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:248:23: DECIMAL
+				// ptr.g:250:23: DECIMAL
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(248, 23);
-				DECIMAL173=(IToken)Match(input,DECIMAL,Follow._DECIMAL_in_primaryExpr1728); 
-				DECIMAL173_tree = (CommonTree)adaptor.Create(DECIMAL173);
-				adaptor.AddChild(root_0, DECIMAL173_tree);
+				DebugLocation(250, 23);
+				DECIMAL174=(IToken)Match(input,DECIMAL,Follow._DECIMAL_in_primaryExpr1737); 
+				DECIMAL174_tree = (CommonTree)adaptor.Create(DECIMAL174);
+				adaptor.AddChild(root_0, DECIMAL174_tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:248:33: DOUBLE
+				// ptr.g:250:33: DOUBLE
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(248, 33);
-				DOUBLE174=(IToken)Match(input,DOUBLE,Follow._DOUBLE_in_primaryExpr1732); 
-				DOUBLE174_tree = (CommonTree)adaptor.Create(DOUBLE174);
-				adaptor.AddChild(root_0, DOUBLE174_tree);
+				DebugLocation(250, 33);
+				DOUBLE175=(IToken)Match(input,DOUBLE,Follow._DOUBLE_in_primaryExpr1741); 
+				DOUBLE175_tree = (CommonTree)adaptor.Create(DOUBLE175);
+				adaptor.AddChild(root_0, DOUBLE175_tree);
 
 				}
 				break;
 			case 5:
 				DebugEnterAlt(5);
-				// ptr.g:249:4: DOLLAR qName
+				// ptr.g:251:4: DOLLAR qName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(249, 4);
-				DOLLAR175=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_primaryExpr1737); 
-				DOLLAR175_tree = (CommonTree)adaptor.Create(DOLLAR175);
-				adaptor.AddChild(root_0, DOLLAR175_tree);
-				DebugLocation(249, 11);
-				PushFollow(Follow._qName_in_primaryExpr1739);
-				qName176=qName();
+				DebugLocation(251, 4);
+				DOLLAR176=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_primaryExpr1746); 
+				DOLLAR176_tree = (CommonTree)adaptor.Create(DOLLAR176);
+				adaptor.AddChild(root_0, DOLLAR176_tree);
+				DebugLocation(251, 11);
+				PushFollow(Follow._qName_in_primaryExpr1748);
+				qName177=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName176.Tree);
+				adaptor.AddChild(root_0, qName177.Tree);
 
 				}
 				break;
 			case 6:
 				DebugEnterAlt(6);
-				// ptr.g:250:4: LPAREN ( exprList )? RPAREN
+				// ptr.g:252:4: LPAREN ( exprList )? RPAREN
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(250, 4);
-				LPAREN177=(IToken)Match(input,LPAREN,Follow._LPAREN_in_primaryExpr1744); 
-				LPAREN177_tree = (CommonTree)adaptor.Create(LPAREN177);
-				adaptor.AddChild(root_0, LPAREN177_tree);
-				DebugLocation(250, 11);
-				// ptr.g:250:11: ( exprList )?
+				DebugLocation(252, 4);
+				LPAREN178=(IToken)Match(input,LPAREN,Follow._LPAREN_in_primaryExpr1753); 
+				LPAREN178_tree = (CommonTree)adaptor.Create(LPAREN178);
+				adaptor.AddChild(root_0, LPAREN178_tree);
+				DebugLocation(252, 11);
+				// ptr.g:252:11: ( exprList )?
 				int alt50=2;
 				try { DebugEnterSubRule(50);
 				try { DebugEnterDecision(50, false);
@@ -7508,14 +7343,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:250:11: exprList
+					// ptr.g:252:11: exprList
 					{
-					DebugLocation(250, 11);
-					PushFollow(Follow._exprList_in_primaryExpr1746);
-					exprList178=exprList();
+					DebugLocation(252, 11);
+					PushFollow(Follow._exprList_in_primaryExpr1755);
+					exprList179=exprList();
 					PopFollow();
 
-					adaptor.AddChild(root_0, exprList178.Tree);
+					adaptor.AddChild(root_0, exprList179.Tree);
 
 					}
 					break;
@@ -7523,38 +7358,38 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				}
 				} finally { DebugExitSubRule(50); }
 
-				DebugLocation(250, 21);
-				RPAREN179=(IToken)Match(input,RPAREN,Follow._RPAREN_in_primaryExpr1749); 
-				RPAREN179_tree = (CommonTree)adaptor.Create(RPAREN179);
-				adaptor.AddChild(root_0, RPAREN179_tree);
+				DebugLocation(252, 21);
+				RPAREN180=(IToken)Match(input,RPAREN,Follow._RPAREN_in_primaryExpr1758); 
+				RPAREN180_tree = (CommonTree)adaptor.Create(RPAREN180);
+				adaptor.AddChild(root_0, RPAREN180_tree);
 
 				}
 				break;
 			case 7:
 				DebugEnterAlt(7);
-				// ptr.g:251:4: DOT
+				// ptr.g:253:4: DOT
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(251, 4);
-				DOT180=(IToken)Match(input,DOT,Follow._DOT_in_primaryExpr1754); 
-				DOT180_tree = (CommonTree)adaptor.Create(DOT180);
-				adaptor.AddChild(root_0, DOT180_tree);
+				DebugLocation(253, 4);
+				DOT181=(IToken)Match(input,DOT,Follow._DOT_in_primaryExpr1763); 
+				DOT181_tree = (CommonTree)adaptor.Create(DOT181);
+				adaptor.AddChild(root_0, DOT181_tree);
 
 				}
 				break;
 			case 8:
 				DebugEnterAlt(8);
-				// ptr.g:252:4: functionCall
+				// ptr.g:254:4: functionCall
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(252, 4);
-				PushFollow(Follow._functionCall_in_primaryExpr1759);
-				functionCall181=functionCall();
+				DebugLocation(254, 4);
+				PushFollow(Follow._functionCall_in_primaryExpr1768);
+				functionCall182=functionCall();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionCall181.Tree);
+				adaptor.AddChild(root_0, functionCall182.Tree);
 
 				}
 				break;
@@ -7579,7 +7414,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("primaryExpr", 49);
 			LeaveRule_primaryExpr();
 		}
-		DebugLocation(253, 1);
+		DebugLocation(255, 1);
 		} finally { DebugExitRule(GrammarFileName, "primaryExpr"); }
 		return retval;
 
@@ -7589,7 +7424,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionCall();
 	partial void LeaveRule_functionCall();
 	// $ANTLR start "functionCall"
-	// ptr.g:255:1: functionCall : functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) ;
+	// ptr.g:257:1: functionCall : functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) ;
 	[GrammarRule("functionCall")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionCall()
 	{
@@ -7601,37 +7436,37 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken LPAREN183 = default(IToken);
-		IToken RPAREN185 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionName182 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArgs184 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken LPAREN184 = default(IToken);
+		IToken RPAREN186 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionName183 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArgs185 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree LPAREN183_tree = default(CommonTree);
-		CommonTree RPAREN185_tree = default(CommonTree);
+		CommonTree LPAREN184_tree = default(CommonTree);
+		CommonTree RPAREN186_tree = default(CommonTree);
 		RewriteRuleITokenStream stream_LPAREN=new RewriteRuleITokenStream(adaptor,"token LPAREN");
 		RewriteRuleITokenStream stream_RPAREN=new RewriteRuleITokenStream(adaptor,"token RPAREN");
 		RewriteRuleSubtreeStream stream_functionArgs=new RewriteRuleSubtreeStream(adaptor,"rule functionArgs");
 		RewriteRuleSubtreeStream stream_functionName=new RewriteRuleSubtreeStream(adaptor,"rule functionName");
 		try { DebugEnterRule(GrammarFileName, "functionCall");
-		DebugLocation(255, 1);
+		DebugLocation(257, 1);
 		try
 		{
-			// ptr.g:256:2: ( functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) )
+			// ptr.g:258:2: ( functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) )
 			DebugEnterAlt(1);
-			// ptr.g:256:4: functionName LPAREN ( functionArgs )? RPAREN
+			// ptr.g:258:4: functionName LPAREN ( functionArgs )? RPAREN
 			{
-			DebugLocation(256, 4);
-			PushFollow(Follow._functionName_in_functionCall1770);
-			functionName182=functionName();
+			DebugLocation(258, 4);
+			PushFollow(Follow._functionName_in_functionCall1779);
+			functionName183=functionName();
 			PopFollow();
 
-			stream_functionName.Add(functionName182.Tree);
-			DebugLocation(256, 17);
-			LPAREN183=(IToken)Match(input,LPAREN,Follow._LPAREN_in_functionCall1772);  
-			stream_LPAREN.Add(LPAREN183);
+			stream_functionName.Add(functionName183.Tree);
+			DebugLocation(258, 17);
+			LPAREN184=(IToken)Match(input,LPAREN,Follow._LPAREN_in_functionCall1781);  
+			stream_LPAREN.Add(LPAREN184);
 
-			DebugLocation(256, 24);
-			// ptr.g:256:24: ( functionArgs )?
+			DebugLocation(258, 24);
+			// ptr.g:258:24: ( functionArgs )?
 			int alt52=2;
 			try { DebugEnterSubRule(52);
 			try { DebugEnterDecision(52, false);
@@ -7646,14 +7481,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:256:24: functionArgs
+				// ptr.g:258:24: functionArgs
 				{
-				DebugLocation(256, 24);
-				PushFollow(Follow._functionArgs_in_functionCall1774);
-				functionArgs184=functionArgs();
+				DebugLocation(258, 24);
+				PushFollow(Follow._functionArgs_in_functionCall1783);
+				functionArgs185=functionArgs();
 				PopFollow();
 
-				stream_functionArgs.Add(functionArgs184.Tree);
+				stream_functionArgs.Add(functionArgs185.Tree);
 
 				}
 				break;
@@ -7661,9 +7496,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(52); }
 
-			DebugLocation(256, 38);
-			RPAREN185=(IToken)Match(input,RPAREN,Follow._RPAREN_in_functionCall1777);  
-			stream_RPAREN.Add(RPAREN185);
+			DebugLocation(258, 38);
+			RPAREN186=(IToken)Match(input,RPAREN,Follow._RPAREN_in_functionCall1786);  
+			stream_RPAREN.Add(RPAREN186);
 
 
 
@@ -7679,29 +7514,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 256:45: -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
+			// 258:45: -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
 			{
-				DebugLocation(256, 48);
-				// ptr.g:256:48: ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
+				DebugLocation(258, 48);
+				// ptr.g:258:48: ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(256, 50);
+				DebugLocation(258, 50);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(FUNCTION, "FUNCTION"), root_1);
 
-				DebugLocation(256, 59);
+				DebugLocation(258, 59);
 				adaptor.AddChild(root_1, stream_functionName.NextTree());
-				DebugLocation(256, 72);
+				DebugLocation(258, 72);
 				adaptor.AddChild(root_1, stream_LPAREN.NextNode());
-				DebugLocation(256, 79);
-				// ptr.g:256:79: ( functionArgs )?
+				DebugLocation(258, 79);
+				// ptr.g:258:79: ( functionArgs )?
 				if (stream_functionArgs.HasNext)
 				{
-					DebugLocation(256, 79);
+					DebugLocation(258, 79);
 					adaptor.AddChild(root_1, stream_functionArgs.NextTree());
 
 				}
 				stream_functionArgs.Reset();
-				DebugLocation(256, 93);
+				DebugLocation(258, 93);
 				adaptor.AddChild(root_1, stream_RPAREN.NextNode());
 
 				adaptor.AddChild(root_0, root_1);
@@ -7733,7 +7568,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionCall", 50);
 			LeaveRule_functionCall();
 		}
-		DebugLocation(257, 1);
+		DebugLocation(259, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionCall"); }
 		return retval;
 
@@ -7743,7 +7578,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionName();
 	partial void LeaveRule_functionName();
 	// $ANTLR start "functionName"
-	// ptr.g:259:1: functionName : ( functionList | constructorName | IDENTIFIER );
+	// ptr.g:261:1: functionName : ( functionList | constructorName | IDENTIFIER );
 	[GrammarRule("functionName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionName()
 	{
@@ -7755,16 +7590,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IDENTIFIER188 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionList186 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> constructorName187 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IDENTIFIER189 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionList187 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> constructorName188 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IDENTIFIER188_tree = default(CommonTree);
+		CommonTree IDENTIFIER189_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionName");
-		DebugLocation(259, 1);
+		DebugLocation(261, 1);
 		try
 		{
-			// ptr.g:260:2: ( functionList | constructorName | IDENTIFIER )
+			// ptr.g:262:2: ( functionList | constructorName | IDENTIFIER )
 			int alt53=3;
 			try { DebugEnterDecision(53, false);
 			switch (input.LA(1))
@@ -7913,44 +7748,44 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:260:4: functionList
+				// ptr.g:262:4: functionList
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(260, 4);
-				PushFollow(Follow._functionList_in_functionName1803);
-				functionList186=functionList();
+				DebugLocation(262, 4);
+				PushFollow(Follow._functionList_in_functionName1812);
+				functionList187=functionList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionList186.Tree);
+				adaptor.AddChild(root_0, functionList187.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:260:19: constructorName
+				// ptr.g:262:19: constructorName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(260, 19);
-				PushFollow(Follow._constructorName_in_functionName1807);
-				constructorName187=constructorName();
+				DebugLocation(262, 19);
+				PushFollow(Follow._constructorName_in_functionName1816);
+				constructorName188=constructorName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, constructorName187.Tree);
+				adaptor.AddChild(root_0, constructorName188.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:260:37: IDENTIFIER
+				// ptr.g:262:37: IDENTIFIER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(260, 37);
-				IDENTIFIER188=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_functionName1811); 
-				IDENTIFIER188_tree = (CommonTree)adaptor.Create(IDENTIFIER188);
-				adaptor.AddChild(root_0, IDENTIFIER188_tree);
+				DebugLocation(262, 37);
+				IDENTIFIER189=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_functionName1820); 
+				IDENTIFIER189_tree = (CommonTree)adaptor.Create(IDENTIFIER189);
+				adaptor.AddChild(root_0, IDENTIFIER189_tree);
 
 				}
 				break;
@@ -7975,7 +7810,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionName", 51);
 			LeaveRule_functionName();
 		}
-		DebugLocation(261, 1);
+		DebugLocation(263, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionName"); }
 		return retval;
 
@@ -7985,7 +7820,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionArgs();
 	partial void LeaveRule_functionArgs();
 	// $ANTLR start "functionArgs"
-	// ptr.g:263:1: functionArgs : functionArg ( COMMA functionArg )* ;
+	// ptr.g:265:1: functionArgs : functionArg ( COMMA functionArg )* ;
 	[GrammarRule("functionArgs")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionArgs()
 	{
@@ -7997,29 +7832,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COMMA190 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArg189 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArg191 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COMMA191 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArg190 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArg192 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COMMA190_tree = default(CommonTree);
+		CommonTree COMMA191_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionArgs");
-		DebugLocation(263, 1);
+		DebugLocation(265, 1);
 		try
 		{
-			// ptr.g:264:2: ( functionArg ( COMMA functionArg )* )
+			// ptr.g:266:2: ( functionArg ( COMMA functionArg )* )
 			DebugEnterAlt(1);
-			// ptr.g:264:4: functionArg ( COMMA functionArg )*
+			// ptr.g:266:4: functionArg ( COMMA functionArg )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(264, 4);
-			PushFollow(Follow._functionArg_in_functionArgs1822);
-			functionArg189=functionArg();
+			DebugLocation(266, 4);
+			PushFollow(Follow._functionArg_in_functionArgs1831);
+			functionArg190=functionArg();
 			PopFollow();
 
-			adaptor.AddChild(root_0, functionArg189.Tree);
-			DebugLocation(264, 16);
-			// ptr.g:264:16: ( COMMA functionArg )*
+			adaptor.AddChild(root_0, functionArg190.Tree);
+			DebugLocation(266, 16);
+			// ptr.g:266:16: ( COMMA functionArg )*
 			try { DebugEnterSubRule(54);
 			while (true)
 			{
@@ -8038,18 +7873,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:264:17: COMMA functionArg
+					// ptr.g:266:17: COMMA functionArg
 					{
-					DebugLocation(264, 17);
-					COMMA190=(IToken)Match(input,COMMA,Follow._COMMA_in_functionArgs1825); 
-					COMMA190_tree = (CommonTree)adaptor.Create(COMMA190);
-					adaptor.AddChild(root_0, COMMA190_tree);
-					DebugLocation(264, 23);
-					PushFollow(Follow._functionArg_in_functionArgs1827);
-					functionArg191=functionArg();
+					DebugLocation(266, 17);
+					COMMA191=(IToken)Match(input,COMMA,Follow._COMMA_in_functionArgs1834); 
+					COMMA191_tree = (CommonTree)adaptor.Create(COMMA191);
+					adaptor.AddChild(root_0, COMMA191_tree);
+					DebugLocation(266, 23);
+					PushFollow(Follow._functionArg_in_functionArgs1836);
+					functionArg192=functionArg();
 					PopFollow();
 
-					adaptor.AddChild(root_0, functionArg191.Tree);
+					adaptor.AddChild(root_0, functionArg192.Tree);
 
 					}
 					break;
@@ -8086,7 +7921,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionArgs", 52);
 			LeaveRule_functionArgs();
 		}
-		DebugLocation(265, 1);
+		DebugLocation(267, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionArgs"); }
 		return retval;
 
@@ -8096,7 +7931,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionArg();
 	partial void LeaveRule_functionArg();
 	// $ANTLR start "functionArg"
-	// ptr.g:267:1: functionArg : exprSingle -> ^( FUNCTION_ARG exprSingle ) ;
+	// ptr.g:269:1: functionArg : exprSingle -> ^( FUNCTION_ARG exprSingle ) ;
 	[GrammarRule("functionArg")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionArg()
 	{
@@ -8108,23 +7943,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle192 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle193 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		RewriteRuleSubtreeStream stream_exprSingle=new RewriteRuleSubtreeStream(adaptor,"rule exprSingle");
 		try { DebugEnterRule(GrammarFileName, "functionArg");
-		DebugLocation(267, 1);
+		DebugLocation(269, 1);
 		try
 		{
-			// ptr.g:268:2: ( exprSingle -> ^( FUNCTION_ARG exprSingle ) )
+			// ptr.g:270:2: ( exprSingle -> ^( FUNCTION_ARG exprSingle ) )
 			DebugEnterAlt(1);
-			// ptr.g:268:4: exprSingle
+			// ptr.g:270:4: exprSingle
 			{
-			DebugLocation(268, 4);
-			PushFollow(Follow._exprSingle_in_functionArg1840);
-			exprSingle192=exprSingle();
+			DebugLocation(270, 4);
+			PushFollow(Follow._exprSingle_in_functionArg1849);
+			exprSingle193=exprSingle();
 			PopFollow();
 
-			stream_exprSingle.Add(exprSingle192.Tree);
+			stream_exprSingle.Add(exprSingle193.Tree);
 
 
 			{
@@ -8139,16 +7974,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 268:15: -> ^( FUNCTION_ARG exprSingle )
+			// 270:15: -> ^( FUNCTION_ARG exprSingle )
 			{
-				DebugLocation(268, 18);
-				// ptr.g:268:18: ^( FUNCTION_ARG exprSingle )
+				DebugLocation(270, 18);
+				// ptr.g:270:18: ^( FUNCTION_ARG exprSingle )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(268, 20);
+				DebugLocation(270, 20);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(FUNCTION_ARG, "FUNCTION_ARG"), root_1);
 
-				DebugLocation(268, 33);
+				DebugLocation(270, 33);
 				adaptor.AddChild(root_1, stream_exprSingle.NextTree());
 
 				adaptor.AddChild(root_0, root_1);
@@ -8180,7 +8015,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionArg", 53);
 			LeaveRule_functionArg();
 		}
-		DebugLocation(269, 1);
+		DebugLocation(271, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionArg"); }
 		return retval;
 
@@ -8190,7 +8025,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_predicate();
 	partial void LeaveRule_predicate();
 	// $ANTLR start "predicate"
-	// ptr.g:271:1: predicate : LBRACKET ^ exprList RBRACKET !;
+	// ptr.g:273:1: predicate : LBRACKET ^ exprList RBRACKET !;
 	[GrammarRule("predicate")]
 	private AstParserRuleReturnScope<CommonTree, IToken> predicate()
 	{
@@ -8202,34 +8037,34 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken LBRACKET193 = default(IToken);
-		IToken RBRACKET195 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList194 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken LBRACKET194 = default(IToken);
+		IToken RBRACKET196 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList195 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree LBRACKET193_tree = default(CommonTree);
-		CommonTree RBRACKET195_tree = default(CommonTree);
+		CommonTree LBRACKET194_tree = default(CommonTree);
+		CommonTree RBRACKET196_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "predicate");
-		DebugLocation(271, 1);
+		DebugLocation(273, 1);
 		try
 		{
-			// ptr.g:272:2: ( LBRACKET ^ exprList RBRACKET !)
+			// ptr.g:274:2: ( LBRACKET ^ exprList RBRACKET !)
 			DebugEnterAlt(1);
-			// ptr.g:272:4: LBRACKET ^ exprList RBRACKET !
+			// ptr.g:274:4: LBRACKET ^ exprList RBRACKET !
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(272, 12);
-			LBRACKET193=(IToken)Match(input,LBRACKET,Follow._LBRACKET_in_predicate1859); 
-			LBRACKET193_tree = (CommonTree)adaptor.Create(LBRACKET193);
-			root_0 = (CommonTree)adaptor.BecomeRoot(LBRACKET193_tree, root_0);
-			DebugLocation(272, 14);
-			PushFollow(Follow._exprList_in_predicate1862);
-			exprList194=exprList();
+			DebugLocation(274, 12);
+			LBRACKET194=(IToken)Match(input,LBRACKET,Follow._LBRACKET_in_predicate1868); 
+			LBRACKET194_tree = (CommonTree)adaptor.Create(LBRACKET194);
+			root_0 = (CommonTree)adaptor.BecomeRoot(LBRACKET194_tree, root_0);
+			DebugLocation(274, 14);
+			PushFollow(Follow._exprList_in_predicate1871);
+			exprList195=exprList();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprList194.Tree);
-			DebugLocation(272, 31);
-			RBRACKET195=(IToken)Match(input,RBRACKET,Follow._RBRACKET_in_predicate1864); 
+			adaptor.AddChild(root_0, exprList195.Tree);
+			DebugLocation(274, 31);
+			RBRACKET196=(IToken)Match(input,RBRACKET,Follow._RBRACKET_in_predicate1873); 
 
 			}
 
@@ -8252,7 +8087,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("predicate", 54);
 			LeaveRule_predicate();
 		}
-		DebugLocation(273, 1);
+		DebugLocation(275, 1);
 		} finally { DebugExitRule(GrammarFileName, "predicate"); }
 		return retval;
 
@@ -8262,7 +8097,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_qName();
 	partial void LeaveRule_qName();
 	// $ANTLR start "qName"
-	// ptr.g:275:1: qName : anyName ( COLON anyName )? ;
+	// ptr.g:277:1: qName : anyName ( COLON anyName )? ;
 	[GrammarRule("qName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> qName()
 	{
@@ -8274,29 +8109,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COLON197 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName196 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName198 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COLON198 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName197 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName199 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COLON197_tree = default(CommonTree);
+		CommonTree COLON198_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "qName");
-		DebugLocation(275, 1);
+		DebugLocation(277, 1);
 		try
 		{
-			// ptr.g:275:7: ( anyName ( COLON anyName )? )
+			// ptr.g:277:7: ( anyName ( COLON anyName )? )
 			DebugEnterAlt(1);
-			// ptr.g:275:9: anyName ( COLON anyName )?
+			// ptr.g:277:9: anyName ( COLON anyName )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(275, 9);
-			PushFollow(Follow._anyName_in_qName1875);
-			anyName196=anyName();
+			DebugLocation(277, 9);
+			PushFollow(Follow._anyName_in_qName1884);
+			anyName197=anyName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, anyName196.Tree);
-			DebugLocation(275, 17);
-			// ptr.g:275:17: ( COLON anyName )?
+			adaptor.AddChild(root_0, anyName197.Tree);
+			DebugLocation(277, 17);
+			// ptr.g:277:17: ( COLON anyName )?
 			int alt55=2;
 			try { DebugEnterSubRule(55);
 			try { DebugEnterDecision(55, false);
@@ -8314,18 +8149,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:275:18: COLON anyName
+				// ptr.g:277:18: COLON anyName
 				{
-				DebugLocation(275, 18);
-				COLON197=(IToken)Match(input,COLON,Follow._COLON_in_qName1878); 
-				COLON197_tree = (CommonTree)adaptor.Create(COLON197);
-				adaptor.AddChild(root_0, COLON197_tree);
-				DebugLocation(275, 24);
-				PushFollow(Follow._anyName_in_qName1880);
-				anyName198=anyName();
+				DebugLocation(277, 18);
+				COLON198=(IToken)Match(input,COLON,Follow._COLON_in_qName1887); 
+				COLON198_tree = (CommonTree)adaptor.Create(COLON198);
+				adaptor.AddChild(root_0, COLON198_tree);
+				DebugLocation(277, 24);
+				PushFollow(Follow._anyName_in_qName1889);
+				anyName199=anyName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, anyName198.Tree);
+				adaptor.AddChild(root_0, anyName199.Tree);
 
 				}
 				break;
@@ -8355,7 +8190,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("qName", 55);
 			LeaveRule_qName();
 		}
-		DebugLocation(276, 1);
+		DebugLocation(278, 1);
 		} finally { DebugExitRule(GrammarFileName, "qName"); }
 		return retval;
 
@@ -8365,7 +8200,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_anyName();
 	partial void LeaveRule_anyName();
 	// $ANTLR start "anyName"
-	// ptr.g:278:1: anyName : ( IDENTIFIER | functionList | axisList | kindName );
+	// ptr.g:280:1: anyName : ( IDENTIFIER | functionList | axisList | kindName );
 	[GrammarRule("anyName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> anyName()
 	{
@@ -8377,17 +8212,17 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IDENTIFIER199 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionList200 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisList201 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> kindName202 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IDENTIFIER200 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionList201 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisList202 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindName203 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IDENTIFIER199_tree = default(CommonTree);
+		CommonTree IDENTIFIER200_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "anyName");
-		DebugLocation(278, 1);
+		DebugLocation(280, 1);
 		try
 		{
-			// ptr.g:278:9: ( IDENTIFIER | functionList | axisList | kindName )
+			// ptr.g:280:9: ( IDENTIFIER | functionList | axisList | kindName )
 			int alt56=4;
 			try { DebugEnterDecision(56, false);
 			switch (input.LA(1))
@@ -8556,59 +8391,59 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:278:11: IDENTIFIER
+				// ptr.g:280:11: IDENTIFIER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(278, 11);
-				IDENTIFIER199=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_anyName1892); 
-				IDENTIFIER199_tree = (CommonTree)adaptor.Create(IDENTIFIER199);
-				adaptor.AddChild(root_0, IDENTIFIER199_tree);
+				DebugLocation(280, 11);
+				IDENTIFIER200=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_anyName1901); 
+				IDENTIFIER200_tree = (CommonTree)adaptor.Create(IDENTIFIER200);
+				adaptor.AddChild(root_0, IDENTIFIER200_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:278:24: functionList
+				// ptr.g:280:24: functionList
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(278, 24);
-				PushFollow(Follow._functionList_in_anyName1896);
-				functionList200=functionList();
+				DebugLocation(280, 24);
+				PushFollow(Follow._functionList_in_anyName1905);
+				functionList201=functionList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionList200.Tree);
+				adaptor.AddChild(root_0, functionList201.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:278:39: axisList
+				// ptr.g:280:39: axisList
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(278, 39);
-				PushFollow(Follow._axisList_in_anyName1900);
-				axisList201=axisList();
+				DebugLocation(280, 39);
+				PushFollow(Follow._axisList_in_anyName1909);
+				axisList202=axisList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, axisList201.Tree);
+				adaptor.AddChild(root_0, axisList202.Tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:278:50: kindName
+				// ptr.g:280:50: kindName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(278, 50);
-				PushFollow(Follow._kindName_in_anyName1904);
-				kindName202=kindName();
+				DebugLocation(280, 50);
+				PushFollow(Follow._kindName_in_anyName1913);
+				kindName203=kindName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindName202.Tree);
+				adaptor.AddChild(root_0, kindName203.Tree);
 
 				}
 				break;
@@ -8633,7 +8468,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("anyName", 56);
 			LeaveRule_anyName();
 		}
-		DebugLocation(279, 1);
+		DebugLocation(281, 1);
 		} finally { DebugExitRule(GrammarFileName, "anyName"); }
 		return retval;
 
@@ -8643,7 +8478,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionList();
 	partial void LeaveRule_functionList();
 	// $ANTLR start "functionList"
-	// ptr.g:281:1: functionList : ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE );
+	// ptr.g:283:1: functionList : ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE );
 	[GrammarRule("functionList")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionList()
 	{
@@ -8655,26 +8490,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set203 = default(IToken);
+		IToken set204 = default(IToken);
 
-		CommonTree set203_tree = default(CommonTree);
+		CommonTree set204_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionList");
-		DebugLocation(281, 1);
+		DebugLocation(283, 1);
 		try
 		{
-			// ptr.g:282:2: ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE )
+			// ptr.g:284:2: ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(282, 2);
+			DebugLocation(284, 2);
 
-			set203=(IToken)input.LT(1);
+			set204=(IToken)input.LT(1);
 			if ((input.LA(1)>=QNAME && input.LA(1)<=ZERO_OR_ONE))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set203));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set204));
 				state.errorRecovery=false;
 			}
 			else
@@ -8706,7 +8541,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionList", 57);
 			LeaveRule_functionList();
 		}
-		DebugLocation(301, 1);
+		DebugLocation(303, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionList"); }
 		return retval;
 
@@ -8716,7 +8551,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_constructorName();
 	partial void LeaveRule_constructorName();
 	// $ANTLR start "constructorName"
-	// ptr.g:303:1: constructorName : ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON );
+	// ptr.g:305:1: constructorName : ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON );
 	[GrammarRule("constructorName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> constructorName()
 	{
@@ -8728,26 +8563,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set204 = default(IToken);
+		IToken set205 = default(IToken);
 
-		CommonTree set204_tree = default(CommonTree);
+		CommonTree set205_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "constructorName");
-		DebugLocation(303, 1);
+		DebugLocation(305, 1);
 		try
 		{
-			// ptr.g:304:2: ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON )
+			// ptr.g:306:2: ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(304, 2);
+			DebugLocation(306, 2);
 
-			set204=(IToken)input.LT(1);
+			set205=(IToken)input.LT(1);
 			if ((input.LA(1)>=DATE_CON && input.LA(1)<=TIME_CON))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set204));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set205));
 				state.errorRecovery=false;
 			}
 			else
@@ -8779,7 +8614,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("constructorName", 58);
 			LeaveRule_constructorName();
 		}
-		DebugLocation(306, 1);
+		DebugLocation(308, 1);
 		} finally { DebugExitRule(GrammarFileName, "constructorName"); }
 		return retval;
 
@@ -8791,6 +8626,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	#region DFA
 	private DFA10 dfa10;
 	private DFA11 dfa11;
+	private DFA12 dfa12;
 	private DFA13 dfa13;
 	private DFA23 dfa23;
 	private DFA25 dfa25;
@@ -8813,6 +8649,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		base.InitDFAs();
 		dfa10 = new DFA10( this );
 		dfa11 = new DFA11( this );
+		dfa12 = new DFA12( this, SpecialStateTransition12 );
 		dfa13 = new DFA13( this );
 		dfa23 = new DFA23( this );
 		dfa25 = new DFA25( this );
@@ -9203,6 +9040,180 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
+	private class DFA12 : DFA
+	{
+		private const string DFA12_eotS =
+			"\x53\xFFFF";
+		private const string DFA12_eofS =
+			"\x53\xFFFF";
+		private const string DFA12_minS =
+			"\x1\x18\x1\x0\x51\xFFFF";
+		private const string DFA12_maxS =
+			"\x1\x11F\x1\x0\x51\xFFFF";
+		private const string DFA12_acceptS =
+			"\x2\xFFFF\x1\x2\x14\xFFFF\x1\x3\x1\x4\x1\x5\x1\x6\x37\xFFFF\x1\x1";
+		private const string DFA12_specialS =
+			"\x1\xFFFF\x1\x0\x51\xFFFF}>";
+		private static readonly string[] DFA12_transitionS =
+			{
+				"\x1\x1\x1\x17\x1\x19\x1\x1A\x3C\xFFFF\x1\x18\x1\xFFFF\x2\x2\x1\xFFFF"+
+				"\x2\x2\x1\xFFFF\x2\x2\x3\xFFFF\x5\x2\x14\xFFFF\x1\x2\x9\xFFFF\xA\x2"+
+				"\x1\xFFFF\x8\x2\x3\xFFFF\x77\x2\x1\xFFFF\xA\x2",
+				"\x1\xFFFF",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				""
+			};
+
+		private static readonly short[] DFA12_eot = DFA.UnpackEncodedString(DFA12_eotS);
+		private static readonly short[] DFA12_eof = DFA.UnpackEncodedString(DFA12_eofS);
+		private static readonly char[] DFA12_min = DFA.UnpackEncodedStringToUnsignedChars(DFA12_minS);
+		private static readonly char[] DFA12_max = DFA.UnpackEncodedStringToUnsignedChars(DFA12_maxS);
+		private static readonly short[] DFA12_accept = DFA.UnpackEncodedString(DFA12_acceptS);
+		private static readonly short[] DFA12_special = DFA.UnpackEncodedString(DFA12_specialS);
+		private static readonly short[][] DFA12_transition;
+
+		static DFA12()
+		{
+			int numStates = DFA12_transitionS.Length;
+			DFA12_transition = new short[numStates][];
+			for ( int i=0; i < numStates; i++ )
+			{
+				DFA12_transition[i] = DFA.UnpackEncodedString(DFA12_transitionS[i]);
+			}
+		}
+
+		public DFA12( BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition )
+			: base(specialStateTransition)
+		{
+			this.recognizer = recognizer;
+			this.decisionNumber = 12;
+			this.eot = DFA12_eot;
+			this.eof = DFA12_eof;
+			this.min = DFA12_min;
+			this.max = DFA12_max;
+			this.accept = DFA12_accept;
+			this.special = DFA12_special;
+			this.transition = DFA12_transition;
+		}
+
+		public override string Description { get { return "84:1: printTarget : ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );"; } }
+
+		public override void Error(NoViableAltException nvae)
+		{
+			DebugRecognitionException(nvae);
+		}
+	}
+
+	private int SpecialStateTransition12(DFA dfa, int s, IIntStream _input)
+	{
+		ITokenStream input = (ITokenStream)_input;
+		int _s = s;
+		s = -1;
+		int LA12_1 = input.LA(1);
+		int index12_1 = input.Index;
+		switch (_s)
+		{
+		case 0:
+			{
+				input.Rewind();
+				if (((!IsXPathOperator(input.LA(2))))) {s = 82;}
+
+				else if ((true)) {s = 2;}
+
+				input.Seek(index12_1);
+				break;
+			}
+
+		default:
+			break;
+		}
+
+		if (s >= 0)
+			return s;
+
+		NoViableAltException nvae = new NoViableAltException(dfa.Description, 12, _s, input);
+		dfa.Error(nvae);
+		throw nvae;
+	}
 	private class DFA13 : DFA
 	{
 		private const string DFA13_eotS =
@@ -9381,7 +9392,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA13_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 87:21: ( options {greedy=true; } : printTarget )*"; } }
+		public override string Description { get { return "()* loopback of 89:21: ( options {greedy=true; } : printTarget )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9536,7 +9547,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA23_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 158:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*"; } }
+		public override string Description { get { return "()* loopback of 160:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9712,7 +9723,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA25_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 164:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*"; } }
+		public override string Description { get { return "()* loopback of 166:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9832,7 +9843,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA28_transition;
 		}
 
-		public override string Description { get { return "178:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?"; } }
+		public override string Description { get { return "180:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10016,7 +10027,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA30_transition;
 		}
 
-		public override string Description { get { return "189:1: itemType options {k=2; } : ( kindTest | qName );"; } }
+		public override string Description { get { return "191:1: itemType options {k=2; } : ( kindTest | qName );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10178,7 +10189,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA33_transition;
 		}
 
-		public override string Description { get { return "203:10: ( options {greedy=true; } : relativePathExpr )?"; } }
+		public override string Description { get { return "205:10: ( options {greedy=true; } : relativePathExpr )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10374,7 +10385,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA35_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 208:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*"; } }
+		public override string Description { get { return "()* loopback of 210:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10578,7 +10589,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA36_transition;
 		}
 
-		public override string Description { get { return "211:1: stepExpr options {k=2; } : ( filterExpr | axisStep );"; } }
+		public override string Description { get { return "213:1: stepExpr options {k=2; } : ( filterExpr | axisStep );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10699,7 +10710,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA37_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 217:18: ( predicate )*"; } }
+		public override string Description { get { return "()* loopback of 219:18: ( predicate )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10895,7 +10906,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA38_transition;
 		}
 
-		public override string Description { get { return "218:4: ( axisList DOUBLE_COLON | AT )?"; } }
+		public override string Description { get { return "220:4: ( axisList DOUBLE_COLON | AT )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11016,7 +11027,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA39_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 218:43: ( predicate )*"; } }
+		public override string Description { get { return "()* loopback of 220:43: ( predicate )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11209,7 +11220,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA41_transition;
 		}
 
-		public override string Description { get { return "226:1: nodeTest options {k=2; } : ( kindTest | nameTest );"; } }
+		public override string Description { get { return "228:1: nodeTest options {k=2; } : ( kindTest | nameTest );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11331,7 +11342,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA42_transition;
 		}
 
-		public override string Description { get { return "232:16: ( COLON anyName )?"; } }
+		public override string Description { get { return "234:16: ( COLON anyName )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11453,7 +11464,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA44_transition;
 		}
 
-		public override string Description { get { return "233:12: ( COLON ( STAR | anyName ) )?"; } }
+		public override string Description { get { return "235:12: ( COLON ( STAR | anyName ) )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11574,7 +11585,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA49_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 244:16: ( predicate )*"; } }
+		public override string Description { get { return "()* loopback of 246:16: ( predicate )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11698,7 +11709,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA55_transition;
 		}
 
-		public override string Description { get { return "275:17: ( COLON anyName )?"; } }
+		public override string Description { get { return "277:17: ( COLON anyName )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11749,177 +11760,178 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		public static readonly BitSet _printTarget_in_printFormatExpr317 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _PRINTMETADATA_in_printMetadataExpr330 = new BitSet(new ulong[]{0x1000000UL});
 		public static readonly BitSet _STRING_in_printMetadataExpr333 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _xpath_in_printTarget344 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _RETURN_UPPER_in_printTarget348 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _COMMA_in_printTarget352 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOCSEQUENCE_in_printTarget356 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOCSEQUENCETOTAL_in_printTarget360 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _CHECKBOX_in_checkbox369 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _printTarget_in_checkbox382 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _INCLUDE_in_include394 = new BitSet(new ulong[]{0x1000000UL});
-		public static readonly BitSet _STRING_in_include397 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SELECT_in_select407 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _xpath_in_select410 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _exprSingle_in_xpath673 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _forExpr_in_exprSingle692 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _quantifiedExpr_in_exprSingle696 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _xpathIfExpr_in_exprSingle700 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _orExpr_in_exprSingle704 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _exprSingle_in_exprList713 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _COMMA_in_exprList716 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_exprList718 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _FOR_in_forExpr730 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
-		public static readonly BitSet _DOLLAR_in_forExpr732 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_forExpr734 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
-		public static readonly BitSet _IN_in_forExpr736 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_forExpr738 = new BitSet(new ulong[]{0x0UL,0x3000000UL});
-		public static readonly BitSet _COMMA_in_forExpr741 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
-		public static readonly BitSet _DOLLAR_in_forExpr743 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_forExpr745 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
-		public static readonly BitSet _IN_in_forExpr747 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_forExpr749 = new BitSet(new ulong[]{0x0UL,0x3000000UL});
-		public static readonly BitSet _RETURN_LOWER_in_forExpr753 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_forExpr755 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _set_in_quantifiedExpr766 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
-		public static readonly BitSet _DOLLAR_in_quantifiedExpr774 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_quantifiedExpr776 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
-		public static readonly BitSet _IN_in_quantifiedExpr778 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_quantifiedExpr780 = new BitSet(new ulong[]{0x0UL,0x81000000UL});
-		public static readonly BitSet _COMMA_in_quantifiedExpr783 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
-		public static readonly BitSet _DOLLAR_in_quantifiedExpr785 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_quantifiedExpr787 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
-		public static readonly BitSet _IN_in_quantifiedExpr789 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_quantifiedExpr791 = new BitSet(new ulong[]{0x0UL,0x81000000UL});
-		public static readonly BitSet _SATISFIES_in_quantifiedExpr795 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_quantifiedExpr797 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IF_LOWER_in_xpathIfExpr808 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_xpathIfExpr810 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_xpathIfExpr812 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_xpathIfExpr814 = new BitSet(new ulong[]{0x0UL,0x800000000UL});
-		public static readonly BitSet _THEN_LOWER_in_xpathIfExpr816 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_xpathIfExpr818 = new BitSet(new ulong[]{0x0UL,0x1000000000UL});
-		public static readonly BitSet _ELSE_LOWER_in_xpathIfExpr820 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprSingle_in_xpathIfExpr822 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _andExpr_in_orExpr832 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x400000000UL});
-		public static readonly BitSet _OR_in_orExpr835 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _andExpr_in_orExpr837 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x400000000UL});
-		public static readonly BitSet _comparisonExpr_in_andExpr849 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000000UL});
-		public static readonly BitSet _AND_in_andExpr852 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _comparisonExpr_in_andExpr854 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000000UL});
-		public static readonly BitSet _rangeExpr_in_comparisonExpr870 = new BitSet(new ulong[]{0x2UL,0x87E0000000000000UL,0xFFUL});
-		public static readonly BitSet _generalComp_in_comparisonExpr882 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _rangeExpr_in_comparisonExpr886 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _otherComp_in_comparisonExpr912 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _rangeExpr_in_comparisonExpr916 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _additiveExpr_in_rangeExpr1016 = new BitSet(new ulong[]{0x2UL,0x40000000000UL});
-		public static readonly BitSet _TO_in_rangeExpr1019 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _additiveExpr_in_rangeExpr1021 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _multiplicativeExpr_in_additiveExpr1037 = new BitSet(new ulong[]{0x2UL,0x6000000000UL});
-		public static readonly BitSet _PLUS_in_additiveExpr1060 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _MINUS_in_additiveExpr1066 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _multiplicativeExpr_in_additiveExpr1071 = new BitSet(new ulong[]{0x2UL,0x6000000000UL});
-		public static readonly BitSet _unionExpr_in_multiplicativeExpr1111 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
-		public static readonly BitSet _STAR_in_multiplicativeExpr1134 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _DIV_in_multiplicativeExpr1140 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _IDIV_in_multiplicativeExpr1146 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _MOD_in_multiplicativeExpr1152 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _unionExpr_in_multiplicativeExpr1157 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
-		public static readonly BitSet _intersectExceptExpr_in_unionExpr1194 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
-		public static readonly BitSet _set_in_unionExpr1197 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _intersectExceptExpr_in_unionExpr1205 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
-		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1218 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
-		public static readonly BitSet _set_in_intersectExceptExpr1221 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1229 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
-		public static readonly BitSet _unaryExpr_in_instanceofExpr1242 = new BitSet(new ulong[]{0x2UL,0x1A800000000000UL});
-		public static readonly BitSet _INSTANCE_in_instanceofExpr1248 = new BitSet(new ulong[]{0x0UL,0x1000000000000UL});
-		public static readonly BitSet _OF_in_instanceofExpr1250 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _sequenceType_in_instanceofExpr1252 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _TREAT_in_instanceofExpr1258 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1260 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _sequenceType_in_instanceofExpr1262 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _CASTABLE_in_instanceofExpr1268 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1270 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _singleType_in_instanceofExpr1272 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _CAST_in_instanceofExpr1278 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1280 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _singleType_in_instanceofExpr1282 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _itemType_in_sequenceType1298 = new BitSet(new ulong[]{0x2UL,0x4000002000000000UL,0x0UL,0x0UL,0x200000UL});
-		public static readonly BitSet _QUESTIONMARK_in_sequenceType1310 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _STAR_in_sequenceType1314 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _PLUS_in_sequenceType1318 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindTest_in_itemType1338 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _qName_in_itemType1342 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _qName_in_singleType1353 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
-		public static readonly BitSet _QUESTIONMARK_in_singleType1355 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _pathExpr_in_unaryExpr1376 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SLASHSLASH_in_pathExpr1385 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1387 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SLASH_in_pathExpr1392 = new BitSet(new ulong[]{0x1000002UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1404 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1411 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _stepExpr_in_relativePathExpr1422 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
-		public static readonly BitSet _set_in_relativePathExpr1434 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _stepExpr_in_relativePathExpr1442 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
-		public static readonly BitSet _filterExpr_in_stepExpr1462 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _axisStep_in_stepExpr1467 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOTDOT_in_axisStep1476 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_axisStep1478 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _axisList_in_axisStep1485 = new BitSet(new ulong[]{0x0UL,0x0UL,0x40000UL});
-		public static readonly BitSet _DOUBLE_COLON_in_axisStep1487 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _AT_in_axisStep1491 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _nodeTest_in_axisStep1495 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_axisStep1497 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _kindTest_in_nodeTest1575 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _nameTest_in_nodeTest1580 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _STAR_in_nameTest1589 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_nameTest1592 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _anyName_in_nameTest1594 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_nameTest1601 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_nameTest1604 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _STAR_in_nameTest1607 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_nameTest1611 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindName_in_kindTest1624 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _ATTRIBUTE_in_kindTest1628 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_kindTest1631 = new BitSet(new ulong[]{0x0UL,0x4000000401000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_kindTest1634 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
-		public static readonly BitSet _STAR_in_kindTest1638 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
-		public static readonly BitSet _COMMA_in_kindTest1643 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_kindTest1645 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_kindTest1649 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _primaryExpr_in_filterExpr1706 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_filterExpr1708 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _STRING_in_primaryExpr1720 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _INTEGER_in_primaryExpr1724 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DECIMAL_in_primaryExpr1728 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOUBLE_in_primaryExpr1732 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOLLAR_in_primaryExpr1737 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_primaryExpr1739 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _LPAREN_in_primaryExpr1744 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_primaryExpr1746 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_primaryExpr1749 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOT_in_primaryExpr1754 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionCall_in_primaryExpr1759 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionName_in_functionCall1770 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_functionCall1772 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _functionArgs_in_functionCall1774 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_functionCall1777 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionList_in_functionName1803 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _constructorName_in_functionName1807 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IDENTIFIER_in_functionName1811 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionArg_in_functionArgs1822 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _COMMA_in_functionArgs1825 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _functionArg_in_functionArgs1827 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _exprSingle_in_functionArg1840 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _LBRACKET_in_predicate1859 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_predicate1862 = new BitSet(new ulong[]{0x0UL,0x0UL,0x20000000UL});
-		public static readonly BitSet _RBRACKET_in_predicate1864 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_qName1875 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_qName1878 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _anyName_in_qName1880 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IDENTIFIER_in_anyName1892 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionList_in_anyName1896 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _axisList_in_anyName1900 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindName_in_anyName1904 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _STRING_in_printTarget348 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _xpath_in_printTarget353 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _RETURN_UPPER_in_printTarget357 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _COMMA_in_printTarget361 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOCSEQUENCE_in_printTarget365 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOCSEQUENCETOTAL_in_printTarget369 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _CHECKBOX_in_checkbox378 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _printTarget_in_checkbox391 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _INCLUDE_in_include403 = new BitSet(new ulong[]{0x1000000UL});
+		public static readonly BitSet _STRING_in_include406 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SELECT_in_select416 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _xpath_in_select419 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _exprSingle_in_xpath682 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _forExpr_in_exprSingle701 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _quantifiedExpr_in_exprSingle705 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _xpathIfExpr_in_exprSingle709 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _orExpr_in_exprSingle713 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _exprSingle_in_exprList722 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _COMMA_in_exprList725 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_exprList727 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _FOR_in_forExpr739 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
+		public static readonly BitSet _DOLLAR_in_forExpr741 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_forExpr743 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
+		public static readonly BitSet _IN_in_forExpr745 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_forExpr747 = new BitSet(new ulong[]{0x0UL,0x3000000UL});
+		public static readonly BitSet _COMMA_in_forExpr750 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
+		public static readonly BitSet _DOLLAR_in_forExpr752 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_forExpr754 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
+		public static readonly BitSet _IN_in_forExpr756 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_forExpr758 = new BitSet(new ulong[]{0x0UL,0x3000000UL});
+		public static readonly BitSet _RETURN_LOWER_in_forExpr762 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_forExpr764 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _set_in_quantifiedExpr775 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
+		public static readonly BitSet _DOLLAR_in_quantifiedExpr783 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_quantifiedExpr785 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
+		public static readonly BitSet _IN_in_quantifiedExpr787 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_quantifiedExpr789 = new BitSet(new ulong[]{0x0UL,0x81000000UL});
+		public static readonly BitSet _COMMA_in_quantifiedExpr792 = new BitSet(new ulong[]{0x0UL,0x8000000UL});
+		public static readonly BitSet _DOLLAR_in_quantifiedExpr794 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_quantifiedExpr796 = new BitSet(new ulong[]{0x0UL,0x10000000UL});
+		public static readonly BitSet _IN_in_quantifiedExpr798 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_quantifiedExpr800 = new BitSet(new ulong[]{0x0UL,0x81000000UL});
+		public static readonly BitSet _SATISFIES_in_quantifiedExpr804 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_quantifiedExpr806 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IF_LOWER_in_xpathIfExpr817 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_xpathIfExpr819 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_xpathIfExpr821 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_xpathIfExpr823 = new BitSet(new ulong[]{0x0UL,0x800000000UL});
+		public static readonly BitSet _THEN_LOWER_in_xpathIfExpr825 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_xpathIfExpr827 = new BitSet(new ulong[]{0x0UL,0x1000000000UL});
+		public static readonly BitSet _ELSE_LOWER_in_xpathIfExpr829 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprSingle_in_xpathIfExpr831 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _andExpr_in_orExpr841 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x400000000UL});
+		public static readonly BitSet _OR_in_orExpr844 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _andExpr_in_orExpr846 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x400000000UL});
+		public static readonly BitSet _comparisonExpr_in_andExpr858 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000000UL});
+		public static readonly BitSet _AND_in_andExpr861 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _comparisonExpr_in_andExpr863 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000000UL});
+		public static readonly BitSet _rangeExpr_in_comparisonExpr879 = new BitSet(new ulong[]{0x2UL,0x87E0000000000000UL,0xFFUL});
+		public static readonly BitSet _generalComp_in_comparisonExpr891 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _rangeExpr_in_comparisonExpr895 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _otherComp_in_comparisonExpr921 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _rangeExpr_in_comparisonExpr925 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _additiveExpr_in_rangeExpr1025 = new BitSet(new ulong[]{0x2UL,0x40000000000UL});
+		public static readonly BitSet _TO_in_rangeExpr1028 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _additiveExpr_in_rangeExpr1030 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _multiplicativeExpr_in_additiveExpr1046 = new BitSet(new ulong[]{0x2UL,0x6000000000UL});
+		public static readonly BitSet _PLUS_in_additiveExpr1069 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _MINUS_in_additiveExpr1075 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _multiplicativeExpr_in_additiveExpr1080 = new BitSet(new ulong[]{0x2UL,0x6000000000UL});
+		public static readonly BitSet _unionExpr_in_multiplicativeExpr1120 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
+		public static readonly BitSet _STAR_in_multiplicativeExpr1143 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _DIV_in_multiplicativeExpr1149 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _IDIV_in_multiplicativeExpr1155 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _MOD_in_multiplicativeExpr1161 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _unionExpr_in_multiplicativeExpr1166 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
+		public static readonly BitSet _intersectExceptExpr_in_unionExpr1203 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
+		public static readonly BitSet _set_in_unionExpr1206 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _intersectExceptExpr_in_unionExpr1214 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
+		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1227 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
+		public static readonly BitSet _set_in_intersectExceptExpr1230 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1238 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
+		public static readonly BitSet _unaryExpr_in_instanceofExpr1251 = new BitSet(new ulong[]{0x2UL,0x1A800000000000UL});
+		public static readonly BitSet _INSTANCE_in_instanceofExpr1257 = new BitSet(new ulong[]{0x0UL,0x1000000000000UL});
+		public static readonly BitSet _OF_in_instanceofExpr1259 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _sequenceType_in_instanceofExpr1261 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _TREAT_in_instanceofExpr1267 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
+		public static readonly BitSet _AS_in_instanceofExpr1269 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _sequenceType_in_instanceofExpr1271 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _CASTABLE_in_instanceofExpr1277 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
+		public static readonly BitSet _AS_in_instanceofExpr1279 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _singleType_in_instanceofExpr1281 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _CAST_in_instanceofExpr1287 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
+		public static readonly BitSet _AS_in_instanceofExpr1289 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _singleType_in_instanceofExpr1291 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _itemType_in_sequenceType1307 = new BitSet(new ulong[]{0x2UL,0x4000002000000000UL,0x0UL,0x0UL,0x200000UL});
+		public static readonly BitSet _QUESTIONMARK_in_sequenceType1319 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _STAR_in_sequenceType1323 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _PLUS_in_sequenceType1327 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindTest_in_itemType1347 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _qName_in_itemType1351 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _qName_in_singleType1362 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
+		public static readonly BitSet _QUESTIONMARK_in_singleType1364 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _pathExpr_in_unaryExpr1385 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SLASHSLASH_in_pathExpr1394 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1396 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SLASH_in_pathExpr1401 = new BitSet(new ulong[]{0x1000002UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1413 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1420 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _stepExpr_in_relativePathExpr1431 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
+		public static readonly BitSet _set_in_relativePathExpr1443 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _stepExpr_in_relativePathExpr1451 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
+		public static readonly BitSet _filterExpr_in_stepExpr1471 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _axisStep_in_stepExpr1476 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOTDOT_in_axisStep1485 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_axisStep1487 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _axisList_in_axisStep1494 = new BitSet(new ulong[]{0x0UL,0x0UL,0x40000UL});
+		public static readonly BitSet _DOUBLE_COLON_in_axisStep1496 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _AT_in_axisStep1500 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _nodeTest_in_axisStep1504 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_axisStep1506 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _kindTest_in_nodeTest1584 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _nameTest_in_nodeTest1589 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _STAR_in_nameTest1598 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_nameTest1601 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _anyName_in_nameTest1603 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_nameTest1610 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_nameTest1613 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _STAR_in_nameTest1616 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_nameTest1620 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindName_in_kindTest1633 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _ATTRIBUTE_in_kindTest1637 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_kindTest1640 = new BitSet(new ulong[]{0x0UL,0x4000000401000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_kindTest1643 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
+		public static readonly BitSet _STAR_in_kindTest1647 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
+		public static readonly BitSet _COMMA_in_kindTest1652 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_kindTest1654 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_kindTest1658 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _primaryExpr_in_filterExpr1715 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_filterExpr1717 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _STRING_in_primaryExpr1729 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _INTEGER_in_primaryExpr1733 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DECIMAL_in_primaryExpr1737 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOUBLE_in_primaryExpr1741 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOLLAR_in_primaryExpr1746 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_primaryExpr1748 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _LPAREN_in_primaryExpr1753 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_primaryExpr1755 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_primaryExpr1758 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOT_in_primaryExpr1763 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionCall_in_primaryExpr1768 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionName_in_functionCall1779 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_functionCall1781 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _functionArgs_in_functionCall1783 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_functionCall1786 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionList_in_functionName1812 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _constructorName_in_functionName1816 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IDENTIFIER_in_functionName1820 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionArg_in_functionArgs1831 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _COMMA_in_functionArgs1834 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _functionArg_in_functionArgs1836 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _exprSingle_in_functionArg1849 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _LBRACKET_in_predicate1868 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_predicate1871 = new BitSet(new ulong[]{0x0UL,0x0UL,0x20000000UL});
+		public static readonly BitSet _RBRACKET_in_predicate1873 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_qName1884 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_qName1887 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _anyName_in_qName1889 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IDENTIFIER_in_anyName1901 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionList_in_anyName1905 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _axisList_in_anyName1909 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindName_in_anyName1913 = new BitSet(new ulong[]{0x2UL});
 	}
 	#endregion Follow sets
 }
