@@ -1,5 +1,6 @@
-// The stack of the old ANTLR 3.1 C# runtime that the parser's ParseError hands out (Antlr3.Runtime
-// 3.5.1 has none): a list whose end is the top, enumerated from the bottom up.
+// Stand-in for the stack of the old ANTLR 3.1 C# runtime (Antlr.Runtime.Collections.StackList) that
+// the PTR parser and walker hand out; Antlr3.Runtime 3.5.1 has none. A list whose end is the top,
+// enumerated from the bottom up.
 using System.Collections;
 
 namespace Antlr.Runtime.Collections
