@@ -58,7 +58,7 @@ ptrWalker : TreeParser
 
 		InitializeCyclicDFAs();
 		// The memo table holds 21 slots, one for each rule index, so index 20 stays in bounds.
-		this.state.ruleMemo = new System.Collections.Hashtable[20+1];
+		this.state.ruleMemo = new System.Collections.Generic.Dictionary<int, int>[20+1];
 		 
 	}
 	
@@ -127,9 +127,9 @@ ptrWalker : TreeParser
     	    	
     	    	// The PTR node may have no children, in which case there is no Down/Up pair to
     	    	// match.
-    	    	if ( input.LA(1) == TokenConstants.Down )
+    	    	if ( input.LA(1) == TokenTypes.Down )
     	    	{
-    	    	    Match(input, TokenConstants.Down, null); if (state.failed) return retval;
+    	    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
     	    	    // C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:28:11: ( expr )*
     	    	    while (true) 
     	    	    {
@@ -152,13 +152,13 @@ ptrWalker : TreeParser
     						    	expr1 = expr();
     						    	// This matches the PushFollow above and keeps the follow stack
     						    	// balanced for error recovery.
-    						    	state.followingStackPointer--;
+    						    	state._fsp--;
     						    	if (state.failed) return retval;
     						    	// The list is created lazily, so when there are no exprs the
     						    	// "stmts" attribute is passed as null rather than as an empty
     						    	// list.
     						    	if (list_exprs == null) list_exprs = new ArrayList();
-    						    	list_exprs.Add(((Antlr.Runtime.RuleReturnScope)expr1).Template);
+    						    	list_exprs.Add(((Antlr.Runtime.ITemplateRuleReturnScope)expr1).Template);
     	    			}
     	    			else
     	    			{
@@ -167,7 +167,7 @@ ptrWalker : TreeParser
     	    	    }
     	    	    
     	    	    
-    	    	    Match(input, TokenConstants.Up, null); if (state.failed) return retval;
+    	    	    Match(input, TokenTypes.Up, null); if (state.failed) return retval;
     	    	}
     	    	// EOF must follow the PTR tree, so trailing nodes cause a recognition error
     	    	// instead of being ignored.
@@ -253,7 +253,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_nonXpathXpr_in_expr142);
     	            	nonXpathXpr2 = nonXpathXpr();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -272,7 +272,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_xpath_in_expr161);
     	            	xpath3 = xpath();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -394,7 +394,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_ifExpr_in_nonXpathXpr193);
     	            	ifExpr4 = ifExpr();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -413,7 +413,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_printExpr_in_nonXpathXpr212);
     	            	printExpr5 = printExpr();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -432,7 +432,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_printMetadataExpr_in_nonXpathXpr231);
     	            	printMetadataExpr6 = printMetadataExpr();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -451,7 +451,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_printFormatExpr_in_nonXpathXpr250);
     	            	printFormatExpr7 = printFormatExpr();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -470,7 +470,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_checkbox_in_nonXpathXpr269);
     	            	checkbox8 = checkbox();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -489,7 +489,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_include_in_nonXpathXpr289);
     	            	include9 = include();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -508,7 +508,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_select_in_nonXpathXpr308);
     	            	select10 = select();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -527,7 +527,7 @@ ptrWalker : TreeParser
     	            {
     	            	PushFollow(FOLLOW_iterateExpr_in_nonXpathXpr327);
     	            	iterateExpr11 = iterateExpr();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
@@ -603,7 +603,7 @@ ptrWalker : TreeParser
     	        // further, past Down, to tell them apart.
     	        int LA7_1 = input.LA(2);
     	        
-    	        if ( (LA7_1 == TokenConstants.Down) )
+    	        if ( (LA7_1 == TokenTypes.Down) )
     	        {
     	            int LA7_2 = input.LA(3);
     	            
@@ -660,13 +660,13 @@ ptrWalker : TreeParser
     	            {
     	            	Match(input,ITERATE,FOLLOW_ITERATE_in_iterateExpr380); if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Down, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
     	            	PushFollow(FOLLOW_xpath_in_iterateExpr382);
     	            	xpath12 = xpath();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Up, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
     	            	  	// TEMPLATE REWRITE
@@ -686,7 +686,7 @@ ptrWalker : TreeParser
     	            {
     	            	Match(input,ITERATE,FOLLOW_ITERATE_in_iterateExpr409); if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Down, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
     	            	// C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:56:18: ( nonXpathXpr )+
     	            	int cnt4 = 0;
     	            	while (true) 
@@ -705,10 +705,10 @@ ptrWalker : TreeParser
     	            			    // C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:56:18: nonXpathXpr
     	            			    	PushFollow(FOLLOW_nonXpathXpr_in_iterateExpr414);
     	            			    	nonXpathXpr16 = nonXpathXpr();
-    	            			    	state.followingStackPointer--;
+    	            			    	state._fsp--;
     	            			    	if (state.failed) return retval;
     	            			    	if (list_stmts == null) list_stmts = new ArrayList();
-    	            			    	list_stmts.Add(((Antlr.Runtime.RuleReturnScope)nonXpathXpr16).Template);
+    	            			    	list_stmts.Add(((Antlr.Runtime.ITemplateRuleReturnScope)nonXpathXpr16).Template);
     	            		}
     	            		else
     	            		{
@@ -727,10 +727,10 @@ ptrWalker : TreeParser
     	            	// last even though the template uses it to drive the loop.
     	            	PushFollow(FOLLOW_xpath_in_iterateExpr418);
     	            	xpath13 = xpath();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Up, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
     	            	  	// TEMPLATE REWRITE
@@ -751,7 +751,7 @@ ptrWalker : TreeParser
     	            {
     	            	Match(input,ITERATE,FOLLOW_ITERATE_in_iterateExpr460); if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Down, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
     	            	Match(input,COMMA_DELIMITED,FOLLOW_COMMA_DELIMITED_in_iterateExpr462); if (state.failed) return retval;
     	            	// C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:60:29: ( nonXpathXpr )+
     	            	int cnt5 = 0;
@@ -771,10 +771,10 @@ ptrWalker : TreeParser
     	            			    // C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:60:29: nonXpathXpr
     	            			    	PushFollow(FOLLOW_nonXpathXpr_in_iterateExpr467);
     	            			    	nonXpathXpr17 = nonXpathXpr();
-    	            			    	state.followingStackPointer--;
+    	            			    	state._fsp--;
     	            			    	if (state.failed) return retval;
     	            			    	if (list_stmts == null) list_stmts = new ArrayList();
-    	            			    	list_stmts.Add(((Antlr.Runtime.RuleReturnScope)nonXpathXpr17).Template);
+    	            			    	list_stmts.Add(((Antlr.Runtime.ITemplateRuleReturnScope)nonXpathXpr17).Template);
     	            		}
     	            		else
     	            		{
@@ -789,10 +789,10 @@ ptrWalker : TreeParser
     	            	
     	            	PushFollow(FOLLOW_xpath_in_iterateExpr471);
     	            	xpath14 = xpath();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Up, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
     	            	  	// TEMPLATE REWRITE
@@ -813,7 +813,7 @@ ptrWalker : TreeParser
     	            {
     	            	Match(input,ITERATE,FOLLOW_ITERATE_in_iterateExpr518); if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Down, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
     	            	Match(input,SEMI_COLON_LIST,FOLLOW_SEMI_COLON_LIST_in_iterateExpr520); if (state.failed) return retval;
     	            	// C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:66:28: ( nonXpathXpr )+
     	            	int cnt6 = 0;
@@ -833,10 +833,10 @@ ptrWalker : TreeParser
     	            			    // C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:66:28: nonXpathXpr
     	            			    	PushFollow(FOLLOW_nonXpathXpr_in_iterateExpr525);
     	            			    	nonXpathXpr18 = nonXpathXpr();
-    	            			    	state.followingStackPointer--;
+    	            			    	state._fsp--;
     	            			    	if (state.failed) return retval;
     	            			    	if (list_stmts == null) list_stmts = new ArrayList();
-    	            			    	list_stmts.Add(((Antlr.Runtime.RuleReturnScope)nonXpathXpr18).Template);
+    	            			    	list_stmts.Add(((Antlr.Runtime.ITemplateRuleReturnScope)nonXpathXpr18).Template);
     	            		}
     	            		else
     	            		{
@@ -851,10 +851,10 @@ ptrWalker : TreeParser
     	            	
     	            	PushFollow(FOLLOW_xpath_in_iterateExpr529);
     	            	xpath15 = xpath();
-    	            	state.followingStackPointer--;
+    	            	state._fsp--;
     	            	if (state.failed) return retval;
     	            	
-    	            	Match(input, TokenConstants.Up, null); if (state.failed) return retval;
+    	            	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
     	            	if ( state.backtracking == 0 )
     	            	{
     	            	  	// TEMPLATE REWRITE
@@ -921,14 +921,14 @@ ptrWalker : TreeParser
     	    	// more ELSEIF branches, then at most one ELSE_UPPER branch, all in that order.
     	    	Match(input,IF_UPPER,FOLLOW_IF_UPPER_in_ifExpr585); if (state.failed) return retval;
     	    	
-    	    	Match(input, TokenConstants.Down, null); if (state.failed) return retval;
+    	    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
     	    	PushFollow(FOLLOW_xpath_in_ifExpr587);
     	    	xpath20 = xpath();
-    	    	state.followingStackPointer--;
+    	    	state._fsp--;
     	    	if (state.failed) return retval;
     	    	PushFollow(FOLLOW_thenExpr_in_ifExpr589);
     	    	thenExpr21 = thenExpr();
-    	    	state.followingStackPointer--;
+    	    	state._fsp--;
     	    	if (state.failed) return retval;
     	    	// C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:71:31: ( elseIfExpr )*
     	    	while (true) 
@@ -947,12 +947,12 @@ ptrWalker : TreeParser
     	    			    // C:\\tfs\\CAE_Tools\\dev\\RequirementsAuthoring\\Requirements\\Parsing\\ptrWalker.g:71:31: elseIfExpr
     	    			    	PushFollow(FOLLOW_elseIfExpr_in_ifExpr594);
     	    			    	elseIfExpr22 = elseIfExpr();
-    	    			    	state.followingStackPointer--;
+    	    			    	state._fsp--;
     	    			    	if (state.failed) return retval;
     	    			    	// Else-if branches are collected in source order, and the list
     	    			    	// stays null when there are none.
     	    			    	if (list_elseIfExpr == null) list_elseIfExpr = new ArrayList();
-    	    			    	list_elseIfExpr.Add(((Antlr.Runtime.RuleReturnScope)elseIfExpr22).Template);
+    	    			    	list_elseIfExpr.Add(((Antlr.Runtime.ITemplateRuleReturnScope)elseIfExpr22).Template);
     	    		}
     	    		else
     	    		{
@@ -977,7 +977,7 @@ ptrWalker : TreeParser
     	    	        {
     	    	        	PushFollow(FOLLOW_elseExpr_in_ifExpr600);
     	    	        	elseExpr19 = elseExpr();
-    	    	        	state.followingStackPointer--;
+    	    	        	state._fsp--;
     	    	        	if (state.failed) return retval;
     	    	        
     	    	        }
@@ -986,7 +986,7 @@ ptrWalker : TreeParser
     	    	}
     	    	
     	    	
-    	    	Match(input, TokenConstants.Up, null); if (state.failed) return retval;
+    	    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
     	    	if ( state.backtracking == 0 )
     	    	{
     	    	  	// TEMPLATE REWRITE

@@ -122,9 +122,9 @@ public partial class ptrWalker:TreeParser {
                     	// A path node may have no children at all, and then it carries no DOWN/UP
                     	// markers. The DOWN check keeps a childless XPATH_EXPR from failing to
                     	// match.
-                    	if ( input.LA(1) == Token.DOWN ) 
+                    	if ( input.LA(1) == TokenTypes.Down ) 
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ptrWalker.g:218:16: ( step )*
                     	    do 
                     	    {
@@ -149,7 +149,7 @@ public partial class ptrWalker:TreeParser {
                     	        // PushFollow must be balanced here, including before the
                     	        // failed-state early return, or error recovery will use the wrong
                     	        // follow sets.
-                    	        state.followingStackPointer--;
+                    	        state._fsp--;
                     	        if (state.failed) return retval;
                     	        // The list is created lazily, so steps keeps the order of the
                     	        // children. For example, three step children give a three-element
@@ -158,7 +158,7 @@ public partial class ptrWalker:TreeParser {
                     	        steps.Add(((step_return)step1).Template);
                     	    } while (true);
 
-                    		Match(input, Token.UP, null); if (state.failed) return retval;
+                    		Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	    
                     	}
 
@@ -178,9 +178,9 @@ public partial class ptrWalker:TreeParser {
                     	Match(input,6,FOLLOW_VALUE_EXPR_in_xpath1046); if (state.failed) return retval;
                     	// Same child handling as case 1. The only difference is the root token, 6
                     	// instead of 5, so both shapes render through the same "xpath" template.
-                    	if ( input.LA(1) == Token.DOWN ) 
+                    	if ( input.LA(1) == TokenTypes.Down ) 
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ptrWalker.g:220:21: ( step )*
                     	    do 
                     	    {
@@ -197,13 +197,13 @@ public partial class ptrWalker:TreeParser {
                     	        // ptrWalker.g:0:0: step
                     	        PushFollow(FOLLOW_step_in_xpath1051);
                     	        step2 = step();
-                    	        state.followingStackPointer--;
+                    	        state._fsp--;
                     	        if (state.failed) return retval;
                     	        if (steps is null ) steps = new ArrayList();
                     	        steps.Add(((step_return)step2).Template);
                     	    } while (true);
 
-                    		Match(input, Token.UP, null); if (state.failed) return retval;
+                    		Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	    
                     	}
 
@@ -222,20 +222,20 @@ public partial class ptrWalker:TreeParser {
                     	// Binary operators always have exactly two children, so DOWN is matched
                     	// without a check. A leaf PLUS node makes this Match fail, which is
                     	// reported as a recognition error.
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1075);
                     	// The left operand is walked before the right one. Each operand is itself
                     	// a full xpath, so arithmetic and comparisons can nest to any depth
                     	// through recursion.
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1079);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // Arithmetic templates also receive ctx, the top of xpathCtx on the
@@ -252,17 +252,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	Match(input,MINUS,FOLLOW_MINUS_in_xpath1107); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1111);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1115);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  retval.ST = templateLib.GetInstanceOf("subtractExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", ((l != null) ? l.ST : default(StringTemplate))).Add("right", ((n != null) ? n.ST : default(StringTemplate))));
@@ -275,17 +275,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	Match(input,DIV,FOLLOW_DIV_in_xpath1143); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1147);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1151);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  retval.ST = templateLib.GetInstanceOf("divideExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", ((l != null) ? l.ST : default(StringTemplate))).Add("right", ((n != null) ? n.ST : default(StringTemplate))));
@@ -298,17 +298,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	Match(input,MOD,FOLLOW_MOD_in_xpath1179); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1183);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1187);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  retval.ST = templateLib.GetInstanceOf("modExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", ((l != null) ? l.ST : default(StringTemplate))).Add("right", ((n != null) ? n.ST : default(StringTemplate))));
@@ -321,17 +321,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	Match(input,STAR,FOLLOW_STAR_in_xpath1215); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1219);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1223);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  retval.ST = templateLib.GetInstanceOf("multExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", ((l != null) ? l.ST : default(StringTemplate))).Add("right", ((n != null) ? n.ST : default(StringTemplate))));
@@ -347,17 +347,17 @@ public partial class ptrWalker:TreeParser {
                     	// template.
                     	op=(CommonTree)Match(input,EQUAL,FOLLOW_EQUAL_in_xpath1253); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1257);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1261);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // A comparison is flattened into a single "const" text by joining left,
@@ -374,17 +374,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	op=(CommonTree)Match(input,NOTEQUAL,FOLLOW_NOTEQUAL_in_xpath1281); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1285);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1289);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // Same flattening as EQUAL. Only the operator token differs, so its text
@@ -399,17 +399,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	op=(CommonTree)Match(input,GTHAN,FOLLOW_GTHAN_in_xpath1309); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1313);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1317);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // Same flattening as EQUAL, with the GTHAN token text between the
@@ -424,17 +424,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	op=(CommonTree)Match(input,LTHAN,FOLLOW_LTHAN_in_xpath1337); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1341);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1345);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // Same flattening as EQUAL, with the LTHAN token text between the
@@ -449,17 +449,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	op=(CommonTree)Match(input,LTE,FOLLOW_LTE_in_xpath1365); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1369);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1373);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // Same flattening as EQUAL, with the LTE token text between the
@@ -474,17 +474,17 @@ public partial class ptrWalker:TreeParser {
                     {
                     	op=(CommonTree)Match(input,GTE,FOLLOW_GTE_in_xpath1393); if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1397);
                     	l = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_xpath1401);
                     	n = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 ) 
                     	{
                     	  // Same flattening as EQUAL, with the GTE token text between the

@@ -23,7 +23,7 @@ public partial class ptrWalker : TreeParser
         // speculative pass returns an empty ST.
         ptrWalker.step_return retval = new ptrWalker.step_return();
         retval.Start = input.LT(1);
-        int step_StartIndex = input.Index();
+        int step_StartIndex = input.Index;
         CommonTree s = null;
         CommonTree _p = null;
         
@@ -102,17 +102,17 @@ public partial class ptrWalker : TreeParser
                     	// node, step DOWN into its two xpath children in order (left, then right),
                     	// then step UP.
                     	Match(input,PLUS,FOLLOW_PLUS_in_step1444); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1448);
                     	xpath75 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1452);
                     	xpath76 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	// Template actions run only when not backtracking, so speculative passes
                     	// neither allocate templates nor change state.
                     	if ( state.backtracking == 0 )
@@ -130,17 +130,17 @@ public partial class ptrWalker : TreeParser
                     // ^( MINUS xpath xpath )
                     {
                     	Match(input,MINUS,FOLLOW_MINUS_in_step1485); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1489);
                     	xpath77 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1493);
                     	xpath78 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("subtractExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", (xpath77 != null) ? xpath77.ST : null).Add("right", (xpath78 != null) ? xpath78.ST : null).Add("inPred", ( m_predCount  >  0 )));
@@ -152,17 +152,17 @@ public partial class ptrWalker : TreeParser
                     // ^( DIV xpath xpath )
                     {
                     	Match(input,DIV,FOLLOW_DIV_in_step1526); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1530);
                     	xpath79 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1534);
                     	xpath80 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("divideExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", (xpath79 != null) ? xpath79.ST : null).Add("right", (xpath80 != null) ? xpath80.ST : null).Add("inPred", ( m_predCount  >  0 )));
@@ -174,17 +174,17 @@ public partial class ptrWalker : TreeParser
                     // ^( MOD xpath xpath )
                     {
                     	Match(input,MOD,FOLLOW_MOD_in_step1567); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1571);
                     	xpath81 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1575);
                     	xpath82 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("modExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", (xpath81 != null) ? xpath81.ST : null).Add("right", (xpath82 != null) ? xpath82.ST : null).Add("inPred", ( m_predCount  >  0 )));
@@ -196,17 +196,17 @@ public partial class ptrWalker : TreeParser
                     // ^( STAR xpath xpath )
                     {
                     	Match(input,STAR,FOLLOW_STAR_in_step1608); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1612);
                     	xpath83 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1616);
                     	xpath84 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("multExpr", new STAttrMap().Add("ctx", ((ptr_scope)ptr_stack.Peek()).xpathCtx.Peek()).Add("left", (xpath83 != null) ? xpath83.ST : null).Add("right", (xpath84 != null) ? xpath84.ST : null).Add("inPred", ( m_predCount  >  0 )));
@@ -221,17 +221,17 @@ public partial class ptrWalker : TreeParser
                     	// walked first and the DOWN comes after it.
                     	PushFollow(FOLLOW_generalComp_in_step1651);
                     	generalComp87 = generalComp();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	Match(input,VALUE_EXPR,FOLLOW_VALUE_EXPR_in_step1654); if (state.failed) return retval;
 
                     	// A VALUE_EXPR with no children has no DOWN/UP pair, so the child loop and
                     	// the UP match are skipped and l stays null.
-                    	if ( input.LA(1) == Token.DOWN )
+                    	if ( input.LA(1) == TokenTypes.Down )
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ( step )*
                     	    do 
                     	    {
@@ -254,7 +254,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step1659);
                     			    	step88 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	// l is created lazily and shared by every collecting
                     			    	// alternative. When nothing is collected, the template
@@ -277,21 +277,21 @@ public partial class ptrWalker : TreeParser
                     		;	// Stops C# compiler whining that label 'loop27' has no statements
 
 
-                    	    Match(input, Token.UP, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	}
 
                     	// The right side must be a VALUE_EXPR holding a single signed number,
                     	// which gives the xpathNumberComp shape. Two UPs follow: one closes that
                     	// VALUE_EXPR and one closes the comparison node.
                     	Match(input,VALUE_EXPR,FOLLOW_VALUE_EXPR_in_step1665); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_numberOptionalSign_in_step1669);
                     	numberOptionalSign89 = numberOptionalSign();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    	  // op is the text of the comparison node itself, left is the list
@@ -311,17 +311,17 @@ public partial class ptrWalker : TreeParser
                     	// The operator node is kept in s so that its text can be placed between
                     	// the two operands.
                     	s=(CommonTree)Match(input,EQUAL,FOLLOW_EQUAL_in_step1700); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1704);
                     	xpath85 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1708);
                     	xpath86 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		// The operands are joined straight onto the operator with no
@@ -337,17 +337,17 @@ public partial class ptrWalker : TreeParser
                     // ^( NOTEQUAL xpath xpath )
                     {
                     	s=(CommonTree)Match(input,NOTEQUAL,FOLLOW_NOTEQUAL_in_step1728); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1732);
                     	xpath85 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1736);
                     	xpath86 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("const", new STAttrMap().Add("text", ""+((xpath85 != null) ? xpath85.ST : null)+((s != null) ? s.Text : null)+((xpath86 != null) ? xpath86.ST : null)));
@@ -359,17 +359,17 @@ public partial class ptrWalker : TreeParser
                     // ^( GTHAN xpath xpath )
                     {
                     	s=(CommonTree)Match(input,GTHAN,FOLLOW_GTHAN_in_step1756); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1760);
                     	xpath85 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1764);
                     	xpath86 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("const", new STAttrMap().Add("text", ""+((xpath85 != null) ? xpath85.ST : null)+((s != null) ? s.Text : null)+((xpath86 != null) ? xpath86.ST : null)));
@@ -381,17 +381,17 @@ public partial class ptrWalker : TreeParser
                     // ^( LTHAN xpath xpath )
                     {
                     	s=(CommonTree)Match(input,LTHAN,FOLLOW_LTHAN_in_step1784); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1788);
                     	xpath85 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1792);
                     	xpath86 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("const", new STAttrMap().Add("text", ""+((xpath85 != null) ? xpath85.ST : null)+((s != null) ? s.Text : null)+((xpath86 != null) ? xpath86.ST : null)));
@@ -403,17 +403,17 @@ public partial class ptrWalker : TreeParser
                     // ^( LTE xpath xpath )
                     {
                     	s=(CommonTree)Match(input,LTE,FOLLOW_LTE_in_step1812); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1816);
                     	xpath85 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1820);
                     	xpath86 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("const", new STAttrMap().Add("text", ""+((xpath85 != null) ? xpath85.ST : null)+((s != null) ? s.Text : null)+((xpath86 != null) ? xpath86.ST : null)));
@@ -425,17 +425,17 @@ public partial class ptrWalker : TreeParser
                     // ^( GTE xpath xpath )
                     {
                     	s=(CommonTree)Match(input,GTE,FOLLOW_GTE_in_step1840); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1844);
                     	xpath85 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	PushFollow(FOLLOW_xpath_in_step1848);
                     	xpath86 = xpath();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    		retval.ST = templateLib.GetInstanceOf("const", new STAttrMap().Add("text", ""+((xpath85 != null) ? xpath85.ST : null)+((s != null) ? s.Text : null)+((xpath86 != null) ? xpath86.ST : null)));
@@ -449,9 +449,9 @@ public partial class ptrWalker : TreeParser
                     	Match(input,VALUE_EXPR,FOLLOW_VALUE_EXPR_in_step1866); if (state.failed) return retval;
 
                     	// A childless VALUE_EXPR renders as an xpath with null steps.
-                    	if ( input.LA(1) == Token.DOWN )
+                    	if ( input.LA(1) == TokenTypes.Down )
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ( step )*
                     	    do 
                     	    {
@@ -471,7 +471,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step1871);
                     			    	step90 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	if ( l == null )
                     			    	{
@@ -491,7 +491,7 @@ public partial class ptrWalker : TreeParser
                     		;	// Stops C# compiler whining that label 'loop28' has no statements
 
 
-                    	    Match(input, Token.UP, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	}
                     	if ( state.backtracking == 0 )
                     	{
@@ -506,10 +506,10 @@ public partial class ptrWalker : TreeParser
                     // ^( FUNCTION numericFunction LPAREN functionArg ( step )* RPAREN )
                     {
                     	Match(input,FUNCTION,FOLLOW_FUNCTION_in_step1891); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_numericFunction_in_step1895);
                     	numericFunction91 = numericFunction();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	// LPAREN and RPAREN stay as child nodes of FUNCTION. The first argument
                     	// goes through functionArg and is passed separately as "sequence", while
@@ -517,7 +517,7 @@ public partial class ptrWalker : TreeParser
                     	Match(input,LPAREN,FOLLOW_LPAREN_in_step1897); if (state.failed) return retval;
                     	PushFollow(FOLLOW_functionArg_in_step1901);
                     	functionArg92 = functionArg();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	// ( step )*
                     	do 
@@ -552,7 +552,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step1906);
                     			    	step93 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	if ( l == null )
                     			    	{
@@ -573,7 +573,7 @@ public partial class ptrWalker : TreeParser
 
                     	Match(input,RPAREN,FOLLOW_RPAREN_in_step1910); if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    	  // The function name is the source text spanned by the
@@ -594,10 +594,10 @@ public partial class ptrWalker : TreeParser
                     // ^( FUNCTION fixedPointResultFunction LPAREN ( step )* RPAREN )
                     {
                     	Match(input,FUNCTION,FOLLOW_FUNCTION_in_step1938); if (state.failed) return retval;
-                    	Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	PushFollow(FOLLOW_fixedPointResultFunction_in_step1942);
                     	fixedPointResultFunction94 = fixedPointResultFunction();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	Match(input,LPAREN,FOLLOW_LPAREN_in_step1944); if (state.failed) return retval;
                     	// ( step )*
@@ -630,7 +630,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step1949);
                     			    	step95 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	if ( l == null )
                     			    	{
@@ -651,7 +651,7 @@ public partial class ptrWalker : TreeParser
 
                     	Match(input,RPAREN,FOLLOW_RPAREN_in_step1953); if (state.failed) return retval;
 
-                    	Match(input, Token.UP, null); if (state.failed) return retval;
+                    	Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
                     	    	  // This works like numericFunc but has no separate first
@@ -673,9 +673,9 @@ public partial class ptrWalker : TreeParser
 
                     	// A FUNCTION that matches neither named form is rendered as a plain xpath
                     	// over its children.
-                    	if ( input.LA(1) == Token.DOWN )
+                    	if ( input.LA(1) == TokenTypes.Down )
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ( step )*
                     	    do 
                     	    {
@@ -695,7 +695,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step1981);
                     			    	step96 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	if ( l == null )
                     			    	{
@@ -715,7 +715,7 @@ public partial class ptrWalker : TreeParser
                     		;	// Stops C# compiler whining that label 'loop31' has no statements
 
 
-                    	    Match(input, Token.UP, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	}
                     	if ( state.backtracking == 0 )
                     	{
@@ -738,9 +738,9 @@ public partial class ptrWalker : TreeParser
                     	}
                     	Match(input,FUNCTION_ARG,FOLLOW_FUNCTION_ARG_in_step2003); if (state.failed) return retval;
 
-                    	if ( input.LA(1) == Token.DOWN )
+                    	if ( input.LA(1) == TokenTypes.Down )
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ( step )*
                     	    do 
                     	    {
@@ -760,7 +760,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step2008);
                     			    	step97 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	if ( l == null )
                     			    	{
@@ -780,7 +780,7 @@ public partial class ptrWalker : TreeParser
                     		;	// Stops C# compiler whining that label 'loop32' has no statements
 
 
-                    	    Match(input, Token.UP, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	}
                     	if ( state.backtracking == 0 )
                     	{
@@ -807,9 +807,9 @@ public partial class ptrWalker : TreeParser
                     	}
                     	Match(input,LBRACKET,FOLLOW_LBRACKET_in_step2032); if (state.failed) return retval;
 
-                    	if ( input.LA(1) == Token.DOWN )
+                    	if ( input.LA(1) == TokenTypes.Down )
                     	{
-                    	    Match(input, Token.DOWN, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Down, null); if (state.failed) return retval;
                     	    // ( step )*
                     	    do 
                     	    {
@@ -829,7 +829,7 @@ public partial class ptrWalker : TreeParser
                     			    {
                     			    	PushFollow(FOLLOW_step_in_step2037);
                     			    	step98 = step();
-                    			    	state.followingStackPointer--;
+                    			    	state._fsp--;
                     			    	if (state.failed) return retval;
                     			    	if ( l == null )
                     			    	{
@@ -849,7 +849,7 @@ public partial class ptrWalker : TreeParser
                     		;	// Stops C# compiler whining that label 'loop33' has no statements
 
 
-                    	    Match(input, Token.UP, null); if (state.failed) return retval;
+                    	    Match(input, TokenTypes.Up, null); if (state.failed) return retval;
                     	}
                     	if ( state.backtracking == 0 )
                     	{
@@ -896,7 +896,7 @@ public partial class ptrWalker : TreeParser
                     {
                     	PushFollow(FOLLOW_xpathKeyword_in_step2081);
                     	xpathKeyword101 = xpathKeyword();
-                    	state.followingStackPointer--;
+                    	state._fsp--;
                     	if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{

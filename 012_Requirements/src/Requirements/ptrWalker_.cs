@@ -1,5 +1,3 @@
-namespace Requirements
-{
     using System.Collections;
     using System.Collections.Generic;
     using Antlr.Runtime;
@@ -8,7 +6,6 @@ namespace Requirements
     using Antlr.Runtime.Tree;
     using StringTemplate = Antlr.StringTemplate.StringTemplate;
     using StringTemplateGroup = Antlr.StringTemplate.StringTemplateGroup;
-    using StringTemplateLoader = Antlr.StringTemplate.StringTemplateLoader;
 
     #pragma warning disable 168, 219
     #pragma warning disable 162
@@ -67,7 +64,7 @@ namespace Requirements
 
                                     PushFollow(FOLLOW_expr_in_thenExpr654);
                                     expr1 = expr();
-                                    state.followingStackPointer--;
+                                    state._fsp--;
                                     if (state.failed) return retval;
                                     // The list is created lazily, so it stays null, rather than
                                     // empty, when no child is matched.
@@ -154,7 +151,7 @@ namespace Requirements
 
                                     PushFollow(FOLLOW_expr_in_elseExpr686);
                                     expr2 = expr();
-                                    state.followingStackPointer--;
+                                    state._fsp--;
                                     if (state.failed) return retval;
                                     if (exp == null) exp = new ArrayList();
                                     exp.Add(expr2.Template);
@@ -207,11 +204,11 @@ namespace Requirements
                     Match(input, DOWN, null); if (state.failed) return retval;
                     PushFollow(FOLLOW_xpath_in_elseIfExpr716);
                     xpath3 = xpath();
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return retval;
                     PushFollow(FOLLOW_thenExpr_in_elseIfExpr718);
                     thenExpr4 = thenExpr();
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return retval;
                     Match(input, UP, null); if (state.failed) return retval;
                     if ( state.backtracking == 0 )
@@ -285,7 +282,7 @@ namespace Requirements
 
                                     PushFollow(FOLLOW_printTarget_in_printExpr766);
                                     printTarget5 = printTarget();
-                                    state.followingStackPointer--;
+                                    state._fsp--;
                                     if (state.failed) return retval;
                                     if (exp == null) exp = new ArrayList();
                                     exp.Add(printTarget5.Template);
@@ -338,7 +335,7 @@ namespace Requirements
                     Match(input, DOWN, null); if (state.failed) return retval;
                     PushFollow(FOLLOW_step_in_printFormatExpr799);
                     step6 = step();
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return retval;
                     // The grammar requires at least one print target, but this loop also accepts
                     // zero; in that case exp stays null.
@@ -356,7 +353,7 @@ namespace Requirements
 
                         PushFollow(FOLLOW_printTarget_in_printFormatExpr804);
                         printTarget7 = printTarget();
-                        state.followingStackPointer--;
+                        state._fsp--;
                         if (state.failed) return retval;
                         if (exp == null) exp = new ArrayList();
                         exp.Add(printTarget7.Template);
@@ -437,7 +434,7 @@ namespace Requirements
                         {
                             PushFollow(FOLLOW_printXpath_in_printTarget835);
                             printXpath8 = printXpath();
-                            state.followingStackPointer--;
+                            state._fsp--;
                             if (state.failed) return retval;
                             if ( state.backtracking == 0 )
                             {
@@ -453,7 +450,7 @@ namespace Requirements
                         {
                             PushFollow(FOLLOW_printConst_in_printTarget851);
                             printConst9 = printConst();
-                            state.followingStackPointer--;
+                            state._fsp--;
                             if (state.failed) return retval;
                             if ( state.backtracking == 0 )
                             {
@@ -491,7 +488,7 @@ namespace Requirements
                 {
                     PushFollow(FOLLOW_xpath_in_printXpath875);
                     xpath10 = xpath();
-                    state.followingStackPointer--;
+                    state._fsp--;
                     if (state.failed) return retval;
                     if ( state.backtracking == 0 )
                     {
@@ -683,4 +680,3 @@ namespace Requirements
 
     #pragma warning restore 168, 219
     #pragma warning restore 162
-}
