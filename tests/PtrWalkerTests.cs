@@ -25,7 +25,7 @@ namespace Tests
             string code = Code(
                 "IF a/b = 'x' THEN PRINT c ELSEIF sum(d) > 5 THEN PRINTMETADATA 'Author' ELSE PRINT RETURN ENDIF " +
                 "ITERATE COMMA_DELIMITED item[@n != 1 and concat('a', b)] PRINT name " +
-                "ITERATE SEMI_COLON_LIST sub PRINTFORMAT \"0.00\" p * 2 ENDITERATE ENDITERATE " +
+                "ITERATE SEMI_COLON_LIST sub PRINTFORMAT \"0.00\" p * number(q) ENDITERATE ENDITERATE " +
                 "ITERATE x ENDITERATE CHECKBOX f INCLUDE 'other' SELECT s count(e) - 1", "String", errors);
             Assert.Empty(errors);
             Assert.Equal(
@@ -36,7 +36,7 @@ namespace Tests
                 "        int context0Count = 0;\n        foreach (var context0 in Select(data, \"item[number(@n) != 1 and concat('a',b)]\"))\n        {\n" +
                 "            if (context0Count++ > 0) result += \", \";\n            result += Print(Text(context0, \"name\"));\n" +
                 "            int context1Count = 0;\n            foreach (var context1 in Select(context0, \"sub\"))\n            {\n" +
-                "                if (context1Count++ > 0) result += \"; \";\n                result += PrintFormat(\"0.00\", Text(context1, \"p * 2\"));\n" +
+                "                if (context1Count++ > 0) result += \"; \";\n                result += PrintFormat(\"0.00\", Text(context1, \"p * number(q)\"));\n" +
                 "            }\n        }\n" +
                 "        result = Select(data, \"x\");\n        result += Checkbox(Text(data, \"f\"));\n        result += Include(\"other\");\n" +
                 "        result = Select(data, \"s\");\n        result = Value(data, \"count(e) - 1\");\n" +
