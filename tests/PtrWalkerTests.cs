@@ -26,7 +26,7 @@ namespace Tests
                 "IF a/b = 'x' THEN PRINT c ELSEIF sum(d) > 5 THEN PRINTMETADATA 'Author' ELSE PRINT RETURN ENDIF " +
                 "ITERATE COMMA_DELIMITED item[@n != 1 and concat('a', b)] PRINT name " +
                 "ITERATE SEMI_COLON_LIST sub PRINTFORMAT \"0.00\" p * number(q) ENDITERATE ENDITERATE " +
-                "ITERATE x ENDITERATE CHECKBOX f INCLUDE 'other' SELECT s count(e) - 1", "String", errors);
+                "ITERATE x ENDITERATE CHECKBOX f INCLUDE 'other' SELECT s count(e) idiv 2 - 1", "String", errors);
             Assert.Empty(errors);
             Assert.Equal(
                 "public class Rule1\n{\n    public String Evaluate(XmlNode data)\n    {\n        String result = null;\n" +
@@ -39,7 +39,7 @@ namespace Tests
                 "                if (context1Count++ > 0) result += \"; \";\n                result += PrintFormat(\"0.00\", Text(context1, \"p * number(q)\"));\n" +
                 "            }\n        }\n" +
                 "        result = Select(data, \"x\");\n        result += Checkbox(Text(data, \"f\"));\n        result += Include(\"other\");\n" +
-                "        result = Select(data, \"s\");\n        result = Value(data, \"count(e) - 1\");\n" +
+                "        result = Select(data, \"s\");\n        result = Value(data, \"count(e) idiv 2 - 1\");\n" +
                 "        return result ?? '';\n    }\n}", code);
         }
 

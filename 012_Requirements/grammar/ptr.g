@@ -17,7 +17,8 @@
  *   printMetadata  ^(PRINTMETADATA STRING)
  *   checkbox       ^(CHECKBOX printTarget*)    include ^(INCLUDE STRING)    select ^(SELECT xpath)
  *   xpath          ^(XPATH_EXPR step*): the tokens of the expression in source order, except
- *     binary op    ^(op ^(VALUE_EXPR step*) ^(VALUE_EXPR step*)) for op in + - * div idiv mod = != < <= > >=
+ *     binary op    ^(op ^(VALUE_EXPR step*) ^(VALUE_EXPR step*)) for op in + - * div mod = != < <= > >=;
+ *                  idiv and the value comparisons (eq ne lt le gt ge is << >>) stay flat among the steps
  *                  (left-associative: the left VALUE_EXPR holds the previous op node)
  *     predicate    ^(LBRACKET step*)            RBRACKET dropped
  *     call         ^(FUNCTION name LPAREN (^(FUNCTION_ARG step*) (COMMA ^(FUNCTION_ARG step*))*)? RPAREN)
@@ -163,7 +164,8 @@ additiveExpr
 
 multiplicativeExpr
 	:	(l=unionExpr -> $l)
-		(options {greedy=true;} :	(op=STAR | op=DIV | op=IDIV | op=MOD) r=unionExpr -> ^($op ^(VALUE_EXPR $multiplicativeExpr) ^(VALUE_EXPR $r))
+		(options {greedy=true;} :	(op=STAR | op=DIV | op=MOD) r=unionExpr -> ^($op ^(VALUE_EXPR $multiplicativeExpr) ^(VALUE_EXPR $r))
+		|	IDIV r=unionExpr -> $multiplicativeExpr IDIV $r
 		)*
 	;
 

@@ -8,7 +8,7 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 
-// $ANTLR 3.5.3 ptr.g 2026-12-13 20:03:42
+// $ANTLR 3.5.3 ptr.g 2026-12-13 20:25:24
 
 // The variable 'variable' is assigned but its value is never used.
 #pragma warning disable 219
@@ -383,7 +383,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_ptr();
 	partial void LeaveRule_ptr();
 	// $ANTLR start "ptr"
-	// ptr.g:38:8: public ptr returns [int expressionCount] : ( expr )* EOF -> ^( PTR ( expr )* ) ;
+	// ptr.g:39:8: public ptr returns [int expressionCount] : ( expr )* EOF -> ^( PTR ( expr )* ) ;
 	[GrammarRule("ptr")]
 	public ptrParser.ptr_return ptr()
 	{
@@ -402,15 +402,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleITokenStream stream_EOF=new RewriteRuleITokenStream(adaptor,"token EOF");
 		RewriteRuleSubtreeStream stream_expr=new RewriteRuleSubtreeStream(adaptor,"rule expr");
 		try { DebugEnterRule(GrammarFileName, "ptr");
-		DebugLocation(38, 1);
+		DebugLocation(39, 1);
 		try
 		{
-			// ptr.g:39:2: ( ( expr )* EOF -> ^( PTR ( expr )* ) )
+			// ptr.g:40:2: ( ( expr )* EOF -> ^( PTR ( expr )* ) )
 			DebugEnterAlt(1);
-			// ptr.g:39:4: ( expr )* EOF
+			// ptr.g:40:4: ( expr )* EOF
 			{
-			DebugLocation(39, 4);
-			// ptr.g:39:4: ( expr )*
+			DebugLocation(40, 4);
+			// ptr.g:40:4: ( expr )*
 			try { DebugEnterSubRule(1);
 			while (true)
 			{
@@ -429,15 +429,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:39:5: expr
+					// ptr.g:40:5: expr
 					{
-					DebugLocation(39, 5);
+					DebugLocation(40, 5);
 					PushFollow(Follow._expr_in_ptr66);
 					expr1=expr();
 					PopFollow();
 
 					stream_expr.Add(expr1.Tree);
-					DebugLocation(39, 10);
+					DebugLocation(40, 10);
 					retval.expressionCount++;
 
 					}
@@ -453,7 +453,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(1); }
 
-			DebugLocation(39, 34);
+			DebugLocation(40, 34);
 			EOF2=(IToken)Match(input,EOF,Follow._EOF_in_ptr72);  
 			stream_EOF.Add(EOF2);
 
@@ -471,20 +471,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 39:38: -> ^( PTR ( expr )* )
+			// 40:38: -> ^( PTR ( expr )* )
 			{
-				DebugLocation(39, 41);
-				// ptr.g:39:41: ^( PTR ( expr )* )
+				DebugLocation(40, 41);
+				// ptr.g:40:41: ^( PTR ( expr )* )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(39, 43);
+				DebugLocation(40, 43);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(PTR, "PTR"), root_1);
 
-				DebugLocation(39, 47);
-				// ptr.g:39:47: ( expr )*
+				DebugLocation(40, 47);
+				// ptr.g:40:47: ( expr )*
 				while ( stream_expr.HasNext )
 				{
-					DebugLocation(39, 47);
+					DebugLocation(40, 47);
 					adaptor.AddChild(root_1, stream_expr.NextTree());
 
 				}
@@ -519,7 +519,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("ptr", 1);
 			LeaveRule_ptr();
 		}
-		DebugLocation(40, 1);
+		DebugLocation(41, 1);
 		} finally { DebugExitRule(GrammarFileName, "ptr"); }
 		return retval;
 
@@ -529,7 +529,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_expr();
 	partial void LeaveRule_expr();
 	// $ANTLR start "expr"
-	// ptr.g:42:1: expr : ( nonXpathXpr | xpath );
+	// ptr.g:43:1: expr : ( nonXpathXpr | xpath );
 	[GrammarRule("expr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> expr()
 	{
@@ -545,10 +545,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		AstParserRuleReturnScope<CommonTree, IToken> xpath4 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "expr");
-		DebugLocation(42, 1);
+		DebugLocation(43, 1);
 		try
 		{
-			// ptr.g:42:6: ( nonXpathXpr | xpath )
+			// ptr.g:43:6: ( nonXpathXpr | xpath )
 			int alt2=2;
 			try { DebugEnterDecision(2, false);
 			int LA2_1 = input.LA(1);
@@ -572,11 +572,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:42:8: nonXpathXpr
+				// ptr.g:43:8: nonXpathXpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(42, 8);
+				DebugLocation(43, 8);
 				PushFollow(Follow._nonXpathXpr_in_expr91);
 				nonXpathXpr3=nonXpathXpr();
 				PopFollow();
@@ -587,11 +587,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:43:4: xpath
+				// ptr.g:44:4: xpath
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(43, 4);
+				DebugLocation(44, 4);
 				PushFollow(Follow._xpath_in_expr96);
 				xpath4=xpath();
 				PopFollow();
@@ -621,7 +621,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("expr", 2);
 			LeaveRule_expr();
 		}
-		DebugLocation(44, 1);
+		DebugLocation(45, 1);
 		} finally { DebugExitRule(GrammarFileName, "expr"); }
 		return retval;
 
@@ -631,7 +631,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_nonXpathXpr();
 	partial void LeaveRule_nonXpathXpr();
 	// $ANTLR start "nonXpathXpr"
-	// ptr.g:46:1: nonXpathXpr : ( ifExpr | printExpr | printMetadataExpr | printFormatExpr | checkbox | include | select | iterateExpr );
+	// ptr.g:47:1: nonXpathXpr : ( ifExpr | printExpr | printMetadataExpr | printFormatExpr | checkbox | include | select | iterateExpr );
 	[GrammarRule("nonXpathXpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> nonXpathXpr()
 	{
@@ -653,10 +653,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		AstParserRuleReturnScope<CommonTree, IToken> iterateExpr12 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "nonXpathXpr");
-		DebugLocation(46, 1);
+		DebugLocation(47, 1);
 		try
 		{
-			// ptr.g:47:2: ( ifExpr | printExpr | printMetadataExpr | printFormatExpr | checkbox | include | select | iterateExpr )
+			// ptr.g:48:2: ( ifExpr | printExpr | printMetadataExpr | printFormatExpr | checkbox | include | select | iterateExpr )
 			int alt3=8;
 			try { DebugEnterDecision(3, false);
 			switch (input.LA(1))
@@ -714,11 +714,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:47:4: ifExpr
+				// ptr.g:48:4: ifExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 4);
+				DebugLocation(48, 4);
 				PushFollow(Follow._ifExpr_in_nonXpathXpr107);
 				ifExpr5=ifExpr();
 				PopFollow();
@@ -729,11 +729,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:47:13: printExpr
+				// ptr.g:48:13: printExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 13);
+				DebugLocation(48, 13);
 				PushFollow(Follow._printExpr_in_nonXpathXpr111);
 				printExpr6=printExpr();
 				PopFollow();
@@ -744,11 +744,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:47:25: printMetadataExpr
+				// ptr.g:48:25: printMetadataExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 25);
+				DebugLocation(48, 25);
 				PushFollow(Follow._printMetadataExpr_in_nonXpathXpr115);
 				printMetadataExpr7=printMetadataExpr();
 				PopFollow();
@@ -759,11 +759,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:47:45: printFormatExpr
+				// ptr.g:48:45: printFormatExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 45);
+				DebugLocation(48, 45);
 				PushFollow(Follow._printFormatExpr_in_nonXpathXpr119);
 				printFormatExpr8=printFormatExpr();
 				PopFollow();
@@ -774,11 +774,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 5:
 				DebugEnterAlt(5);
-				// ptr.g:47:63: checkbox
+				// ptr.g:48:63: checkbox
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 63);
+				DebugLocation(48, 63);
 				PushFollow(Follow._checkbox_in_nonXpathXpr123);
 				checkbox9=checkbox();
 				PopFollow();
@@ -789,11 +789,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 6:
 				DebugEnterAlt(6);
-				// ptr.g:47:74: include
+				// ptr.g:48:74: include
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 74);
+				DebugLocation(48, 74);
 				PushFollow(Follow._include_in_nonXpathXpr127);
 				include10=include();
 				PopFollow();
@@ -804,11 +804,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 7:
 				DebugEnterAlt(7);
-				// ptr.g:47:84: select
+				// ptr.g:48:84: select
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 84);
+				DebugLocation(48, 84);
 				PushFollow(Follow._select_in_nonXpathXpr131);
 				select11=select();
 				PopFollow();
@@ -819,11 +819,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 8:
 				DebugEnterAlt(8);
-				// ptr.g:47:93: iterateExpr
+				// ptr.g:48:93: iterateExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(47, 93);
+				DebugLocation(48, 93);
 				PushFollow(Follow._iterateExpr_in_nonXpathXpr135);
 				iterateExpr12=iterateExpr();
 				PopFollow();
@@ -853,7 +853,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("nonXpathXpr", 3);
 			LeaveRule_nonXpathXpr();
 		}
-		DebugLocation(48, 1);
+		DebugLocation(49, 1);
 		} finally { DebugExitRule(GrammarFileName, "nonXpathXpr"); }
 		return retval;
 
@@ -863,7 +863,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_ifExpr();
 	partial void LeaveRule_ifExpr();
 	// $ANTLR start "ifExpr"
-	// ptr.g:50:1: ifExpr : IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ENDIF -> ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ) ;
+	// ptr.g:51:1: ifExpr : IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ENDIF -> ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ) ;
 	[GrammarRule("ifExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> ifExpr()
 	{
@@ -891,31 +891,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleSubtreeStream stream_elseExpr=new RewriteRuleSubtreeStream(adaptor,"rule elseExpr");
 		RewriteRuleSubtreeStream stream_elseIfExpr=new RewriteRuleSubtreeStream(adaptor,"rule elseIfExpr");
 		try { DebugEnterRule(GrammarFileName, "ifExpr");
-		DebugLocation(50, 1);
+		DebugLocation(51, 1);
 		try
 		{
-			// ptr.g:50:8: ( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ENDIF -> ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ) )
+			// ptr.g:51:8: ( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ENDIF -> ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ) )
 			DebugEnterAlt(1);
-			// ptr.g:50:10: IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ENDIF
+			// ptr.g:51:10: IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? ENDIF
 			{
-			DebugLocation(50, 10);
+			DebugLocation(51, 10);
 			IF_UPPER13=(IToken)Match(input,IF_UPPER,Follow._IF_UPPER_in_ifExpr145);  
 			stream_IF_UPPER.Add(IF_UPPER13);
 
-			DebugLocation(50, 19);
+			DebugLocation(51, 19);
 			PushFollow(Follow._xpath_in_ifExpr147);
 			xpath14=xpath();
 			PopFollow();
 
 			stream_xpath.Add(xpath14.Tree);
-			DebugLocation(50, 25);
+			DebugLocation(51, 25);
 			PushFollow(Follow._thenExpr_in_ifExpr149);
 			thenExpr15=thenExpr();
 			PopFollow();
 
 			stream_thenExpr.Add(thenExpr15.Tree);
-			DebugLocation(50, 34);
-			// ptr.g:50:34: ( elseIfExpr )*
+			DebugLocation(51, 34);
+			// ptr.g:51:34: ( elseIfExpr )*
 			try { DebugEnterSubRule(4);
 			while (true)
 			{
@@ -934,9 +934,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:50:34: elseIfExpr
+					// ptr.g:51:34: elseIfExpr
 					{
-					DebugLocation(50, 34);
+					DebugLocation(51, 34);
 					PushFollow(Follow._elseIfExpr_in_ifExpr151);
 					elseIfExpr16=elseIfExpr();
 					PopFollow();
@@ -956,8 +956,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(4); }
 
-			DebugLocation(50, 46);
-			// ptr.g:50:46: ( elseExpr )?
+			DebugLocation(51, 46);
+			// ptr.g:51:46: ( elseExpr )?
 			int alt5=2;
 			try { DebugEnterSubRule(5);
 			try { DebugEnterDecision(5, false);
@@ -972,9 +972,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:50:46: elseExpr
+				// ptr.g:51:46: elseExpr
 				{
-				DebugLocation(50, 46);
+				DebugLocation(51, 46);
 				PushFollow(Follow._elseExpr_in_ifExpr154);
 				elseExpr17=elseExpr();
 				PopFollow();
@@ -987,7 +987,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(5); }
 
-			DebugLocation(50, 56);
+			DebugLocation(51, 56);
 			ENDIF18=(IToken)Match(input,ENDIF,Follow._ENDIF_in_ifExpr157);  
 			stream_ENDIF.Add(ENDIF18);
 
@@ -1005,33 +1005,33 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 50:62: -> ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? )
+			// 51:62: -> ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? )
 			{
-				DebugLocation(50, 65);
-				// ptr.g:50:65: ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? )
+				DebugLocation(51, 65);
+				// ptr.g:51:65: ^( IF_UPPER xpath thenExpr ( elseIfExpr )* ( elseExpr )? )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(50, 67);
+				DebugLocation(51, 67);
 				root_1 = (CommonTree)adaptor.BecomeRoot(stream_IF_UPPER.NextNode(), root_1);
 
-				DebugLocation(50, 76);
+				DebugLocation(51, 76);
 				adaptor.AddChild(root_1, stream_xpath.NextTree());
-				DebugLocation(50, 82);
+				DebugLocation(51, 82);
 				adaptor.AddChild(root_1, stream_thenExpr.NextTree());
-				DebugLocation(50, 91);
-				// ptr.g:50:91: ( elseIfExpr )*
+				DebugLocation(51, 91);
+				// ptr.g:51:91: ( elseIfExpr )*
 				while ( stream_elseIfExpr.HasNext )
 				{
-					DebugLocation(50, 91);
+					DebugLocation(51, 91);
 					adaptor.AddChild(root_1, stream_elseIfExpr.NextTree());
 
 				}
 				stream_elseIfExpr.Reset();
-				DebugLocation(50, 103);
-				// ptr.g:50:103: ( elseExpr )?
+				DebugLocation(51, 103);
+				// ptr.g:51:103: ( elseExpr )?
 				if (stream_elseExpr.HasNext)
 				{
-					DebugLocation(50, 103);
+					DebugLocation(51, 103);
 					adaptor.AddChild(root_1, stream_elseExpr.NextTree());
 
 				}
@@ -1066,7 +1066,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("ifExpr", 4);
 			LeaveRule_ifExpr();
 		}
-		DebugLocation(51, 1);
+		DebugLocation(52, 1);
 		} finally { DebugExitRule(GrammarFileName, "ifExpr"); }
 		return retval;
 
@@ -1076,7 +1076,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_thenExpr();
 	partial void LeaveRule_thenExpr();
 	// $ANTLR start "thenExpr"
-	// ptr.g:53:1: thenExpr : THEN_UPPER ^ ( expr )* ;
+	// ptr.g:54:1: thenExpr : THEN_UPPER ^ ( expr )* ;
 	[GrammarRule("thenExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> thenExpr()
 	{
@@ -1093,21 +1093,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree THEN_UPPER19_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "thenExpr");
-		DebugLocation(53, 1);
+		DebugLocation(54, 1);
 		try
 		{
-			// ptr.g:53:9: ( THEN_UPPER ^ ( expr )* )
+			// ptr.g:54:9: ( THEN_UPPER ^ ( expr )* )
 			DebugEnterAlt(1);
-			// ptr.g:53:11: THEN_UPPER ^ ( expr )*
+			// ptr.g:54:11: THEN_UPPER ^ ( expr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(53, 21);
+			DebugLocation(54, 21);
 			THEN_UPPER19=(IToken)Match(input,THEN_UPPER,Follow._THEN_UPPER_in_thenExpr182); 
 			THEN_UPPER19_tree = (CommonTree)adaptor.Create(THEN_UPPER19);
 			root_0 = (CommonTree)adaptor.BecomeRoot(THEN_UPPER19_tree, root_0);
-			DebugLocation(53, 23);
-			// ptr.g:53:23: ( expr )*
+			DebugLocation(54, 23);
+			// ptr.g:54:23: ( expr )*
 			try { DebugEnterSubRule(6);
 			while (true)
 			{
@@ -1126,9 +1126,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:53:23: expr
+					// ptr.g:54:23: expr
 					{
-					DebugLocation(53, 23);
+					DebugLocation(54, 23);
 					PushFollow(Follow._expr_in_thenExpr185);
 					expr20=expr();
 					PopFollow();
@@ -1170,7 +1170,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("thenExpr", 5);
 			LeaveRule_thenExpr();
 		}
-		DebugLocation(54, 1);
+		DebugLocation(55, 1);
 		} finally { DebugExitRule(GrammarFileName, "thenExpr"); }
 		return retval;
 
@@ -1180,7 +1180,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_elseIfExpr();
 	partial void LeaveRule_elseIfExpr();
 	// $ANTLR start "elseIfExpr"
-	// ptr.g:56:1: elseIfExpr : ELSEIF ^ xpath thenExpr ;
+	// ptr.g:57:1: elseIfExpr : ELSEIF ^ xpath thenExpr ;
 	[GrammarRule("elseIfExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> elseIfExpr()
 	{
@@ -1198,26 +1198,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree ELSEIF21_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "elseIfExpr");
-		DebugLocation(56, 1);
+		DebugLocation(57, 1);
 		try
 		{
-			// ptr.g:57:2: ( ELSEIF ^ xpath thenExpr )
+			// ptr.g:58:2: ( ELSEIF ^ xpath thenExpr )
 			DebugEnterAlt(1);
-			// ptr.g:57:4: ELSEIF ^ xpath thenExpr
+			// ptr.g:58:4: ELSEIF ^ xpath thenExpr
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(57, 10);
+			DebugLocation(58, 10);
 			ELSEIF21=(IToken)Match(input,ELSEIF,Follow._ELSEIF_in_elseIfExpr197); 
 			ELSEIF21_tree = (CommonTree)adaptor.Create(ELSEIF21);
 			root_0 = (CommonTree)adaptor.BecomeRoot(ELSEIF21_tree, root_0);
-			DebugLocation(57, 12);
+			DebugLocation(58, 12);
 			PushFollow(Follow._xpath_in_elseIfExpr200);
 			xpath22=xpath();
 			PopFollow();
 
 			adaptor.AddChild(root_0, xpath22.Tree);
-			DebugLocation(57, 18);
+			DebugLocation(58, 18);
 			PushFollow(Follow._thenExpr_in_elseIfExpr202);
 			thenExpr23=thenExpr();
 			PopFollow();
@@ -1245,7 +1245,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("elseIfExpr", 6);
 			LeaveRule_elseIfExpr();
 		}
-		DebugLocation(58, 1);
+		DebugLocation(59, 1);
 		} finally { DebugExitRule(GrammarFileName, "elseIfExpr"); }
 		return retval;
 
@@ -1255,7 +1255,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_elseExpr();
 	partial void LeaveRule_elseExpr();
 	// $ANTLR start "elseExpr"
-	// ptr.g:60:1: elseExpr : ELSE_UPPER ^ ( expr )* ;
+	// ptr.g:61:1: elseExpr : ELSE_UPPER ^ ( expr )* ;
 	[GrammarRule("elseExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> elseExpr()
 	{
@@ -1272,21 +1272,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree ELSE_UPPER24_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "elseExpr");
-		DebugLocation(60, 1);
+		DebugLocation(61, 1);
 		try
 		{
-			// ptr.g:60:9: ( ELSE_UPPER ^ ( expr )* )
+			// ptr.g:61:9: ( ELSE_UPPER ^ ( expr )* )
 			DebugEnterAlt(1);
-			// ptr.g:60:11: ELSE_UPPER ^ ( expr )*
+			// ptr.g:61:11: ELSE_UPPER ^ ( expr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(60, 21);
+			DebugLocation(61, 21);
 			ELSE_UPPER24=(IToken)Match(input,ELSE_UPPER,Follow._ELSE_UPPER_in_elseExpr211); 
 			ELSE_UPPER24_tree = (CommonTree)adaptor.Create(ELSE_UPPER24);
 			root_0 = (CommonTree)adaptor.BecomeRoot(ELSE_UPPER24_tree, root_0);
-			DebugLocation(60, 23);
-			// ptr.g:60:23: ( expr )*
+			DebugLocation(61, 23);
+			// ptr.g:61:23: ( expr )*
 			try { DebugEnterSubRule(7);
 			while (true)
 			{
@@ -1305,9 +1305,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:60:23: expr
+					// ptr.g:61:23: expr
 					{
-					DebugLocation(60, 23);
+					DebugLocation(61, 23);
 					PushFollow(Follow._expr_in_elseExpr214);
 					expr25=expr();
 					PopFollow();
@@ -1349,7 +1349,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("elseExpr", 7);
 			LeaveRule_elseExpr();
 		}
-		DebugLocation(61, 1);
+		DebugLocation(62, 1);
 		} finally { DebugExitRule(GrammarFileName, "elseExpr"); }
 		return retval;
 
@@ -1359,7 +1359,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_iterateExpr();
 	partial void LeaveRule_iterateExpr();
 	// $ANTLR start "iterateExpr"
-	// ptr.g:63:1: iterateExpr : ITERATE ( iterateSeparator )? xpath ( nonXpathXpr )* ENDITERATE -> ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath ) ;
+	// ptr.g:64:1: iterateExpr : ITERATE ( iterateSeparator )? xpath ( nonXpathXpr )* ENDITERATE -> ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath ) ;
 	[GrammarRule("iterateExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> iterateExpr()
 	{
@@ -1385,19 +1385,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleSubtreeStream stream_iterateSeparator=new RewriteRuleSubtreeStream(adaptor,"rule iterateSeparator");
 		RewriteRuleSubtreeStream stream_nonXpathXpr=new RewriteRuleSubtreeStream(adaptor,"rule nonXpathXpr");
 		try { DebugEnterRule(GrammarFileName, "iterateExpr");
-		DebugLocation(63, 1);
+		DebugLocation(64, 1);
 		try
 		{
-			// ptr.g:64:2: ( ITERATE ( iterateSeparator )? xpath ( nonXpathXpr )* ENDITERATE -> ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath ) )
+			// ptr.g:65:2: ( ITERATE ( iterateSeparator )? xpath ( nonXpathXpr )* ENDITERATE -> ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath ) )
 			DebugEnterAlt(1);
-			// ptr.g:64:4: ITERATE ( iterateSeparator )? xpath ( nonXpathXpr )* ENDITERATE
+			// ptr.g:65:4: ITERATE ( iterateSeparator )? xpath ( nonXpathXpr )* ENDITERATE
 			{
-			DebugLocation(64, 4);
+			DebugLocation(65, 4);
 			ITERATE26=(IToken)Match(input,ITERATE,Follow._ITERATE_in_iterateExpr226);  
 			stream_ITERATE.Add(ITERATE26);
 
-			DebugLocation(64, 12);
-			// ptr.g:64:12: ( iterateSeparator )?
+			DebugLocation(65, 12);
+			// ptr.g:65:12: ( iterateSeparator )?
 			int alt8=2;
 			try { DebugEnterSubRule(8);
 			try { DebugEnterDecision(8, false);
@@ -1412,9 +1412,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:64:12: iterateSeparator
+				// ptr.g:65:12: iterateSeparator
 				{
-				DebugLocation(64, 12);
+				DebugLocation(65, 12);
 				PushFollow(Follow._iterateSeparator_in_iterateExpr228);
 				iterateSeparator27=iterateSeparator();
 				PopFollow();
@@ -1427,14 +1427,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(8); }
 
-			DebugLocation(64, 30);
+			DebugLocation(65, 30);
 			PushFollow(Follow._xpath_in_iterateExpr231);
 			xpath28=xpath();
 			PopFollow();
 
 			stream_xpath.Add(xpath28.Tree);
-			DebugLocation(64, 36);
-			// ptr.g:64:36: ( nonXpathXpr )*
+			DebugLocation(65, 36);
+			// ptr.g:65:36: ( nonXpathXpr )*
 			try { DebugEnterSubRule(9);
 			while (true)
 			{
@@ -1453,9 +1453,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:64:36: nonXpathXpr
+					// ptr.g:65:36: nonXpathXpr
 					{
-					DebugLocation(64, 36);
+					DebugLocation(65, 36);
 					PushFollow(Follow._nonXpathXpr_in_iterateExpr233);
 					nonXpathXpr29=nonXpathXpr();
 					PopFollow();
@@ -1475,7 +1475,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(9); }
 
-			DebugLocation(64, 49);
+			DebugLocation(65, 49);
 			ENDITERATE30=(IToken)Match(input,ENDITERATE,Follow._ENDITERATE_in_iterateExpr236);  
 			stream_ENDITERATE.Add(ENDITERATE30);
 
@@ -1493,34 +1493,34 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 64:60: -> ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath )
+			// 65:60: -> ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath )
 			{
-				DebugLocation(64, 63);
-				// ptr.g:64:63: ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath )
+				DebugLocation(65, 63);
+				// ptr.g:65:63: ^( ITERATE ( iterateSeparator )? ( nonXpathXpr )* xpath )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(64, 65);
+				DebugLocation(65, 65);
 				root_1 = (CommonTree)adaptor.BecomeRoot(stream_ITERATE.NextNode(), root_1);
 
-				DebugLocation(64, 73);
-				// ptr.g:64:73: ( iterateSeparator )?
+				DebugLocation(65, 73);
+				// ptr.g:65:73: ( iterateSeparator )?
 				if (stream_iterateSeparator.HasNext)
 				{
-					DebugLocation(64, 73);
+					DebugLocation(65, 73);
 					adaptor.AddChild(root_1, stream_iterateSeparator.NextTree());
 
 				}
 				stream_iterateSeparator.Reset();
-				DebugLocation(64, 91);
-				// ptr.g:64:91: ( nonXpathXpr )*
+				DebugLocation(65, 91);
+				// ptr.g:65:91: ( nonXpathXpr )*
 				while ( stream_nonXpathXpr.HasNext )
 				{
-					DebugLocation(64, 91);
+					DebugLocation(65, 91);
 					adaptor.AddChild(root_1, stream_nonXpathXpr.NextTree());
 
 				}
 				stream_nonXpathXpr.Reset();
-				DebugLocation(64, 104);
+				DebugLocation(65, 104);
 				adaptor.AddChild(root_1, stream_xpath.NextTree());
 
 				adaptor.AddChild(root_0, root_1);
@@ -1552,7 +1552,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("iterateExpr", 8);
 			LeaveRule_iterateExpr();
 		}
-		DebugLocation(65, 1);
+		DebugLocation(66, 1);
 		} finally { DebugExitRule(GrammarFileName, "iterateExpr"); }
 		return retval;
 
@@ -1562,7 +1562,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_iterateSeparator();
 	partial void LeaveRule_iterateSeparator();
 	// $ANTLR start "iterateSeparator"
-	// ptr.g:67:1: iterateSeparator : ( COMMA_DELIMITED | SEMI_COLON_LIST );
+	// ptr.g:68:1: iterateSeparator : ( COMMA_DELIMITED | SEMI_COLON_LIST );
 	[GrammarRule("iterateSeparator")]
 	private AstParserRuleReturnScope<CommonTree, IToken> iterateSeparator()
 	{
@@ -1578,16 +1578,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree set31_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "iterateSeparator");
-		DebugLocation(67, 1);
+		DebugLocation(68, 1);
 		try
 		{
-			// ptr.g:68:2: ( COMMA_DELIMITED | SEMI_COLON_LIST )
+			// ptr.g:69:2: ( COMMA_DELIMITED | SEMI_COLON_LIST )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(68, 2);
+			DebugLocation(69, 2);
 
 			set31=(IToken)input.LT(1);
 			if ((input.LA(1)>=COMMA_DELIMITED && input.LA(1)<=SEMI_COLON_LIST))
@@ -1625,7 +1625,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("iterateSeparator", 9);
 			LeaveRule_iterateSeparator();
 		}
-		DebugLocation(69, 1);
+		DebugLocation(70, 1);
 		} finally { DebugExitRule(GrammarFileName, "iterateSeparator"); }
 		return retval;
 
@@ -1635,7 +1635,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_printExpr();
 	partial void LeaveRule_printExpr();
 	// $ANTLR start "printExpr"
-	// ptr.g:71:1: printExpr : PRINT ^ ( options {greedy=true; } : printTarget )* ;
+	// ptr.g:72:1: printExpr : PRINT ^ ( options {greedy=true; } : printTarget )* ;
 	[GrammarRule("printExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> printExpr()
 	{
@@ -1652,21 +1652,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree PRINT32_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "printExpr");
-		DebugLocation(71, 1);
+		DebugLocation(72, 1);
 		try
 		{
-			// ptr.g:72:2: ( PRINT ^ ( options {greedy=true; } : printTarget )* )
+			// ptr.g:73:2: ( PRINT ^ ( options {greedy=true; } : printTarget )* )
 			DebugEnterAlt(1);
-			// ptr.g:72:4: PRINT ^ ( options {greedy=true; } : printTarget )*
+			// ptr.g:73:4: PRINT ^ ( options {greedy=true; } : printTarget )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(72, 9);
+			DebugLocation(73, 9);
 			PRINT32=(IToken)Match(input,PRINT,Follow._PRINT_in_printExpr276); 
 			PRINT32_tree = (CommonTree)adaptor.Create(PRINT32);
 			root_0 = (CommonTree)adaptor.BecomeRoot(PRINT32_tree, root_0);
-			DebugLocation(72, 11);
-			// ptr.g:72:11: ( options {greedy=true; } : printTarget )*
+			DebugLocation(73, 11);
+			// ptr.g:73:11: ( options {greedy=true; } : printTarget )*
 			try { DebugEnterSubRule(10);
 			while (true)
 			{
@@ -1686,9 +1686,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:72:37: printTarget
+					// ptr.g:73:37: printTarget
 					{
-					DebugLocation(72, 37);
+					DebugLocation(73, 37);
 					PushFollow(Follow._printTarget_in_printExpr289);
 					printTarget33=printTarget();
 					PopFollow();
@@ -1730,7 +1730,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("printExpr", 10);
 			LeaveRule_printExpr();
 		}
-		DebugLocation(73, 1);
+		DebugLocation(74, 1);
 		} finally { DebugExitRule(GrammarFileName, "printExpr"); }
 		return retval;
 
@@ -1740,7 +1740,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_printFormatExpr();
 	partial void LeaveRule_printFormatExpr();
 	// $ANTLR start "printFormatExpr"
-	// ptr.g:75:1: printFormatExpr : PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )* ;
+	// ptr.g:76:1: printFormatExpr : PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )* ;
 	[GrammarRule("printFormatExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> printFormatExpr()
 	{
@@ -1758,27 +1758,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree PRINTFORMAT34_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "printFormatExpr");
-		DebugLocation(75, 1);
+		DebugLocation(76, 1);
 		try
 		{
-			// ptr.g:76:2: ( PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )* )
+			// ptr.g:77:2: ( PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )* )
 			DebugEnterAlt(1);
-			// ptr.g:76:4: PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )*
+			// ptr.g:77:4: PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(76, 15);
+			DebugLocation(77, 15);
 			PRINTFORMAT34=(IToken)Match(input,PRINTFORMAT,Follow._PRINTFORMAT_in_printFormatExpr302); 
 			PRINTFORMAT34_tree = (CommonTree)adaptor.Create(PRINTFORMAT34);
 			root_0 = (CommonTree)adaptor.BecomeRoot(PRINTFORMAT34_tree, root_0);
-			DebugLocation(76, 17);
+			DebugLocation(77, 17);
 			PushFollow(Follow._outputFormat_in_printFormatExpr305);
 			outputFormat35=outputFormat();
 			PopFollow();
 
 			adaptor.AddChild(root_0, outputFormat35.Tree);
-			DebugLocation(76, 30);
-			// ptr.g:76:30: ( options {greedy=true; } : printTarget )*
+			DebugLocation(77, 30);
+			// ptr.g:77:30: ( options {greedy=true; } : printTarget )*
 			try { DebugEnterSubRule(11);
 			while (true)
 			{
@@ -1798,9 +1798,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:76:56: printTarget
+					// ptr.g:77:56: printTarget
 					{
-					DebugLocation(76, 56);
+					DebugLocation(77, 56);
 					PushFollow(Follow._printTarget_in_printFormatExpr317);
 					printTarget36=printTarget();
 					PopFollow();
@@ -1842,7 +1842,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("printFormatExpr", 11);
 			LeaveRule_printFormatExpr();
 		}
-		DebugLocation(77, 1);
+		DebugLocation(78, 1);
 		} finally { DebugExitRule(GrammarFileName, "printFormatExpr"); }
 		return retval;
 
@@ -1852,7 +1852,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_printMetadataExpr();
 	partial void LeaveRule_printMetadataExpr();
 	// $ANTLR start "printMetadataExpr"
-	// ptr.g:79:1: printMetadataExpr : PRINTMETADATA ^ STRING ;
+	// ptr.g:80:1: printMetadataExpr : PRINTMETADATA ^ STRING ;
 	[GrammarRule("printMetadataExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> printMetadataExpr()
 	{
@@ -1870,20 +1870,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree PRINTMETADATA37_tree = default(CommonTree);
 		CommonTree STRING38_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "printMetadataExpr");
-		DebugLocation(79, 1);
+		DebugLocation(80, 1);
 		try
 		{
-			// ptr.g:80:2: ( PRINTMETADATA ^ STRING )
+			// ptr.g:81:2: ( PRINTMETADATA ^ STRING )
 			DebugEnterAlt(1);
-			// ptr.g:80:4: PRINTMETADATA ^ STRING
+			// ptr.g:81:4: PRINTMETADATA ^ STRING
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(80, 17);
+			DebugLocation(81, 17);
 			PRINTMETADATA37=(IToken)Match(input,PRINTMETADATA,Follow._PRINTMETADATA_in_printMetadataExpr330); 
 			PRINTMETADATA37_tree = (CommonTree)adaptor.Create(PRINTMETADATA37);
 			root_0 = (CommonTree)adaptor.BecomeRoot(PRINTMETADATA37_tree, root_0);
-			DebugLocation(80, 19);
+			DebugLocation(81, 19);
 			STRING38=(IToken)Match(input,STRING,Follow._STRING_in_printMetadataExpr333); 
 			STRING38_tree = (CommonTree)adaptor.Create(STRING38);
 			adaptor.AddChild(root_0, STRING38_tree);
@@ -1909,7 +1909,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("printMetadataExpr", 12);
 			LeaveRule_printMetadataExpr();
 		}
-		DebugLocation(81, 1);
+		DebugLocation(82, 1);
 		} finally { DebugExitRule(GrammarFileName, "printMetadataExpr"); }
 		return retval;
 
@@ -1919,7 +1919,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_printTarget();
 	partial void LeaveRule_printTarget();
 	// $ANTLR start "printTarget"
-	// ptr.g:84:1: printTarget : ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );
+	// ptr.g:85:1: printTarget : ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );
 	[GrammarRule("printTarget")]
 	private AstParserRuleReturnScope<CommonTree, IToken> printTarget()
 	{
@@ -1944,10 +1944,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree DOCSEQUENCE43_tree = default(CommonTree);
 		CommonTree DOCSEQUENCETOTAL44_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "printTarget");
-		DebugLocation(84, 1);
+		DebugLocation(85, 1);
 		try
 		{
-			// ptr.g:85:2: ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL )
+			// ptr.g:86:2: ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL )
 			int alt12=6;
 			try { DebugEnterDecision(12, false);
 			try
@@ -1964,16 +1964,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:85:4: {...}? => STRING
+				// ptr.g:86:4: {...}? => STRING
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(85, 4);
+				DebugLocation(86, 4);
 				if (!((!IsXPathOperator(input.LA(2)))))
 				{
 					throw new FailedPredicateException(input, "printTarget", "!IsXPathOperator(input.LA(2))");
 				}
-				DebugLocation(85, 39);
+				DebugLocation(86, 39);
 				STRING39=(IToken)Match(input,STRING,Follow._STRING_in_printTarget348); 
 				STRING39_tree = (CommonTree)adaptor.Create(STRING39);
 				adaptor.AddChild(root_0, STRING39_tree);
@@ -1982,11 +1982,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:86:4: xpath
+				// ptr.g:87:4: xpath
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(86, 4);
+				DebugLocation(87, 4);
 				PushFollow(Follow._xpath_in_printTarget353);
 				xpath40=xpath();
 				PopFollow();
@@ -1997,11 +1997,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:86:12: RETURN_UPPER
+				// ptr.g:87:12: RETURN_UPPER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(86, 12);
+				DebugLocation(87, 12);
 				RETURN_UPPER41=(IToken)Match(input,RETURN_UPPER,Follow._RETURN_UPPER_in_printTarget357); 
 				RETURN_UPPER41_tree = (CommonTree)adaptor.Create(RETURN_UPPER41);
 				adaptor.AddChild(root_0, RETURN_UPPER41_tree);
@@ -2010,11 +2010,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:86:27: COMMA
+				// ptr.g:87:27: COMMA
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(86, 27);
+				DebugLocation(87, 27);
 				COMMA42=(IToken)Match(input,COMMA,Follow._COMMA_in_printTarget361); 
 				COMMA42_tree = (CommonTree)adaptor.Create(COMMA42);
 				adaptor.AddChild(root_0, COMMA42_tree);
@@ -2023,11 +2023,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 5:
 				DebugEnterAlt(5);
-				// ptr.g:86:35: DOCSEQUENCE
+				// ptr.g:87:35: DOCSEQUENCE
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(86, 35);
+				DebugLocation(87, 35);
 				DOCSEQUENCE43=(IToken)Match(input,DOCSEQUENCE,Follow._DOCSEQUENCE_in_printTarget365); 
 				DOCSEQUENCE43_tree = (CommonTree)adaptor.Create(DOCSEQUENCE43);
 				adaptor.AddChild(root_0, DOCSEQUENCE43_tree);
@@ -2036,11 +2036,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 6:
 				DebugEnterAlt(6);
-				// ptr.g:86:49: DOCSEQUENCETOTAL
+				// ptr.g:87:49: DOCSEQUENCETOTAL
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(86, 49);
+				DebugLocation(87, 49);
 				DOCSEQUENCETOTAL44=(IToken)Match(input,DOCSEQUENCETOTAL,Follow._DOCSEQUENCETOTAL_in_printTarget369); 
 				DOCSEQUENCETOTAL44_tree = (CommonTree)adaptor.Create(DOCSEQUENCETOTAL44);
 				adaptor.AddChild(root_0, DOCSEQUENCETOTAL44_tree);
@@ -2068,7 +2068,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("printTarget", 13);
 			LeaveRule_printTarget();
 		}
-		DebugLocation(87, 1);
+		DebugLocation(88, 1);
 		} finally { DebugExitRule(GrammarFileName, "printTarget"); }
 		return retval;
 
@@ -2078,7 +2078,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_checkbox();
 	partial void LeaveRule_checkbox();
 	// $ANTLR start "checkbox"
-	// ptr.g:89:1: checkbox : CHECKBOX ^ ( options {greedy=true; } : printTarget )* ;
+	// ptr.g:90:1: checkbox : CHECKBOX ^ ( options {greedy=true; } : printTarget )* ;
 	[GrammarRule("checkbox")]
 	private AstParserRuleReturnScope<CommonTree, IToken> checkbox()
 	{
@@ -2095,21 +2095,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree CHECKBOX45_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "checkbox");
-		DebugLocation(89, 1);
+		DebugLocation(90, 1);
 		try
 		{
-			// ptr.g:89:9: ( CHECKBOX ^ ( options {greedy=true; } : printTarget )* )
+			// ptr.g:90:9: ( CHECKBOX ^ ( options {greedy=true; } : printTarget )* )
 			DebugEnterAlt(1);
-			// ptr.g:89:11: CHECKBOX ^ ( options {greedy=true; } : printTarget )*
+			// ptr.g:90:11: CHECKBOX ^ ( options {greedy=true; } : printTarget )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(89, 19);
+			DebugLocation(90, 19);
 			CHECKBOX45=(IToken)Match(input,CHECKBOX,Follow._CHECKBOX_in_checkbox378); 
 			CHECKBOX45_tree = (CommonTree)adaptor.Create(CHECKBOX45);
 			root_0 = (CommonTree)adaptor.BecomeRoot(CHECKBOX45_tree, root_0);
-			DebugLocation(89, 21);
-			// ptr.g:89:21: ( options {greedy=true; } : printTarget )*
+			DebugLocation(90, 21);
+			// ptr.g:90:21: ( options {greedy=true; } : printTarget )*
 			try { DebugEnterSubRule(13);
 			while (true)
 			{
@@ -2129,9 +2129,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:89:47: printTarget
+					// ptr.g:90:47: printTarget
 					{
-					DebugLocation(89, 47);
+					DebugLocation(90, 47);
 					PushFollow(Follow._printTarget_in_checkbox391);
 					printTarget46=printTarget();
 					PopFollow();
@@ -2173,7 +2173,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("checkbox", 14);
 			LeaveRule_checkbox();
 		}
-		DebugLocation(90, 1);
+		DebugLocation(91, 1);
 		} finally { DebugExitRule(GrammarFileName, "checkbox"); }
 		return retval;
 
@@ -2183,7 +2183,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_include();
 	partial void LeaveRule_include();
 	// $ANTLR start "include"
-	// ptr.g:92:1: include : INCLUDE ^ STRING ;
+	// ptr.g:93:1: include : INCLUDE ^ STRING ;
 	[GrammarRule("include")]
 	private AstParserRuleReturnScope<CommonTree, IToken> include()
 	{
@@ -2201,20 +2201,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree INCLUDE47_tree = default(CommonTree);
 		CommonTree STRING48_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "include");
-		DebugLocation(92, 1);
+		DebugLocation(93, 1);
 		try
 		{
-			// ptr.g:92:9: ( INCLUDE ^ STRING )
+			// ptr.g:93:9: ( INCLUDE ^ STRING )
 			DebugEnterAlt(1);
-			// ptr.g:92:11: INCLUDE ^ STRING
+			// ptr.g:93:11: INCLUDE ^ STRING
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(92, 18);
+			DebugLocation(93, 18);
 			INCLUDE47=(IToken)Match(input,INCLUDE,Follow._INCLUDE_in_include403); 
 			INCLUDE47_tree = (CommonTree)adaptor.Create(INCLUDE47);
 			root_0 = (CommonTree)adaptor.BecomeRoot(INCLUDE47_tree, root_0);
-			DebugLocation(92, 20);
+			DebugLocation(93, 20);
 			STRING48=(IToken)Match(input,STRING,Follow._STRING_in_include406); 
 			STRING48_tree = (CommonTree)adaptor.Create(STRING48);
 			adaptor.AddChild(root_0, STRING48_tree);
@@ -2240,7 +2240,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("include", 15);
 			LeaveRule_include();
 		}
-		DebugLocation(93, 1);
+		DebugLocation(94, 1);
 		} finally { DebugExitRule(GrammarFileName, "include"); }
 		return retval;
 
@@ -2250,7 +2250,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_select();
 	partial void LeaveRule_select();
 	// $ANTLR start "select"
-	// ptr.g:95:1: select : SELECT ^ xpath ;
+	// ptr.g:96:1: select : SELECT ^ xpath ;
 	[GrammarRule("select")]
 	private AstParserRuleReturnScope<CommonTree, IToken> select()
 	{
@@ -2267,20 +2267,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree SELECT49_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "select");
-		DebugLocation(95, 1);
+		DebugLocation(96, 1);
 		try
 		{
-			// ptr.g:95:8: ( SELECT ^ xpath )
+			// ptr.g:96:8: ( SELECT ^ xpath )
 			DebugEnterAlt(1);
-			// ptr.g:95:10: SELECT ^ xpath
+			// ptr.g:96:10: SELECT ^ xpath
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(95, 16);
+			DebugLocation(96, 16);
 			SELECT49=(IToken)Match(input,SELECT,Follow._SELECT_in_select416); 
 			SELECT49_tree = (CommonTree)adaptor.Create(SELECT49);
 			root_0 = (CommonTree)adaptor.BecomeRoot(SELECT49_tree, root_0);
-			DebugLocation(95, 18);
+			DebugLocation(96, 18);
 			PushFollow(Follow._xpath_in_select419);
 			xpath50=xpath();
 			PopFollow();
@@ -2308,7 +2308,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("select", 16);
 			LeaveRule_select();
 		}
-		DebugLocation(96, 1);
+		DebugLocation(97, 1);
 		} finally { DebugExitRule(GrammarFileName, "select"); }
 		return retval;
 
@@ -2318,7 +2318,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_outputFormat();
 	partial void LeaveRule_outputFormat();
 	// $ANTLR start "outputFormat"
-	// ptr.g:98:1: outputFormat : ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 );
+	// ptr.g:99:1: outputFormat : ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 );
 	[GrammarRule("outputFormat")]
 	private AstParserRuleReturnScope<CommonTree, IToken> outputFormat()
 	{
@@ -2334,16 +2334,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree set51_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "outputFormat");
-		DebugLocation(98, 1);
+		DebugLocation(99, 1);
 		try
 		{
-			// ptr.g:99:2: ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 )
+			// ptr.g:100:2: ( STRING | PF_CHECKBOX | PF_DATE1 | PF_DATE2 | PF_DATE3 | PF_DATE4 | PF_DATE19 | PF_DATE20 | PF_DATE5 | PF_DATE6 | PF_DATE7 | PF_DATE21 | PF_DATE8 | PF_DATE9 | PF_DATE10 | PF_DATE11 | PF_DATE12 | PF_DATE13 | PF_DATE14 | PF_DATE15 | PF_DATE16 | PF_DATE17 | PF_DATE18 | PF_TIME1 | PF_TIME2 | PF_TIME3 | PF_CURRENCY3 | PF_CURRENCY4 | PF_CURRENCY1 | PF_CURRENCY5 | PF_CURRENCY6 | PF_CURRENCY2 | PF_NUMERIC1 | PF_NUMERIC2 | PF_NUMERIC3 | PF_NUMERIC10 | PF_NUMERIC11 | PF_NUMERIC4 | PF_NUMERIC12 | PF_NUMERIC13 | PF_NUMERIC5 | PF_NUMERIC6 | PF_NUMERIC14 | PF_NUMERIC15 | PF_NUMERIC7 | PF_NUMERIC16 | PF_NUMERIC17 | PF_NUMERIC8 | PF_ORDER1 | PF_ORDER2 | PF_ALPHA1 | PF_ALPHA2 | PF_ALPHA3 | PF_PERCENT1 | PF_PERCENT2 | PF_PERCENT3 | PF_PERCENT4 | PF_STATE1 | PF_STATE2 )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(99, 2);
+			DebugLocation(100, 2);
 
 			set51=(IToken)input.LT(1);
 			if (input.LA(1)==STRING||(input.LA(1)>=PF_CHECKBOX && input.LA(1)<=PF_STATE2))
@@ -2381,7 +2381,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("outputFormat", 17);
 			LeaveRule_outputFormat();
 		}
-		DebugLocation(110, 1);
+		DebugLocation(111, 1);
 		} finally { DebugExitRule(GrammarFileName, "outputFormat"); }
 		return retval;
 
@@ -2391,7 +2391,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_xpath();
 	partial void LeaveRule_xpath();
 	// $ANTLR start "xpath"
-	// ptr.g:112:1: xpath : exprSingle -> ^( XPATH_EXPR exprSingle ) ;
+	// ptr.g:113:1: xpath : exprSingle -> ^( XPATH_EXPR exprSingle ) ;
 	[GrammarRule("xpath")]
 	private AstParserRuleReturnScope<CommonTree, IToken> xpath()
 	{
@@ -2407,14 +2407,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		RewriteRuleSubtreeStream stream_exprSingle=new RewriteRuleSubtreeStream(adaptor,"rule exprSingle");
 		try { DebugEnterRule(GrammarFileName, "xpath");
-		DebugLocation(112, 1);
+		DebugLocation(113, 1);
 		try
 		{
-			// ptr.g:112:7: ( exprSingle -> ^( XPATH_EXPR exprSingle ) )
+			// ptr.g:113:7: ( exprSingle -> ^( XPATH_EXPR exprSingle ) )
 			DebugEnterAlt(1);
-			// ptr.g:112:9: exprSingle
+			// ptr.g:113:9: exprSingle
 			{
-			DebugLocation(112, 9);
+			DebugLocation(113, 9);
 			PushFollow(Follow._exprSingle_in_xpath682);
 			exprSingle52=exprSingle();
 			PopFollow();
@@ -2434,16 +2434,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 112:20: -> ^( XPATH_EXPR exprSingle )
+			// 113:20: -> ^( XPATH_EXPR exprSingle )
 			{
-				DebugLocation(112, 23);
-				// ptr.g:112:23: ^( XPATH_EXPR exprSingle )
+				DebugLocation(113, 23);
+				// ptr.g:113:23: ^( XPATH_EXPR exprSingle )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(112, 25);
+				DebugLocation(113, 25);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(XPATH_EXPR, "XPATH_EXPR"), root_1);
 
-				DebugLocation(112, 36);
+				DebugLocation(113, 36);
 				adaptor.AddChild(root_1, stream_exprSingle.NextTree());
 
 				adaptor.AddChild(root_0, root_1);
@@ -2475,7 +2475,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("xpath", 18);
 			LeaveRule_xpath();
 		}
-		DebugLocation(113, 1);
+		DebugLocation(114, 1);
 		} finally { DebugExitRule(GrammarFileName, "xpath"); }
 		return retval;
 
@@ -2485,7 +2485,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_exprSingle();
 	partial void LeaveRule_exprSingle();
 	// $ANTLR start "exprSingle"
-	// ptr.g:115:1: exprSingle : ( forExpr | quantifiedExpr | xpathIfExpr | orExpr );
+	// ptr.g:116:1: exprSingle : ( forExpr | quantifiedExpr | xpathIfExpr | orExpr );
 	[GrammarRule("exprSingle")]
 	private AstParserRuleReturnScope<CommonTree, IToken> exprSingle()
 	{
@@ -2503,10 +2503,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		AstParserRuleReturnScope<CommonTree, IToken> orExpr56 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "exprSingle");
-		DebugLocation(115, 1);
+		DebugLocation(116, 1);
 		try
 		{
-			// ptr.g:116:2: ( forExpr | quantifiedExpr | xpathIfExpr | orExpr )
+			// ptr.g:117:2: ( forExpr | quantifiedExpr | xpathIfExpr | orExpr )
 			int alt14=4;
 			try { DebugEnterDecision(14, false);
 			switch (input.LA(1))
@@ -2700,11 +2700,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:116:4: forExpr
+				// ptr.g:117:4: forExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(116, 4);
+				DebugLocation(117, 4);
 				PushFollow(Follow._forExpr_in_exprSingle701);
 				forExpr53=forExpr();
 				PopFollow();
@@ -2715,11 +2715,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:116:14: quantifiedExpr
+				// ptr.g:117:14: quantifiedExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(116, 14);
+				DebugLocation(117, 14);
 				PushFollow(Follow._quantifiedExpr_in_exprSingle705);
 				quantifiedExpr54=quantifiedExpr();
 				PopFollow();
@@ -2730,11 +2730,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:116:31: xpathIfExpr
+				// ptr.g:117:31: xpathIfExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(116, 31);
+				DebugLocation(117, 31);
 				PushFollow(Follow._xpathIfExpr_in_exprSingle709);
 				xpathIfExpr55=xpathIfExpr();
 				PopFollow();
@@ -2745,11 +2745,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:116:45: orExpr
+				// ptr.g:117:45: orExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(116, 45);
+				DebugLocation(117, 45);
 				PushFollow(Follow._orExpr_in_exprSingle713);
 				orExpr56=orExpr();
 				PopFollow();
@@ -2779,7 +2779,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("exprSingle", 19);
 			LeaveRule_exprSingle();
 		}
-		DebugLocation(117, 1);
+		DebugLocation(118, 1);
 		} finally { DebugExitRule(GrammarFileName, "exprSingle"); }
 		return retval;
 
@@ -2789,7 +2789,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_exprList();
 	partial void LeaveRule_exprList();
 	// $ANTLR start "exprList"
-	// ptr.g:119:1: exprList : exprSingle ( COMMA exprSingle )* ;
+	// ptr.g:120:1: exprList : exprSingle ( COMMA exprSingle )* ;
 	[GrammarRule("exprList")]
 	private AstParserRuleReturnScope<CommonTree, IToken> exprList()
 	{
@@ -2807,23 +2807,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree COMMA58_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "exprList");
-		DebugLocation(119, 1);
+		DebugLocation(120, 1);
 		try
 		{
-			// ptr.g:119:9: ( exprSingle ( COMMA exprSingle )* )
+			// ptr.g:120:9: ( exprSingle ( COMMA exprSingle )* )
 			DebugEnterAlt(1);
-			// ptr.g:119:11: exprSingle ( COMMA exprSingle )*
+			// ptr.g:120:11: exprSingle ( COMMA exprSingle )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(119, 11);
+			DebugLocation(120, 11);
 			PushFollow(Follow._exprSingle_in_exprList722);
 			exprSingle57=exprSingle();
 			PopFollow();
 
 			adaptor.AddChild(root_0, exprSingle57.Tree);
-			DebugLocation(119, 22);
-			// ptr.g:119:22: ( COMMA exprSingle )*
+			DebugLocation(120, 22);
+			// ptr.g:120:22: ( COMMA exprSingle )*
 			try { DebugEnterSubRule(15);
 			while (true)
 			{
@@ -2842,13 +2842,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:119:23: COMMA exprSingle
+					// ptr.g:120:23: COMMA exprSingle
 					{
-					DebugLocation(119, 23);
+					DebugLocation(120, 23);
 					COMMA58=(IToken)Match(input,COMMA,Follow._COMMA_in_exprList725); 
 					COMMA58_tree = (CommonTree)adaptor.Create(COMMA58);
 					adaptor.AddChild(root_0, COMMA58_tree);
-					DebugLocation(119, 29);
+					DebugLocation(120, 29);
 					PushFollow(Follow._exprSingle_in_exprList727);
 					exprSingle59=exprSingle();
 					PopFollow();
@@ -2890,7 +2890,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("exprList", 20);
 			LeaveRule_exprList();
 		}
-		DebugLocation(120, 1);
+		DebugLocation(121, 1);
 		} finally { DebugExitRule(GrammarFileName, "exprList"); }
 		return retval;
 
@@ -2900,7 +2900,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_forExpr();
 	partial void LeaveRule_forExpr();
 	// $ANTLR start "forExpr"
-	// ptr.g:122:1: forExpr : FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle ;
+	// ptr.g:123:1: forExpr : FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle ;
 	[GrammarRule("forExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> forExpr()
 	{
@@ -2933,41 +2933,41 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree IN68_tree = default(CommonTree);
 		CommonTree RETURN_LOWER70_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "forExpr");
-		DebugLocation(122, 1);
+		DebugLocation(123, 1);
 		try
 		{
-			// ptr.g:122:9: ( FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle )
+			// ptr.g:123:9: ( FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle )
 			DebugEnterAlt(1);
-			// ptr.g:122:11: FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle
+			// ptr.g:123:11: FOR DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* RETURN_LOWER exprSingle
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(122, 11);
+			DebugLocation(123, 11);
 			FOR60=(IToken)Match(input,FOR,Follow._FOR_in_forExpr739); 
 			FOR60_tree = (CommonTree)adaptor.Create(FOR60);
 			adaptor.AddChild(root_0, FOR60_tree);
-			DebugLocation(122, 15);
+			DebugLocation(123, 15);
 			DOLLAR61=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_forExpr741); 
 			DOLLAR61_tree = (CommonTree)adaptor.Create(DOLLAR61);
 			adaptor.AddChild(root_0, DOLLAR61_tree);
-			DebugLocation(122, 22);
+			DebugLocation(123, 22);
 			PushFollow(Follow._qName_in_forExpr743);
 			qName62=qName();
 			PopFollow();
 
 			adaptor.AddChild(root_0, qName62.Tree);
-			DebugLocation(122, 28);
+			DebugLocation(123, 28);
 			IN63=(IToken)Match(input,IN,Follow._IN_in_forExpr745); 
 			IN63_tree = (CommonTree)adaptor.Create(IN63);
 			adaptor.AddChild(root_0, IN63_tree);
-			DebugLocation(122, 31);
+			DebugLocation(123, 31);
 			PushFollow(Follow._exprSingle_in_forExpr747);
 			exprSingle64=exprSingle();
 			PopFollow();
 
 			adaptor.AddChild(root_0, exprSingle64.Tree);
-			DebugLocation(122, 42);
-			// ptr.g:122:42: ( COMMA DOLLAR qName IN exprSingle )*
+			DebugLocation(123, 42);
+			// ptr.g:123:42: ( COMMA DOLLAR qName IN exprSingle )*
 			try { DebugEnterSubRule(16);
 			while (true)
 			{
@@ -2986,27 +2986,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:122:43: COMMA DOLLAR qName IN exprSingle
+					// ptr.g:123:43: COMMA DOLLAR qName IN exprSingle
 					{
-					DebugLocation(122, 43);
+					DebugLocation(123, 43);
 					COMMA65=(IToken)Match(input,COMMA,Follow._COMMA_in_forExpr750); 
 					COMMA65_tree = (CommonTree)adaptor.Create(COMMA65);
 					adaptor.AddChild(root_0, COMMA65_tree);
-					DebugLocation(122, 49);
+					DebugLocation(123, 49);
 					DOLLAR66=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_forExpr752); 
 					DOLLAR66_tree = (CommonTree)adaptor.Create(DOLLAR66);
 					adaptor.AddChild(root_0, DOLLAR66_tree);
-					DebugLocation(122, 56);
+					DebugLocation(123, 56);
 					PushFollow(Follow._qName_in_forExpr754);
 					qName67=qName();
 					PopFollow();
 
 					adaptor.AddChild(root_0, qName67.Tree);
-					DebugLocation(122, 62);
+					DebugLocation(123, 62);
 					IN68=(IToken)Match(input,IN,Follow._IN_in_forExpr756); 
 					IN68_tree = (CommonTree)adaptor.Create(IN68);
 					adaptor.AddChild(root_0, IN68_tree);
-					DebugLocation(122, 65);
+					DebugLocation(123, 65);
 					PushFollow(Follow._exprSingle_in_forExpr758);
 					exprSingle69=exprSingle();
 					PopFollow();
@@ -3026,11 +3026,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(16); }
 
-			DebugLocation(122, 78);
+			DebugLocation(123, 78);
 			RETURN_LOWER70=(IToken)Match(input,RETURN_LOWER,Follow._RETURN_LOWER_in_forExpr762); 
 			RETURN_LOWER70_tree = (CommonTree)adaptor.Create(RETURN_LOWER70);
 			adaptor.AddChild(root_0, RETURN_LOWER70_tree);
-			DebugLocation(122, 91);
+			DebugLocation(123, 91);
 			PushFollow(Follow._exprSingle_in_forExpr764);
 			exprSingle71=exprSingle();
 			PopFollow();
@@ -3058,7 +3058,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("forExpr", 21);
 			LeaveRule_forExpr();
 		}
-		DebugLocation(123, 1);
+		DebugLocation(124, 1);
 		} finally { DebugExitRule(GrammarFileName, "forExpr"); }
 		return retval;
 
@@ -3068,7 +3068,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_quantifiedExpr();
 	partial void LeaveRule_quantifiedExpr();
 	// $ANTLR start "quantifiedExpr"
-	// ptr.g:125:1: quantifiedExpr : ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle ;
+	// ptr.g:126:1: quantifiedExpr : ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle ;
 	[GrammarRule("quantifiedExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> quantifiedExpr()
 	{
@@ -3101,16 +3101,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree IN80_tree = default(CommonTree);
 		CommonTree SATISFIES82_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "quantifiedExpr");
-		DebugLocation(125, 1);
+		DebugLocation(126, 1);
 		try
 		{
-			// ptr.g:126:2: ( ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle )
+			// ptr.g:127:2: ( ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle )
 			DebugEnterAlt(1);
-			// ptr.g:126:4: ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle
+			// ptr.g:127:4: ( SOME | EVERY ) DOLLAR qName IN exprSingle ( COMMA DOLLAR qName IN exprSingle )* SATISFIES exprSingle
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(126, 4);
+			DebugLocation(127, 4);
 
 			set72=(IToken)input.LT(1);
 			if ((input.LA(1)>=SOME && input.LA(1)<=EVERY))
@@ -3126,28 +3126,28 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				throw mse;
 			}
 
-			DebugLocation(126, 19);
+			DebugLocation(127, 19);
 			DOLLAR73=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_quantifiedExpr783); 
 			DOLLAR73_tree = (CommonTree)adaptor.Create(DOLLAR73);
 			adaptor.AddChild(root_0, DOLLAR73_tree);
-			DebugLocation(126, 26);
+			DebugLocation(127, 26);
 			PushFollow(Follow._qName_in_quantifiedExpr785);
 			qName74=qName();
 			PopFollow();
 
 			adaptor.AddChild(root_0, qName74.Tree);
-			DebugLocation(126, 32);
+			DebugLocation(127, 32);
 			IN75=(IToken)Match(input,IN,Follow._IN_in_quantifiedExpr787); 
 			IN75_tree = (CommonTree)adaptor.Create(IN75);
 			adaptor.AddChild(root_0, IN75_tree);
-			DebugLocation(126, 35);
+			DebugLocation(127, 35);
 			PushFollow(Follow._exprSingle_in_quantifiedExpr789);
 			exprSingle76=exprSingle();
 			PopFollow();
 
 			adaptor.AddChild(root_0, exprSingle76.Tree);
-			DebugLocation(126, 46);
-			// ptr.g:126:46: ( COMMA DOLLAR qName IN exprSingle )*
+			DebugLocation(127, 46);
+			// ptr.g:127:46: ( COMMA DOLLAR qName IN exprSingle )*
 			try { DebugEnterSubRule(17);
 			while (true)
 			{
@@ -3166,27 +3166,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:126:47: COMMA DOLLAR qName IN exprSingle
+					// ptr.g:127:47: COMMA DOLLAR qName IN exprSingle
 					{
-					DebugLocation(126, 47);
+					DebugLocation(127, 47);
 					COMMA77=(IToken)Match(input,COMMA,Follow._COMMA_in_quantifiedExpr792); 
 					COMMA77_tree = (CommonTree)adaptor.Create(COMMA77);
 					adaptor.AddChild(root_0, COMMA77_tree);
-					DebugLocation(126, 53);
+					DebugLocation(127, 53);
 					DOLLAR78=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_quantifiedExpr794); 
 					DOLLAR78_tree = (CommonTree)adaptor.Create(DOLLAR78);
 					adaptor.AddChild(root_0, DOLLAR78_tree);
-					DebugLocation(126, 60);
+					DebugLocation(127, 60);
 					PushFollow(Follow._qName_in_quantifiedExpr796);
 					qName79=qName();
 					PopFollow();
 
 					adaptor.AddChild(root_0, qName79.Tree);
-					DebugLocation(126, 66);
+					DebugLocation(127, 66);
 					IN80=(IToken)Match(input,IN,Follow._IN_in_quantifiedExpr798); 
 					IN80_tree = (CommonTree)adaptor.Create(IN80);
 					adaptor.AddChild(root_0, IN80_tree);
-					DebugLocation(126, 69);
+					DebugLocation(127, 69);
 					PushFollow(Follow._exprSingle_in_quantifiedExpr800);
 					exprSingle81=exprSingle();
 					PopFollow();
@@ -3206,11 +3206,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(17); }
 
-			DebugLocation(126, 82);
+			DebugLocation(127, 82);
 			SATISFIES82=(IToken)Match(input,SATISFIES,Follow._SATISFIES_in_quantifiedExpr804); 
 			SATISFIES82_tree = (CommonTree)adaptor.Create(SATISFIES82);
 			adaptor.AddChild(root_0, SATISFIES82_tree);
-			DebugLocation(126, 92);
+			DebugLocation(127, 92);
 			PushFollow(Follow._exprSingle_in_quantifiedExpr806);
 			exprSingle83=exprSingle();
 			PopFollow();
@@ -3238,7 +3238,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("quantifiedExpr", 22);
 			LeaveRule_quantifiedExpr();
 		}
-		DebugLocation(127, 1);
+		DebugLocation(128, 1);
 		} finally { DebugExitRule(GrammarFileName, "quantifiedExpr"); }
 		return retval;
 
@@ -3248,7 +3248,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_xpathIfExpr();
 	partial void LeaveRule_xpathIfExpr();
 	// $ANTLR start "xpathIfExpr"
-	// ptr.g:129:1: xpathIfExpr : IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle ;
+	// ptr.g:130:1: xpathIfExpr : IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle ;
 	[GrammarRule("xpathIfExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> xpathIfExpr()
 	{
@@ -3275,48 +3275,48 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree THEN_LOWER88_tree = default(CommonTree);
 		CommonTree ELSE_LOWER90_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "xpathIfExpr");
-		DebugLocation(129, 1);
+		DebugLocation(130, 1);
 		try
 		{
-			// ptr.g:130:2: ( IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle )
+			// ptr.g:131:2: ( IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle )
 			DebugEnterAlt(1);
-			// ptr.g:130:4: IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle
+			// ptr.g:131:4: IF_LOWER LPAREN exprList RPAREN THEN_LOWER exprSingle ELSE_LOWER exprSingle
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(130, 4);
+			DebugLocation(131, 4);
 			IF_LOWER84=(IToken)Match(input,IF_LOWER,Follow._IF_LOWER_in_xpathIfExpr817); 
 			IF_LOWER84_tree = (CommonTree)adaptor.Create(IF_LOWER84);
 			adaptor.AddChild(root_0, IF_LOWER84_tree);
-			DebugLocation(130, 13);
+			DebugLocation(131, 13);
 			LPAREN85=(IToken)Match(input,LPAREN,Follow._LPAREN_in_xpathIfExpr819); 
 			LPAREN85_tree = (CommonTree)adaptor.Create(LPAREN85);
 			adaptor.AddChild(root_0, LPAREN85_tree);
-			DebugLocation(130, 20);
+			DebugLocation(131, 20);
 			PushFollow(Follow._exprList_in_xpathIfExpr821);
 			exprList86=exprList();
 			PopFollow();
 
 			adaptor.AddChild(root_0, exprList86.Tree);
-			DebugLocation(130, 29);
+			DebugLocation(131, 29);
 			RPAREN87=(IToken)Match(input,RPAREN,Follow._RPAREN_in_xpathIfExpr823); 
 			RPAREN87_tree = (CommonTree)adaptor.Create(RPAREN87);
 			adaptor.AddChild(root_0, RPAREN87_tree);
-			DebugLocation(130, 36);
+			DebugLocation(131, 36);
 			THEN_LOWER88=(IToken)Match(input,THEN_LOWER,Follow._THEN_LOWER_in_xpathIfExpr825); 
 			THEN_LOWER88_tree = (CommonTree)adaptor.Create(THEN_LOWER88);
 			adaptor.AddChild(root_0, THEN_LOWER88_tree);
-			DebugLocation(130, 47);
+			DebugLocation(131, 47);
 			PushFollow(Follow._exprSingle_in_xpathIfExpr827);
 			exprSingle89=exprSingle();
 			PopFollow();
 
 			adaptor.AddChild(root_0, exprSingle89.Tree);
-			DebugLocation(130, 58);
+			DebugLocation(131, 58);
 			ELSE_LOWER90=(IToken)Match(input,ELSE_LOWER,Follow._ELSE_LOWER_in_xpathIfExpr829); 
 			ELSE_LOWER90_tree = (CommonTree)adaptor.Create(ELSE_LOWER90);
 			adaptor.AddChild(root_0, ELSE_LOWER90_tree);
-			DebugLocation(130, 69);
+			DebugLocation(131, 69);
 			PushFollow(Follow._exprSingle_in_xpathIfExpr831);
 			exprSingle91=exprSingle();
 			PopFollow();
@@ -3344,7 +3344,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("xpathIfExpr", 23);
 			LeaveRule_xpathIfExpr();
 		}
-		DebugLocation(131, 1);
+		DebugLocation(132, 1);
 		} finally { DebugExitRule(GrammarFileName, "xpathIfExpr"); }
 		return retval;
 
@@ -3354,7 +3354,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_orExpr();
 	partial void LeaveRule_orExpr();
 	// $ANTLR start "orExpr"
-	// ptr.g:133:1: orExpr : andExpr ( OR andExpr )* ;
+	// ptr.g:134:1: orExpr : andExpr ( OR andExpr )* ;
 	[GrammarRule("orExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> orExpr()
 	{
@@ -3372,23 +3372,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree OR93_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "orExpr");
-		DebugLocation(133, 1);
+		DebugLocation(134, 1);
 		try
 		{
-			// ptr.g:133:8: ( andExpr ( OR andExpr )* )
+			// ptr.g:134:8: ( andExpr ( OR andExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:133:10: andExpr ( OR andExpr )*
+			// ptr.g:134:10: andExpr ( OR andExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(133, 10);
+			DebugLocation(134, 10);
 			PushFollow(Follow._andExpr_in_orExpr841);
 			andExpr92=andExpr();
 			PopFollow();
 
 			adaptor.AddChild(root_0, andExpr92.Tree);
-			DebugLocation(133, 18);
-			// ptr.g:133:18: ( OR andExpr )*
+			DebugLocation(134, 18);
+			// ptr.g:134:18: ( OR andExpr )*
 			try { DebugEnterSubRule(18);
 			while (true)
 			{
@@ -3407,13 +3407,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:133:19: OR andExpr
+					// ptr.g:134:19: OR andExpr
 					{
-					DebugLocation(133, 19);
+					DebugLocation(134, 19);
 					OR93=(IToken)Match(input,OR,Follow._OR_in_orExpr844); 
 					OR93_tree = (CommonTree)adaptor.Create(OR93);
 					adaptor.AddChild(root_0, OR93_tree);
-					DebugLocation(133, 22);
+					DebugLocation(134, 22);
 					PushFollow(Follow._andExpr_in_orExpr846);
 					andExpr94=andExpr();
 					PopFollow();
@@ -3455,7 +3455,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("orExpr", 24);
 			LeaveRule_orExpr();
 		}
-		DebugLocation(134, 1);
+		DebugLocation(135, 1);
 		} finally { DebugExitRule(GrammarFileName, "orExpr"); }
 		return retval;
 
@@ -3465,7 +3465,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_andExpr();
 	partial void LeaveRule_andExpr();
 	// $ANTLR start "andExpr"
-	// ptr.g:136:1: andExpr : comparisonExpr ( AND comparisonExpr )* ;
+	// ptr.g:137:1: andExpr : comparisonExpr ( AND comparisonExpr )* ;
 	[GrammarRule("andExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> andExpr()
 	{
@@ -3483,23 +3483,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree AND96_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "andExpr");
-		DebugLocation(136, 1);
+		DebugLocation(137, 1);
 		try
 		{
-			// ptr.g:136:9: ( comparisonExpr ( AND comparisonExpr )* )
+			// ptr.g:137:9: ( comparisonExpr ( AND comparisonExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:136:11: comparisonExpr ( AND comparisonExpr )*
+			// ptr.g:137:11: comparisonExpr ( AND comparisonExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(136, 11);
+			DebugLocation(137, 11);
 			PushFollow(Follow._comparisonExpr_in_andExpr858);
 			comparisonExpr95=comparisonExpr();
 			PopFollow();
 
 			adaptor.AddChild(root_0, comparisonExpr95.Tree);
-			DebugLocation(136, 26);
-			// ptr.g:136:26: ( AND comparisonExpr )*
+			DebugLocation(137, 26);
+			// ptr.g:137:26: ( AND comparisonExpr )*
 			try { DebugEnterSubRule(19);
 			while (true)
 			{
@@ -3518,13 +3518,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:136:27: AND comparisonExpr
+					// ptr.g:137:27: AND comparisonExpr
 					{
-					DebugLocation(136, 27);
+					DebugLocation(137, 27);
 					AND96=(IToken)Match(input,AND,Follow._AND_in_andExpr861); 
 					AND96_tree = (CommonTree)adaptor.Create(AND96);
 					adaptor.AddChild(root_0, AND96_tree);
-					DebugLocation(136, 31);
+					DebugLocation(137, 31);
 					PushFollow(Follow._comparisonExpr_in_andExpr863);
 					comparisonExpr97=comparisonExpr();
 					PopFollow();
@@ -3566,7 +3566,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("andExpr", 25);
 			LeaveRule_andExpr();
 		}
-		DebugLocation(137, 1);
+		DebugLocation(138, 1);
 		} finally { DebugExitRule(GrammarFileName, "andExpr"); }
 		return retval;
 
@@ -3576,7 +3576,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_comparisonExpr();
 	partial void LeaveRule_comparisonExpr();
 	// $ANTLR start "comparisonExpr"
-	// ptr.g:139:1: comparisonExpr : (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? ;
+	// ptr.g:140:1: comparisonExpr : (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? ;
 	[GrammarRule("comparisonExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> comparisonExpr()
 	{
@@ -3597,19 +3597,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleSubtreeStream stream_generalComp=new RewriteRuleSubtreeStream(adaptor,"rule generalComp");
 		RewriteRuleSubtreeStream stream_rangeExpr=new RewriteRuleSubtreeStream(adaptor,"rule rangeExpr");
 		try { DebugEnterRule(GrammarFileName, "comparisonExpr");
-		DebugLocation(139, 1);
+		DebugLocation(140, 1);
 		try
 		{
-			// ptr.g:140:2: ( (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? )
+			// ptr.g:141:2: ( (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)? )
 			DebugEnterAlt(1);
-			// ptr.g:140:4: (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
+			// ptr.g:141:4: (l= rangeExpr -> $l) ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
 			{
-			DebugLocation(140, 4);
-			// ptr.g:140:4: (l= rangeExpr -> $l)
+			DebugLocation(141, 4);
+			// ptr.g:141:4: (l= rangeExpr -> $l)
 			DebugEnterAlt(1);
-			// ptr.g:140:5: l= rangeExpr
+			// ptr.g:141:5: l= rangeExpr
 			{
-			DebugLocation(140, 6);
+			DebugLocation(141, 6);
 			PushFollow(Follow._rangeExpr_in_comparisonExpr879);
 			l=rangeExpr();
 			PopFollow();
@@ -3630,9 +3630,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 140:17: -> $l
+			// 141:17: -> $l
 			{
-				DebugLocation(140, 21);
+				DebugLocation(141, 21);
 				adaptor.AddChild(root_0, stream_l.NextTree());
 
 			}
@@ -3642,8 +3642,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			}
 
-			DebugLocation(141, 3);
-			// ptr.g:141:3: ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
+			DebugLocation(142, 3);
+			// ptr.g:142:3: ( generalComp r= rangeExpr -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) ) | otherComp r= rangeExpr -> $l otherComp $r)?
 			int alt20=3;
 			try { DebugEnterSubRule(20);
 			try { DebugEnterDecision(20, false);
@@ -3662,15 +3662,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:141:5: generalComp r= rangeExpr
+				// ptr.g:142:5: generalComp r= rangeExpr
 				{
-				DebugLocation(141, 5);
+				DebugLocation(142, 5);
 				PushFollow(Follow._generalComp_in_comparisonExpr891);
 				generalComp98=generalComp();
 				PopFollow();
 
 				stream_generalComp.Add(generalComp98.Tree);
-				DebugLocation(141, 18);
+				DebugLocation(142, 18);
 				PushFollow(Follow._rangeExpr_in_comparisonExpr895);
 				r=rangeExpr();
 				PopFollow();
@@ -3692,35 +3692,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 				root_0 = (CommonTree)adaptor.Nil();
-				// 141:29: -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
+				// 142:29: -> ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
 				{
-					DebugLocation(141, 32);
-					// ptr.g:141:32: ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
+					DebugLocation(142, 32);
+					// ptr.g:142:32: ^( generalComp ^( VALUE_EXPR $l) ^( VALUE_EXPR $r) )
 					{
 					CommonTree root_1 = (CommonTree)adaptor.Nil();
-					DebugLocation(141, 34);
+					DebugLocation(142, 34);
 					root_1 = (CommonTree)adaptor.BecomeRoot(stream_generalComp.NextNode(), root_1);
 
-					DebugLocation(141, 46);
-					// ptr.g:141:46: ^( VALUE_EXPR $l)
+					DebugLocation(142, 46);
+					// ptr.g:142:46: ^( VALUE_EXPR $l)
 					{
 					CommonTree root_2 = (CommonTree)adaptor.Nil();
-					DebugLocation(141, 48);
+					DebugLocation(142, 48);
 					root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-					DebugLocation(141, 60);
+					DebugLocation(142, 60);
 					adaptor.AddChild(root_2, stream_l.NextTree());
 
 					adaptor.AddChild(root_1, root_2);
 					}
-					DebugLocation(141, 63);
-					// ptr.g:141:63: ^( VALUE_EXPR $r)
+					DebugLocation(142, 63);
+					// ptr.g:142:63: ^( VALUE_EXPR $r)
 					{
 					CommonTree root_2 = (CommonTree)adaptor.Nil();
-					DebugLocation(141, 65);
+					DebugLocation(142, 65);
 					root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-					DebugLocation(141, 77);
+					DebugLocation(142, 77);
 					adaptor.AddChild(root_2, stream_r.NextTree());
 
 					adaptor.AddChild(root_1, root_2);
@@ -3738,15 +3738,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:142:5: otherComp r= rangeExpr
+				// ptr.g:143:5: otherComp r= rangeExpr
 				{
-				DebugLocation(142, 5);
+				DebugLocation(143, 5);
 				PushFollow(Follow._otherComp_in_comparisonExpr921);
 				otherComp99=otherComp();
 				PopFollow();
 
 				stream_otherComp.Add(otherComp99.Tree);
-				DebugLocation(142, 16);
+				DebugLocation(143, 16);
 				PushFollow(Follow._rangeExpr_in_comparisonExpr925);
 				r=rangeExpr();
 				PopFollow();
@@ -3768,13 +3768,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 				root_0 = (CommonTree)adaptor.Nil();
-				// 142:27: -> $l otherComp $r
+				// 143:27: -> $l otherComp $r
 				{
-					DebugLocation(142, 31);
+					DebugLocation(143, 31);
 					adaptor.AddChild(root_0, stream_l.NextTree());
-					DebugLocation(142, 33);
+					DebugLocation(143, 33);
 					adaptor.AddChild(root_0, stream_otherComp.NextTree());
-					DebugLocation(142, 44);
+					DebugLocation(143, 44);
 					adaptor.AddChild(root_0, stream_r.NextTree());
 
 				}
@@ -3810,7 +3810,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("comparisonExpr", 26);
 			LeaveRule_comparisonExpr();
 		}
-		DebugLocation(144, 1);
+		DebugLocation(145, 1);
 		} finally { DebugExitRule(GrammarFileName, "comparisonExpr"); }
 		return retval;
 
@@ -3820,7 +3820,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_generalComp();
 	partial void LeaveRule_generalComp();
 	// $ANTLR start "generalComp"
-	// ptr.g:146:1: generalComp : ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE );
+	// ptr.g:147:1: generalComp : ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE );
 	[GrammarRule("generalComp")]
 	private AstParserRuleReturnScope<CommonTree, IToken> generalComp()
 	{
@@ -3836,16 +3836,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree set100_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "generalComp");
-		DebugLocation(146, 1);
+		DebugLocation(147, 1);
 		try
 		{
-			// ptr.g:147:2: ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE )
+			// ptr.g:148:2: ( EQUAL | NOTEQUAL | LTHAN | LTE | GTHAN | GTE )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(147, 2);
+			DebugLocation(148, 2);
 
 			set100=(IToken)input.LT(1);
 			if ((input.LA(1)>=EQUAL && input.LA(1)<=GTE))
@@ -3883,7 +3883,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("generalComp", 27);
 			LeaveRule_generalComp();
 		}
-		DebugLocation(148, 1);
+		DebugLocation(149, 1);
 		} finally { DebugExitRule(GrammarFileName, "generalComp"); }
 		return retval;
 
@@ -3893,7 +3893,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_otherComp();
 	partial void LeaveRule_otherComp();
 	// $ANTLR start "otherComp"
-	// ptr.g:150:1: otherComp : ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS );
+	// ptr.g:151:1: otherComp : ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS );
 	[GrammarRule("otherComp")]
 	private AstParserRuleReturnScope<CommonTree, IToken> otherComp()
 	{
@@ -3909,16 +3909,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree set101_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "otherComp");
-		DebugLocation(150, 1);
+		DebugLocation(151, 1);
 		try
 		{
-			// ptr.g:151:2: ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS )
+			// ptr.g:152:2: ( EQ | NE | LT | LE | GT | GE | IS | PRECEDES | FOLLOWS )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(151, 2);
+			DebugLocation(152, 2);
 
 			set101=(IToken)input.LT(1);
 			if ((input.LA(1)>=EQ && input.LA(1)<=FOLLOWS))
@@ -3956,7 +3956,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("otherComp", 28);
 			LeaveRule_otherComp();
 		}
-		DebugLocation(152, 1);
+		DebugLocation(153, 1);
 		} finally { DebugExitRule(GrammarFileName, "otherComp"); }
 		return retval;
 
@@ -3966,7 +3966,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_rangeExpr();
 	partial void LeaveRule_rangeExpr();
 	// $ANTLR start "rangeExpr"
-	// ptr.g:154:1: rangeExpr : additiveExpr ( TO additiveExpr )? ;
+	// ptr.g:155:1: rangeExpr : additiveExpr ( TO additiveExpr )? ;
 	[GrammarRule("rangeExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> rangeExpr()
 	{
@@ -3984,23 +3984,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree TO103_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "rangeExpr");
-		DebugLocation(154, 1);
+		DebugLocation(155, 1);
 		try
 		{
-			// ptr.g:155:2: ( additiveExpr ( TO additiveExpr )? )
+			// ptr.g:156:2: ( additiveExpr ( TO additiveExpr )? )
 			DebugEnterAlt(1);
-			// ptr.g:155:4: additiveExpr ( TO additiveExpr )?
+			// ptr.g:156:4: additiveExpr ( TO additiveExpr )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(155, 4);
+			DebugLocation(156, 4);
 			PushFollow(Follow._additiveExpr_in_rangeExpr1025);
 			additiveExpr102=additiveExpr();
 			PopFollow();
 
 			adaptor.AddChild(root_0, additiveExpr102.Tree);
-			DebugLocation(155, 17);
-			// ptr.g:155:17: ( TO additiveExpr )?
+			DebugLocation(156, 17);
+			// ptr.g:156:17: ( TO additiveExpr )?
 			int alt21=2;
 			try { DebugEnterSubRule(21);
 			try { DebugEnterDecision(21, false);
@@ -4015,13 +4015,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:155:18: TO additiveExpr
+				// ptr.g:156:18: TO additiveExpr
 				{
-				DebugLocation(155, 18);
+				DebugLocation(156, 18);
 				TO103=(IToken)Match(input,TO,Follow._TO_in_rangeExpr1028); 
 				TO103_tree = (CommonTree)adaptor.Create(TO103);
 				adaptor.AddChild(root_0, TO103_tree);
-				DebugLocation(155, 21);
+				DebugLocation(156, 21);
 				PushFollow(Follow._additiveExpr_in_rangeExpr1030);
 				additiveExpr104=additiveExpr();
 				PopFollow();
@@ -4056,7 +4056,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("rangeExpr", 29);
 			LeaveRule_rangeExpr();
 		}
-		DebugLocation(156, 1);
+		DebugLocation(157, 1);
 		} finally { DebugExitRule(GrammarFileName, "rangeExpr"); }
 		return retval;
 
@@ -4066,7 +4066,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_additiveExpr();
 	partial void LeaveRule_additiveExpr();
 	// $ANTLR start "additiveExpr"
-	// ptr.g:158:1: additiveExpr : (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* ;
+	// ptr.g:159:1: additiveExpr : (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* ;
 	[GrammarRule("additiveExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> additiveExpr()
 	{
@@ -4087,19 +4087,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		RewriteRuleITokenStream stream_MINUS=new RewriteRuleITokenStream(adaptor,"token MINUS");
 		RewriteRuleSubtreeStream stream_multiplicativeExpr=new RewriteRuleSubtreeStream(adaptor,"rule multiplicativeExpr");
 		try { DebugEnterRule(GrammarFileName, "additiveExpr");
-		DebugLocation(158, 1);
+		DebugLocation(159, 1);
 		try
 		{
-			// ptr.g:159:2: ( (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* )
+			// ptr.g:160:2: ( (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )* )
 			DebugEnterAlt(1);
-			// ptr.g:159:4: (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
+			// ptr.g:160:4: (l= multiplicativeExpr -> $l) ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
 			{
-			DebugLocation(159, 4);
-			// ptr.g:159:4: (l= multiplicativeExpr -> $l)
+			DebugLocation(160, 4);
+			// ptr.g:160:4: (l= multiplicativeExpr -> $l)
 			DebugEnterAlt(1);
-			// ptr.g:159:5: l= multiplicativeExpr
+			// ptr.g:160:5: l= multiplicativeExpr
 			{
-			DebugLocation(159, 6);
+			DebugLocation(160, 6);
 			PushFollow(Follow._multiplicativeExpr_in_additiveExpr1046);
 			l=multiplicativeExpr();
 			PopFollow();
@@ -4120,9 +4120,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 159:26: -> $l
+			// 160:26: -> $l
 			{
-				DebugLocation(159, 30);
+				DebugLocation(160, 30);
 				adaptor.AddChild(root_0, stream_l.NextTree());
 
 			}
@@ -4132,8 +4132,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			}
 
-			DebugLocation(160, 3);
-			// ptr.g:160:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
+			DebugLocation(161, 3);
+			// ptr.g:161:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*
 			try { DebugEnterSubRule(23);
 			while (true)
 			{
@@ -4153,10 +4153,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:160:29: (op= PLUS |op= MINUS ) r= multiplicativeExpr
+					// ptr.g:161:29: (op= PLUS |op= MINUS ) r= multiplicativeExpr
 					{
-					DebugLocation(160, 29);
-					// ptr.g:160:29: (op= PLUS |op= MINUS )
+					DebugLocation(161, 29);
+					// ptr.g:161:29: (op= PLUS |op= MINUS )
 					int alt22=2;
 					try { DebugEnterSubRule(22);
 					try { DebugEnterDecision(22, false);
@@ -4181,9 +4181,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:160:30: op= PLUS
+						// ptr.g:161:30: op= PLUS
 						{
-						DebugLocation(160, 32);
+						DebugLocation(161, 32);
 						op=(IToken)Match(input,PLUS,Follow._PLUS_in_additiveExpr1069);  
 						stream_PLUS.Add(op);
 
@@ -4192,9 +4192,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 2:
 						DebugEnterAlt(2);
-						// ptr.g:160:40: op= MINUS
+						// ptr.g:161:40: op= MINUS
 						{
-						DebugLocation(160, 42);
+						DebugLocation(161, 42);
 						op=(IToken)Match(input,MINUS,Follow._MINUS_in_additiveExpr1075);  
 						stream_MINUS.Add(op);
 
@@ -4205,7 +4205,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					}
 					} finally { DebugExitSubRule(22); }
 
-					DebugLocation(160, 51);
+					DebugLocation(161, 51);
 					PushFollow(Follow._multiplicativeExpr_in_additiveExpr1080);
 					r=multiplicativeExpr();
 					PopFollow();
@@ -4227,35 +4227,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 					root_0 = (CommonTree)adaptor.Nil();
-					// 160:71: -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
+					// 161:71: -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
 					{
-						DebugLocation(160, 74);
-						// ptr.g:160:74: ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
+						DebugLocation(161, 74);
+						// ptr.g:161:74: ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) )
 						{
 						CommonTree root_1 = (CommonTree)adaptor.Nil();
-						DebugLocation(160, 77);
+						DebugLocation(161, 77);
 						root_1 = (CommonTree)adaptor.BecomeRoot(stream_op.NextNode(), root_1);
 
-						DebugLocation(160, 80);
-						// ptr.g:160:80: ^( VALUE_EXPR $additiveExpr)
+						DebugLocation(161, 80);
+						// ptr.g:161:80: ^( VALUE_EXPR $additiveExpr)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(160, 82);
+						DebugLocation(161, 82);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(160, 94);
+						DebugLocation(161, 94);
 						adaptor.AddChild(root_2, stream_retval.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
 						}
-						DebugLocation(160, 108);
-						// ptr.g:160:108: ^( VALUE_EXPR $r)
+						DebugLocation(161, 108);
+						// ptr.g:161:108: ^( VALUE_EXPR $r)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(160, 110);
+						DebugLocation(161, 110);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(160, 122);
+						DebugLocation(161, 122);
 						adaptor.AddChild(root_2, stream_r.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
@@ -4304,7 +4304,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("additiveExpr", 30);
 			LeaveRule_additiveExpr();
 		}
-		DebugLocation(162, 1);
+		DebugLocation(163, 1);
 		} finally { DebugExitRule(GrammarFileName, "additiveExpr"); }
 		return retval;
 
@@ -4314,7 +4314,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_multiplicativeExpr();
 	partial void LeaveRule_multiplicativeExpr();
 	// $ANTLR start "multiplicativeExpr"
-	// ptr.g:164:1: multiplicativeExpr : (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )* ;
+	// ptr.g:165:1: multiplicativeExpr : (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) | IDIV r= unionExpr -> $multiplicativeExpr IDIV $r)* ;
 	[GrammarRule("multiplicativeExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> multiplicativeExpr()
 	{
@@ -4327,29 +4327,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		CommonTree root_0 = default(CommonTree);
 
 		IToken op = default(IToken);
+		IToken IDIV105 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> l = default(AstParserRuleReturnScope<CommonTree, IToken>);
 		AstParserRuleReturnScope<CommonTree, IToken> r = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		CommonTree op_tree = default(CommonTree);
+		CommonTree IDIV105_tree = default(CommonTree);
 		RewriteRuleITokenStream stream_DIV=new RewriteRuleITokenStream(adaptor,"token DIV");
 		RewriteRuleITokenStream stream_MOD=new RewriteRuleITokenStream(adaptor,"token MOD");
 		RewriteRuleITokenStream stream_STAR=new RewriteRuleITokenStream(adaptor,"token STAR");
 		RewriteRuleITokenStream stream_IDIV=new RewriteRuleITokenStream(adaptor,"token IDIV");
 		RewriteRuleSubtreeStream stream_unionExpr=new RewriteRuleSubtreeStream(adaptor,"rule unionExpr");
 		try { DebugEnterRule(GrammarFileName, "multiplicativeExpr");
-		DebugLocation(164, 1);
+		DebugLocation(165, 1);
 		try
 		{
-			// ptr.g:165:2: ( (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )* )
+			// ptr.g:166:2: ( (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) | IDIV r= unionExpr -> $multiplicativeExpr IDIV $r)* )
 			DebugEnterAlt(1);
-			// ptr.g:165:4: (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*
+			// ptr.g:166:4: (l= unionExpr -> $l) ( options {greedy=true; } : (op= STAR |op= DIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) | IDIV r= unionExpr -> $multiplicativeExpr IDIV $r)*
 			{
-			DebugLocation(165, 4);
-			// ptr.g:165:4: (l= unionExpr -> $l)
+			DebugLocation(166, 4);
+			// ptr.g:166:4: (l= unionExpr -> $l)
 			DebugEnterAlt(1);
-			// ptr.g:165:5: l= unionExpr
+			// ptr.g:166:5: l= unionExpr
 			{
-			DebugLocation(165, 6);
+			DebugLocation(166, 6);
 			PushFollow(Follow._unionExpr_in_multiplicativeExpr1120);
 			l=unionExpr();
 			PopFollow();
@@ -4370,9 +4372,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 165:17: -> $l
+			// 166:17: -> $l
 			{
-				DebugLocation(165, 21);
+				DebugLocation(166, 21);
 				adaptor.AddChild(root_0, stream_l.NextTree());
 
 			}
@@ -4382,12 +4384,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			}
 
-			DebugLocation(166, 3);
-			// ptr.g:166:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*
+			DebugLocation(167, 3);
+			// ptr.g:167:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) | IDIV r= unionExpr -> $multiplicativeExpr IDIV $r)*
 			try { DebugEnterSubRule(25);
 			while (true)
 			{
-				int alt25=2;
+				int alt25=3;
 				try { DebugEnterDecision(25, false);
 				try
 				{
@@ -4403,11 +4405,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:166:29: (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr
+					// ptr.g:167:29: (op= STAR |op= DIV |op= MOD ) r= unionExpr
 					{
-					DebugLocation(166, 29);
-					// ptr.g:166:29: (op= STAR |op= DIV |op= IDIV |op= MOD )
-					int alt24=4;
+					DebugLocation(167, 29);
+					// ptr.g:167:29: (op= STAR |op= DIV |op= MOD )
+					int alt24=3;
 					try { DebugEnterSubRule(24);
 					try { DebugEnterDecision(24, false);
 					switch (input.LA(1))
@@ -4422,14 +4424,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						alt24 = 2;
 						}
 						break;
-					case IDIV:
-						{
-						alt24 = 3;
-						}
-						break;
 					case MOD:
 						{
-						alt24 = 4;
+						alt24 = 3;
 						}
 						break;
 					default:
@@ -4445,9 +4442,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:166:30: op= STAR
+						// ptr.g:167:30: op= STAR
 						{
-						DebugLocation(166, 32);
+						DebugLocation(167, 32);
 						op=(IToken)Match(input,STAR,Follow._STAR_in_multiplicativeExpr1143);  
 						stream_STAR.Add(op);
 
@@ -4456,9 +4453,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 2:
 						DebugEnterAlt(2);
-						// ptr.g:166:40: op= DIV
+						// ptr.g:167:40: op= DIV
 						{
-						DebugLocation(166, 42);
+						DebugLocation(167, 42);
 						op=(IToken)Match(input,DIV,Follow._DIV_in_multiplicativeExpr1149);  
 						stream_DIV.Add(op);
 
@@ -4467,21 +4464,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						break;
 					case 3:
 						DebugEnterAlt(3);
-						// ptr.g:166:49: op= IDIV
+						// ptr.g:167:49: op= MOD
 						{
-						DebugLocation(166, 51);
-						op=(IToken)Match(input,IDIV,Follow._IDIV_in_multiplicativeExpr1155);  
-						stream_IDIV.Add(op);
-
-
-						}
-						break;
-					case 4:
-						DebugEnterAlt(4);
-						// ptr.g:166:59: op= MOD
-						{
-						DebugLocation(166, 61);
-						op=(IToken)Match(input,MOD,Follow._MOD_in_multiplicativeExpr1161);  
+						DebugLocation(167, 51);
+						op=(IToken)Match(input,MOD,Follow._MOD_in_multiplicativeExpr1155);  
 						stream_MOD.Add(op);
 
 
@@ -4491,8 +4477,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					}
 					} finally { DebugExitSubRule(24); }
 
-					DebugLocation(166, 68);
-					PushFollow(Follow._unionExpr_in_multiplicativeExpr1166);
+					DebugLocation(167, 58);
+					PushFollow(Follow._unionExpr_in_multiplicativeExpr1160);
 					r=unionExpr();
 					PopFollow();
 
@@ -4513,35 +4499,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 					root_0 = (CommonTree)adaptor.Nil();
-					// 166:79: -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
+					// 167:69: -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
 					{
-						DebugLocation(166, 82);
-						// ptr.g:166:82: ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
+						DebugLocation(167, 72);
+						// ptr.g:167:72: ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) )
 						{
 						CommonTree root_1 = (CommonTree)adaptor.Nil();
-						DebugLocation(166, 85);
+						DebugLocation(167, 75);
 						root_1 = (CommonTree)adaptor.BecomeRoot(stream_op.NextNode(), root_1);
 
-						DebugLocation(166, 88);
-						// ptr.g:166:88: ^( VALUE_EXPR $multiplicativeExpr)
+						DebugLocation(167, 78);
+						// ptr.g:167:78: ^( VALUE_EXPR $multiplicativeExpr)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(166, 90);
+						DebugLocation(167, 80);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(166, 102);
+						DebugLocation(167, 92);
 						adaptor.AddChild(root_2, stream_retval.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
 						}
-						DebugLocation(166, 122);
-						// ptr.g:166:122: ^( VALUE_EXPR $r)
+						DebugLocation(167, 112);
+						// ptr.g:167:112: ^( VALUE_EXPR $r)
 						{
 						CommonTree root_2 = (CommonTree)adaptor.Nil();
-						DebugLocation(166, 124);
+						DebugLocation(167, 114);
 						root_2 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(VALUE_EXPR, "VALUE_EXPR"), root_2);
 
-						DebugLocation(166, 136);
+						DebugLocation(167, 126);
 						adaptor.AddChild(root_2, stream_r.NextTree());
 
 						adaptor.AddChild(root_1, root_2);
@@ -4549,6 +4535,51 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 						adaptor.AddChild(root_0, root_1);
 						}
+
+					}
+
+					retval.Tree = root_0;
+					}
+
+					}
+					break;
+				case 2:
+					DebugEnterAlt(2);
+					// ptr.g:168:5: IDIV r= unionExpr
+					{
+					DebugLocation(168, 5);
+					IDIV105=(IToken)Match(input,IDIV,Follow._IDIV_in_multiplicativeExpr1187);  
+					stream_IDIV.Add(IDIV105);
+
+					DebugLocation(168, 11);
+					PushFollow(Follow._unionExpr_in_multiplicativeExpr1191);
+					r=unionExpr();
+					PopFollow();
+
+					stream_unionExpr.Add(r.Tree);
+
+
+					{
+					// AST REWRITE
+					// elements: multiplicativeExpr, IDIV, r
+					// token labels: 
+					// rule labels: r, retval
+					// token list labels: 
+					// rule list labels: 
+					// wildcard labels: 
+					retval.Tree = root_0;
+					RewriteRuleSubtreeStream stream_r=new RewriteRuleSubtreeStream(adaptor,"rule r",r!=null?r.Tree:null);
+					RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
+
+					root_0 = (CommonTree)adaptor.Nil();
+					// 168:22: -> $multiplicativeExpr IDIV $r
+					{
+						DebugLocation(168, 26);
+						adaptor.AddChild(root_0, stream_retval.NextTree());
+						DebugLocation(168, 45);
+						adaptor.AddChild(root_0, stream_IDIV.NextNode());
+						DebugLocation(168, 51);
+						adaptor.AddChild(root_0, stream_r.NextTree());
 
 					}
 
@@ -4590,7 +4621,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("multiplicativeExpr", 31);
 			LeaveRule_multiplicativeExpr();
 		}
-		DebugLocation(168, 1);
+		DebugLocation(170, 1);
 		} finally { DebugExitRule(GrammarFileName, "multiplicativeExpr"); }
 		return retval;
 
@@ -4600,7 +4631,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_unionExpr();
 	partial void LeaveRule_unionExpr();
 	// $ANTLR start "unionExpr"
-	// ptr.g:170:1: unionExpr : intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* ;
+	// ptr.g:172:1: unionExpr : intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* ;
 	[GrammarRule("unionExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> unionExpr()
 	{
@@ -4612,29 +4643,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set106 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr105 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr107 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set107 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr106 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr108 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set106_tree = default(CommonTree);
+		CommonTree set107_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "unionExpr");
-		DebugLocation(170, 1);
+		DebugLocation(172, 1);
 		try
 		{
-			// ptr.g:171:2: ( intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* )
+			// ptr.g:173:2: ( intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:171:4: intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )*
+			// ptr.g:173:4: intersectExceptExpr ( ( UNION | PIPE ) intersectExceptExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(171, 4);
-			PushFollow(Follow._intersectExceptExpr_in_unionExpr1203);
-			intersectExceptExpr105=intersectExceptExpr();
+			DebugLocation(173, 4);
+			PushFollow(Follow._intersectExceptExpr_in_unionExpr1217);
+			intersectExceptExpr106=intersectExceptExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, intersectExceptExpr105.Tree);
-			DebugLocation(171, 24);
-			// ptr.g:171:24: ( ( UNION | PIPE ) intersectExceptExpr )*
+			adaptor.AddChild(root_0, intersectExceptExpr106.Tree);
+			DebugLocation(173, 24);
+			// ptr.g:173:24: ( ( UNION | PIPE ) intersectExceptExpr )*
 			try { DebugEnterSubRule(26);
 			while (true)
 			{
@@ -4653,15 +4684,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:171:25: ( UNION | PIPE ) intersectExceptExpr
+					// ptr.g:173:25: ( UNION | PIPE ) intersectExceptExpr
 					{
-					DebugLocation(171, 25);
+					DebugLocation(173, 25);
 
-					set106=(IToken)input.LT(1);
+					set107=(IToken)input.LT(1);
 					if ((input.LA(1)>=UNION && input.LA(1)<=PIPE))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set106));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set107));
 						state.errorRecovery=false;
 					}
 					else
@@ -4671,12 +4702,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(171, 40);
-					PushFollow(Follow._intersectExceptExpr_in_unionExpr1214);
-					intersectExceptExpr107=intersectExceptExpr();
+					DebugLocation(173, 40);
+					PushFollow(Follow._intersectExceptExpr_in_unionExpr1228);
+					intersectExceptExpr108=intersectExceptExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, intersectExceptExpr107.Tree);
+					adaptor.AddChild(root_0, intersectExceptExpr108.Tree);
 
 					}
 					break;
@@ -4713,7 +4744,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("unionExpr", 32);
 			LeaveRule_unionExpr();
 		}
-		DebugLocation(172, 1);
+		DebugLocation(174, 1);
 		} finally { DebugExitRule(GrammarFileName, "unionExpr"); }
 		return retval;
 
@@ -4723,7 +4754,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_intersectExceptExpr();
 	partial void LeaveRule_intersectExceptExpr();
 	// $ANTLR start "intersectExceptExpr"
-	// ptr.g:174:1: intersectExceptExpr : instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* ;
+	// ptr.g:176:1: intersectExceptExpr : instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* ;
 	[GrammarRule("intersectExceptExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> intersectExceptExpr()
 	{
@@ -4735,29 +4766,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set109 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr108 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr110 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set110 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr109 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr111 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set109_tree = default(CommonTree);
+		CommonTree set110_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "intersectExceptExpr");
-		DebugLocation(174, 1);
+		DebugLocation(176, 1);
 		try
 		{
-			// ptr.g:175:2: ( instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* )
+			// ptr.g:177:2: ( instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:175:4: instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )*
+			// ptr.g:177:4: instanceofExpr ( ( INTERSECT | EXCEPT ) instanceofExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(175, 4);
-			PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1227);
-			instanceofExpr108=instanceofExpr();
+			DebugLocation(177, 4);
+			PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1241);
+			instanceofExpr109=instanceofExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, instanceofExpr108.Tree);
-			DebugLocation(175, 19);
-			// ptr.g:175:19: ( ( INTERSECT | EXCEPT ) instanceofExpr )*
+			adaptor.AddChild(root_0, instanceofExpr109.Tree);
+			DebugLocation(177, 19);
+			// ptr.g:177:19: ( ( INTERSECT | EXCEPT ) instanceofExpr )*
 			try { DebugEnterSubRule(27);
 			while (true)
 			{
@@ -4776,15 +4807,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:175:20: ( INTERSECT | EXCEPT ) instanceofExpr
+					// ptr.g:177:20: ( INTERSECT | EXCEPT ) instanceofExpr
 					{
-					DebugLocation(175, 20);
+					DebugLocation(177, 20);
 
-					set109=(IToken)input.LT(1);
+					set110=(IToken)input.LT(1);
 					if ((input.LA(1)>=INTERSECT && input.LA(1)<=EXCEPT))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set109));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set110));
 						state.errorRecovery=false;
 					}
 					else
@@ -4794,12 +4825,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(175, 41);
-					PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1238);
-					instanceofExpr110=instanceofExpr();
+					DebugLocation(177, 41);
+					PushFollow(Follow._instanceofExpr_in_intersectExceptExpr1252);
+					instanceofExpr111=instanceofExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, instanceofExpr110.Tree);
+					adaptor.AddChild(root_0, instanceofExpr111.Tree);
 
 					}
 					break;
@@ -4836,7 +4867,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("intersectExceptExpr", 33);
 			LeaveRule_intersectExceptExpr();
 		}
-		DebugLocation(176, 1);
+		DebugLocation(178, 1);
 		} finally { DebugExitRule(GrammarFileName, "intersectExceptExpr"); }
 		return retval;
 
@@ -4846,7 +4877,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_instanceofExpr();
 	partial void LeaveRule_instanceofExpr();
 	// $ANTLR start "instanceofExpr"
-	// ptr.g:178:1: instanceofExpr : unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? ;
+	// ptr.g:180:1: instanceofExpr : unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? ;
 	[GrammarRule("instanceofExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> instanceofExpr()
 	{
@@ -4858,46 +4889,46 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken INSTANCE112 = default(IToken);
-		IToken OF113 = default(IToken);
-		IToken TREAT115 = default(IToken);
-		IToken AS116 = default(IToken);
-		IToken CASTABLE118 = default(IToken);
-		IToken AS119 = default(IToken);
-		IToken CAST121 = default(IToken);
-		IToken AS122 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> unaryExpr111 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> sequenceType114 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> sequenceType117 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> singleType120 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> singleType123 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken INSTANCE113 = default(IToken);
+		IToken OF114 = default(IToken);
+		IToken TREAT116 = default(IToken);
+		IToken AS117 = default(IToken);
+		IToken CASTABLE119 = default(IToken);
+		IToken AS120 = default(IToken);
+		IToken CAST122 = default(IToken);
+		IToken AS123 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> unaryExpr112 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> sequenceType115 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> sequenceType118 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> singleType121 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> singleType124 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree INSTANCE112_tree = default(CommonTree);
-		CommonTree OF113_tree = default(CommonTree);
-		CommonTree TREAT115_tree = default(CommonTree);
-		CommonTree AS116_tree = default(CommonTree);
-		CommonTree CASTABLE118_tree = default(CommonTree);
-		CommonTree AS119_tree = default(CommonTree);
-		CommonTree CAST121_tree = default(CommonTree);
-		CommonTree AS122_tree = default(CommonTree);
+		CommonTree INSTANCE113_tree = default(CommonTree);
+		CommonTree OF114_tree = default(CommonTree);
+		CommonTree TREAT116_tree = default(CommonTree);
+		CommonTree AS117_tree = default(CommonTree);
+		CommonTree CASTABLE119_tree = default(CommonTree);
+		CommonTree AS120_tree = default(CommonTree);
+		CommonTree CAST122_tree = default(CommonTree);
+		CommonTree AS123_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "instanceofExpr");
-		DebugLocation(178, 1);
+		DebugLocation(180, 1);
 		try
 		{
-			// ptr.g:179:2: ( unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? )
+			// ptr.g:181:2: ( unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )? )
 			DebugEnterAlt(1);
-			// ptr.g:179:4: unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
+			// ptr.g:181:4: unaryExpr ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(179, 4);
-			PushFollow(Follow._unaryExpr_in_instanceofExpr1251);
-			unaryExpr111=unaryExpr();
+			DebugLocation(181, 4);
+			PushFollow(Follow._unaryExpr_in_instanceofExpr1265);
+			unaryExpr112=unaryExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, unaryExpr111.Tree);
-			DebugLocation(180, 3);
-			// ptr.g:180:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
+			adaptor.AddChild(root_0, unaryExpr112.Tree);
+			DebugLocation(182, 3);
+			// ptr.g:182:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?
 			int alt28=5;
 			try { DebugEnterSubRule(28);
 			try { DebugEnterDecision(28, false);
@@ -4915,85 +4946,85 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:180:5: INSTANCE OF sequenceType
+				// ptr.g:182:5: INSTANCE OF sequenceType
 				{
-				DebugLocation(180, 5);
-				INSTANCE112=(IToken)Match(input,INSTANCE,Follow._INSTANCE_in_instanceofExpr1257); 
-				INSTANCE112_tree = (CommonTree)adaptor.Create(INSTANCE112);
-				adaptor.AddChild(root_0, INSTANCE112_tree);
-				DebugLocation(180, 14);
-				OF113=(IToken)Match(input,OF,Follow._OF_in_instanceofExpr1259); 
-				OF113_tree = (CommonTree)adaptor.Create(OF113);
-				adaptor.AddChild(root_0, OF113_tree);
-				DebugLocation(180, 17);
-				PushFollow(Follow._sequenceType_in_instanceofExpr1261);
-				sequenceType114=sequenceType();
+				DebugLocation(182, 5);
+				INSTANCE113=(IToken)Match(input,INSTANCE,Follow._INSTANCE_in_instanceofExpr1271); 
+				INSTANCE113_tree = (CommonTree)adaptor.Create(INSTANCE113);
+				adaptor.AddChild(root_0, INSTANCE113_tree);
+				DebugLocation(182, 14);
+				OF114=(IToken)Match(input,OF,Follow._OF_in_instanceofExpr1273); 
+				OF114_tree = (CommonTree)adaptor.Create(OF114);
+				adaptor.AddChild(root_0, OF114_tree);
+				DebugLocation(182, 17);
+				PushFollow(Follow._sequenceType_in_instanceofExpr1275);
+				sequenceType115=sequenceType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, sequenceType114.Tree);
+				adaptor.AddChild(root_0, sequenceType115.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:181:5: TREAT AS sequenceType
+				// ptr.g:183:5: TREAT AS sequenceType
 				{
-				DebugLocation(181, 5);
-				TREAT115=(IToken)Match(input,TREAT,Follow._TREAT_in_instanceofExpr1267); 
-				TREAT115_tree = (CommonTree)adaptor.Create(TREAT115);
-				adaptor.AddChild(root_0, TREAT115_tree);
-				DebugLocation(181, 11);
-				AS116=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1269); 
-				AS116_tree = (CommonTree)adaptor.Create(AS116);
-				adaptor.AddChild(root_0, AS116_tree);
-				DebugLocation(181, 14);
-				PushFollow(Follow._sequenceType_in_instanceofExpr1271);
-				sequenceType117=sequenceType();
+				DebugLocation(183, 5);
+				TREAT116=(IToken)Match(input,TREAT,Follow._TREAT_in_instanceofExpr1281); 
+				TREAT116_tree = (CommonTree)adaptor.Create(TREAT116);
+				adaptor.AddChild(root_0, TREAT116_tree);
+				DebugLocation(183, 11);
+				AS117=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1283); 
+				AS117_tree = (CommonTree)adaptor.Create(AS117);
+				adaptor.AddChild(root_0, AS117_tree);
+				DebugLocation(183, 14);
+				PushFollow(Follow._sequenceType_in_instanceofExpr1285);
+				sequenceType118=sequenceType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, sequenceType117.Tree);
+				adaptor.AddChild(root_0, sequenceType118.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:182:5: CASTABLE AS singleType
+				// ptr.g:184:5: CASTABLE AS singleType
 				{
-				DebugLocation(182, 5);
-				CASTABLE118=(IToken)Match(input,CASTABLE,Follow._CASTABLE_in_instanceofExpr1277); 
-				CASTABLE118_tree = (CommonTree)adaptor.Create(CASTABLE118);
-				adaptor.AddChild(root_0, CASTABLE118_tree);
-				DebugLocation(182, 14);
-				AS119=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1279); 
-				AS119_tree = (CommonTree)adaptor.Create(AS119);
-				adaptor.AddChild(root_0, AS119_tree);
-				DebugLocation(182, 17);
-				PushFollow(Follow._singleType_in_instanceofExpr1281);
-				singleType120=singleType();
+				DebugLocation(184, 5);
+				CASTABLE119=(IToken)Match(input,CASTABLE,Follow._CASTABLE_in_instanceofExpr1291); 
+				CASTABLE119_tree = (CommonTree)adaptor.Create(CASTABLE119);
+				adaptor.AddChild(root_0, CASTABLE119_tree);
+				DebugLocation(184, 14);
+				AS120=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1293); 
+				AS120_tree = (CommonTree)adaptor.Create(AS120);
+				adaptor.AddChild(root_0, AS120_tree);
+				DebugLocation(184, 17);
+				PushFollow(Follow._singleType_in_instanceofExpr1295);
+				singleType121=singleType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, singleType120.Tree);
+				adaptor.AddChild(root_0, singleType121.Tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:183:5: CAST AS singleType
+				// ptr.g:185:5: CAST AS singleType
 				{
-				DebugLocation(183, 5);
-				CAST121=(IToken)Match(input,CAST,Follow._CAST_in_instanceofExpr1287); 
-				CAST121_tree = (CommonTree)adaptor.Create(CAST121);
-				adaptor.AddChild(root_0, CAST121_tree);
-				DebugLocation(183, 10);
-				AS122=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1289); 
-				AS122_tree = (CommonTree)adaptor.Create(AS122);
-				adaptor.AddChild(root_0, AS122_tree);
-				DebugLocation(183, 13);
-				PushFollow(Follow._singleType_in_instanceofExpr1291);
-				singleType123=singleType();
+				DebugLocation(185, 5);
+				CAST122=(IToken)Match(input,CAST,Follow._CAST_in_instanceofExpr1301); 
+				CAST122_tree = (CommonTree)adaptor.Create(CAST122);
+				adaptor.AddChild(root_0, CAST122_tree);
+				DebugLocation(185, 10);
+				AS123=(IToken)Match(input,AS,Follow._AS_in_instanceofExpr1303); 
+				AS123_tree = (CommonTree)adaptor.Create(AS123);
+				adaptor.AddChild(root_0, AS123_tree);
+				DebugLocation(185, 13);
+				PushFollow(Follow._singleType_in_instanceofExpr1305);
+				singleType124=singleType();
 				PopFollow();
 
-				adaptor.AddChild(root_0, singleType123.Tree);
+				adaptor.AddChild(root_0, singleType124.Tree);
 
 				}
 				break;
@@ -5023,7 +5054,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("instanceofExpr", 34);
 			LeaveRule_instanceofExpr();
 		}
-		DebugLocation(185, 1);
+		DebugLocation(187, 1);
 		} finally { DebugExitRule(GrammarFileName, "instanceofExpr"); }
 		return retval;
 
@@ -5033,7 +5064,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_sequenceType();
 	partial void LeaveRule_sequenceType();
 	// $ANTLR start "sequenceType"
-	// ptr.g:187:1: sequenceType : itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? ;
+	// ptr.g:189:1: sequenceType : itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? ;
 	[GrammarRule("sequenceType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> sequenceType()
 	{
@@ -5045,32 +5076,32 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken QUESTIONMARK125 = default(IToken);
-		IToken STAR126 = default(IToken);
-		IToken PLUS127 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> itemType124 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken QUESTIONMARK126 = default(IToken);
+		IToken STAR127 = default(IToken);
+		IToken PLUS128 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> itemType125 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree QUESTIONMARK125_tree = default(CommonTree);
-		CommonTree STAR126_tree = default(CommonTree);
-		CommonTree PLUS127_tree = default(CommonTree);
+		CommonTree QUESTIONMARK126_tree = default(CommonTree);
+		CommonTree STAR127_tree = default(CommonTree);
+		CommonTree PLUS128_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "sequenceType");
-		DebugLocation(187, 1);
+		DebugLocation(189, 1);
 		try
 		{
-			// ptr.g:188:2: ( itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? )
+			// ptr.g:190:2: ( itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )? )
 			DebugEnterAlt(1);
-			// ptr.g:188:4: itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
+			// ptr.g:190:4: itemType ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(188, 4);
-			PushFollow(Follow._itemType_in_sequenceType1307);
-			itemType124=itemType();
+			DebugLocation(190, 4);
+			PushFollow(Follow._itemType_in_sequenceType1321);
+			itemType125=itemType();
 			PopFollow();
 
-			adaptor.AddChild(root_0, itemType124.Tree);
-			DebugLocation(188, 13);
-			// ptr.g:188:13: ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
+			adaptor.AddChild(root_0, itemType125.Tree);
+			DebugLocation(190, 13);
+			// ptr.g:190:13: ( options {greedy=true; } : QUESTIONMARK | STAR | PLUS )?
 			int alt29=4;
 			try { DebugEnterSubRule(29);
 			try { DebugEnterDecision(29, false);
@@ -5098,34 +5129,34 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:188:39: QUESTIONMARK
+				// ptr.g:190:39: QUESTIONMARK
 				{
-				DebugLocation(188, 39);
-				QUESTIONMARK125=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_sequenceType1319); 
-				QUESTIONMARK125_tree = (CommonTree)adaptor.Create(QUESTIONMARK125);
-				adaptor.AddChild(root_0, QUESTIONMARK125_tree);
+				DebugLocation(190, 39);
+				QUESTIONMARK126=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_sequenceType1333); 
+				QUESTIONMARK126_tree = (CommonTree)adaptor.Create(QUESTIONMARK126);
+				adaptor.AddChild(root_0, QUESTIONMARK126_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:188:54: STAR
+				// ptr.g:190:54: STAR
 				{
-				DebugLocation(188, 54);
-				STAR126=(IToken)Match(input,STAR,Follow._STAR_in_sequenceType1323); 
-				STAR126_tree = (CommonTree)adaptor.Create(STAR126);
-				adaptor.AddChild(root_0, STAR126_tree);
+				DebugLocation(190, 54);
+				STAR127=(IToken)Match(input,STAR,Follow._STAR_in_sequenceType1337); 
+				STAR127_tree = (CommonTree)adaptor.Create(STAR127);
+				adaptor.AddChild(root_0, STAR127_tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:188:61: PLUS
+				// ptr.g:190:61: PLUS
 				{
-				DebugLocation(188, 61);
-				PLUS127=(IToken)Match(input,PLUS,Follow._PLUS_in_sequenceType1327); 
-				PLUS127_tree = (CommonTree)adaptor.Create(PLUS127);
-				adaptor.AddChild(root_0, PLUS127_tree);
+				DebugLocation(190, 61);
+				PLUS128=(IToken)Match(input,PLUS,Follow._PLUS_in_sequenceType1341); 
+				PLUS128_tree = (CommonTree)adaptor.Create(PLUS128);
+				adaptor.AddChild(root_0, PLUS128_tree);
 
 				}
 				break;
@@ -5155,7 +5186,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("sequenceType", 35);
 			LeaveRule_sequenceType();
 		}
-		DebugLocation(189, 1);
+		DebugLocation(191, 1);
 		} finally { DebugExitRule(GrammarFileName, "sequenceType"); }
 		return retval;
 
@@ -5165,7 +5196,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_itemType();
 	partial void LeaveRule_itemType();
 	// $ANTLR start "itemType"
-	// ptr.g:191:1: itemType options {k=2; } : ( kindTest | qName );
+	// ptr.g:193:1: itemType options {k=2; } : ( kindTest | qName );
 	[GrammarRule("itemType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> itemType()
 	{
@@ -5177,14 +5208,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> kindTest128 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName129 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindTest129 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName130 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "itemType");
-		DebugLocation(191, 1);
+		DebugLocation(193, 1);
 		try
 		{
-			// ptr.g:193:2: ( kindTest | qName )
+			// ptr.g:195:2: ( kindTest | qName )
 			int alt30=2;
 			try { DebugEnterDecision(30, false);
 			try
@@ -5201,31 +5232,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:193:4: kindTest
+				// ptr.g:195:4: kindTest
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(193, 4);
-				PushFollow(Follow._kindTest_in_itemType1347);
-				kindTest128=kindTest();
+				DebugLocation(195, 4);
+				PushFollow(Follow._kindTest_in_itemType1361);
+				kindTest129=kindTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindTest128.Tree);
+				adaptor.AddChild(root_0, kindTest129.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:193:15: qName
+				// ptr.g:195:15: qName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(193, 15);
-				PushFollow(Follow._qName_in_itemType1351);
-				qName129=qName();
+				DebugLocation(195, 15);
+				PushFollow(Follow._qName_in_itemType1365);
+				qName130=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName129.Tree);
+				adaptor.AddChild(root_0, qName130.Tree);
 
 				}
 				break;
@@ -5250,7 +5281,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("itemType", 36);
 			LeaveRule_itemType();
 		}
-		DebugLocation(194, 1);
+		DebugLocation(196, 1);
 		} finally { DebugExitRule(GrammarFileName, "itemType"); }
 		return retval;
 
@@ -5260,7 +5291,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_singleType();
 	partial void LeaveRule_singleType();
 	// $ANTLR start "singleType"
-	// ptr.g:196:1: singleType : qName ( QUESTIONMARK )? ;
+	// ptr.g:198:1: singleType : qName ( QUESTIONMARK )? ;
 	[GrammarRule("singleType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> singleType()
 	{
@@ -5272,28 +5303,28 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken QUESTIONMARK131 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName130 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken QUESTIONMARK132 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName131 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree QUESTIONMARK131_tree = default(CommonTree);
+		CommonTree QUESTIONMARK132_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "singleType");
-		DebugLocation(196, 1);
+		DebugLocation(198, 1);
 		try
 		{
-			// ptr.g:197:2: ( qName ( QUESTIONMARK )? )
+			// ptr.g:199:2: ( qName ( QUESTIONMARK )? )
 			DebugEnterAlt(1);
-			// ptr.g:197:4: qName ( QUESTIONMARK )?
+			// ptr.g:199:4: qName ( QUESTIONMARK )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(197, 4);
-			PushFollow(Follow._qName_in_singleType1362);
-			qName130=qName();
+			DebugLocation(199, 4);
+			PushFollow(Follow._qName_in_singleType1376);
+			qName131=qName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, qName130.Tree);
-			DebugLocation(197, 10);
-			// ptr.g:197:10: ( QUESTIONMARK )?
+			adaptor.AddChild(root_0, qName131.Tree);
+			DebugLocation(199, 10);
+			// ptr.g:199:10: ( QUESTIONMARK )?
 			int alt31=2;
 			try { DebugEnterSubRule(31);
 			try { DebugEnterDecision(31, false);
@@ -5308,12 +5339,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:197:10: QUESTIONMARK
+				// ptr.g:199:10: QUESTIONMARK
 				{
-				DebugLocation(197, 10);
-				QUESTIONMARK131=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_singleType1364); 
-				QUESTIONMARK131_tree = (CommonTree)adaptor.Create(QUESTIONMARK131);
-				adaptor.AddChild(root_0, QUESTIONMARK131_tree);
+				DebugLocation(199, 10);
+				QUESTIONMARK132=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_singleType1378); 
+				QUESTIONMARK132_tree = (CommonTree)adaptor.Create(QUESTIONMARK132);
+				adaptor.AddChild(root_0, QUESTIONMARK132_tree);
 
 				}
 				break;
@@ -5343,7 +5374,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("singleType", 37);
 			LeaveRule_singleType();
 		}
-		DebugLocation(198, 1);
+		DebugLocation(200, 1);
 		} finally { DebugExitRule(GrammarFileName, "singleType"); }
 		return retval;
 
@@ -5353,7 +5384,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_unaryExpr();
 	partial void LeaveRule_unaryExpr();
 	// $ANTLR start "unaryExpr"
-	// ptr.g:200:1: unaryExpr : ( MINUS | PLUS )* pathExpr ;
+	// ptr.g:202:1: unaryExpr : ( MINUS | PLUS )* pathExpr ;
 	[GrammarRule("unaryExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> unaryExpr()
 	{
@@ -5365,22 +5396,22 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set132 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> pathExpr133 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set133 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> pathExpr134 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set132_tree = default(CommonTree);
+		CommonTree set133_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "unaryExpr");
-		DebugLocation(200, 1);
+		DebugLocation(202, 1);
 		try
 		{
-			// ptr.g:201:2: ( ( MINUS | PLUS )* pathExpr )
+			// ptr.g:203:2: ( ( MINUS | PLUS )* pathExpr )
 			DebugEnterAlt(1);
-			// ptr.g:201:4: ( MINUS | PLUS )* pathExpr
+			// ptr.g:203:4: ( MINUS | PLUS )* pathExpr
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(201, 4);
-			// ptr.g:201:4: ( MINUS | PLUS )*
+			DebugLocation(203, 4);
+			// ptr.g:203:4: ( MINUS | PLUS )*
 			try { DebugEnterSubRule(32);
 			while (true)
 			{
@@ -5401,13 +5432,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					DebugEnterAlt(1);
 					// ptr.g:
 					{
-					DebugLocation(201, 4);
+					DebugLocation(203, 4);
 
-					set132=(IToken)input.LT(1);
+					set133=(IToken)input.LT(1);
 					if ((input.LA(1)>=PLUS && input.LA(1)<=MINUS))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set132));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set133));
 						state.errorRecovery=false;
 					}
 					else
@@ -5431,12 +5462,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			} finally { DebugExitSubRule(32); }
 
-			DebugLocation(201, 20);
-			PushFollow(Follow._pathExpr_in_unaryExpr1385);
-			pathExpr133=pathExpr();
+			DebugLocation(203, 20);
+			PushFollow(Follow._pathExpr_in_unaryExpr1399);
+			pathExpr134=pathExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, pathExpr133.Tree);
+			adaptor.AddChild(root_0, pathExpr134.Tree);
 
 			}
 
@@ -5459,7 +5490,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("unaryExpr", 38);
 			LeaveRule_unaryExpr();
 		}
-		DebugLocation(202, 1);
+		DebugLocation(204, 1);
 		} finally { DebugExitRule(GrammarFileName, "unaryExpr"); }
 		return retval;
 
@@ -5469,7 +5500,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_pathExpr();
 	partial void LeaveRule_pathExpr();
 	// $ANTLR start "pathExpr"
-	// ptr.g:204:1: pathExpr : ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr );
+	// ptr.g:206:1: pathExpr : ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr );
 	[GrammarRule("pathExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> pathExpr()
 	{
@@ -5481,19 +5512,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken SLASHSLASH134 = default(IToken);
-		IToken SLASH136 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr135 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr137 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken SLASHSLASH135 = default(IToken);
+		IToken SLASH137 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr136 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr138 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr139 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree SLASHSLASH134_tree = default(CommonTree);
-		CommonTree SLASH136_tree = default(CommonTree);
+		CommonTree SLASHSLASH135_tree = default(CommonTree);
+		CommonTree SLASH137_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "pathExpr");
-		DebugLocation(204, 1);
+		DebugLocation(206, 1);
 		try
 		{
-			// ptr.g:204:9: ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr )
+			// ptr.g:206:9: ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr )
 			int alt34=3;
 			try { DebugEnterDecision(34, false);
 			switch (input.LA(1))
@@ -5677,35 +5708,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:204:11: SLASHSLASH relativePathExpr
+				// ptr.g:206:11: SLASHSLASH relativePathExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(204, 11);
-				SLASHSLASH134=(IToken)Match(input,SLASHSLASH,Follow._SLASHSLASH_in_pathExpr1394); 
-				SLASHSLASH134_tree = (CommonTree)adaptor.Create(SLASHSLASH134);
-				adaptor.AddChild(root_0, SLASHSLASH134_tree);
-				DebugLocation(204, 22);
-				PushFollow(Follow._relativePathExpr_in_pathExpr1396);
-				relativePathExpr135=relativePathExpr();
+				DebugLocation(206, 11);
+				SLASHSLASH135=(IToken)Match(input,SLASHSLASH,Follow._SLASHSLASH_in_pathExpr1408); 
+				SLASHSLASH135_tree = (CommonTree)adaptor.Create(SLASHSLASH135);
+				adaptor.AddChild(root_0, SLASHSLASH135_tree);
+				DebugLocation(206, 22);
+				PushFollow(Follow._relativePathExpr_in_pathExpr1410);
+				relativePathExpr136=relativePathExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, relativePathExpr135.Tree);
+				adaptor.AddChild(root_0, relativePathExpr136.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:205:4: SLASH ( options {greedy=true; } : relativePathExpr )?
+				// ptr.g:207:4: SLASH ( options {greedy=true; } : relativePathExpr )?
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(205, 4);
-				SLASH136=(IToken)Match(input,SLASH,Follow._SLASH_in_pathExpr1401); 
-				SLASH136_tree = (CommonTree)adaptor.Create(SLASH136);
-				adaptor.AddChild(root_0, SLASH136_tree);
-				DebugLocation(205, 10);
-				// ptr.g:205:10: ( options {greedy=true; } : relativePathExpr )?
+				DebugLocation(207, 4);
+				SLASH137=(IToken)Match(input,SLASH,Follow._SLASH_in_pathExpr1415); 
+				SLASH137_tree = (CommonTree)adaptor.Create(SLASH137);
+				adaptor.AddChild(root_0, SLASH137_tree);
+				DebugLocation(207, 10);
+				// ptr.g:207:10: ( options {greedy=true; } : relativePathExpr )?
 				int alt33=2;
 				try { DebugEnterSubRule(33);
 				try { DebugEnterDecision(33, false);
@@ -5723,14 +5754,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:205:36: relativePathExpr
+					// ptr.g:207:36: relativePathExpr
 					{
-					DebugLocation(205, 36);
-					PushFollow(Follow._relativePathExpr_in_pathExpr1413);
-					relativePathExpr137=relativePathExpr();
+					DebugLocation(207, 36);
+					PushFollow(Follow._relativePathExpr_in_pathExpr1427);
+					relativePathExpr138=relativePathExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, relativePathExpr137.Tree);
+					adaptor.AddChild(root_0, relativePathExpr138.Tree);
 
 					}
 					break;
@@ -5743,16 +5774,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:206:4: relativePathExpr
+				// ptr.g:208:4: relativePathExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(206, 4);
-				PushFollow(Follow._relativePathExpr_in_pathExpr1420);
-				relativePathExpr138=relativePathExpr();
+				DebugLocation(208, 4);
+				PushFollow(Follow._relativePathExpr_in_pathExpr1434);
+				relativePathExpr139=relativePathExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, relativePathExpr138.Tree);
+				adaptor.AddChild(root_0, relativePathExpr139.Tree);
 
 				}
 				break;
@@ -5777,7 +5808,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("pathExpr", 39);
 			LeaveRule_pathExpr();
 		}
-		DebugLocation(207, 1);
+		DebugLocation(209, 1);
 		} finally { DebugExitRule(GrammarFileName, "pathExpr"); }
 		return retval;
 
@@ -5787,7 +5818,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_relativePathExpr();
 	partial void LeaveRule_relativePathExpr();
 	// $ANTLR start "relativePathExpr"
-	// ptr.g:209:1: relativePathExpr : stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* ;
+	// ptr.g:211:1: relativePathExpr : stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* ;
 	[GrammarRule("relativePathExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr()
 	{
@@ -5799,29 +5830,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set140 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> stepExpr139 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> stepExpr141 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set141 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> stepExpr140 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> stepExpr142 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set140_tree = default(CommonTree);
+		CommonTree set141_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "relativePathExpr");
-		DebugLocation(209, 1);
+		DebugLocation(211, 1);
 		try
 		{
-			// ptr.g:210:2: ( stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* )
+			// ptr.g:212:2: ( stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:210:4: stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
+			// ptr.g:212:4: stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(210, 4);
-			PushFollow(Follow._stepExpr_in_relativePathExpr1431);
-			stepExpr139=stepExpr();
+			DebugLocation(212, 4);
+			PushFollow(Follow._stepExpr_in_relativePathExpr1445);
+			stepExpr140=stepExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, stepExpr139.Tree);
-			DebugLocation(210, 13);
-			// ptr.g:210:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
+			adaptor.AddChild(root_0, stepExpr140.Tree);
+			DebugLocation(212, 13);
+			// ptr.g:212:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
 			try { DebugEnterSubRule(35);
 			while (true)
 			{
@@ -5841,15 +5872,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:210:39: ( SLASH | SLASHSLASH ) stepExpr
+					// ptr.g:212:39: ( SLASH | SLASHSLASH ) stepExpr
 					{
-					DebugLocation(210, 39);
+					DebugLocation(212, 39);
 
-					set140=(IToken)input.LT(1);
+					set141=(IToken)input.LT(1);
 					if ((input.LA(1)>=SLASHSLASH && input.LA(1)<=SLASH))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set140));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set141));
 						state.errorRecovery=false;
 					}
 					else
@@ -5859,12 +5890,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(210, 60);
-					PushFollow(Follow._stepExpr_in_relativePathExpr1451);
-					stepExpr141=stepExpr();
+					DebugLocation(212, 60);
+					PushFollow(Follow._stepExpr_in_relativePathExpr1465);
+					stepExpr142=stepExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, stepExpr141.Tree);
+					adaptor.AddChild(root_0, stepExpr142.Tree);
 
 					}
 					break;
@@ -5901,7 +5932,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("relativePathExpr", 40);
 			LeaveRule_relativePathExpr();
 		}
-		DebugLocation(211, 1);
+		DebugLocation(213, 1);
 		} finally { DebugExitRule(GrammarFileName, "relativePathExpr"); }
 		return retval;
 
@@ -5911,7 +5942,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_stepExpr();
 	partial void LeaveRule_stepExpr();
 	// $ANTLR start "stepExpr"
-	// ptr.g:213:1: stepExpr options {k=2; } : ( filterExpr | axisStep );
+	// ptr.g:215:1: stepExpr options {k=2; } : ( filterExpr | axisStep );
 	[GrammarRule("stepExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> stepExpr()
 	{
@@ -5923,14 +5954,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> filterExpr142 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisStep143 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> filterExpr143 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisStep144 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "stepExpr");
-		DebugLocation(213, 1);
+		DebugLocation(215, 1);
 		try
 		{
-			// ptr.g:215:2: ( filterExpr | axisStep )
+			// ptr.g:217:2: ( filterExpr | axisStep )
 			int alt36=2;
 			try { DebugEnterDecision(36, false);
 			try
@@ -5947,31 +5978,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:215:4: filterExpr
+				// ptr.g:217:4: filterExpr
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(215, 4);
-				PushFollow(Follow._filterExpr_in_stepExpr1471);
-				filterExpr142=filterExpr();
+				DebugLocation(217, 4);
+				PushFollow(Follow._filterExpr_in_stepExpr1485);
+				filterExpr143=filterExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, filterExpr142.Tree);
+				adaptor.AddChild(root_0, filterExpr143.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:216:4: axisStep
+				// ptr.g:218:4: axisStep
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(216, 4);
-				PushFollow(Follow._axisStep_in_stepExpr1476);
-				axisStep143=axisStep();
+				DebugLocation(218, 4);
+				PushFollow(Follow._axisStep_in_stepExpr1490);
+				axisStep144=axisStep();
 				PopFollow();
 
-				adaptor.AddChild(root_0, axisStep143.Tree);
+				adaptor.AddChild(root_0, axisStep144.Tree);
 
 				}
 				break;
@@ -5996,7 +6027,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("stepExpr", 41);
 			LeaveRule_stepExpr();
 		}
-		DebugLocation(217, 1);
+		DebugLocation(219, 1);
 		} finally { DebugExitRule(GrammarFileName, "stepExpr"); }
 		return retval;
 
@@ -6006,7 +6037,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_axisStep();
 	partial void LeaveRule_axisStep();
 	// $ANTLR start "axisStep"
-	// ptr.g:219:1: axisStep : ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* );
+	// ptr.g:221:1: axisStep : ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* );
 	[GrammarRule("axisStep")]
 	private AstParserRuleReturnScope<CommonTree, IToken> axisStep()
 	{
@@ -6018,22 +6049,22 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken DOTDOT144 = default(IToken);
-		IToken DOUBLE_COLON147 = default(IToken);
-		IToken AT148 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate145 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisList146 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> nodeTest149 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate150 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken DOTDOT145 = default(IToken);
+		IToken DOUBLE_COLON148 = default(IToken);
+		IToken AT149 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate146 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisList147 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> nodeTest150 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate151 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree DOTDOT144_tree = default(CommonTree);
-		CommonTree DOUBLE_COLON147_tree = default(CommonTree);
-		CommonTree AT148_tree = default(CommonTree);
+		CommonTree DOTDOT145_tree = default(CommonTree);
+		CommonTree DOUBLE_COLON148_tree = default(CommonTree);
+		CommonTree AT149_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "axisStep");
-		DebugLocation(219, 1);
+		DebugLocation(221, 1);
 		try
 		{
-			// ptr.g:219:9: ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* )
+			// ptr.g:221:9: ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* )
 			int alt40=2;
 			try { DebugEnterDecision(40, false);
 			int LA40_1 = input.LA(1);
@@ -6057,16 +6088,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:219:11: DOTDOT ( predicate )*
+				// ptr.g:221:11: DOTDOT ( predicate )*
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(219, 11);
-				DOTDOT144=(IToken)Match(input,DOTDOT,Follow._DOTDOT_in_axisStep1485); 
-				DOTDOT144_tree = (CommonTree)adaptor.Create(DOTDOT144);
-				adaptor.AddChild(root_0, DOTDOT144_tree);
-				DebugLocation(219, 18);
-				// ptr.g:219:18: ( predicate )*
+				DebugLocation(221, 11);
+				DOTDOT145=(IToken)Match(input,DOTDOT,Follow._DOTDOT_in_axisStep1499); 
+				DOTDOT145_tree = (CommonTree)adaptor.Create(DOTDOT145);
+				adaptor.AddChild(root_0, DOTDOT145_tree);
+				DebugLocation(221, 18);
+				// ptr.g:221:18: ( predicate )*
 				try { DebugEnterSubRule(37);
 				while (true)
 				{
@@ -6086,14 +6117,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:219:18: predicate
+						// ptr.g:221:18: predicate
 						{
-						DebugLocation(219, 18);
-						PushFollow(Follow._predicate_in_axisStep1487);
-						predicate145=predicate();
+						DebugLocation(221, 18);
+						PushFollow(Follow._predicate_in_axisStep1501);
+						predicate146=predicate();
 						PopFollow();
 
-						adaptor.AddChild(root_0, predicate145.Tree);
+						adaptor.AddChild(root_0, predicate146.Tree);
 
 						}
 						break;
@@ -6113,12 +6144,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:220:4: ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )*
+				// ptr.g:222:4: ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )*
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(220, 4);
-				// ptr.g:220:4: ( axisList DOUBLE_COLON | AT )?
+				DebugLocation(222, 4);
+				// ptr.g:222:4: ( axisList DOUBLE_COLON | AT )?
 				int alt38=3;
 				try { DebugEnterSubRule(38);
 				try { DebugEnterDecision(38, false);
@@ -6136,29 +6167,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:220:5: axisList DOUBLE_COLON
+					// ptr.g:222:5: axisList DOUBLE_COLON
 					{
-					DebugLocation(220, 5);
-					PushFollow(Follow._axisList_in_axisStep1494);
-					axisList146=axisList();
+					DebugLocation(222, 5);
+					PushFollow(Follow._axisList_in_axisStep1508);
+					axisList147=axisList();
 					PopFollow();
 
-					adaptor.AddChild(root_0, axisList146.Tree);
-					DebugLocation(220, 14);
-					DOUBLE_COLON147=(IToken)Match(input,DOUBLE_COLON,Follow._DOUBLE_COLON_in_axisStep1496); 
-					DOUBLE_COLON147_tree = (CommonTree)adaptor.Create(DOUBLE_COLON147);
-					adaptor.AddChild(root_0, DOUBLE_COLON147_tree);
+					adaptor.AddChild(root_0, axisList147.Tree);
+					DebugLocation(222, 14);
+					DOUBLE_COLON148=(IToken)Match(input,DOUBLE_COLON,Follow._DOUBLE_COLON_in_axisStep1510); 
+					DOUBLE_COLON148_tree = (CommonTree)adaptor.Create(DOUBLE_COLON148);
+					adaptor.AddChild(root_0, DOUBLE_COLON148_tree);
 
 					}
 					break;
 				case 2:
 					DebugEnterAlt(2);
-					// ptr.g:220:29: AT
+					// ptr.g:222:29: AT
 					{
-					DebugLocation(220, 29);
-					AT148=(IToken)Match(input,AT,Follow._AT_in_axisStep1500); 
-					AT148_tree = (CommonTree)adaptor.Create(AT148);
-					adaptor.AddChild(root_0, AT148_tree);
+					DebugLocation(222, 29);
+					AT149=(IToken)Match(input,AT,Follow._AT_in_axisStep1514); 
+					AT149_tree = (CommonTree)adaptor.Create(AT149);
+					adaptor.AddChild(root_0, AT149_tree);
 
 					}
 					break;
@@ -6166,14 +6197,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				}
 				} finally { DebugExitSubRule(38); }
 
-				DebugLocation(220, 34);
-				PushFollow(Follow._nodeTest_in_axisStep1504);
-				nodeTest149=nodeTest();
+				DebugLocation(222, 34);
+				PushFollow(Follow._nodeTest_in_axisStep1518);
+				nodeTest150=nodeTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, nodeTest149.Tree);
-				DebugLocation(220, 43);
-				// ptr.g:220:43: ( predicate )*
+				adaptor.AddChild(root_0, nodeTest150.Tree);
+				DebugLocation(222, 43);
+				// ptr.g:222:43: ( predicate )*
 				try { DebugEnterSubRule(39);
 				while (true)
 				{
@@ -6193,14 +6224,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:220:43: predicate
+						// ptr.g:222:43: predicate
 						{
-						DebugLocation(220, 43);
-						PushFollow(Follow._predicate_in_axisStep1506);
-						predicate150=predicate();
+						DebugLocation(222, 43);
+						PushFollow(Follow._predicate_in_axisStep1520);
+						predicate151=predicate();
 						PopFollow();
 
-						adaptor.AddChild(root_0, predicate150.Tree);
+						adaptor.AddChild(root_0, predicate151.Tree);
 
 						}
 						break;
@@ -6239,7 +6270,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("axisStep", 42);
 			LeaveRule_axisStep();
 		}
-		DebugLocation(221, 1);
+		DebugLocation(223, 1);
 		} finally { DebugExitRule(GrammarFileName, "axisStep"); }
 		return retval;
 
@@ -6249,7 +6280,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_axisList();
 	partial void LeaveRule_axisList();
 	// $ANTLR start "axisList"
-	// ptr.g:223:1: axisList : ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF );
+	// ptr.g:225:1: axisList : ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF );
 	[GrammarRule("axisList")]
 	private AstParserRuleReturnScope<CommonTree, IToken> axisList()
 	{
@@ -6261,26 +6292,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set151 = default(IToken);
+		IToken set152 = default(IToken);
 
-		CommonTree set151_tree = default(CommonTree);
+		CommonTree set152_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "axisList");
-		DebugLocation(223, 1);
+		DebugLocation(225, 1);
 		try
 		{
-			// ptr.g:223:9: ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF )
+			// ptr.g:225:9: ( CHILD | DESCENDANT | ATTRIBUTE | SELF | DESCENDANT_OR_SELF | FOLLOWING_SIBLING | FOLLOWING | NAMESPACE | PARENT | ANCESTOR | PRECEDING_SIBLING | PRECEDING | ANCESTOR_OR_SELF )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(223, 9);
+			DebugLocation(225, 9);
 
-			set151=(IToken)input.LT(1);
+			set152=(IToken)input.LT(1);
 			if ((input.LA(1)>=CHILD && input.LA(1)<=NAMESPACE)||(input.LA(1)>=PARENT && input.LA(1)<=ANCESTOR_OR_SELF))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set151));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set152));
 				state.errorRecovery=false;
 			}
 			else
@@ -6312,7 +6343,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("axisList", 43);
 			LeaveRule_axisList();
 		}
-		DebugLocation(226, 1);
+		DebugLocation(228, 1);
 		} finally { DebugExitRule(GrammarFileName, "axisList"); }
 		return retval;
 
@@ -6322,7 +6353,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_nodeTest();
 	partial void LeaveRule_nodeTest();
 	// $ANTLR start "nodeTest"
-	// ptr.g:228:1: nodeTest options {k=2; } : ( kindTest | nameTest );
+	// ptr.g:230:1: nodeTest options {k=2; } : ( kindTest | nameTest );
 	[GrammarRule("nodeTest")]
 	private AstParserRuleReturnScope<CommonTree, IToken> nodeTest()
 	{
@@ -6334,14 +6365,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> kindTest152 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> nameTest153 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindTest153 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> nameTest154 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "nodeTest");
-		DebugLocation(228, 1);
+		DebugLocation(230, 1);
 		try
 		{
-			// ptr.g:230:2: ( kindTest | nameTest )
+			// ptr.g:232:2: ( kindTest | nameTest )
 			int alt41=2;
 			try { DebugEnterDecision(41, false);
 			try
@@ -6358,31 +6389,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:230:4: kindTest
+				// ptr.g:232:4: kindTest
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(230, 4);
-				PushFollow(Follow._kindTest_in_nodeTest1584);
-				kindTest152=kindTest();
+				DebugLocation(232, 4);
+				PushFollow(Follow._kindTest_in_nodeTest1598);
+				kindTest153=kindTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindTest152.Tree);
+				adaptor.AddChild(root_0, kindTest153.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:231:4: nameTest
+				// ptr.g:233:4: nameTest
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(231, 4);
-				PushFollow(Follow._nameTest_in_nodeTest1589);
-				nameTest153=nameTest();
+				DebugLocation(233, 4);
+				PushFollow(Follow._nameTest_in_nodeTest1603);
+				nameTest154=nameTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, nameTest153.Tree);
+				adaptor.AddChild(root_0, nameTest154.Tree);
 
 				}
 				break;
@@ -6407,7 +6438,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("nodeTest", 44);
 			LeaveRule_nodeTest();
 		}
-		DebugLocation(232, 1);
+		DebugLocation(234, 1);
 		} finally { DebugExitRule(GrammarFileName, "nodeTest"); }
 		return retval;
 
@@ -6417,7 +6448,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_nameTest();
 	partial void LeaveRule_nameTest();
 	// $ANTLR start "nameTest"
-	// ptr.g:234:1: nameTest : ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? );
+	// ptr.g:236:1: nameTest : ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? );
 	[GrammarRule("nameTest")]
 	private AstParserRuleReturnScope<CommonTree, IToken> nameTest()
 	{
@@ -6429,23 +6460,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken STAR154 = default(IToken);
-		IToken COLON155 = default(IToken);
-		IToken COLON158 = default(IToken);
-		IToken STAR159 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName156 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STAR155 = default(IToken);
+		IToken COLON156 = default(IToken);
+		IToken COLON159 = default(IToken);
+		IToken STAR160 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> anyName157 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName160 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName158 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName161 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree STAR154_tree = default(CommonTree);
-		CommonTree COLON155_tree = default(CommonTree);
-		CommonTree COLON158_tree = default(CommonTree);
-		CommonTree STAR159_tree = default(CommonTree);
+		CommonTree STAR155_tree = default(CommonTree);
+		CommonTree COLON156_tree = default(CommonTree);
+		CommonTree COLON159_tree = default(CommonTree);
+		CommonTree STAR160_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "nameTest");
-		DebugLocation(234, 1);
+		DebugLocation(236, 1);
 		try
 		{
-			// ptr.g:234:9: ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? )
+			// ptr.g:236:9: ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? )
 			int alt45=2;
 			try { DebugEnterDecision(45, false);
 			int LA45_1 = input.LA(1);
@@ -6469,16 +6500,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:234:11: STAR ( COLON anyName )?
+				// ptr.g:236:11: STAR ( COLON anyName )?
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(234, 11);
-				STAR154=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1598); 
-				STAR154_tree = (CommonTree)adaptor.Create(STAR154);
-				adaptor.AddChild(root_0, STAR154_tree);
-				DebugLocation(234, 16);
-				// ptr.g:234:16: ( COLON anyName )?
+				DebugLocation(236, 11);
+				STAR155=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1612); 
+				STAR155_tree = (CommonTree)adaptor.Create(STAR155);
+				adaptor.AddChild(root_0, STAR155_tree);
+				DebugLocation(236, 16);
+				// ptr.g:236:16: ( COLON anyName )?
 				int alt42=2;
 				try { DebugEnterSubRule(42);
 				try { DebugEnterDecision(42, false);
@@ -6496,18 +6527,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:234:17: COLON anyName
+					// ptr.g:236:17: COLON anyName
 					{
-					DebugLocation(234, 17);
-					COLON155=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1601); 
-					COLON155_tree = (CommonTree)adaptor.Create(COLON155);
-					adaptor.AddChild(root_0, COLON155_tree);
-					DebugLocation(234, 23);
-					PushFollow(Follow._anyName_in_nameTest1603);
-					anyName156=anyName();
+					DebugLocation(236, 17);
+					COLON156=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1615); 
+					COLON156_tree = (CommonTree)adaptor.Create(COLON156);
+					adaptor.AddChild(root_0, COLON156_tree);
+					DebugLocation(236, 23);
+					PushFollow(Follow._anyName_in_nameTest1617);
+					anyName157=anyName();
 					PopFollow();
 
-					adaptor.AddChild(root_0, anyName156.Tree);
+					adaptor.AddChild(root_0, anyName157.Tree);
 
 					}
 					break;
@@ -6520,18 +6551,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:235:4: anyName ( COLON ( STAR | anyName ) )?
+				// ptr.g:237:4: anyName ( COLON ( STAR | anyName ) )?
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(235, 4);
-				PushFollow(Follow._anyName_in_nameTest1610);
-				anyName157=anyName();
+				DebugLocation(237, 4);
+				PushFollow(Follow._anyName_in_nameTest1624);
+				anyName158=anyName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, anyName157.Tree);
-				DebugLocation(235, 12);
-				// ptr.g:235:12: ( COLON ( STAR | anyName ) )?
+				adaptor.AddChild(root_0, anyName158.Tree);
+				DebugLocation(237, 12);
+				// ptr.g:237:12: ( COLON ( STAR | anyName ) )?
 				int alt44=2;
 				try { DebugEnterSubRule(44);
 				try { DebugEnterDecision(44, false);
@@ -6549,14 +6580,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:235:13: COLON ( STAR | anyName )
+					// ptr.g:237:13: COLON ( STAR | anyName )
 					{
-					DebugLocation(235, 13);
-					COLON158=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1613); 
-					COLON158_tree = (CommonTree)adaptor.Create(COLON158);
-					adaptor.AddChild(root_0, COLON158_tree);
-					DebugLocation(235, 19);
-					// ptr.g:235:19: ( STAR | anyName )
+					DebugLocation(237, 13);
+					COLON159=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1627); 
+					COLON159_tree = (CommonTree)adaptor.Create(COLON159);
+					adaptor.AddChild(root_0, COLON159_tree);
+					DebugLocation(237, 19);
+					// ptr.g:237:19: ( STAR | anyName )
 					int alt43=2;
 					try { DebugEnterSubRule(43);
 					try { DebugEnterDecision(43, false);
@@ -6581,25 +6612,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					case 1:
 						DebugEnterAlt(1);
-						// ptr.g:235:20: STAR
+						// ptr.g:237:20: STAR
 						{
-						DebugLocation(235, 20);
-						STAR159=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1616); 
-						STAR159_tree = (CommonTree)adaptor.Create(STAR159);
-						adaptor.AddChild(root_0, STAR159_tree);
+						DebugLocation(237, 20);
+						STAR160=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1630); 
+						STAR160_tree = (CommonTree)adaptor.Create(STAR160);
+						adaptor.AddChild(root_0, STAR160_tree);
 
 						}
 						break;
 					case 2:
 						DebugEnterAlt(2);
-						// ptr.g:235:27: anyName
+						// ptr.g:237:27: anyName
 						{
-						DebugLocation(235, 27);
-						PushFollow(Follow._anyName_in_nameTest1620);
-						anyName160=anyName();
+						DebugLocation(237, 27);
+						PushFollow(Follow._anyName_in_nameTest1634);
+						anyName161=anyName();
 						PopFollow();
 
-						adaptor.AddChild(root_0, anyName160.Tree);
+						adaptor.AddChild(root_0, anyName161.Tree);
 
 						}
 						break;
@@ -6638,7 +6669,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("nameTest", 45);
 			LeaveRule_nameTest();
 		}
-		DebugLocation(236, 1);
+		DebugLocation(238, 1);
 		} finally { DebugExitRule(GrammarFileName, "nameTest"); }
 		return retval;
 
@@ -6648,7 +6679,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_kindTest();
 	partial void LeaveRule_kindTest();
 	// $ANTLR start "kindTest"
-	// ptr.g:238:1: kindTest : ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN ;
+	// ptr.g:240:1: kindTest : ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN ;
 	[GrammarRule("kindTest")]
 	private AstParserRuleReturnScope<CommonTree, IToken> kindTest()
 	{
@@ -6660,32 +6691,32 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken ATTRIBUTE162 = default(IToken);
-		IToken LPAREN163 = default(IToken);
-		IToken STAR165 = default(IToken);
-		IToken COMMA166 = default(IToken);
-		IToken RPAREN168 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> kindName161 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName164 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName167 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken ATTRIBUTE163 = default(IToken);
+		IToken LPAREN164 = default(IToken);
+		IToken STAR166 = default(IToken);
+		IToken COMMA167 = default(IToken);
+		IToken RPAREN169 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> kindName162 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName165 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName168 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree ATTRIBUTE162_tree = default(CommonTree);
-		CommonTree LPAREN163_tree = default(CommonTree);
-		CommonTree STAR165_tree = default(CommonTree);
-		CommonTree COMMA166_tree = default(CommonTree);
-		CommonTree RPAREN168_tree = default(CommonTree);
+		CommonTree ATTRIBUTE163_tree = default(CommonTree);
+		CommonTree LPAREN164_tree = default(CommonTree);
+		CommonTree STAR166_tree = default(CommonTree);
+		CommonTree COMMA167_tree = default(CommonTree);
+		CommonTree RPAREN169_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "kindTest");
-		DebugLocation(238, 1);
+		DebugLocation(240, 1);
 		try
 		{
-			// ptr.g:238:9: ( ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN )
+			// ptr.g:240:9: ( ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN )
 			DebugEnterAlt(1);
-			// ptr.g:238:11: ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN
+			// ptr.g:240:11: ( kindName | ATTRIBUTE ) LPAREN ( qName | STAR )? ( COMMA qName )? RPAREN
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(238, 11);
-			// ptr.g:238:11: ( kindName | ATTRIBUTE )
+			DebugLocation(240, 11);
+			// ptr.g:240:11: ( kindName | ATTRIBUTE )
 			int alt46=2;
 			try { DebugEnterSubRule(46);
 			try { DebugEnterDecision(46, false);
@@ -6710,25 +6741,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:238:12: kindName
+				// ptr.g:240:12: kindName
 				{
-				DebugLocation(238, 12);
-				PushFollow(Follow._kindName_in_kindTest1633);
-				kindName161=kindName();
+				DebugLocation(240, 12);
+				PushFollow(Follow._kindName_in_kindTest1647);
+				kindName162=kindName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindName161.Tree);
+				adaptor.AddChild(root_0, kindName162.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:238:23: ATTRIBUTE
+				// ptr.g:240:23: ATTRIBUTE
 				{
-				DebugLocation(238, 23);
-				ATTRIBUTE162=(IToken)Match(input,ATTRIBUTE,Follow._ATTRIBUTE_in_kindTest1637); 
-				ATTRIBUTE162_tree = (CommonTree)adaptor.Create(ATTRIBUTE162);
-				adaptor.AddChild(root_0, ATTRIBUTE162_tree);
+				DebugLocation(240, 23);
+				ATTRIBUTE163=(IToken)Match(input,ATTRIBUTE,Follow._ATTRIBUTE_in_kindTest1651); 
+				ATTRIBUTE163_tree = (CommonTree)adaptor.Create(ATTRIBUTE163);
+				adaptor.AddChild(root_0, ATTRIBUTE163_tree);
 
 				}
 				break;
@@ -6736,12 +6767,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(46); }
 
-			DebugLocation(238, 34);
-			LPAREN163=(IToken)Match(input,LPAREN,Follow._LPAREN_in_kindTest1640); 
-			LPAREN163_tree = (CommonTree)adaptor.Create(LPAREN163);
-			adaptor.AddChild(root_0, LPAREN163_tree);
-			DebugLocation(238, 41);
-			// ptr.g:238:41: ( qName | STAR )?
+			DebugLocation(240, 34);
+			LPAREN164=(IToken)Match(input,LPAREN,Follow._LPAREN_in_kindTest1654); 
+			LPAREN164_tree = (CommonTree)adaptor.Create(LPAREN164);
+			adaptor.AddChild(root_0, LPAREN164_tree);
+			DebugLocation(240, 41);
+			// ptr.g:240:41: ( qName | STAR )?
 			int alt47=3;
 			try { DebugEnterSubRule(47);
 			try { DebugEnterDecision(47, false);
@@ -6760,25 +6791,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:238:42: qName
+				// ptr.g:240:42: qName
 				{
-				DebugLocation(238, 42);
-				PushFollow(Follow._qName_in_kindTest1643);
-				qName164=qName();
+				DebugLocation(240, 42);
+				PushFollow(Follow._qName_in_kindTest1657);
+				qName165=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName164.Tree);
+				adaptor.AddChild(root_0, qName165.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:238:50: STAR
+				// ptr.g:240:50: STAR
 				{
-				DebugLocation(238, 50);
-				STAR165=(IToken)Match(input,STAR,Follow._STAR_in_kindTest1647); 
-				STAR165_tree = (CommonTree)adaptor.Create(STAR165);
-				adaptor.AddChild(root_0, STAR165_tree);
+				DebugLocation(240, 50);
+				STAR166=(IToken)Match(input,STAR,Follow._STAR_in_kindTest1661); 
+				STAR166_tree = (CommonTree)adaptor.Create(STAR166);
+				adaptor.AddChild(root_0, STAR166_tree);
 
 				}
 				break;
@@ -6786,8 +6817,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(47); }
 
-			DebugLocation(238, 57);
-			// ptr.g:238:57: ( COMMA qName )?
+			DebugLocation(240, 57);
+			// ptr.g:240:57: ( COMMA qName )?
 			int alt48=2;
 			try { DebugEnterSubRule(48);
 			try { DebugEnterDecision(48, false);
@@ -6802,18 +6833,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:238:58: COMMA qName
+				// ptr.g:240:58: COMMA qName
 				{
-				DebugLocation(238, 58);
-				COMMA166=(IToken)Match(input,COMMA,Follow._COMMA_in_kindTest1652); 
-				COMMA166_tree = (CommonTree)adaptor.Create(COMMA166);
-				adaptor.AddChild(root_0, COMMA166_tree);
-				DebugLocation(238, 64);
-				PushFollow(Follow._qName_in_kindTest1654);
-				qName167=qName();
+				DebugLocation(240, 58);
+				COMMA167=(IToken)Match(input,COMMA,Follow._COMMA_in_kindTest1666); 
+				COMMA167_tree = (CommonTree)adaptor.Create(COMMA167);
+				adaptor.AddChild(root_0, COMMA167_tree);
+				DebugLocation(240, 64);
+				PushFollow(Follow._qName_in_kindTest1668);
+				qName168=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName167.Tree);
+				adaptor.AddChild(root_0, qName168.Tree);
 
 				}
 				break;
@@ -6821,10 +6852,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(48); }
 
-			DebugLocation(238, 72);
-			RPAREN168=(IToken)Match(input,RPAREN,Follow._RPAREN_in_kindTest1658); 
-			RPAREN168_tree = (CommonTree)adaptor.Create(RPAREN168);
-			adaptor.AddChild(root_0, RPAREN168_tree);
+			DebugLocation(240, 72);
+			RPAREN169=(IToken)Match(input,RPAREN,Follow._RPAREN_in_kindTest1672); 
+			RPAREN169_tree = (CommonTree)adaptor.Create(RPAREN169);
+			adaptor.AddChild(root_0, RPAREN169_tree);
 
 			}
 
@@ -6847,7 +6878,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("kindTest", 46);
 			LeaveRule_kindTest();
 		}
-		DebugLocation(239, 1);
+		DebugLocation(241, 1);
 		} finally { DebugExitRule(GrammarFileName, "kindTest"); }
 		return retval;
 
@@ -6857,7 +6888,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_kindName();
 	partial void LeaveRule_kindName();
 	// $ANTLR start "kindName"
-	// ptr.g:241:1: kindName : ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT );
+	// ptr.g:243:1: kindName : ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT );
 	[GrammarRule("kindName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> kindName()
 	{
@@ -6869,26 +6900,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set169 = default(IToken);
+		IToken set170 = default(IToken);
 
-		CommonTree set169_tree = default(CommonTree);
+		CommonTree set170_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "kindName");
-		DebugLocation(241, 1);
+		DebugLocation(243, 1);
 		try
 		{
-			// ptr.g:241:9: ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT )
+			// ptr.g:243:9: ( EMPTY_SEQUENCE | ITEM | NODE | DOCUMENT_NODE | TEXT | COMMENT | PROCESSING_INSTRUCTION | SCHEMA_ATTRIBUTE | ELEMENT | SCHEMA_ELEMENT )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(241, 9);
+			DebugLocation(243, 9);
 
-			set169=(IToken)input.LT(1);
+			set170=(IToken)input.LT(1);
 			if ((input.LA(1)>=EMPTY_SEQUENCE && input.LA(1)<=SCHEMA_ELEMENT))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set169));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set170));
 				state.errorRecovery=false;
 			}
 			else
@@ -6920,7 +6951,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("kindName", 47);
 			LeaveRule_kindName();
 		}
-		DebugLocation(243, 1);
+		DebugLocation(245, 1);
 		} finally { DebugExitRule(GrammarFileName, "kindName"); }
 		return retval;
 
@@ -6930,7 +6961,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_filterExpr();
 	partial void LeaveRule_filterExpr();
 	// $ANTLR start "filterExpr"
-	// ptr.g:245:1: filterExpr : primaryExpr ( predicate )* ;
+	// ptr.g:247:1: filterExpr : primaryExpr ( predicate )* ;
 	[GrammarRule("filterExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> filterExpr()
 	{
@@ -6942,27 +6973,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> primaryExpr170 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate171 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> primaryExpr171 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate172 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "filterExpr");
-		DebugLocation(245, 1);
+		DebugLocation(247, 1);
 		try
 		{
-			// ptr.g:246:2: ( primaryExpr ( predicate )* )
+			// ptr.g:248:2: ( primaryExpr ( predicate )* )
 			DebugEnterAlt(1);
-			// ptr.g:246:4: primaryExpr ( predicate )*
+			// ptr.g:248:4: primaryExpr ( predicate )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(246, 4);
-			PushFollow(Follow._primaryExpr_in_filterExpr1715);
-			primaryExpr170=primaryExpr();
+			DebugLocation(248, 4);
+			PushFollow(Follow._primaryExpr_in_filterExpr1729);
+			primaryExpr171=primaryExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, primaryExpr170.Tree);
-			DebugLocation(246, 16);
-			// ptr.g:246:16: ( predicate )*
+			adaptor.AddChild(root_0, primaryExpr171.Tree);
+			DebugLocation(248, 16);
+			// ptr.g:248:16: ( predicate )*
 			try { DebugEnterSubRule(49);
 			while (true)
 			{
@@ -6982,14 +7013,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:246:16: predicate
+					// ptr.g:248:16: predicate
 					{
-					DebugLocation(246, 16);
-					PushFollow(Follow._predicate_in_filterExpr1717);
-					predicate171=predicate();
+					DebugLocation(248, 16);
+					PushFollow(Follow._predicate_in_filterExpr1731);
+					predicate172=predicate();
 					PopFollow();
 
-					adaptor.AddChild(root_0, predicate171.Tree);
+					adaptor.AddChild(root_0, predicate172.Tree);
 
 					}
 					break;
@@ -7026,7 +7057,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("filterExpr", 48);
 			LeaveRule_filterExpr();
 		}
-		DebugLocation(247, 1);
+		DebugLocation(249, 1);
 		} finally { DebugExitRule(GrammarFileName, "filterExpr"); }
 		return retval;
 
@@ -7036,7 +7067,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_primaryExpr();
 	partial void LeaveRule_primaryExpr();
 	// $ANTLR start "primaryExpr"
-	// ptr.g:249:1: primaryExpr : ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall );
+	// ptr.g:251:1: primaryExpr : ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall );
 	[GrammarRule("primaryExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> primaryExpr()
 	{
@@ -7048,31 +7079,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken STRING172 = default(IToken);
-		IToken INTEGER173 = default(IToken);
-		IToken DECIMAL174 = default(IToken);
-		IToken DOUBLE175 = default(IToken);
-		IToken DOLLAR176 = default(IToken);
-		IToken LPAREN178 = default(IToken);
-		IToken RPAREN180 = default(IToken);
-		IToken DOT181 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName177 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList179 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionCall182 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STRING173 = default(IToken);
+		IToken INTEGER174 = default(IToken);
+		IToken DECIMAL175 = default(IToken);
+		IToken DOUBLE176 = default(IToken);
+		IToken DOLLAR177 = default(IToken);
+		IToken LPAREN179 = default(IToken);
+		IToken RPAREN181 = default(IToken);
+		IToken DOT182 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName178 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList180 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionCall183 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree STRING172_tree = default(CommonTree);
-		CommonTree INTEGER173_tree = default(CommonTree);
-		CommonTree DECIMAL174_tree = default(CommonTree);
-		CommonTree DOUBLE175_tree = default(CommonTree);
-		CommonTree DOLLAR176_tree = default(CommonTree);
-		CommonTree LPAREN178_tree = default(CommonTree);
-		CommonTree RPAREN180_tree = default(CommonTree);
-		CommonTree DOT181_tree = default(CommonTree);
+		CommonTree STRING173_tree = default(CommonTree);
+		CommonTree INTEGER174_tree = default(CommonTree);
+		CommonTree DECIMAL175_tree = default(CommonTree);
+		CommonTree DOUBLE176_tree = default(CommonTree);
+		CommonTree DOLLAR177_tree = default(CommonTree);
+		CommonTree LPAREN179_tree = default(CommonTree);
+		CommonTree RPAREN181_tree = default(CommonTree);
+		CommonTree DOT182_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "primaryExpr");
-		DebugLocation(249, 1);
+		DebugLocation(251, 1);
 		try
 		{
-			// ptr.g:250:2: ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall )
+			// ptr.g:252:2: ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall )
 			int alt51=8;
 			try { DebugEnterDecision(51, false);
 			switch (input.LA(1))
@@ -7248,87 +7279,87 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:250:4: STRING
+				// ptr.g:252:4: STRING
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(250, 4);
-				STRING172=(IToken)Match(input,STRING,Follow._STRING_in_primaryExpr1729); 
-				STRING172_tree = (CommonTree)adaptor.Create(STRING172);
-				adaptor.AddChild(root_0, STRING172_tree);
+				DebugLocation(252, 4);
+				STRING173=(IToken)Match(input,STRING,Follow._STRING_in_primaryExpr1743); 
+				STRING173_tree = (CommonTree)adaptor.Create(STRING173);
+				adaptor.AddChild(root_0, STRING173_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:250:13: INTEGER
+				// ptr.g:252:13: INTEGER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(250, 13);
-				INTEGER173=(IToken)Match(input,INTEGER,Follow._INTEGER_in_primaryExpr1733); 
-				INTEGER173_tree = (CommonTree)adaptor.Create(INTEGER173);
-				adaptor.AddChild(root_0, INTEGER173_tree);
+				DebugLocation(252, 13);
+				INTEGER174=(IToken)Match(input,INTEGER,Follow._INTEGER_in_primaryExpr1747); 
+				INTEGER174_tree = (CommonTree)adaptor.Create(INTEGER174);
+				adaptor.AddChild(root_0, INTEGER174_tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:250:23: DECIMAL
+				// ptr.g:252:23: DECIMAL
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(250, 23);
-				DECIMAL174=(IToken)Match(input,DECIMAL,Follow._DECIMAL_in_primaryExpr1737); 
-				DECIMAL174_tree = (CommonTree)adaptor.Create(DECIMAL174);
-				adaptor.AddChild(root_0, DECIMAL174_tree);
+				DebugLocation(252, 23);
+				DECIMAL175=(IToken)Match(input,DECIMAL,Follow._DECIMAL_in_primaryExpr1751); 
+				DECIMAL175_tree = (CommonTree)adaptor.Create(DECIMAL175);
+				adaptor.AddChild(root_0, DECIMAL175_tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:250:33: DOUBLE
+				// ptr.g:252:33: DOUBLE
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(250, 33);
-				DOUBLE175=(IToken)Match(input,DOUBLE,Follow._DOUBLE_in_primaryExpr1741); 
-				DOUBLE175_tree = (CommonTree)adaptor.Create(DOUBLE175);
-				adaptor.AddChild(root_0, DOUBLE175_tree);
+				DebugLocation(252, 33);
+				DOUBLE176=(IToken)Match(input,DOUBLE,Follow._DOUBLE_in_primaryExpr1755); 
+				DOUBLE176_tree = (CommonTree)adaptor.Create(DOUBLE176);
+				adaptor.AddChild(root_0, DOUBLE176_tree);
 
 				}
 				break;
 			case 5:
 				DebugEnterAlt(5);
-				// ptr.g:251:4: DOLLAR qName
+				// ptr.g:253:4: DOLLAR qName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(251, 4);
-				DOLLAR176=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_primaryExpr1746); 
-				DOLLAR176_tree = (CommonTree)adaptor.Create(DOLLAR176);
-				adaptor.AddChild(root_0, DOLLAR176_tree);
-				DebugLocation(251, 11);
-				PushFollow(Follow._qName_in_primaryExpr1748);
-				qName177=qName();
+				DebugLocation(253, 4);
+				DOLLAR177=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_primaryExpr1760); 
+				DOLLAR177_tree = (CommonTree)adaptor.Create(DOLLAR177);
+				adaptor.AddChild(root_0, DOLLAR177_tree);
+				DebugLocation(253, 11);
+				PushFollow(Follow._qName_in_primaryExpr1762);
+				qName178=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName177.Tree);
+				adaptor.AddChild(root_0, qName178.Tree);
 
 				}
 				break;
 			case 6:
 				DebugEnterAlt(6);
-				// ptr.g:252:4: LPAREN ( exprList )? RPAREN
+				// ptr.g:254:4: LPAREN ( exprList )? RPAREN
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(252, 4);
-				LPAREN178=(IToken)Match(input,LPAREN,Follow._LPAREN_in_primaryExpr1753); 
-				LPAREN178_tree = (CommonTree)adaptor.Create(LPAREN178);
-				adaptor.AddChild(root_0, LPAREN178_tree);
-				DebugLocation(252, 11);
-				// ptr.g:252:11: ( exprList )?
+				DebugLocation(254, 4);
+				LPAREN179=(IToken)Match(input,LPAREN,Follow._LPAREN_in_primaryExpr1767); 
+				LPAREN179_tree = (CommonTree)adaptor.Create(LPAREN179);
+				adaptor.AddChild(root_0, LPAREN179_tree);
+				DebugLocation(254, 11);
+				// ptr.g:254:11: ( exprList )?
 				int alt50=2;
 				try { DebugEnterSubRule(50);
 				try { DebugEnterDecision(50, false);
@@ -7343,14 +7374,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:252:11: exprList
+					// ptr.g:254:11: exprList
 					{
-					DebugLocation(252, 11);
-					PushFollow(Follow._exprList_in_primaryExpr1755);
-					exprList179=exprList();
+					DebugLocation(254, 11);
+					PushFollow(Follow._exprList_in_primaryExpr1769);
+					exprList180=exprList();
 					PopFollow();
 
-					adaptor.AddChild(root_0, exprList179.Tree);
+					adaptor.AddChild(root_0, exprList180.Tree);
 
 					}
 					break;
@@ -7358,38 +7389,38 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				}
 				} finally { DebugExitSubRule(50); }
 
-				DebugLocation(252, 21);
-				RPAREN180=(IToken)Match(input,RPAREN,Follow._RPAREN_in_primaryExpr1758); 
-				RPAREN180_tree = (CommonTree)adaptor.Create(RPAREN180);
-				adaptor.AddChild(root_0, RPAREN180_tree);
+				DebugLocation(254, 21);
+				RPAREN181=(IToken)Match(input,RPAREN,Follow._RPAREN_in_primaryExpr1772); 
+				RPAREN181_tree = (CommonTree)adaptor.Create(RPAREN181);
+				adaptor.AddChild(root_0, RPAREN181_tree);
 
 				}
 				break;
 			case 7:
 				DebugEnterAlt(7);
-				// ptr.g:253:4: DOT
+				// ptr.g:255:4: DOT
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(253, 4);
-				DOT181=(IToken)Match(input,DOT,Follow._DOT_in_primaryExpr1763); 
-				DOT181_tree = (CommonTree)adaptor.Create(DOT181);
-				adaptor.AddChild(root_0, DOT181_tree);
+				DebugLocation(255, 4);
+				DOT182=(IToken)Match(input,DOT,Follow._DOT_in_primaryExpr1777); 
+				DOT182_tree = (CommonTree)adaptor.Create(DOT182);
+				adaptor.AddChild(root_0, DOT182_tree);
 
 				}
 				break;
 			case 8:
 				DebugEnterAlt(8);
-				// ptr.g:254:4: functionCall
+				// ptr.g:256:4: functionCall
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(254, 4);
-				PushFollow(Follow._functionCall_in_primaryExpr1768);
-				functionCall182=functionCall();
+				DebugLocation(256, 4);
+				PushFollow(Follow._functionCall_in_primaryExpr1782);
+				functionCall183=functionCall();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionCall182.Tree);
+				adaptor.AddChild(root_0, functionCall183.Tree);
 
 				}
 				break;
@@ -7414,7 +7445,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("primaryExpr", 49);
 			LeaveRule_primaryExpr();
 		}
-		DebugLocation(255, 1);
+		DebugLocation(257, 1);
 		} finally { DebugExitRule(GrammarFileName, "primaryExpr"); }
 		return retval;
 
@@ -7424,7 +7455,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionCall();
 	partial void LeaveRule_functionCall();
 	// $ANTLR start "functionCall"
-	// ptr.g:257:1: functionCall : functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) ;
+	// ptr.g:259:1: functionCall : functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) ;
 	[GrammarRule("functionCall")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionCall()
 	{
@@ -7436,37 +7467,37 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken LPAREN184 = default(IToken);
-		IToken RPAREN186 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionName183 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArgs185 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken LPAREN185 = default(IToken);
+		IToken RPAREN187 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionName184 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArgs186 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree LPAREN184_tree = default(CommonTree);
-		CommonTree RPAREN186_tree = default(CommonTree);
+		CommonTree LPAREN185_tree = default(CommonTree);
+		CommonTree RPAREN187_tree = default(CommonTree);
 		RewriteRuleITokenStream stream_LPAREN=new RewriteRuleITokenStream(adaptor,"token LPAREN");
 		RewriteRuleITokenStream stream_RPAREN=new RewriteRuleITokenStream(adaptor,"token RPAREN");
 		RewriteRuleSubtreeStream stream_functionArgs=new RewriteRuleSubtreeStream(adaptor,"rule functionArgs");
 		RewriteRuleSubtreeStream stream_functionName=new RewriteRuleSubtreeStream(adaptor,"rule functionName");
 		try { DebugEnterRule(GrammarFileName, "functionCall");
-		DebugLocation(257, 1);
+		DebugLocation(259, 1);
 		try
 		{
-			// ptr.g:258:2: ( functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) )
+			// ptr.g:260:2: ( functionName LPAREN ( functionArgs )? RPAREN -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN ) )
 			DebugEnterAlt(1);
-			// ptr.g:258:4: functionName LPAREN ( functionArgs )? RPAREN
+			// ptr.g:260:4: functionName LPAREN ( functionArgs )? RPAREN
 			{
-			DebugLocation(258, 4);
-			PushFollow(Follow._functionName_in_functionCall1779);
-			functionName183=functionName();
+			DebugLocation(260, 4);
+			PushFollow(Follow._functionName_in_functionCall1793);
+			functionName184=functionName();
 			PopFollow();
 
-			stream_functionName.Add(functionName183.Tree);
-			DebugLocation(258, 17);
-			LPAREN184=(IToken)Match(input,LPAREN,Follow._LPAREN_in_functionCall1781);  
-			stream_LPAREN.Add(LPAREN184);
+			stream_functionName.Add(functionName184.Tree);
+			DebugLocation(260, 17);
+			LPAREN185=(IToken)Match(input,LPAREN,Follow._LPAREN_in_functionCall1795);  
+			stream_LPAREN.Add(LPAREN185);
 
-			DebugLocation(258, 24);
-			// ptr.g:258:24: ( functionArgs )?
+			DebugLocation(260, 24);
+			// ptr.g:260:24: ( functionArgs )?
 			int alt52=2;
 			try { DebugEnterSubRule(52);
 			try { DebugEnterDecision(52, false);
@@ -7481,14 +7512,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:258:24: functionArgs
+				// ptr.g:260:24: functionArgs
 				{
-				DebugLocation(258, 24);
-				PushFollow(Follow._functionArgs_in_functionCall1783);
-				functionArgs185=functionArgs();
+				DebugLocation(260, 24);
+				PushFollow(Follow._functionArgs_in_functionCall1797);
+				functionArgs186=functionArgs();
 				PopFollow();
 
-				stream_functionArgs.Add(functionArgs185.Tree);
+				stream_functionArgs.Add(functionArgs186.Tree);
 
 				}
 				break;
@@ -7496,9 +7527,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(52); }
 
-			DebugLocation(258, 38);
-			RPAREN186=(IToken)Match(input,RPAREN,Follow._RPAREN_in_functionCall1786);  
-			stream_RPAREN.Add(RPAREN186);
+			DebugLocation(260, 38);
+			RPAREN187=(IToken)Match(input,RPAREN,Follow._RPAREN_in_functionCall1800);  
+			stream_RPAREN.Add(RPAREN187);
 
 
 
@@ -7514,29 +7545,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 258:45: -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
+			// 260:45: -> ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
 			{
-				DebugLocation(258, 48);
-				// ptr.g:258:48: ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
+				DebugLocation(260, 48);
+				// ptr.g:260:48: ^( FUNCTION functionName LPAREN ( functionArgs )? RPAREN )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(258, 50);
+				DebugLocation(260, 50);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(FUNCTION, "FUNCTION"), root_1);
 
-				DebugLocation(258, 59);
+				DebugLocation(260, 59);
 				adaptor.AddChild(root_1, stream_functionName.NextTree());
-				DebugLocation(258, 72);
+				DebugLocation(260, 72);
 				adaptor.AddChild(root_1, stream_LPAREN.NextNode());
-				DebugLocation(258, 79);
-				// ptr.g:258:79: ( functionArgs )?
+				DebugLocation(260, 79);
+				// ptr.g:260:79: ( functionArgs )?
 				if (stream_functionArgs.HasNext)
 				{
-					DebugLocation(258, 79);
+					DebugLocation(260, 79);
 					adaptor.AddChild(root_1, stream_functionArgs.NextTree());
 
 				}
 				stream_functionArgs.Reset();
-				DebugLocation(258, 93);
+				DebugLocation(260, 93);
 				adaptor.AddChild(root_1, stream_RPAREN.NextNode());
 
 				adaptor.AddChild(root_0, root_1);
@@ -7568,7 +7599,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionCall", 50);
 			LeaveRule_functionCall();
 		}
-		DebugLocation(259, 1);
+		DebugLocation(261, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionCall"); }
 		return retval;
 
@@ -7578,7 +7609,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionName();
 	partial void LeaveRule_functionName();
 	// $ANTLR start "functionName"
-	// ptr.g:261:1: functionName : ( functionList | constructorName | IDENTIFIER );
+	// ptr.g:263:1: functionName : ( functionList | constructorName | IDENTIFIER );
 	[GrammarRule("functionName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionName()
 	{
@@ -7590,16 +7621,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IDENTIFIER189 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionList187 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> constructorName188 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IDENTIFIER190 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionList188 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> constructorName189 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IDENTIFIER189_tree = default(CommonTree);
+		CommonTree IDENTIFIER190_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionName");
-		DebugLocation(261, 1);
+		DebugLocation(263, 1);
 		try
 		{
-			// ptr.g:262:2: ( functionList | constructorName | IDENTIFIER )
+			// ptr.g:264:2: ( functionList | constructorName | IDENTIFIER )
 			int alt53=3;
 			try { DebugEnterDecision(53, false);
 			switch (input.LA(1))
@@ -7748,44 +7779,44 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:262:4: functionList
+				// ptr.g:264:4: functionList
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(262, 4);
-				PushFollow(Follow._functionList_in_functionName1812);
-				functionList187=functionList();
+				DebugLocation(264, 4);
+				PushFollow(Follow._functionList_in_functionName1826);
+				functionList188=functionList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionList187.Tree);
+				adaptor.AddChild(root_0, functionList188.Tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:262:19: constructorName
+				// ptr.g:264:19: constructorName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(262, 19);
-				PushFollow(Follow._constructorName_in_functionName1816);
-				constructorName188=constructorName();
+				DebugLocation(264, 19);
+				PushFollow(Follow._constructorName_in_functionName1830);
+				constructorName189=constructorName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, constructorName188.Tree);
+				adaptor.AddChild(root_0, constructorName189.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:262:37: IDENTIFIER
+				// ptr.g:264:37: IDENTIFIER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(262, 37);
-				IDENTIFIER189=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_functionName1820); 
-				IDENTIFIER189_tree = (CommonTree)adaptor.Create(IDENTIFIER189);
-				adaptor.AddChild(root_0, IDENTIFIER189_tree);
+				DebugLocation(264, 37);
+				IDENTIFIER190=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_functionName1834); 
+				IDENTIFIER190_tree = (CommonTree)adaptor.Create(IDENTIFIER190);
+				adaptor.AddChild(root_0, IDENTIFIER190_tree);
 
 				}
 				break;
@@ -7810,7 +7841,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionName", 51);
 			LeaveRule_functionName();
 		}
-		DebugLocation(263, 1);
+		DebugLocation(265, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionName"); }
 		return retval;
 
@@ -7820,7 +7851,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionArgs();
 	partial void LeaveRule_functionArgs();
 	// $ANTLR start "functionArgs"
-	// ptr.g:265:1: functionArgs : functionArg ( COMMA functionArg )* ;
+	// ptr.g:267:1: functionArgs : functionArg ( COMMA functionArg )* ;
 	[GrammarRule("functionArgs")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionArgs()
 	{
@@ -7832,29 +7863,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COMMA191 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArg190 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArg192 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COMMA192 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArg191 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArg193 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COMMA191_tree = default(CommonTree);
+		CommonTree COMMA192_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionArgs");
-		DebugLocation(265, 1);
+		DebugLocation(267, 1);
 		try
 		{
-			// ptr.g:266:2: ( functionArg ( COMMA functionArg )* )
+			// ptr.g:268:2: ( functionArg ( COMMA functionArg )* )
 			DebugEnterAlt(1);
-			// ptr.g:266:4: functionArg ( COMMA functionArg )*
+			// ptr.g:268:4: functionArg ( COMMA functionArg )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(266, 4);
-			PushFollow(Follow._functionArg_in_functionArgs1831);
-			functionArg190=functionArg();
+			DebugLocation(268, 4);
+			PushFollow(Follow._functionArg_in_functionArgs1845);
+			functionArg191=functionArg();
 			PopFollow();
 
-			adaptor.AddChild(root_0, functionArg190.Tree);
-			DebugLocation(266, 16);
-			// ptr.g:266:16: ( COMMA functionArg )*
+			adaptor.AddChild(root_0, functionArg191.Tree);
+			DebugLocation(268, 16);
+			// ptr.g:268:16: ( COMMA functionArg )*
 			try { DebugEnterSubRule(54);
 			while (true)
 			{
@@ -7873,18 +7904,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:266:17: COMMA functionArg
+					// ptr.g:268:17: COMMA functionArg
 					{
-					DebugLocation(266, 17);
-					COMMA191=(IToken)Match(input,COMMA,Follow._COMMA_in_functionArgs1834); 
-					COMMA191_tree = (CommonTree)adaptor.Create(COMMA191);
-					adaptor.AddChild(root_0, COMMA191_tree);
-					DebugLocation(266, 23);
-					PushFollow(Follow._functionArg_in_functionArgs1836);
-					functionArg192=functionArg();
+					DebugLocation(268, 17);
+					COMMA192=(IToken)Match(input,COMMA,Follow._COMMA_in_functionArgs1848); 
+					COMMA192_tree = (CommonTree)adaptor.Create(COMMA192);
+					adaptor.AddChild(root_0, COMMA192_tree);
+					DebugLocation(268, 23);
+					PushFollow(Follow._functionArg_in_functionArgs1850);
+					functionArg193=functionArg();
 					PopFollow();
 
-					adaptor.AddChild(root_0, functionArg192.Tree);
+					adaptor.AddChild(root_0, functionArg193.Tree);
 
 					}
 					break;
@@ -7921,7 +7952,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionArgs", 52);
 			LeaveRule_functionArgs();
 		}
-		DebugLocation(267, 1);
+		DebugLocation(269, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionArgs"); }
 		return retval;
 
@@ -7931,7 +7962,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionArg();
 	partial void LeaveRule_functionArg();
 	// $ANTLR start "functionArg"
-	// ptr.g:269:1: functionArg : exprSingle -> ^( FUNCTION_ARG exprSingle ) ;
+	// ptr.g:271:1: functionArg : exprSingle -> ^( FUNCTION_ARG exprSingle ) ;
 	[GrammarRule("functionArg")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionArg()
 	{
@@ -7943,23 +7974,23 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle193 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle194 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		RewriteRuleSubtreeStream stream_exprSingle=new RewriteRuleSubtreeStream(adaptor,"rule exprSingle");
 		try { DebugEnterRule(GrammarFileName, "functionArg");
-		DebugLocation(269, 1);
+		DebugLocation(271, 1);
 		try
 		{
-			// ptr.g:270:2: ( exprSingle -> ^( FUNCTION_ARG exprSingle ) )
+			// ptr.g:272:2: ( exprSingle -> ^( FUNCTION_ARG exprSingle ) )
 			DebugEnterAlt(1);
-			// ptr.g:270:4: exprSingle
+			// ptr.g:272:4: exprSingle
 			{
-			DebugLocation(270, 4);
-			PushFollow(Follow._exprSingle_in_functionArg1849);
-			exprSingle193=exprSingle();
+			DebugLocation(272, 4);
+			PushFollow(Follow._exprSingle_in_functionArg1863);
+			exprSingle194=exprSingle();
 			PopFollow();
 
-			stream_exprSingle.Add(exprSingle193.Tree);
+			stream_exprSingle.Add(exprSingle194.Tree);
 
 
 			{
@@ -7974,16 +8005,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			RewriteRuleSubtreeStream stream_retval=new RewriteRuleSubtreeStream(adaptor,"rule retval",retval!=null?retval.Tree:null);
 
 			root_0 = (CommonTree)adaptor.Nil();
-			// 270:15: -> ^( FUNCTION_ARG exprSingle )
+			// 272:15: -> ^( FUNCTION_ARG exprSingle )
 			{
-				DebugLocation(270, 18);
-				// ptr.g:270:18: ^( FUNCTION_ARG exprSingle )
+				DebugLocation(272, 18);
+				// ptr.g:272:18: ^( FUNCTION_ARG exprSingle )
 				{
 				CommonTree root_1 = (CommonTree)adaptor.Nil();
-				DebugLocation(270, 20);
+				DebugLocation(272, 20);
 				root_1 = (CommonTree)adaptor.BecomeRoot((CommonTree)adaptor.Create(FUNCTION_ARG, "FUNCTION_ARG"), root_1);
 
-				DebugLocation(270, 33);
+				DebugLocation(272, 33);
 				adaptor.AddChild(root_1, stream_exprSingle.NextTree());
 
 				adaptor.AddChild(root_0, root_1);
@@ -8015,7 +8046,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionArg", 53);
 			LeaveRule_functionArg();
 		}
-		DebugLocation(271, 1);
+		DebugLocation(273, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionArg"); }
 		return retval;
 
@@ -8025,7 +8056,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_predicate();
 	partial void LeaveRule_predicate();
 	// $ANTLR start "predicate"
-	// ptr.g:273:1: predicate : LBRACKET ^ exprList RBRACKET !;
+	// ptr.g:275:1: predicate : LBRACKET ^ exprList RBRACKET !;
 	[GrammarRule("predicate")]
 	private AstParserRuleReturnScope<CommonTree, IToken> predicate()
 	{
@@ -8037,34 +8068,34 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken LBRACKET194 = default(IToken);
-		IToken RBRACKET196 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList195 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken LBRACKET195 = default(IToken);
+		IToken RBRACKET197 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList196 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree LBRACKET194_tree = default(CommonTree);
-		CommonTree RBRACKET196_tree = default(CommonTree);
+		CommonTree LBRACKET195_tree = default(CommonTree);
+		CommonTree RBRACKET197_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "predicate");
-		DebugLocation(273, 1);
+		DebugLocation(275, 1);
 		try
 		{
-			// ptr.g:274:2: ( LBRACKET ^ exprList RBRACKET !)
+			// ptr.g:276:2: ( LBRACKET ^ exprList RBRACKET !)
 			DebugEnterAlt(1);
-			// ptr.g:274:4: LBRACKET ^ exprList RBRACKET !
+			// ptr.g:276:4: LBRACKET ^ exprList RBRACKET !
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(274, 12);
-			LBRACKET194=(IToken)Match(input,LBRACKET,Follow._LBRACKET_in_predicate1868); 
-			LBRACKET194_tree = (CommonTree)adaptor.Create(LBRACKET194);
-			root_0 = (CommonTree)adaptor.BecomeRoot(LBRACKET194_tree, root_0);
-			DebugLocation(274, 14);
-			PushFollow(Follow._exprList_in_predicate1871);
-			exprList195=exprList();
+			DebugLocation(276, 12);
+			LBRACKET195=(IToken)Match(input,LBRACKET,Follow._LBRACKET_in_predicate1882); 
+			LBRACKET195_tree = (CommonTree)adaptor.Create(LBRACKET195);
+			root_0 = (CommonTree)adaptor.BecomeRoot(LBRACKET195_tree, root_0);
+			DebugLocation(276, 14);
+			PushFollow(Follow._exprList_in_predicate1885);
+			exprList196=exprList();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprList195.Tree);
-			DebugLocation(274, 31);
-			RBRACKET196=(IToken)Match(input,RBRACKET,Follow._RBRACKET_in_predicate1873); 
+			adaptor.AddChild(root_0, exprList196.Tree);
+			DebugLocation(276, 31);
+			RBRACKET197=(IToken)Match(input,RBRACKET,Follow._RBRACKET_in_predicate1887); 
 
 			}
 
@@ -8087,7 +8118,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("predicate", 54);
 			LeaveRule_predicate();
 		}
-		DebugLocation(275, 1);
+		DebugLocation(277, 1);
 		} finally { DebugExitRule(GrammarFileName, "predicate"); }
 		return retval;
 
@@ -8097,7 +8128,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_qName();
 	partial void LeaveRule_qName();
 	// $ANTLR start "qName"
-	// ptr.g:277:1: qName : anyName ( COLON anyName )? ;
+	// ptr.g:279:1: qName : anyName ( COLON anyName )? ;
 	[GrammarRule("qName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> qName()
 	{
@@ -8109,29 +8140,29 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COLON198 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName197 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName199 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COLON199 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName198 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName200 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COLON198_tree = default(CommonTree);
+		CommonTree COLON199_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "qName");
-		DebugLocation(277, 1);
+		DebugLocation(279, 1);
 		try
 		{
-			// ptr.g:277:7: ( anyName ( COLON anyName )? )
+			// ptr.g:279:7: ( anyName ( COLON anyName )? )
 			DebugEnterAlt(1);
-			// ptr.g:277:9: anyName ( COLON anyName )?
+			// ptr.g:279:9: anyName ( COLON anyName )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(277, 9);
-			PushFollow(Follow._anyName_in_qName1884);
-			anyName197=anyName();
+			DebugLocation(279, 9);
+			PushFollow(Follow._anyName_in_qName1898);
+			anyName198=anyName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, anyName197.Tree);
-			DebugLocation(277, 17);
-			// ptr.g:277:17: ( COLON anyName )?
+			adaptor.AddChild(root_0, anyName198.Tree);
+			DebugLocation(279, 17);
+			// ptr.g:279:17: ( COLON anyName )?
 			int alt55=2;
 			try { DebugEnterSubRule(55);
 			try { DebugEnterDecision(55, false);
@@ -8149,18 +8180,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:277:18: COLON anyName
+				// ptr.g:279:18: COLON anyName
 				{
-				DebugLocation(277, 18);
-				COLON198=(IToken)Match(input,COLON,Follow._COLON_in_qName1887); 
-				COLON198_tree = (CommonTree)adaptor.Create(COLON198);
-				adaptor.AddChild(root_0, COLON198_tree);
-				DebugLocation(277, 24);
-				PushFollow(Follow._anyName_in_qName1889);
-				anyName199=anyName();
+				DebugLocation(279, 18);
+				COLON199=(IToken)Match(input,COLON,Follow._COLON_in_qName1901); 
+				COLON199_tree = (CommonTree)adaptor.Create(COLON199);
+				adaptor.AddChild(root_0, COLON199_tree);
+				DebugLocation(279, 24);
+				PushFollow(Follow._anyName_in_qName1903);
+				anyName200=anyName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, anyName199.Tree);
+				adaptor.AddChild(root_0, anyName200.Tree);
 
 				}
 				break;
@@ -8190,7 +8221,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("qName", 55);
 			LeaveRule_qName();
 		}
-		DebugLocation(278, 1);
+		DebugLocation(280, 1);
 		} finally { DebugExitRule(GrammarFileName, "qName"); }
 		return retval;
 
@@ -8200,7 +8231,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_anyName();
 	partial void LeaveRule_anyName();
 	// $ANTLR start "anyName"
-	// ptr.g:280:1: anyName : ( IDENTIFIER | functionList | axisList | kindName );
+	// ptr.g:282:1: anyName : ( IDENTIFIER | functionList | axisList | kindName );
 	[GrammarRule("anyName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> anyName()
 	{
@@ -8212,17 +8243,17 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IDENTIFIER200 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionList201 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisList202 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> kindName203 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IDENTIFIER201 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionList202 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisList203 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindName204 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IDENTIFIER200_tree = default(CommonTree);
+		CommonTree IDENTIFIER201_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "anyName");
-		DebugLocation(280, 1);
+		DebugLocation(282, 1);
 		try
 		{
-			// ptr.g:280:9: ( IDENTIFIER | functionList | axisList | kindName )
+			// ptr.g:282:9: ( IDENTIFIER | functionList | axisList | kindName )
 			int alt56=4;
 			try { DebugEnterDecision(56, false);
 			switch (input.LA(1))
@@ -8391,59 +8422,59 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:280:11: IDENTIFIER
+				// ptr.g:282:11: IDENTIFIER
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(280, 11);
-				IDENTIFIER200=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_anyName1901); 
-				IDENTIFIER200_tree = (CommonTree)adaptor.Create(IDENTIFIER200);
-				adaptor.AddChild(root_0, IDENTIFIER200_tree);
+				DebugLocation(282, 11);
+				IDENTIFIER201=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_anyName1915); 
+				IDENTIFIER201_tree = (CommonTree)adaptor.Create(IDENTIFIER201);
+				adaptor.AddChild(root_0, IDENTIFIER201_tree);
 
 				}
 				break;
 			case 2:
 				DebugEnterAlt(2);
-				// ptr.g:280:24: functionList
+				// ptr.g:282:24: functionList
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(280, 24);
-				PushFollow(Follow._functionList_in_anyName1905);
-				functionList201=functionList();
+				DebugLocation(282, 24);
+				PushFollow(Follow._functionList_in_anyName1919);
+				functionList202=functionList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionList201.Tree);
+				adaptor.AddChild(root_0, functionList202.Tree);
 
 				}
 				break;
 			case 3:
 				DebugEnterAlt(3);
-				// ptr.g:280:39: axisList
+				// ptr.g:282:39: axisList
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(280, 39);
-				PushFollow(Follow._axisList_in_anyName1909);
-				axisList202=axisList();
+				DebugLocation(282, 39);
+				PushFollow(Follow._axisList_in_anyName1923);
+				axisList203=axisList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, axisList202.Tree);
+				adaptor.AddChild(root_0, axisList203.Tree);
 
 				}
 				break;
 			case 4:
 				DebugEnterAlt(4);
-				// ptr.g:280:50: kindName
+				// ptr.g:282:50: kindName
 				{
 				root_0 = (CommonTree)adaptor.Nil();
 
-				DebugLocation(280, 50);
-				PushFollow(Follow._kindName_in_anyName1913);
-				kindName203=kindName();
+				DebugLocation(282, 50);
+				PushFollow(Follow._kindName_in_anyName1927);
+				kindName204=kindName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindName203.Tree);
+				adaptor.AddChild(root_0, kindName204.Tree);
 
 				}
 				break;
@@ -8468,7 +8499,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("anyName", 56);
 			LeaveRule_anyName();
 		}
-		DebugLocation(281, 1);
+		DebugLocation(283, 1);
 		} finally { DebugExitRule(GrammarFileName, "anyName"); }
 		return retval;
 
@@ -8478,7 +8509,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_functionList();
 	partial void LeaveRule_functionList();
 	// $ANTLR start "functionList"
-	// ptr.g:283:1: functionList : ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE );
+	// ptr.g:285:1: functionList : ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE );
 	[GrammarRule("functionList")]
 	private AstParserRuleReturnScope<CommonTree, IToken> functionList()
 	{
@@ -8490,26 +8521,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set204 = default(IToken);
+		IToken set205 = default(IToken);
 
-		CommonTree set204_tree = default(CommonTree);
+		CommonTree set205_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionList");
-		DebugLocation(283, 1);
+		DebugLocation(285, 1);
 		try
 		{
-			// ptr.g:284:2: ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE )
+			// ptr.g:286:2: ( QNAME | ABS | ADJUST_DATE_TO_TIMEZONE | ADJUST_DATETIME_TO_TIMEZONE | ADJUST_TIME_TO_TIMEZONE | AVG | BASE_URI | BOOLEAN | CEILING | CODEPOINT_EQUAL | CODEPOINTS_TO_STRING | COLLECTION | COMPARE | CONCAT | CONTAINS | COUNT | CURRENT_DATE | CURRENT_DATETIME | CURRENT_TIME | DATA | DATETIME | DAY_FROM_DATE | DAY_FROM_DATETIME | DAYS_FROM_DURATION | DEEP_EQUAL | DEFAULT_COLLATION | DISTINCT_VALUES | DOC | DOC_AVAILABLE | DOCUMENT_URI | EMPTY | ENCODE_FOR_URI | ENDS_WITH | ERROR | ESCAPE_HTML_URI | EXACTLY_ONE | EXISTS | FALSE | FLOOR | HOURS_FROM_DATETIME | HOURS_FROM_DURATION | HOURS_FROM_TIME | ID | IDREF | IMPLICIT_TIMEZONE | IN_SCOPE_PREFIXES | INDEX_OF | INSERT_BEFORE | IRI_TO_URI | LANG | LAST | LOCAL_NAME | LOCAL_NAME_FROM_QNAME | LOWER_CASE | MATCHES | MAX | MIN | MINUTES_FROM_DATETIME | MINUTES_FROM_DURATION | MINUTES_FROM_TIME | MONTH_FROM_DATE | MONTH_FROM_DATETIME | MONTHS_FROM_DURATION | NAME | NAMESPACE_URI | NAMESPACE_URI_FOR_PREFIX | NAMESPACE_URI_FROM_QNAME | NILLED | NODE_NAME | NORMALIZE_SPACE | NORMALIZE_UNICODE | NOT | NUMBER | ONE_OR_MORE | POSITION | PREFIX_FROM_QNAME | REMOVE | REPLACE | RESOLVE_QNAME | RESOLVE_URI | REVERSE | ROOT | ROUND | ROUND_HALF_TO_EVEN | SECONDS_FROM_DATETIME | SECONDS_FROM_DURATION | SECONDS_FROM_TIME | STARTS_WITH | STATIC_BASE_URI | STRING_FUNC | STRING_JOIN | STRING_LENGTH | STRING_TO_CODEPOINTS | SUBSEQUENCE | SUBSTRING | SUBSTRING_AFTER | SUBSTRING_BEFORE | SUM | TIMEZONE_FROM_DATE | TIMEZONE_FROM_DATETIME | TIMEZONE_FROM_TIME | TOKENIZE | TRACE | TRANSLATE | TRUE | UNORDERED | UPPER_CASE | YEAR_FROM_DATE | YEAR_FROM_DATETIME | YEARS_FROM_DURATION | ZERO_OR_ONE )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(284, 2);
+			DebugLocation(286, 2);
 
-			set204=(IToken)input.LT(1);
+			set205=(IToken)input.LT(1);
 			if ((input.LA(1)>=QNAME && input.LA(1)<=ZERO_OR_ONE))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set204));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set205));
 				state.errorRecovery=false;
 			}
 			else
@@ -8541,7 +8572,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("functionList", 57);
 			LeaveRule_functionList();
 		}
-		DebugLocation(303, 1);
+		DebugLocation(305, 1);
 		} finally { DebugExitRule(GrammarFileName, "functionList"); }
 		return retval;
 
@@ -8551,7 +8582,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_constructorName();
 	partial void LeaveRule_constructorName();
 	// $ANTLR start "constructorName"
-	// ptr.g:305:1: constructorName : ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON );
+	// ptr.g:307:1: constructorName : ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON );
 	[GrammarRule("constructorName")]
 	private AstParserRuleReturnScope<CommonTree, IToken> constructorName()
 	{
@@ -8563,26 +8594,26 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set205 = default(IToken);
+		IToken set206 = default(IToken);
 
-		CommonTree set205_tree = default(CommonTree);
+		CommonTree set206_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "constructorName");
-		DebugLocation(305, 1);
+		DebugLocation(307, 1);
 		try
 		{
-			// ptr.g:306:2: ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON )
+			// ptr.g:308:2: ( DATE_CON | YEAR_MONTH_DUR_CON | INTEGER_CON | DECIMAL_CON | DOUBLE_CON | DATE_TIME_CON | TIME_CON )
 			DebugEnterAlt(1);
 			// ptr.g:
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
-			DebugLocation(306, 2);
+			DebugLocation(308, 2);
 
-			set205=(IToken)input.LT(1);
+			set206=(IToken)input.LT(1);
 			if ((input.LA(1)>=DATE_CON && input.LA(1)<=TIME_CON))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set205));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set206));
 				state.errorRecovery=false;
 			}
 			else
@@ -8614,7 +8645,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			LeaveRule("constructorName", 58);
 			LeaveRule_constructorName();
 		}
-		DebugLocation(308, 1);
+		DebugLocation(310, 1);
 		} finally { DebugExitRule(GrammarFileName, "constructorName"); }
 		return retval;
 
@@ -8846,7 +8877,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA10_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 72:11: ( options {greedy=true; } : printTarget )*"; } }
+		public override string Description { get { return "()* loopback of 73:11: ( options {greedy=true; } : printTarget )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9032,7 +9063,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA11_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 76:30: ( options {greedy=true; } : printTarget )*"; } }
+		public override string Description { get { return "()* loopback of 77:30: ( options {greedy=true; } : printTarget )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9175,7 +9206,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA12_transition;
 		}
 
-		public override string Description { get { return "84:1: printTarget : ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );"; } }
+		public override string Description { get { return "85:1: printTarget : ({...}? => STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9392,7 +9423,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA13_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 89:21: ( options {greedy=true; } : printTarget )*"; } }
+		public override string Description { get { return "()* loopback of 90:21: ( options {greedy=true; } : printTarget )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9547,7 +9578,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA23_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 160:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*"; } }
+		public override string Description { get { return "()* loopback of 161:3: ( options {greedy=true; } : (op= PLUS |op= MINUS ) r= multiplicativeExpr -> ^( $op ^( VALUE_EXPR $additiveExpr) ^( VALUE_EXPR $r) ) )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9566,15 +9597,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		private const string DFA25_maxS =
 			"\x1\x122\x24\xFFFF\x1\x122\x49\xFFFF";
 		private const string DFA25_acceptS =
-			"\x1\xFFFF\x1\x2\x32\xFFFF\x1\x1\x4\xFFFF\x1\x1\x6\xFFFF\x1\x1\x3\xFFFF"+
-			"\x2\x1\x11\xFFFF\x10\x1\x8\xFFFF";
+			"\x1\xFFFF\x1\x3\x32\xFFFF\x1\x1\x1\xFFFF\x1\x2\x2\xFFFF\x1\x1\x6\xFFFF"+
+			"\x1\x1\x3\xFFFF\x2\x1\x11\xFFFF\x10\x1\x8\xFFFF";
 		private const string DFA25_specialS =
 			"\x6F\xFFFF}>";
 		private static readonly string[] DFA25_transitionS =
 			{
 				"\x3\x1\x1\xFFFF\x1\x1\x2\xFFFF\xD\x1\x3A\xFFFF\x4\x1\x1\xFFFF\x6\x1"+
-				"\x1\xFFFF\x7\x1\xA\xFFFF\x6\x1\x3\x34\x1\x25\x13\x1\x1\xFFFF\x8\x1\x2"+
-				"\xFFFF\x78\x1\x1\xFFFF\xA\x1\x1\xFFFF\x2\x1",
+				"\x1\xFFFF\x7\x1\xA\xFFFF\x6\x1\x1\x36\x2\x34\x1\x25\x13\x1\x1\xFFFF"+
+				"\x8\x1\x2\xFFFF\x78\x1\x1\xFFFF\xA\x1\x1\xFFFF\x2\x1",
 				"",
 				"",
 				"",
@@ -9723,7 +9754,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA25_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 166:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= IDIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) )*"; } }
+		public override string Description { get { return "()* loopback of 167:3: ( options {greedy=true; } : (op= STAR |op= DIV |op= MOD ) r= unionExpr -> ^( $op ^( VALUE_EXPR $multiplicativeExpr) ^( VALUE_EXPR $r) ) | IDIV r= unionExpr -> $multiplicativeExpr IDIV $r)*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9843,7 +9874,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA28_transition;
 		}
 
-		public override string Description { get { return "180:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?"; } }
+		public override string Description { get { return "182:3: ( INSTANCE OF sequenceType | TREAT AS sequenceType | CASTABLE AS singleType | CAST AS singleType )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10027,7 +10058,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA30_transition;
 		}
 
-		public override string Description { get { return "191:1: itemType options {k=2; } : ( kindTest | qName );"; } }
+		public override string Description { get { return "193:1: itemType options {k=2; } : ( kindTest | qName );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10189,7 +10220,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA33_transition;
 		}
 
-		public override string Description { get { return "205:10: ( options {greedy=true; } : relativePathExpr )?"; } }
+		public override string Description { get { return "207:10: ( options {greedy=true; } : relativePathExpr )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10385,7 +10416,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA35_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 210:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*"; } }
+		public override string Description { get { return "()* loopback of 212:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10589,7 +10620,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA36_transition;
 		}
 
-		public override string Description { get { return "213:1: stepExpr options {k=2; } : ( filterExpr | axisStep );"; } }
+		public override string Description { get { return "215:1: stepExpr options {k=2; } : ( filterExpr | axisStep );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10710,7 +10741,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA37_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 219:18: ( predicate )*"; } }
+		public override string Description { get { return "()* loopback of 221:18: ( predicate )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10906,7 +10937,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA38_transition;
 		}
 
-		public override string Description { get { return "220:4: ( axisList DOUBLE_COLON | AT )?"; } }
+		public override string Description { get { return "222:4: ( axisList DOUBLE_COLON | AT )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11027,7 +11058,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA39_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 220:43: ( predicate )*"; } }
+		public override string Description { get { return "()* loopback of 222:43: ( predicate )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11220,7 +11251,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA41_transition;
 		}
 
-		public override string Description { get { return "228:1: nodeTest options {k=2; } : ( kindTest | nameTest );"; } }
+		public override string Description { get { return "230:1: nodeTest options {k=2; } : ( kindTest | nameTest );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11342,7 +11373,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA42_transition;
 		}
 
-		public override string Description { get { return "234:16: ( COLON anyName )?"; } }
+		public override string Description { get { return "236:16: ( COLON anyName )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11464,7 +11495,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA44_transition;
 		}
 
-		public override string Description { get { return "235:12: ( COLON ( STAR | anyName ) )?"; } }
+		public override string Description { get { return "237:12: ( COLON ( STAR | anyName ) )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11585,7 +11616,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA49_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 246:16: ( predicate )*"; } }
+		public override string Description { get { return "()* loopback of 248:16: ( predicate )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11709,7 +11740,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA55_transition;
 		}
 
-		public override string Description { get { return "277:17: ( COLON anyName )?"; } }
+		public override string Description { get { return "279:17: ( COLON anyName )?"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11833,105 +11864,106 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		public static readonly BitSet _unionExpr_in_multiplicativeExpr1120 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
 		public static readonly BitSet _STAR_in_multiplicativeExpr1143 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _DIV_in_multiplicativeExpr1149 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _IDIV_in_multiplicativeExpr1155 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _MOD_in_multiplicativeExpr1161 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _unionExpr_in_multiplicativeExpr1166 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
-		public static readonly BitSet _intersectExceptExpr_in_unionExpr1203 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
-		public static readonly BitSet _set_in_unionExpr1206 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _intersectExceptExpr_in_unionExpr1214 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
-		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1227 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
-		public static readonly BitSet _set_in_intersectExceptExpr1230 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1238 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
-		public static readonly BitSet _unaryExpr_in_instanceofExpr1251 = new BitSet(new ulong[]{0x2UL,0x1A800000000000UL});
-		public static readonly BitSet _INSTANCE_in_instanceofExpr1257 = new BitSet(new ulong[]{0x0UL,0x1000000000000UL});
-		public static readonly BitSet _OF_in_instanceofExpr1259 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _sequenceType_in_instanceofExpr1261 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _TREAT_in_instanceofExpr1267 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1269 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _sequenceType_in_instanceofExpr1271 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _CASTABLE_in_instanceofExpr1277 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1279 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _singleType_in_instanceofExpr1281 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _CAST_in_instanceofExpr1287 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1289 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _singleType_in_instanceofExpr1291 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _itemType_in_sequenceType1307 = new BitSet(new ulong[]{0x2UL,0x4000002000000000UL,0x0UL,0x0UL,0x200000UL});
-		public static readonly BitSet _QUESTIONMARK_in_sequenceType1319 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _STAR_in_sequenceType1323 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _PLUS_in_sequenceType1327 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindTest_in_itemType1347 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _qName_in_itemType1351 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _qName_in_singleType1362 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
-		public static readonly BitSet _QUESTIONMARK_in_singleType1364 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _pathExpr_in_unaryExpr1385 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SLASHSLASH_in_pathExpr1394 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1396 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SLASH_in_pathExpr1401 = new BitSet(new ulong[]{0x1000002UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1413 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1420 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _stepExpr_in_relativePathExpr1431 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
-		public static readonly BitSet _set_in_relativePathExpr1443 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _stepExpr_in_relativePathExpr1451 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
-		public static readonly BitSet _filterExpr_in_stepExpr1471 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _axisStep_in_stepExpr1476 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOTDOT_in_axisStep1485 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_axisStep1487 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _axisList_in_axisStep1494 = new BitSet(new ulong[]{0x0UL,0x0UL,0x40000UL});
-		public static readonly BitSet _DOUBLE_COLON_in_axisStep1496 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _AT_in_axisStep1500 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _nodeTest_in_axisStep1504 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_axisStep1506 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _kindTest_in_nodeTest1584 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _nameTest_in_nodeTest1589 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _STAR_in_nameTest1598 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_nameTest1601 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _anyName_in_nameTest1603 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_nameTest1610 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_nameTest1613 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _STAR_in_nameTest1616 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_nameTest1620 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindName_in_kindTest1633 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _ATTRIBUTE_in_kindTest1637 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_kindTest1640 = new BitSet(new ulong[]{0x0UL,0x4000000401000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_kindTest1643 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
-		public static readonly BitSet _STAR_in_kindTest1647 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
-		public static readonly BitSet _COMMA_in_kindTest1652 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_kindTest1654 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_kindTest1658 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _primaryExpr_in_filterExpr1715 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_filterExpr1717 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _STRING_in_primaryExpr1729 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _INTEGER_in_primaryExpr1733 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DECIMAL_in_primaryExpr1737 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOUBLE_in_primaryExpr1741 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOLLAR_in_primaryExpr1746 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_primaryExpr1748 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _LPAREN_in_primaryExpr1753 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_primaryExpr1755 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_primaryExpr1758 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOT_in_primaryExpr1763 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionCall_in_primaryExpr1768 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionName_in_functionCall1779 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_functionCall1781 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _functionArgs_in_functionCall1783 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_functionCall1786 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionList_in_functionName1812 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _constructorName_in_functionName1816 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IDENTIFIER_in_functionName1820 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionArg_in_functionArgs1831 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _COMMA_in_functionArgs1834 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _functionArg_in_functionArgs1836 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _exprSingle_in_functionArg1849 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _LBRACKET_in_predicate1868 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_predicate1871 = new BitSet(new ulong[]{0x0UL,0x0UL,0x20000000UL});
-		public static readonly BitSet _RBRACKET_in_predicate1873 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_qName1884 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_qName1887 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _anyName_in_qName1889 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IDENTIFIER_in_anyName1901 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionList_in_anyName1905 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _axisList_in_anyName1909 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindName_in_anyName1913 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _MOD_in_multiplicativeExpr1155 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _unionExpr_in_multiplicativeExpr1160 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
+		public static readonly BitSet _IDIV_in_multiplicativeExpr1187 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _unionExpr_in_multiplicativeExpr1191 = new BitSet(new ulong[]{0x2UL,0x7800000000000000UL});
+		public static readonly BitSet _intersectExceptExpr_in_unionExpr1217 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
+		public static readonly BitSet _set_in_unionExpr1220 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _intersectExceptExpr_in_unionExpr1228 = new BitSet(new ulong[]{0x2UL,0x180000000000UL});
+		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1241 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
+		public static readonly BitSet _set_in_intersectExceptExpr1244 = new BitSet(new ulong[]{0x1000000UL,0x400003E208000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1252 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
+		public static readonly BitSet _unaryExpr_in_instanceofExpr1265 = new BitSet(new ulong[]{0x2UL,0x1A800000000000UL});
+		public static readonly BitSet _INSTANCE_in_instanceofExpr1271 = new BitSet(new ulong[]{0x0UL,0x1000000000000UL});
+		public static readonly BitSet _OF_in_instanceofExpr1273 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _sequenceType_in_instanceofExpr1275 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _TREAT_in_instanceofExpr1281 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
+		public static readonly BitSet _AS_in_instanceofExpr1283 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _sequenceType_in_instanceofExpr1285 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _CASTABLE_in_instanceofExpr1291 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
+		public static readonly BitSet _AS_in_instanceofExpr1293 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _singleType_in_instanceofExpr1295 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _CAST_in_instanceofExpr1301 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
+		public static readonly BitSet _AS_in_instanceofExpr1303 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _singleType_in_instanceofExpr1305 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _itemType_in_sequenceType1321 = new BitSet(new ulong[]{0x2UL,0x4000002000000000UL,0x0UL,0x0UL,0x200000UL});
+		public static readonly BitSet _QUESTIONMARK_in_sequenceType1333 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _STAR_in_sequenceType1337 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _PLUS_in_sequenceType1341 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindTest_in_itemType1361 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _qName_in_itemType1365 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _qName_in_singleType1376 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
+		public static readonly BitSet _QUESTIONMARK_in_singleType1378 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _pathExpr_in_unaryExpr1399 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SLASHSLASH_in_pathExpr1408 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1410 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SLASH_in_pathExpr1415 = new BitSet(new ulong[]{0x1000002UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1427 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1434 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _stepExpr_in_relativePathExpr1445 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
+		public static readonly BitSet _set_in_relativePathExpr1457 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _stepExpr_in_relativePathExpr1465 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
+		public static readonly BitSet _filterExpr_in_stepExpr1485 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _axisStep_in_stepExpr1490 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOTDOT_in_axisStep1499 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_axisStep1501 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _axisList_in_axisStep1508 = new BitSet(new ulong[]{0x0UL,0x0UL,0x40000UL});
+		public static readonly BitSet _DOUBLE_COLON_in_axisStep1510 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _AT_in_axisStep1514 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _nodeTest_in_axisStep1518 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_axisStep1520 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _kindTest_in_nodeTest1598 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _nameTest_in_nodeTest1603 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _STAR_in_nameTest1612 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_nameTest1615 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _anyName_in_nameTest1617 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_nameTest1624 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_nameTest1627 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _STAR_in_nameTest1630 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_nameTest1634 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindName_in_kindTest1647 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _ATTRIBUTE_in_kindTest1651 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_kindTest1654 = new BitSet(new ulong[]{0x0UL,0x4000000401000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_kindTest1657 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
+		public static readonly BitSet _STAR_in_kindTest1661 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
+		public static readonly BitSet _COMMA_in_kindTest1666 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_kindTest1668 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_kindTest1672 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _primaryExpr_in_filterExpr1729 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_filterExpr1731 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _STRING_in_primaryExpr1743 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _INTEGER_in_primaryExpr1747 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DECIMAL_in_primaryExpr1751 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOUBLE_in_primaryExpr1755 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOLLAR_in_primaryExpr1760 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_primaryExpr1762 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _LPAREN_in_primaryExpr1767 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_primaryExpr1769 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_primaryExpr1772 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOT_in_primaryExpr1777 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionCall_in_primaryExpr1782 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionName_in_functionCall1793 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_functionCall1795 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _functionArgs_in_functionCall1797 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_functionCall1800 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionList_in_functionName1826 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _constructorName_in_functionName1830 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IDENTIFIER_in_functionName1834 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionArg_in_functionArgs1845 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _COMMA_in_functionArgs1848 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _functionArg_in_functionArgs1850 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _exprSingle_in_functionArg1863 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _LBRACKET_in_predicate1882 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_predicate1885 = new BitSet(new ulong[]{0x0UL,0x0UL,0x20000000UL});
+		public static readonly BitSet _RBRACKET_in_predicate1887 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_qName1898 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_qName1901 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _anyName_in_qName1903 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IDENTIFIER_in_anyName1915 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionList_in_anyName1919 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _axisList_in_anyName1923 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindName_in_anyName1927 = new BitSet(new ulong[]{0x2UL});
 	}
 	#endregion Follow sets
 }
