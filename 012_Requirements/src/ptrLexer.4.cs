@@ -29,7 +29,7 @@ public partial class ptrLexer : Antlr.Runtime.Lexer {
     private static readonly char[] DFA4_max = DFA.UnpackEncodedStringToUnsignedChars("");
     private static readonly short[] DFA4_accept = DFA.UnpackEncodedString("");
     private static readonly short[] DFA4_special = DFA.UnpackEncodedString("");
-    private static readonly short[][] DFA4_transition = UnpackEncodedStringArray(DFA4_transitionS);
+    private static readonly short[][] DFA4_transition = System.Array.ConvertAll(DFA4_transitionS, DFA.UnpackEncodedString);
     private static readonly string[] DFA20_transitionS = {
             "",
             "\09",
@@ -1702,6 +1702,6 @@ public partial class ptrLexer : Antlr.Runtime.Lexer {
     private static readonly char[] DFA20_max = DFA.UnpackEncodedStringToUnsignedChars("");
     private static readonly short[] DFA20_accept = DFA.UnpackEncodedString("");
     private static readonly short[] DFA20_special = DFA.UnpackEncodedString("");
-    private static readonly short[][] DFA20_transition = UnpackEncodedStringArray(DFA20_transitionS);
+    private static readonly short[][] DFA20_transition = System.Array.ConvertAll(DFA20_transitionS, DFA.UnpackEncodedString);
 
 }

@@ -17,23 +17,9 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
     // Set while DFA20 tries one alternative of mTokens: Predict then answers with it.
     private int mTrialAlternative;
 
-    public ptrLexer()
-    {
-    }
-
     public ptrLexer(ICharStream input)
-        : this(input, new RecognizerSharedState())
+        : base(input, new RecognizerSharedState())
     {
-    }
-
-    public ptrLexer(ICharStream input, RecognizerSharedState state)
-        : base(input, state)
-    {
-    }
-
-    public override string GrammarFileName
-    {
-        get { return "ptr.g"; }
     }
 
     protected override void InitDFAs()
@@ -258,16 +244,6 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
     public void mCHECKBOX() { MatchLiteral(CHECKBOX, "CHECKBOX"); }
     public void mMINUS() { MatchLiteral(MINUS, "-"); }
 
-    private static short[][] UnpackEncodedStringArray(string[] encodedStrings)
-    {
-        short[][] result = new short[encodedStrings.Length][];
-        for (int i = 0; i < encodedStrings.Length; i++)
-        {
-            result[i] = DFA.UnpackEncodedString(encodedStrings[i]);
-        }
-        return result;
-    }
-
     // Tries every alternative of mTokens from the current character and returns the one that
     // matches the longest text; on equal length the first one (keywords come before IDENTIFIER).
     private int PredictLongestMatch(DFA dfa, IIntStream characters)
@@ -323,11 +299,6 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
 
     protected class DFA4 : DFA
     {
-        public DFA4(BaseRecognizer recognizer)
-            : this(recognizer, null)
-        {
-        }
-
         public DFA4(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition)
             : base(specialStateTransition)
         {
@@ -366,11 +337,6 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
 
     protected class DFA20 : DFA
     {
-        public DFA20(BaseRecognizer recognizer)
-            : this(recognizer, null)
-        {
-        }
-
         public DFA20(BaseRecognizer recognizer, SpecialStateTransitionHandler specialStateTransition)
             : base(specialStateTransition)
         {
