@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Xml;
 
 namespace SyteLio
 {
@@ -11,25 +10,12 @@ namespace SyteLio
 	[ComVisible(true), Guid("1B8C4C55-6C4B-4F5E-9E52-3D9E3F0B7A21")]
 	public interface HL7Cda
 	{
-		void blankDocument();
-		ObjectId DocumentId { get; set; }
-		CodedValue Code { get; set; }
-		string Title { get; set; }
-		Time EffectiveTime { get; set; }
-		ObjectId DocumentSetId { get; set; }
-		int VersionNumber { get; set; }
-		AuthorProfile Author { get; set; }
-		Patient Patient { get; set; }
-		ObjectId DocumentParentId { get; set; }
-		ObjectId DocumentParentSetId { get; set; }
-		string DocumentRelationship { get; set; }
-		ObjectId MediaId { get; set; }
-		ObjectId DocumentModelId { get; set; }
-		CodedValue Worktype { get; set; }
-		int VersionMajor { get; set; }
-		int VersionMinor { get; set; }
-		Property[] CustomProperties { get; set; }
+		Time EffectiveTime { set; }
+		int VersionNumber { set; }
+		AuthorProfile Author { set; }
+		Patient Patient { set; }
+		CodedValue Worktype { set; }
+		Property[] CustomProperties { set; }
 		string AsXmlString();
-		XmlDocument AsXmlDom();
 	}
 }
