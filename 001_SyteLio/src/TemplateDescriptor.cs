@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// The descriptor of a document model in a listing of the document model repository.
+	/// The descriptor of a document model in a listing of the document model repository. No member of it is used in the repository.
 	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
@@ -14,16 +14,5 @@ namespace SyteLio
 	[PermissionSet(SecurityAction.InheritanceDemand, Name = "FullTrust")]
 	public class TemplateDescriptor
 	{
-		[System.Xml.Serialization.XmlElement(IsNullable = true)]
-		public ObjectId objectId;
-
-		[System.Xml.Serialization.XmlElement(IsNullable = true)]
-		public string description;
-
-		[System.Xml.Serialization.XmlElement(IsNullable = true)]
-		public CodedValue worktype;
-
-		[System.Xml.Serialization.XmlElement(IsNullable = true)]
-		public CodedValue authorSpeciality;
 	}
 }
