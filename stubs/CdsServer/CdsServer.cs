@@ -53,7 +53,7 @@ namespace CdsServer
             Register(new DocumentModelRepositoryService());
         }
 
-        public static int FreePort()
+        private static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -64,7 +64,7 @@ namespace CdsServer
 
         public IEnumerable<string> ServiceNames { get { return services_.Keys; } }
 
-        public void Register(CdsService service)
+        private void Register(CdsService service)
         {
             service.Server = this;
             services_[service.Name] = service;
@@ -97,7 +97,7 @@ namespace CdsServer
         private void Handle(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
-            string status = "200";
+            int status = 200;
             string contentType = "text/xml; charset=utf-8";
             string body;
             try {
@@ -121,12 +121,12 @@ namespace CdsServer
                 }
             } catch (Exception e) {
                 SoapFault fault = e as SoapFault ?? new SoapFault("soapenv:Server", e.Message);
-                status = "500";
+                status = 500;
                 body = Envelope(new XElement(Soap + "Fault",
                     new XElement("faultcode", fault.Code), new XElement("faultstring", fault.Message), new XElement("detail")).ToString());
             }
             byte[] bytes = Encoding.UTF8.GetBytes(body);
-            context.Response.StatusCode = int.Parse(status);
+            context.Response.StatusCode = status;
             context.Response.ContentType = contentType;
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);

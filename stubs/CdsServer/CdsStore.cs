@@ -12,7 +12,7 @@ namespace CdsServer
         private int next_;
 
         /// <summary>The root of the ids the server gives out, and the company's id.</summary>
-        public string IdRoot { get; set; } = "2.25";
+        public string IdRoot { get; } = "2.25";
 
         /// <summary>The services created with createServiceAt: (service name, root id, service id).</summary>
         public readonly List<Tuple<string, string, XElement>> Services = new List<Tuple<string, string, XElement>>();
