@@ -26,7 +26,7 @@ namespace ExcelInterface
 		//readCell
 		public string readCell(string column, int row)
 		{
-			object value = cell(column, row).Value2;
+			object value = cell(column, row).Value;
 
 			return value == null ? "" : value.ToString();
 		}
@@ -34,7 +34,7 @@ namespace ExcelInterface
 		//writeCell
 		public void writeCell(string column, int row, object value)
 		{
-			cell(column, row).Value2 = value;
+			cell(column, row).Value = value;
 		}
 
 		//selectCell

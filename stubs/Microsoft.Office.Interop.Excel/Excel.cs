@@ -415,7 +415,6 @@ namespace Microsoft.Office.Interop.Excel
 			}
 		}
 
-		public object Value2 { get { return Value; } set { Value = value; } }
 		public object WrapText { get { return Get("WrapText"); } set { Set("WrapText", value); } }
 		public object NumberFormat { get { return Get("NumberFormat"); } set { Set("NumberFormat", value); } }
 		public object HorizontalAlignment { get { return Get("Horizontal"); } set { Set("Horizontal", value); } }
