@@ -172,9 +172,9 @@ namespace Microsoft.Office.Interop.Excel
 
 		private Worksheet Sheet { get { return application.activeWorkbook.activeSheet; } }
 
-		public int SplitRow { get { return Sheet.splitRow; } set { Sheet.splitRow = value; } }
-		public bool FreezePanes { get { return Sheet.freezePanes; } set { Sheet.freezePanes = value; } }
-		public object Zoom { get { return Sheet.zoom; } set { Sheet.zoom = Convert.ToInt32(value); } }
+		public int SplitRow { set { Sheet.splitRow = value; } }
+		public bool FreezePanes { set { Sheet.freezePanes = value; } }
+		public object Zoom { set { Sheet.zoom = Convert.ToInt32(value); } }
 	}
 
 	public class Sheets
@@ -230,7 +230,6 @@ namespace Microsoft.Office.Interop.Excel
 		internal readonly Dictionary<int, double> columnWidths = new Dictionary<int, double>();
 		internal readonly Dictionary<int, double> rowHeights = new Dictionary<int, double>();
 		internal readonly List<KeyValuePair<Range, string>> validations = new List<KeyValuePair<Range, string>>();
-		internal Range selection;
 		internal int splitRow;
 		internal bool freezePanes;
 		internal int zoom = 100;
@@ -417,8 +416,8 @@ namespace Microsoft.Office.Interop.Excel
 
 		public object WrapText { get { return Get("WrapText"); } set { Set("WrapText", value); } }
 		public object NumberFormat { get { return Get("NumberFormat"); } set { Set("NumberFormat", value); } }
-		public object HorizontalAlignment { get { return Get("Horizontal"); } set { Set("Horizontal", value); } }
-		public object VerticalAlignment { get { return Get("Vertical"); } set { Set("Vertical", value); } }
+		public object HorizontalAlignment { set { Set("Horizontal", value); } }
+		public object VerticalAlignment { set { Set("Vertical", value); } }
 		public Font Font { get { return new Font(this); } }
 		public Interior Interior { get { return new Interior(this); } }
 		public Borders Borders { get { return new Borders(this); } }
@@ -442,11 +441,6 @@ namespace Microsoft.Office.Interop.Excel
 		// Height in points, kept per row.
 		public object RowHeight
 		{
-			get
-			{
-				double height;
-				return sheet.rowHeights.TryGetValue(top, out height) ? height : 15.0;
-			}
 			set
 			{
 				for (int row = top; row <= bottom; row++)
@@ -463,11 +457,10 @@ namespace Microsoft.Office.Interop.Excel
 		public void Select()
 		{
 			sheet.Activate();
-			sheet.selection = this;
 		}
 
 		// The last cell is the bottom-right corner of the cells that hold a value or a format.
-		public Range SpecialCells(XlCellType type, object value = null)
+		public Range SpecialCells(XlCellType type)
 		{
 			int lastRow = 1, lastColumn = 1;
 			foreach (long key in sheet.cells.Keys)
@@ -590,10 +583,10 @@ namespace Microsoft.Office.Interop.Excel
 		internal Font(Range range) { this.range = range; }
 
 		public object Bold { get { return range.Get("Bold"); } set { range.Set("Bold", value); } }
-		public object Size { get { return range.Get("Size"); } set { range.Set("Size", value); } }
-		public object Name { get { return range.Get("FontName"); } set { range.Set("FontName", value); } }
+		public object Size { set { range.Set("Size", value); } }
+		public object Name { set { range.Set("FontName", value); } }
 		// An OLE colour (0x00BBGGRR).
-		public object Color { get { return range.Get("Color"); } set { range.Set("Color", value); } }
+		public object Color { set { range.Set("Color", value); } }
 	}
 
 	public class Interior
@@ -609,7 +602,7 @@ namespace Microsoft.Office.Interop.Excel
 		private readonly Range range;
 		internal Borders(Range range) { this.range = range; }
 
-		public object LineStyle { get { return range.Get("Border"); } set { range.Set("Border", value); } }
+		public object LineStyle { set { range.Set("Border", value); } }
 	}
 
 	// One list rule per range: the allowed values are those of the range that Formula1 names.
