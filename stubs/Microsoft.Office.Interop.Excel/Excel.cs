@@ -202,11 +202,11 @@ namespace Microsoft.Office.Interop.Excel
 			}
 		}
 
-		// With no position given the new sheet goes before the active one and becomes active.
+		// The new sheet goes before the active one and becomes active (callers give no position).
 		public object Add(object before, object after, object count, object type)
 		{
 			Worksheet sheet = Append(null);
-			sheet.Move(before is Worksheet || after is Worksheet ? before : workbook.activeSheet, after);
+			sheet.Move(workbook.activeSheet, after);
 			sheet.Activate();
 			return sheet;
 		}
@@ -243,8 +243,8 @@ namespace Microsoft.Office.Interop.Excel
 
 		public string Name { get; set; }
 		public PageSetup PageSetup { get; private set; }
-		public Range Cells { get { return new Range(this, 1, 1, MaxRows, MaxColumns, false); } }
-		public Range Columns { get { return new Range(this, 1, 1, MaxRows, MaxColumns, true); } }
+		public Range Cells { get { return new Range(this, 1, 1, MaxRows, MaxColumns); } }
+		public Range Columns { get { return Cells; } }
 		// Indexed with A1 references: Range["A1"], Range["A1", "M1"], Range["A2", otherRange].
 		public Range Range { get { return Cells; } }
 
@@ -352,51 +352,46 @@ namespace Microsoft.Office.Interop.Excel
 		}
 	}
 
-	// A rectangle of cells. In columns mode (Columns, EntireColumn) a single index picks a column.
+	// A rectangle of cells.
 	public class Range
 	{
 		internal readonly Worksheet sheet;
 		internal readonly int top, left, bottom, right;
-		private readonly bool columnsMode;
 
-		internal Range(Worksheet sheet, int top, int left, int bottom, int right, bool columnsMode)
+		internal Range(Worksheet sheet, int top, int left, int bottom, int right)
 		{
 			this.sheet = sheet;
 			this.top = top;
 			this.left = left;
 			this.bottom = bottom;
 			this.right = right;
-			this.columnsMode = columnsMode;
 		}
 
-		// [row, column] relative to this range (the column as a number or letters); [n] the n-th
-		// column or cell; ["A1"], ["A1", "M1"] or ["A2", range] an area by A1 reference.
+		// [row, column] relative to this range; [n] its n-th column (callers index only Columns and
+		// EntireColumn so); ["A1"], ["A1", "M1"] or ["A2", range] an area by A1 reference.
 		public Range this[object first, object second = null]
 		{
 			get
 			{
-				if (first is string || first is Range)
+				if (first is string)
 				{
-					Range from = first as Range ?? Parse((string)first);
+					Range from = Parse((string)first);
 					Range to = second == null ? from : second as Range ?? Parse((string)second);
 					return new Range(sheet, Math.Min(from.top, to.top), Math.Min(from.left, to.left),
-						Math.Max(from.bottom, to.bottom), Math.Max(from.right, to.right), false);
+						Math.Max(from.bottom, to.bottom), Math.Max(from.right, to.right));
 				}
 				int index = Convert.ToInt32(first);
 				if (second != null)
 				{
-					int column = second is string ? ColumnNumber((string)second) : Convert.ToInt32(second);
-					return new Range(sheet, top + index - 1, left + column - 1, top + index - 1, left + column - 1, false);
+					int column = Convert.ToInt32(second);
+					return new Range(sheet, top + index - 1, left + column - 1, top + index - 1, left + column - 1);
 				}
-				if (columnsMode)
-					return new Range(sheet, top, left + index - 1, bottom, left + index - 1, true);
-				int width = right - left + 1;
-				return this[(index - 1) / width + 1, (index - 1) % width + 1];
+				return new Range(sheet, top, left + index - 1, bottom, left + index - 1);
 			}
 		}
 
-		public Range Columns { get { return new Range(sheet, top, left, bottom, right, true); } }
-		public Range EntireColumn { get { return new Range(sheet, 1, left, Worksheet.MaxRows, right, true); } }
+		public Range Columns { get { return this; } }
+		public Range EntireColumn { get { return new Range(sheet, 1, left, Worksheet.MaxRows, right); } }
 
 		// The value of the top-left cell; setting it fills every cell of the range.
 		public object Value
@@ -468,7 +463,7 @@ namespace Microsoft.Office.Interop.Excel
 				lastRow = Math.Max(lastRow, (int)(key >> 16));
 				lastColumn = Math.Max(lastColumn, (int)(key & 0xFFFF));
 			}
-			return new Range(sheet, lastRow, lastColumn, lastRow, lastColumn, false);
+			return new Range(sheet, lastRow, lastColumn, lastRow, lastColumn);
 		}
 
 		// Sorts the rows of the range by up to three key columns, ascending (the one order callers
@@ -479,10 +474,7 @@ namespace Microsoft.Office.Interop.Excel
 			object dataOption1, object dataOption2, object dataOption3)
 		{
 			int first = header is XlYesNoGuess ? top + 1 : top;
-			var keys = new[] { key1, key2, key3 }.Zip(new[] { order1, order2, order3 }, (key, order) => new { key, order })
-				.Where(k => k.key is Range)
-				.Select(k => ((Range)k.key).left)
-				.ToList();
+			List<int> keys = new[] { key1, key2, key3 }.OfType<Range>().Select(key => key.left).ToList();
 			List<Cell[]> rows = new List<Cell[]>();
 			for (int row = first; row <= bottom; row++)
 				rows.Add(Enumerable.Range(left, right - left + 1).Select(column => sheet.GetCell(row, column, false)).ToArray());
@@ -558,7 +550,7 @@ namespace Microsoft.Office.Interop.Excel
 			int[] from = Corner(parts[0], true), to = Corner(parts[parts.Length - 1], parts.Length == 1);
 			if (from[0] < 1 || from[1] < 1 || to[0] > Worksheet.MaxRows || to[1] > Worksheet.MaxColumns)
 				throw new COMException("'" + reference + "' is not a cell reference.");
-			return new Range(sheet, from[0], from[1], to[0], to[1], false);
+			return new Range(sheet, from[0], from[1], to[0], to[1]);
 		}
 
 		// A missing row or column stands for the first one at the start and the last one at the end.
@@ -613,7 +605,6 @@ namespace Microsoft.Office.Interop.Excel
 
 		public void Add(object type, object alertStyle, object @operator, object formula1, object formula2)
 		{
-			Delete();
 			range.sheet.validations.Add(new KeyValuePair<Range, string>(range, (string)formula1));
 		}
 

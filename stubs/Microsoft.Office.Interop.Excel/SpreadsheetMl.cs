@@ -367,7 +367,7 @@ namespace Microsoft.Office.Interop.Excel
 					match.Groups[2].Success ? int.Parse(match.Groups[2].Value) : (start ? 1 : Worksheet.MaxColumns) };
 			};
 			int[] from = corner(parts[0], true), to = corner(parts[parts.Length - 1], false);
-			return new Range(sheet, from[0], from[1], to[0], to[1], false);
+			return new Range(sheet, from[0], from[1], to[0], to[1]);
 		}
 	}
 }
