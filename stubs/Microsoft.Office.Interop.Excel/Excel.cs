@@ -111,7 +111,7 @@ namespace Microsoft.Office.Interop.Excel
 		internal readonly Dictionary<string, Range> names = new Dictionary<string, Range>(StringComparer.OrdinalIgnoreCase);
 		internal readonly DocumentProperties properties = new DocumentProperties();
 
-		public Workbook()
+		internal Workbook()
 		{
 			Worksheets = new Sheets(this);
 		}
