@@ -16,11 +16,6 @@ namespace Saxon.Api
         /// Gives the writer for one run; outputSettings are the stylesheet's xsl:output.
         /// </summary>
         internal abstract XmlWriter Open(XmlWriterSettings outputSettings);
-
-        internal virtual void Close(XmlWriter writer)
-        {
-            writer.Close();
-        }
     }
 
     /// <summary>

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
-using System.Xml.XPath;
 
 namespace Saxon.Api
 {
@@ -25,14 +24,6 @@ namespace Saxon.Api
         {
             this.items = items;
         }
-
-        /// <summary>
-        /// The value handed to XsltArgumentList.AddParam: the callers pass single items only.
-        /// </summary>
-        internal virtual object ArgumentValue
-        {
-            get { return this.items.Count == 1 ? this.items[0].ArgumentValue : null; }
-        }
     }
 
     public abstract class XdmItem : XdmValue
@@ -50,11 +41,6 @@ namespace Saxon.Api
         public XdmAtomicValue(float value) { this.value = (double)value; }
         public XdmAtomicValue(decimal value) { this.value = (double)value; }
         public XdmAtomicValue(long value) { this.value = (double)value; }
-
-        internal override object ArgumentValue
-        {
-            get { return this.value; }
-        }
 
         public override string ToString()
         {
@@ -123,11 +109,6 @@ namespace Saxon.Api
         public void WriteTo(XmlWriter writer)
         {
             this.node.WriteTo(writer);
-        }
-
-        internal override object ArgumentValue
-        {
-            get { return this.node.CreateNavigator(); }
         }
     }
 

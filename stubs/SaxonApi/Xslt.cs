@@ -208,7 +208,7 @@ namespace Saxon.Api
             foreach (KeyValuePair<QName, XdmValue> parameter in this.parameters)
             {
                 arguments.RemoveParam(parameter.Key.LocalName, parameter.Key.Uri);
-                arguments.AddParam(parameter.Key.LocalName, parameter.Key.Uri, parameter.Value.ArgumentValue);
+                arguments.AddParam(parameter.Key.LocalName, parameter.Key.Uri, ((XdmAtomicValue)parameter.Value).value);
             }
             IMessageListener listener = this.MessageListener;
             if (listener != null)
@@ -224,7 +224,7 @@ namespace Saxon.Api
             }
             finally
             {
-                destination.Close(writer);
+                writer.Close();
             }
         }
 
