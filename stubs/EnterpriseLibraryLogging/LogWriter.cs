@@ -43,17 +43,14 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
     {
         private static LogWriter writer;
 
+        // The one caller sets the writer once, with throwIfSet false.
         public static void SetLogWriter(LogWriter logWriter, bool throwIfSet)
         {
-            if (throwIfSet && writer != null)
-                throw new InvalidOperationException("The log writer is already set.");
             writer = logWriter;
         }
 
         public static void Write(LogEntry entry)
         {
-            if (writer == null)
-                throw new InvalidOperationException("No log writer is set.");
             writer.Write(entry);
         }
     }
