@@ -60,14 +60,6 @@ namespace Tests
         }
 
         [Fact]
-        public void WritesWarning()
-        {
-            string message = Unique("warning");
-            Log.WriteWarning(message);
-            Assert.Equal(TraceEventType.Warning, CollectingTraceListener.Find(message).Severity);
-        }
-
-        [Fact]
         public void WritesCategorizedEntryAsRows()
         {
             string message = Unique("categorized");

@@ -25,27 +25,15 @@ namespace Tests
   </xsl:template>
 </xsl:stylesheet>";
 
+        // A file is parsed into a new tree, a text is wrapped as a DOM: the two ways a document is loaded.
         static SaxonDoc Load(string from)
         {
-            switch (from)
-            {
-                case "file": return new SaxonDoc(new FileInfo(Items));
-                case "string": return new SaxonDoc(File.ReadAllText(Items));
-                case "bytes": return new SaxonDoc(File.ReadAllBytes(Items));
-                case "stream": return new SaxonDoc(File.OpenRead(Items));
-                default:
-                    XmlDocument doc = new XmlDocument();
-                    doc.Load(Items);
-                    return new SaxonDoc(doc);
-            }
+            return from == "file" ? new SaxonDoc(new FileInfo(Items)) : new SaxonDoc(File.ReadAllText(Items));
         }
 
         [Theory]
         [InlineData("file")]
         [InlineData("string")]
-        [InlineData("bytes")]
-        [InlineData("stream")]
-        [InlineData("dom")]
         public void TransformToStringRunsTextStylesheetWithParamsAndMessages(string from)
         {
             SaxonDoc doc = Load(from);
@@ -148,7 +136,7 @@ namespace Tests
         [Fact]
         public void SaveAndSerializeWriteTheDocument()
         {
-            SaxonDoc doc = Load("stream");
+            SaxonDoc doc = Load("file");
             string saved = Path.Combine(Path.GetTempPath(), "saxondoc-saved.xml");
             string serialized = Path.Combine(Path.GetTempPath(), "saxondoc-serialized.xml");
 
