@@ -194,6 +194,7 @@ namespace MariaDbProcedureProvider
 
         public override void Prepare()
         {
+            throw new NotSupportedException();
         }
 
         public override void Cancel()
@@ -208,7 +209,7 @@ namespace MariaDbProcedureProvider
 
         public override int Count { get { return this.items.Count; } }
 
-        public override object SyncRoot { get { return ((ICollection)this.items).SyncRoot; } }
+        public override object SyncRoot { get { throw new NotSupportedException(); } }
 
         public override int Add(object value)
         {
@@ -218,8 +219,7 @@ namespace MariaDbProcedureProvider
 
         public override void AddRange(Array values)
         {
-            foreach (object value in values)
-                this.Add(value);
+            throw new NotSupportedException();
         }
 
         public override void Clear()
@@ -229,17 +229,17 @@ namespace MariaDbProcedureProvider
 
         public override bool Contains(object value)
         {
-            return this.items.Contains((DbParameter)value);
+            throw new NotSupportedException();
         }
 
         public override bool Contains(string value)
         {
-            return this.IndexOf(value) >= 0;
+            throw new NotSupportedException();
         }
 
         public override void CopyTo(Array array, int index)
         {
-            ((ICollection)this.items).CopyTo(array, index);
+            throw new NotSupportedException();
         }
 
         public override IEnumerator GetEnumerator()
@@ -249,32 +249,32 @@ namespace MariaDbProcedureProvider
 
         public override int IndexOf(object value)
         {
-            return this.items.IndexOf((DbParameter)value);
+            throw new NotSupportedException();
         }
 
         public override int IndexOf(string parameterName)
         {
-            return this.items.FindIndex(parameter => string.Equals(parameter.ParameterName, parameterName, StringComparison.OrdinalIgnoreCase));
+            throw new NotSupportedException();
         }
 
         public override void Insert(int index, object value)
         {
-            this.items.Insert(index, (DbParameter)value);
+            throw new NotSupportedException();
         }
 
         public override void Remove(object value)
         {
-            this.items.Remove((DbParameter)value);
+            throw new NotSupportedException();
         }
 
         public override void RemoveAt(int index)
         {
-            this.items.RemoveAt(index);
+            throw new NotSupportedException();
         }
 
         public override void RemoveAt(string parameterName)
         {
-            this.items.RemoveAt(this.IndexOf(parameterName));
+            throw new NotSupportedException();
         }
 
         protected override DbParameter GetParameter(int index)
@@ -284,17 +284,17 @@ namespace MariaDbProcedureProvider
 
         protected override DbParameter GetParameter(string parameterName)
         {
-            return this.items[this.IndexOf(parameterName)];
+            throw new NotSupportedException();
         }
 
         protected override void SetParameter(int index, DbParameter value)
         {
-            this.items[index] = value;
+            throw new NotSupportedException();
         }
 
         protected override void SetParameter(string parameterName, DbParameter value)
         {
-            this.items[this.IndexOf(parameterName)] = value;
+            throw new NotSupportedException();
         }
     }
 }
