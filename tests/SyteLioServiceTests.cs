@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Reflection;
 using System.Threading;
 using System.Web.Services.Protocols;
 using SyteLio;
@@ -12,7 +14,16 @@ namespace Tests
     {
         private readonly CdsServer.CdsServer server_ = new CdsServer.CdsServer(0).Start();
 
-        public void Dispose() { server_.Dispose(); }
+        // Under Mono a SOAP call switches the configuration system to System.Web's, which does not read
+        // the test assembly's config file (the one other parts' tests read): put the first one back.
+        private static readonly FieldInfo configSystem_ = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+        private static readonly object clientConfigSystem_ = configSystem_.GetValue(null);
+
+        public void Dispose()
+        {
+            server_.Dispose();
+            configSystem_.SetValue(null, clientConfigSystem_);
+        }
 
         private static CodedValue Code(string code) { return CodedValueTools.Construct(code, code + " name", "2.16.840.1.113883.6.1"); }
 
