@@ -79,6 +79,19 @@ namespace Tests
         }
 
         [Fact]
+        public void CdaConversionKeepsThePatientId()
+        {
+            Job job = NewJob();
+            job.jobInfo.patientId = ObjectIdTools.construct("1.2.9", "mrn-5");
+            string r2 = new CdaTools(CdaTools.Version.V2).generateBlankDocument(job);
+            XmlDocument r2b2 = new CdaTools(CdaTools.Version.V2B2).convertCdaToCda(CdaTools.stringToStream(r2));
+            Assert.Equal("mrn-5", new HL7CdaV2B2(r2b2).Patient.id.extension);
+            XmlDocument back = new CdaTools(CdaTools.Version.V2).convertCdaToCda(CdaTools.stringToStream(r2b2.OuterXml));
+            Assert.Equal("mrn-5", new HL7CdaV2(back).Patient.id.extension);
+            Assert.Equal("Lee", new HL7CdaV2(back).Patient.name.entityNamePart[0].text);
+        }
+
+        [Fact]
         public void ClinicalDocumentReadsBackThroughHL7Cda()
         {
             ClinicalDocumentTools tools = new ClinicalDocumentTools();

@@ -1,7 +1,8 @@
 <?xml version="1.0" encoding="UTF-8"?>
 <!-- CDA R2 ballot 2 to CDA R2 (written for the build; the original stylesheet is not in the
      repository): component/bodyChoice/StructuredBody becomes component/structuredBody,
-     patientRole/patientPatient becomes patientRole/patient, and mm:minor becomes 0. A document
+     patientRole/patientPatient becomes patientRole/patient (patientRole/id moves into it as
+     patient/id), and mm:minor becomes 0. A document
      that is already R2 passes unchanged. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"
     xmlns:hl7="urn:hl7-org:v3" xmlns:mm="http://welrevan.com/cdaExtensions" exclude-result-prefixes="hl7 mm">
@@ -22,8 +23,10 @@
     <nonXMLBody xmlns="urn:hl7-org:v3"><xsl:apply-templates select="@*|node()"/></nonXMLBody>
   </xsl:template>
 
+  <xsl:template match="hl7:patientRole[hl7:patientPatient]/hl7:id"/>
+
   <xsl:template match="hl7:patientRole/hl7:patientPatient">
-    <patient xmlns="urn:hl7-org:v3"><xsl:apply-templates select="@*|node()"/></patient>
+    <patient xmlns="urn:hl7-org:v3"><xsl:apply-templates select="@*"/><xsl:copy-of select="../hl7:id"/><xsl:apply-templates select="node()"/></patient>
   </xsl:template>
 
   <xsl:template match="/hl7:ClinicalDocument/@mm:minor">
