@@ -41,6 +41,7 @@ namespace Tests
         {
             VMP schema = new VMP(Data("VMP.xsd"));
             Assert.True(schema.getDataNode("/LOAN/BORROWER").repeatable);
+            Assert.True(schema.getDataNode("/LOAN/BORROWER/ALIAS").repeatable);
             Assert.Equal(Schema.NodeType.Attribute, schema.getNodeType("/LOAN/BORROWER/@MaritalStatus"));
             Assert.Equal("Unmarried", schema.getEnumerations("/LOAN/BORROWER/@MaritalStatus")[1].value);
             Assert.Equal(new[] { "BORROWER", "PROPERTY" }, Names(schema.getElementChildren("/LOAN")));
@@ -55,7 +56,7 @@ namespace Tests
             Assert.Equal(Schema.NodeType.Container, schema.getNodeType("/LOAN/BORROWER"));
             Assert.Equal("enumeration", schema.getDataNode("/LOAN/BORROWER/@MaritalStatus").type);
             Assert.Equal(new[] { "PROPERTY", "BORROWER" }, Names(schema.getElementChildren("/LOAN")));
-            Assert.Equal(4, schema.getAllValueNodeXpaths().Length);
+            Assert.Equal(5, schema.getAllValueNodeXpaths().Length);
         }
 
         [Fact]
@@ -77,7 +78,7 @@ namespace Tests
             new VMP(Data("VMP.xsd")).createXpathCsvFile(csv);
             string[] lines = File.ReadAllLines(csv);
             Assert.StartsWith("\"vmpxsd Repeatable\",\"Schema Path\",", lines[0]);
-            Assert.Equal(8, lines.Length);
+            Assert.Equal(9, lines.Length);
             Assert.Contains("\"\",\"/LOAN/BORROWER/@MaritalStatus\",\"enumeration\",\"Married; Unmarried;\",\"\",\"!\"", lines);
         }
 

@@ -286,15 +286,10 @@ namespace SchemaInterface
                     {
                         bool valueIsArray = false;
                         String name = node.Attributes["name"].Value;    // Node name
-                        // Repetition is declared on the occurrence inside the parent, not on the
-                        // element itself, so maxOccurs is read from the enclosing element when
-                        // there is one.
+                        // A local element declares its own maxOccurs, so it is read from the
+                        // element itself when it has an enclosing element.
                         XmlNode parentNode = node.SelectSingleNode("ancestor::xs:element", mVMPSchemaNS);
-                        if (parentNode != null)
-                        {
-                            node = parentNode;
-                        }
-                        else
+                        if (parentNode == null)
                         {
                             // A global element has no enclosing xs:element, so the parent path is
                             // resolved and its ref to this name is used instead. For "LOAN/A/B"
