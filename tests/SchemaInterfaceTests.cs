@@ -66,9 +66,9 @@ namespace Tests
             XmlValidationMessage[] valid = schema.validateXml(Data("Txn.xml"));
             Assert.True(valid == null || valid.Length == 0);
             XmlValidationMessage[] messages = schema.validateXml(Data("TxnInvalid.xml"));
-            Assert.Equal(3, messages.Length);
-            Assert.Equal("/Txn/Unknown", messages[2].xpath);
-            Assert.Equal(6, messages[2].lineNumber);
+            Assert.Equal(5, messages.Length);
+            Assert.Equal("/Txn/Unknown", messages[4].xpath);
+            Assert.Equal(7, messages[4].lineNumber);
         }
 
         [Fact]
@@ -125,7 +125,7 @@ namespace Tests
         [Fact]
         public void ValidateXmlGivesEachValueErrorTheXpathOfItsOwnElement()
         {
-            Assert.Equal(new[] { "/Txn/LoanAmount", "/Txn/Borrowers/Borrower/PartyRole", "/Txn/Unknown" },
+            Assert.Equal(new[] { "/Txn/LoanAmount", "/Txn/Borrowers/Borrower/PartyRole", "/Txn/Borrowers/Borrower/PartyRole", "/Txn/Borrowers/Borrower", "/Txn/Unknown" },
                 Txn().validateXml(Data("TxnInvalid.xml")).Select(m => m.xpath));
         }
 

@@ -354,8 +354,14 @@ namespace SchemaInterface
 							mValidationErrors[mValidationErrorsUpdateIndices[errorIndex]].updateXpath("/" + (mXPath.Count > 0 ? string.Join("/", mXPath.getFixedArray()) : ""));
 						}
 					}
+					// An element leaves the path at its end tag, or at once when it is empty, so an
+					// error raised at its parent's end tag (a missing required child) carries the
+					// parent's path.
+					if (reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement) {
+						mXPath.RemoveAt(mXPath.Count-1);
+					}
 					// The pending list is emptied after every node read: errors raised on text or
-					// an end tag already carry their element's path and must not move to the next.
+					// an end tag carry their element's path and must not move to the next.
 					mValidationErrorsUpdateIndices.Clear();
 				}
 				return mValidationErrors.getFixedArray();
