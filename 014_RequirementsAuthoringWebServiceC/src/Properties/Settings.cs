@@ -9,7 +9,6 @@ namespace RequirementsAuthoringWebServiceClient.Properties {
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
         [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8086/RequirementsWebService.asmx")]
         public string RequirementsAuthoringWebServiceClient_requirementsWebService_RequirementsWebService {
             get { return (string)this["RequirementsAuthoringWebServiceClient_requirementsWebService_RequirementsWebService"]; }
