@@ -83,6 +83,18 @@ namespace Tests
         }
 
         [Fact]
+        public void StatementKeywordsEndTheXPathAndIterateGivesItsBodyTheContext()
+        {
+            var analysis = NewAnalysis();
+            var loan = new List<string> { "/Loan" };
+            Assert.Empty(analysis.GetPTRMessages("IF Borrower THEN PRINT Amount ENDIF", loan));
+            Assert.Equal(new[] { "/Loan/Purpose" }, analysis.GetXPathContexts("PRINT Amount PRINT Purpose", loan));
+            Assert.Empty(analysis.GetPTRMessages("ITERATE Borrower PRINT @Age, Name ENDITERATE PRINT Amount", loan));
+            Assert.Equal(new[] { "/Loan/Amount" }, analysis.XPathContexts);
+            Assert.Contains("'Name' is invalid", Assert.Single(analysis.GetPTRMessages("ITERATE Borrower PRINT Name ENDITERATE PRINT Name", loan)).Message);
+        }
+
+        [Fact]
         public void LexerPicksLongestTokenAndKeywordsOverNames()
         {
             var lexer = new ptrLexer(new Antlr.Runtime.ANTLRStringStream("a<=1.5 (: c (: d :) :)IF iffy 'x''y' count-x"));

@@ -269,6 +269,49 @@ namespace Requirements.Parsing.Analysis
                         }
                         
                         break;
+                    case ptrLexer.IF_UPPER:
+                    case ptrLexer.THEN_UPPER:
+                    case ptrLexer.ELSE_UPPER:
+                    case ptrLexer.ELSEIF:
+                    case ptrLexer.ENDIF:
+                    case ptrLexer.PRINT:
+                    case ptrLexer.PRINTFORMAT:
+                    case ptrLexer.PRINTMETADATA:
+                    case ptrLexer.ITERATE:
+                    case ptrLexer.ENDITERATE:
+                    case ptrLexer.CHECKBOX:
+                    case ptrLexer.SELECT:
+                    case ptrLexer.INCLUDE:
+                    case ptrLexer.RETURN_UPPER:
+                    case ptrLexer.DOCSEQUENCE:
+                    case ptrLexer.DOCSEQUENCETOTAL:
+                        // A statement keyword ends the xpath before it. A nested span hands it back
+                        // to the top level or to the ITERATE body (up to ENDITERATE) that holds it.
+                        if (startingTokenType != -1 && startingTokenType != ptrLexer.ENDITERATE)
+                        {
+                            this.mTokenIndex--;
+                            complete = true;
+                            break;
+                        }
+
+                        if (token.Type == ptrLexer.ENDITERATE && startingTokenType == ptrLexer.ENDITERATE)
+                        {
+                            complete = true;
+                            break;
+                        }
+
+                        // The nodes of the iterated xpath are the context of the ITERATE body.
+                        if (token.Type == ptrLexer.ITERATE)
+                        {
+                            returnNodes = this.AnalyzeInternal(ptrLexer.ITERATE, this.CopyContextList(originalContextNodes), textContextIndex);
+                            this.AnalyzeInternal(ptrLexer.ENDITERATE, returnNodes, textContextIndex);
+                        }
+
+                        enumerationCacheNodes.Clear();
+                        contextNodes.Clear();
+                        contextNodes.AddRange(originalContextNodes);
+                        considerIgnoringContext = true;
+                        break;
                     case ptrLexer.STRING:
                         // A quoted literal is checked against enumerations only when it directly
                         // follows '=' or '!=' and the left-hand side resolved to nodes.
