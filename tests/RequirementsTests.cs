@@ -95,6 +95,17 @@ namespace Tests
         }
 
         [Fact]
+        public void IllegalCharactersAreReportedWhereTheyStand()
+        {
+            var analysis = NewAnalysis();
+            analysis.Analyze("PRINT Amount ! 3", -1, new List<string> { "/Loan" });
+            TokenError error = Assert.Single(analysis.Errors);
+            Assert.Equal(13, error.StartIndex);
+            Assert.Contains("'!'", error.Message);
+            Assert.Equal(3, new AutoCompletionList("~~~", -1, Dfas, LexerRules).Errors.Count);
+        }
+
+        [Fact]
         public void LexerPicksLongestTokenAndKeywordsOverNames()
         {
             var lexer = new ptrLexer(new Antlr.Runtime.ANTLRStringStream("a<=1.5 (: c (: d :) :)IF iffy 'x''y' count-x"));

@@ -32,7 +32,9 @@ public partial class ptrLexer : Antlr.Runtime.Lexer
     {
         if (ParseError != null)
         {
-            // A lexer error has no token; tokenNames stays null so that handlers look at no token.
+            // The error gets an UNRECOGNIZED token over the characters it stopped at, so that handlers
+            // can place it; tokenNames stays null, as no parser token was expected.
+            e.Token = new CommonToken(input, UNRECOGNIZED, DefaultTokenChannel, state.tokenStartCharIndex, System.Math.Min(e.Index, input.Count - 1));
             ParseError(GetErrorHeader(e) + " " + GetErrorMessage(e, tokenNames), null, e, null, null);
         }
         else
