@@ -106,6 +106,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ParserTakesTypeNamesAndRejectsIncompleteStatements()
+        {
+            foreach (string rule in new[] { "Amount instance of xs:integer", "Amount cast as xs:date", "Amount castable as xs:double?" })
+                Assert.Empty(new AutoCompletionList(rule, -1, Dfas, LexerRules).Errors);
+            Assert.NotEmpty(new AutoCompletionList("PRINTFORMAT \"0%\"", -1, Dfas, LexerRules).Errors);
+
+            // A trailing slash is an incomplete path: an error, and the children of the step before it.
+            var analysis = NewAnalysis();
+            analysis.Analyze("PRINT Borrower/", 15, new List<string> { "/Loan" });
+            Assert.NotEmpty(analysis.Errors);
+            Assert.Contains(analysis.AutoCompleteOptions, o => o is Node && ((Node)o).xpath == "/Loan/Borrower/Name");
+        }
+
+        [Fact]
         public void LexerPicksLongestTokenAndKeywordsOverNames()
         {
             var lexer = new ptrLexer(new Antlr.Runtime.ANTLRStringStream("a<=1.5 (: c (: d :) :)IF iffy 'x''y' count-x"));

@@ -13,7 +13,7 @@
  *   iterateExpr    ^(ITERATE (COMMA_DELIMITED | SEMI_COLON_LIST)? nonXpathXpr* xpath)
  *                  (source order: ITERATE separator? xpath statement* ENDITERATE; ENDITERATE dropped)
  *   printExpr      PRINT | ^(PRINT printTarget+)   printTarget: STRING | xpath | RETURN_UPPER | COMMA | DOCSEQUENCE | DOCSEQUENCETOTAL
- *   printFormat    ^(PRINTFORMAT format printTarget*)   format: a STRING or PF_* token (quoted text)
+ *   printFormat    ^(PRINTFORMAT format printTarget+)   format: a STRING or PF_* token (quoted text)
  *   printMetadata  ^(PRINTMETADATA STRING)
  *   checkbox       ^(CHECKBOX printTarget*)    include ^(INCLUDE STRING)    select ^(SELECT xpath)
  *   xpath          ^(XPATH_EXPR step*): the tokens of the expression in source order, except
@@ -74,7 +74,7 @@ printExpr
 	;
 
 printFormatExpr
-	:	PRINTFORMAT^ outputFormat (options {greedy=true;} : printTarget)*
+	:	PRINTFORMAT^ outputFormat (options {greedy=true;} : printTarget)+
 	;
 
 printMetadataExpr
@@ -192,11 +192,11 @@ sequenceType
 
 itemType
 options {k=2;}
-	:	kindTest | qName
+	:	kindTest | qName | constructorName
 	;
 
 singleType
-	:	qName QUESTIONMARK?
+	:	(qName | constructorName) QUESTIONMARK?
 	;
 
 unaryExpr
@@ -209,7 +209,7 @@ pathExpr:	SLASHSLASH relativePathExpr
 	;
 
 relativePathExpr
-	:	stepExpr (options {greedy=true;} : (SLASH | SLASHSLASH) stepExpr)*
+	:	stepExpr (options {greedy=true; k=1;} : (SLASH | SLASHSLASH) stepExpr)*
 	;
 
 stepExpr

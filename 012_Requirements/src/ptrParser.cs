@@ -8,7 +8,7 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 
-// $ANTLR 3.5.3 ptr.g 2026-12-13 20:25:24
+// $ANTLR 3.5.3 ptr.g 2026-12-13 21:43:11
 
 // The variable 'variable' is assigned but its value is never used.
 #pragma warning disable 219
@@ -1740,7 +1740,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_printFormatExpr();
 	partial void LeaveRule_printFormatExpr();
 	// $ANTLR start "printFormatExpr"
-	// ptr.g:76:1: printFormatExpr : PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )* ;
+	// ptr.g:76:1: printFormatExpr : PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )+ ;
 	[GrammarRule("printFormatExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> printFormatExpr()
 	{
@@ -1761,9 +1761,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		DebugLocation(76, 1);
 		try
 		{
-			// ptr.g:77:2: ( PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )* )
+			// ptr.g:77:2: ( PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )+ )
 			DebugEnterAlt(1);
-			// ptr.g:77:4: PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )*
+			// ptr.g:77:4: PRINTFORMAT ^ outputFormat ( options {greedy=true; } : printTarget )+
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
@@ -1778,7 +1778,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			adaptor.AddChild(root_0, outputFormat35.Tree);
 			DebugLocation(77, 30);
-			// ptr.g:77:30: ( options {greedy=true; } : printTarget )*
+			// ptr.g:77:30: ( options {greedy=true; } : printTarget )+
+			int cnt11=0;
 			try { DebugEnterSubRule(11);
 			while (true)
 			{
@@ -1794,7 +1795,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					throw;
 				}
 				} finally { DebugExitDecision(11); }
-				switch ( alt11 )
+				switch (alt11)
 				{
 				case 1:
 					DebugEnterAlt(1);
@@ -1811,10 +1812,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					break;
 
 				default:
-					goto loop11;
-				}
-			}
+					if (cnt11 >= 1)
+						goto loop11;
 
+					EarlyExitException eee11 = new EarlyExitException( 11, input );
+					DebugRecognitionException(eee11);
+					throw eee11;
+				}
+				cnt11++;
+			}
 			loop11:
 				;
 
@@ -5196,7 +5202,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_itemType();
 	partial void LeaveRule_itemType();
 	// $ANTLR start "itemType"
-	// ptr.g:193:1: itemType options {k=2; } : ( kindTest | qName );
+	// ptr.g:193:1: itemType options {k=2; } : ( kindTest | qName | constructorName );
 	[GrammarRule("itemType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> itemType()
 	{
@@ -5210,13 +5216,14 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		AstParserRuleReturnScope<CommonTree, IToken> kindTest129 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 		AstParserRuleReturnScope<CommonTree, IToken> qName130 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> constructorName131 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "itemType");
 		DebugLocation(193, 1);
 		try
 		{
-			// ptr.g:195:2: ( kindTest | qName )
-			int alt30=2;
+			// ptr.g:195:2: ( kindTest | qName | constructorName )
+			int alt30=3;
 			try { DebugEnterDecision(30, false);
 			try
 			{
@@ -5260,6 +5267,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 				}
 				break;
+			case 3:
+				DebugEnterAlt(3);
+				// ptr.g:195:23: constructorName
+				{
+				root_0 = (CommonTree)adaptor.Nil();
+
+				DebugLocation(195, 23);
+				PushFollow(Follow._constructorName_in_itemType1369);
+				constructorName131=constructorName();
+				PopFollow();
+
+				adaptor.AddChild(root_0, constructorName131.Tree);
+
+				}
+				break;
 
 			}
 			retval.Stop = (IToken)input.LT(-1);
@@ -5291,7 +5313,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_singleType();
 	partial void LeaveRule_singleType();
 	// $ANTLR start "singleType"
-	// ptr.g:198:1: singleType : qName ( QUESTIONMARK )? ;
+	// ptr.g:198:1: singleType : ( qName | constructorName ) ( QUESTIONMARK )? ;
 	[GrammarRule("singleType")]
 	private AstParserRuleReturnScope<CommonTree, IToken> singleType()
 	{
@@ -5303,54 +5325,103 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken QUESTIONMARK132 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName131 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken QUESTIONMARK134 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName132 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> constructorName133 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree QUESTIONMARK132_tree = default(CommonTree);
+		CommonTree QUESTIONMARK134_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "singleType");
 		DebugLocation(198, 1);
 		try
 		{
-			// ptr.g:199:2: ( qName ( QUESTIONMARK )? )
+			// ptr.g:199:2: ( ( qName | constructorName ) ( QUESTIONMARK )? )
 			DebugEnterAlt(1);
-			// ptr.g:199:4: qName ( QUESTIONMARK )?
+			// ptr.g:199:4: ( qName | constructorName ) ( QUESTIONMARK )?
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
 			DebugLocation(199, 4);
-			PushFollow(Follow._qName_in_singleType1376);
-			qName131=qName();
-			PopFollow();
-
-			adaptor.AddChild(root_0, qName131.Tree);
-			DebugLocation(199, 10);
-			// ptr.g:199:10: ( QUESTIONMARK )?
+			// ptr.g:199:4: ( qName | constructorName )
 			int alt31=2;
 			try { DebugEnterSubRule(31);
 			try { DebugEnterDecision(31, false);
 			int LA31_1 = input.LA(1);
 
-			if ((LA31_1==QUESTIONMARK))
+			if (((LA31_1>=CHILD && LA31_1<=NAMESPACE)||(LA31_1>=PARENT && LA31_1<=ANCESTOR_OR_SELF)||LA31_1==IDENTIFIER||(LA31_1>=QNAME && LA31_1<=ZERO_OR_ONE)||(LA31_1>=EMPTY_SEQUENCE && LA31_1<=SCHEMA_ELEMENT)))
 			{
 				alt31 = 1;
+			}
+			else if (((LA31_1>=DATE_CON && LA31_1<=TIME_CON)))
+			{
+				alt31 = 2;
+			}
+			else
+			{
+				NoViableAltException nvae = new NoViableAltException("", 31, 0, input, 1);
+				DebugRecognitionException(nvae);
+				throw nvae;
 			}
 			} finally { DebugExitDecision(31); }
 			switch (alt31)
 			{
 			case 1:
 				DebugEnterAlt(1);
-				// ptr.g:199:10: QUESTIONMARK
+				// ptr.g:199:5: qName
 				{
-				DebugLocation(199, 10);
-				QUESTIONMARK132=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_singleType1378); 
-				QUESTIONMARK132_tree = (CommonTree)adaptor.Create(QUESTIONMARK132);
-				adaptor.AddChild(root_0, QUESTIONMARK132_tree);
+				DebugLocation(199, 5);
+				PushFollow(Follow._qName_in_singleType1381);
+				qName132=qName();
+				PopFollow();
+
+				adaptor.AddChild(root_0, qName132.Tree);
+
+				}
+				break;
+			case 2:
+				DebugEnterAlt(2);
+				// ptr.g:199:13: constructorName
+				{
+				DebugLocation(199, 13);
+				PushFollow(Follow._constructorName_in_singleType1385);
+				constructorName133=constructorName();
+				PopFollow();
+
+				adaptor.AddChild(root_0, constructorName133.Tree);
 
 				}
 				break;
 
 			}
 			} finally { DebugExitSubRule(31); }
+
+			DebugLocation(199, 30);
+			// ptr.g:199:30: ( QUESTIONMARK )?
+			int alt32=2;
+			try { DebugEnterSubRule(32);
+			try { DebugEnterDecision(32, false);
+			int LA32_1 = input.LA(1);
+
+			if ((LA32_1==QUESTIONMARK))
+			{
+				alt32 = 1;
+			}
+			} finally { DebugExitDecision(32); }
+			switch (alt32)
+			{
+			case 1:
+				DebugEnterAlt(1);
+				// ptr.g:199:30: QUESTIONMARK
+				{
+				DebugLocation(199, 30);
+				QUESTIONMARK134=(IToken)Match(input,QUESTIONMARK,Follow._QUESTIONMARK_in_singleType1388); 
+				QUESTIONMARK134_tree = (CommonTree)adaptor.Create(QUESTIONMARK134);
+				adaptor.AddChild(root_0, QUESTIONMARK134_tree);
+
+				}
+				break;
+
+			}
+			} finally { DebugExitSubRule(32); }
 
 
 			}
@@ -5396,10 +5467,10 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set133 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> pathExpr134 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set135 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> pathExpr136 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set133_tree = default(CommonTree);
+		CommonTree set135_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "unaryExpr");
 		DebugLocation(202, 1);
 		try
@@ -5412,21 +5483,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			DebugLocation(203, 4);
 			// ptr.g:203:4: ( MINUS | PLUS )*
-			try { DebugEnterSubRule(32);
+			try { DebugEnterSubRule(33);
 			while (true)
 			{
-				int alt32=2;
-				try { DebugEnterDecision(32, false);
-				int LA32_1 = input.LA(1);
+				int alt33=2;
+				try { DebugEnterDecision(33, false);
+				int LA33_1 = input.LA(1);
 
-				if (((LA32_1>=PLUS && LA32_1<=MINUS)))
+				if (((LA33_1>=PLUS && LA33_1<=MINUS)))
 				{
-					alt32 = 1;
+					alt33 = 1;
 				}
 
 
-				} finally { DebugExitDecision(32); }
-				switch ( alt32 )
+				} finally { DebugExitDecision(33); }
+				switch ( alt33 )
 				{
 				case 1:
 					DebugEnterAlt(1);
@@ -5434,11 +5505,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					{
 					DebugLocation(203, 4);
 
-					set133=(IToken)input.LT(1);
+					set135=(IToken)input.LT(1);
 					if ((input.LA(1)>=PLUS && input.LA(1)<=MINUS))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set133));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set135));
 						state.errorRecovery=false;
 					}
 					else
@@ -5453,21 +5524,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					break;
 
 				default:
-					goto loop32;
+					goto loop33;
 				}
 			}
 
-			loop32:
+			loop33:
 				;
 
-			} finally { DebugExitSubRule(32); }
+			} finally { DebugExitSubRule(33); }
 
 			DebugLocation(203, 20);
-			PushFollow(Follow._pathExpr_in_unaryExpr1399);
-			pathExpr134=pathExpr();
+			PushFollow(Follow._pathExpr_in_unaryExpr1409);
+			pathExpr136=pathExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, pathExpr134.Tree);
+			adaptor.AddChild(root_0, pathExpr136.Tree);
 
 			}
 
@@ -5512,31 +5583,31 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken SLASHSLASH135 = default(IToken);
-		IToken SLASH137 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr136 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken SLASHSLASH137 = default(IToken);
+		IToken SLASH139 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr138 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr139 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr140 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr141 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree SLASHSLASH135_tree = default(CommonTree);
-		CommonTree SLASH137_tree = default(CommonTree);
+		CommonTree SLASHSLASH137_tree = default(CommonTree);
+		CommonTree SLASH139_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "pathExpr");
 		DebugLocation(206, 1);
 		try
 		{
 			// ptr.g:206:9: ( SLASHSLASH relativePathExpr | SLASH ( options {greedy=true; } : relativePathExpr )? | relativePathExpr )
-			int alt34=3;
-			try { DebugEnterDecision(34, false);
+			int alt35=3;
+			try { DebugEnterDecision(35, false);
 			switch (input.LA(1))
 			{
 			case SLASHSLASH:
 				{
-				alt34 = 1;
+				alt35 = 1;
 				}
 				break;
 			case SLASH:
 				{
-				alt34 = 2;
+				alt35 = 2;
 				}
 				break;
 			case STRING:
@@ -5692,19 +5763,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case ELEMENT:
 			case SCHEMA_ELEMENT:
 				{
-				alt34 = 3;
+				alt35 = 3;
 				}
 				break;
 			default:
 				{
-					NoViableAltException nvae = new NoViableAltException("", 34, 0, input, 1);
+					NoViableAltException nvae = new NoViableAltException("", 35, 0, input, 1);
 					DebugRecognitionException(nvae);
 					throw nvae;
 				}
 			}
 
-			} finally { DebugExitDecision(34); }
-			switch (alt34)
+			} finally { DebugExitDecision(35); }
+			switch (alt35)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -5713,15 +5784,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(206, 11);
-				SLASHSLASH135=(IToken)Match(input,SLASHSLASH,Follow._SLASHSLASH_in_pathExpr1408); 
-				SLASHSLASH135_tree = (CommonTree)adaptor.Create(SLASHSLASH135);
-				adaptor.AddChild(root_0, SLASHSLASH135_tree);
+				SLASHSLASH137=(IToken)Match(input,SLASHSLASH,Follow._SLASHSLASH_in_pathExpr1418); 
+				SLASHSLASH137_tree = (CommonTree)adaptor.Create(SLASHSLASH137);
+				adaptor.AddChild(root_0, SLASHSLASH137_tree);
 				DebugLocation(206, 22);
-				PushFollow(Follow._relativePathExpr_in_pathExpr1410);
-				relativePathExpr136=relativePathExpr();
+				PushFollow(Follow._relativePathExpr_in_pathExpr1420);
+				relativePathExpr138=relativePathExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, relativePathExpr136.Tree);
+				adaptor.AddChild(root_0, relativePathExpr138.Tree);
 
 				}
 				break;
@@ -5732,42 +5803,42 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(207, 4);
-				SLASH137=(IToken)Match(input,SLASH,Follow._SLASH_in_pathExpr1415); 
-				SLASH137_tree = (CommonTree)adaptor.Create(SLASH137);
-				adaptor.AddChild(root_0, SLASH137_tree);
+				SLASH139=(IToken)Match(input,SLASH,Follow._SLASH_in_pathExpr1425); 
+				SLASH139_tree = (CommonTree)adaptor.Create(SLASH139);
+				adaptor.AddChild(root_0, SLASH139_tree);
 				DebugLocation(207, 10);
 				// ptr.g:207:10: ( options {greedy=true; } : relativePathExpr )?
-				int alt33=2;
-				try { DebugEnterSubRule(33);
-				try { DebugEnterDecision(33, false);
+				int alt34=2;
+				try { DebugEnterSubRule(34);
+				try { DebugEnterDecision(34, false);
 				try
 				{
-					alt33 = dfa33.Predict(input);
+					alt34 = dfa34.Predict(input);
 				}
 				catch (NoViableAltException nvae)
 				{
 					DebugRecognitionException(nvae);
 					throw;
 				}
-				} finally { DebugExitDecision(33); }
-				switch (alt33)
+				} finally { DebugExitDecision(34); }
+				switch (alt34)
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:207:36: relativePathExpr
 					{
 					DebugLocation(207, 36);
-					PushFollow(Follow._relativePathExpr_in_pathExpr1427);
-					relativePathExpr138=relativePathExpr();
+					PushFollow(Follow._relativePathExpr_in_pathExpr1437);
+					relativePathExpr140=relativePathExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, relativePathExpr138.Tree);
+					adaptor.AddChild(root_0, relativePathExpr140.Tree);
 
 					}
 					break;
 
 				}
-				} finally { DebugExitSubRule(33); }
+				} finally { DebugExitSubRule(34); }
 
 
 				}
@@ -5779,11 +5850,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(208, 4);
-				PushFollow(Follow._relativePathExpr_in_pathExpr1434);
-				relativePathExpr139=relativePathExpr();
+				PushFollow(Follow._relativePathExpr_in_pathExpr1444);
+				relativePathExpr141=relativePathExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, relativePathExpr139.Tree);
+				adaptor.AddChild(root_0, relativePathExpr141.Tree);
 
 				}
 				break;
@@ -5818,7 +5889,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	partial void EnterRule_relativePathExpr();
 	partial void LeaveRule_relativePathExpr();
 	// $ANTLR start "relativePathExpr"
-	// ptr.g:211:1: relativePathExpr : stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* ;
+	// ptr.g:211:1: relativePathExpr : stepExpr ( options {greedy=true; k=1; } : ( SLASH | SLASHSLASH ) stepExpr )* ;
 	[GrammarRule("relativePathExpr")]
 	private AstParserRuleReturnScope<CommonTree, IToken> relativePathExpr()
 	{
@@ -5830,57 +5901,57 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set141 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> stepExpr140 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken set143 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> stepExpr142 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> stepExpr144 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree set141_tree = default(CommonTree);
+		CommonTree set143_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "relativePathExpr");
 		DebugLocation(211, 1);
 		try
 		{
-			// ptr.g:212:2: ( stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )* )
+			// ptr.g:212:2: ( stepExpr ( options {greedy=true; k=1; } : ( SLASH | SLASHSLASH ) stepExpr )* )
 			DebugEnterAlt(1);
-			// ptr.g:212:4: stepExpr ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
+			// ptr.g:212:4: stepExpr ( options {greedy=true; k=1; } : ( SLASH | SLASHSLASH ) stepExpr )*
 			{
 			root_0 = (CommonTree)adaptor.Nil();
 
 			DebugLocation(212, 4);
-			PushFollow(Follow._stepExpr_in_relativePathExpr1445);
-			stepExpr140=stepExpr();
+			PushFollow(Follow._stepExpr_in_relativePathExpr1455);
+			stepExpr142=stepExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, stepExpr140.Tree);
+			adaptor.AddChild(root_0, stepExpr142.Tree);
 			DebugLocation(212, 13);
-			// ptr.g:212:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*
-			try { DebugEnterSubRule(35);
+			// ptr.g:212:13: ( options {greedy=true; k=1; } : ( SLASH | SLASHSLASH ) stepExpr )*
+			try { DebugEnterSubRule(36);
 			while (true)
 			{
-				int alt35=2;
-				try { DebugEnterDecision(35, false);
+				int alt36=2;
+				try { DebugEnterDecision(36, false);
 				try
 				{
-					alt35 = dfa35.Predict(input);
+					alt36 = dfa36.Predict(input);
 				}
 				catch (NoViableAltException nvae)
 				{
 					DebugRecognitionException(nvae);
 					throw;
 				}
-				} finally { DebugExitDecision(35); }
-				switch ( alt35 )
+				} finally { DebugExitDecision(36); }
+				switch ( alt36 )
 				{
 				case 1:
 					DebugEnterAlt(1);
-					// ptr.g:212:39: ( SLASH | SLASHSLASH ) stepExpr
+					// ptr.g:212:44: ( SLASH | SLASHSLASH ) stepExpr
 					{
-					DebugLocation(212, 39);
+					DebugLocation(212, 44);
 
-					set141=(IToken)input.LT(1);
+					set143=(IToken)input.LT(1);
 					if ((input.LA(1)>=SLASHSLASH && input.LA(1)<=SLASH))
 					{
 						input.Consume();
-						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set141));
+						adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set143));
 						state.errorRecovery=false;
 					}
 					else
@@ -5890,25 +5961,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						throw mse;
 					}
 
-					DebugLocation(212, 60);
-					PushFollow(Follow._stepExpr_in_relativePathExpr1465);
-					stepExpr142=stepExpr();
+					DebugLocation(212, 65);
+					PushFollow(Follow._stepExpr_in_relativePathExpr1480);
+					stepExpr144=stepExpr();
 					PopFollow();
 
-					adaptor.AddChild(root_0, stepExpr142.Tree);
+					adaptor.AddChild(root_0, stepExpr144.Tree);
 
 					}
 					break;
 
 				default:
-					goto loop35;
+					goto loop36;
 				}
 			}
 
-			loop35:
+			loop36:
 				;
 
-			} finally { DebugExitSubRule(35); }
+			} finally { DebugExitSubRule(36); }
 
 
 			}
@@ -5954,27 +6025,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> filterExpr143 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisStep144 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> filterExpr145 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisStep146 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "stepExpr");
 		DebugLocation(215, 1);
 		try
 		{
 			// ptr.g:217:2: ( filterExpr | axisStep )
-			int alt36=2;
-			try { DebugEnterDecision(36, false);
+			int alt37=2;
+			try { DebugEnterDecision(37, false);
 			try
 			{
-				alt36 = dfa36.Predict(input);
+				alt37 = dfa37.Predict(input);
 			}
 			catch (NoViableAltException nvae)
 			{
 				DebugRecognitionException(nvae);
 				throw;
 			}
-			} finally { DebugExitDecision(36); }
-			switch (alt36)
+			} finally { DebugExitDecision(37); }
+			switch (alt37)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -5983,11 +6054,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(217, 4);
-				PushFollow(Follow._filterExpr_in_stepExpr1485);
-				filterExpr143=filterExpr();
+				PushFollow(Follow._filterExpr_in_stepExpr1500);
+				filterExpr145=filterExpr();
 				PopFollow();
 
-				adaptor.AddChild(root_0, filterExpr143.Tree);
+				adaptor.AddChild(root_0, filterExpr145.Tree);
 
 				}
 				break;
@@ -5998,11 +6069,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(218, 4);
-				PushFollow(Follow._axisStep_in_stepExpr1490);
-				axisStep144=axisStep();
+				PushFollow(Follow._axisStep_in_stepExpr1505);
+				axisStep146=axisStep();
 				PopFollow();
 
-				adaptor.AddChild(root_0, axisStep144.Tree);
+				adaptor.AddChild(root_0, axisStep146.Tree);
 
 				}
 				break;
@@ -6049,42 +6120,42 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken DOTDOT145 = default(IToken);
-		IToken DOUBLE_COLON148 = default(IToken);
-		IToken AT149 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate146 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisList147 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> nodeTest150 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate151 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken DOTDOT147 = default(IToken);
+		IToken DOUBLE_COLON150 = default(IToken);
+		IToken AT151 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate148 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisList149 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> nodeTest152 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate153 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree DOTDOT145_tree = default(CommonTree);
-		CommonTree DOUBLE_COLON148_tree = default(CommonTree);
-		CommonTree AT149_tree = default(CommonTree);
+		CommonTree DOTDOT147_tree = default(CommonTree);
+		CommonTree DOUBLE_COLON150_tree = default(CommonTree);
+		CommonTree AT151_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "axisStep");
 		DebugLocation(221, 1);
 		try
 		{
 			// ptr.g:221:9: ( DOTDOT ( predicate )* | ( axisList DOUBLE_COLON | AT )? nodeTest ( predicate )* )
-			int alt40=2;
-			try { DebugEnterDecision(40, false);
-			int LA40_1 = input.LA(1);
+			int alt41=2;
+			try { DebugEnterDecision(41, false);
+			int LA41_1 = input.LA(1);
 
-			if ((LA40_1==DOTDOT))
+			if ((LA41_1==DOTDOT))
 			{
-				alt40 = 1;
+				alt41 = 1;
 			}
-			else if ((LA40_1==STAR||(LA40_1>=CHILD && LA40_1<=NAMESPACE)||(LA40_1>=AT && LA40_1<=ANCESTOR_OR_SELF)||LA40_1==IDENTIFIER||(LA40_1>=QNAME && LA40_1<=ZERO_OR_ONE)||(LA40_1>=EMPTY_SEQUENCE && LA40_1<=SCHEMA_ELEMENT)))
+			else if ((LA41_1==STAR||(LA41_1>=CHILD && LA41_1<=NAMESPACE)||(LA41_1>=AT && LA41_1<=ANCESTOR_OR_SELF)||LA41_1==IDENTIFIER||(LA41_1>=QNAME && LA41_1<=ZERO_OR_ONE)||(LA41_1>=EMPTY_SEQUENCE && LA41_1<=SCHEMA_ELEMENT)))
 			{
-				alt40 = 2;
+				alt41 = 2;
 			}
 			else
 			{
-				NoViableAltException nvae = new NoViableAltException("", 40, 0, input, 1);
+				NoViableAltException nvae = new NoViableAltException("", 41, 0, input, 1);
 				DebugRecognitionException(nvae);
 				throw nvae;
 			}
-			} finally { DebugExitDecision(40); }
-			switch (alt40)
+			} finally { DebugExitDecision(41); }
+			switch (alt41)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -6093,51 +6164,51 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(221, 11);
-				DOTDOT145=(IToken)Match(input,DOTDOT,Follow._DOTDOT_in_axisStep1499); 
-				DOTDOT145_tree = (CommonTree)adaptor.Create(DOTDOT145);
-				adaptor.AddChild(root_0, DOTDOT145_tree);
+				DOTDOT147=(IToken)Match(input,DOTDOT,Follow._DOTDOT_in_axisStep1514); 
+				DOTDOT147_tree = (CommonTree)adaptor.Create(DOTDOT147);
+				adaptor.AddChild(root_0, DOTDOT147_tree);
 				DebugLocation(221, 18);
 				// ptr.g:221:18: ( predicate )*
-				try { DebugEnterSubRule(37);
+				try { DebugEnterSubRule(38);
 				while (true)
 				{
-					int alt37=2;
-					try { DebugEnterDecision(37, false);
+					int alt38=2;
+					try { DebugEnterDecision(38, false);
 					try
 					{
-						alt37 = dfa37.Predict(input);
+						alt38 = dfa38.Predict(input);
 					}
 					catch (NoViableAltException nvae)
 					{
 						DebugRecognitionException(nvae);
 						throw;
 					}
-					} finally { DebugExitDecision(37); }
-					switch ( alt37 )
+					} finally { DebugExitDecision(38); }
+					switch ( alt38 )
 					{
 					case 1:
 						DebugEnterAlt(1);
 						// ptr.g:221:18: predicate
 						{
 						DebugLocation(221, 18);
-						PushFollow(Follow._predicate_in_axisStep1501);
-						predicate146=predicate();
+						PushFollow(Follow._predicate_in_axisStep1516);
+						predicate148=predicate();
 						PopFollow();
 
-						adaptor.AddChild(root_0, predicate146.Tree);
+						adaptor.AddChild(root_0, predicate148.Tree);
 
 						}
 						break;
 
 					default:
-						goto loop37;
+						goto loop38;
 					}
 				}
 
-				loop37:
+				loop38:
 					;
 
-				} finally { DebugExitSubRule(37); }
+				} finally { DebugExitSubRule(38); }
 
 
 				}
@@ -6150,35 +6221,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 				DebugLocation(222, 4);
 				// ptr.g:222:4: ( axisList DOUBLE_COLON | AT )?
-				int alt38=3;
-				try { DebugEnterSubRule(38);
-				try { DebugEnterDecision(38, false);
+				int alt39=3;
+				try { DebugEnterSubRule(39);
+				try { DebugEnterDecision(39, false);
 				try
 				{
-					alt38 = dfa38.Predict(input);
+					alt39 = dfa39.Predict(input);
 				}
 				catch (NoViableAltException nvae)
 				{
 					DebugRecognitionException(nvae);
 					throw;
 				}
-				} finally { DebugExitDecision(38); }
-				switch (alt38)
+				} finally { DebugExitDecision(39); }
+				switch (alt39)
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:222:5: axisList DOUBLE_COLON
 					{
 					DebugLocation(222, 5);
-					PushFollow(Follow._axisList_in_axisStep1508);
-					axisList147=axisList();
+					PushFollow(Follow._axisList_in_axisStep1523);
+					axisList149=axisList();
 					PopFollow();
 
-					adaptor.AddChild(root_0, axisList147.Tree);
+					adaptor.AddChild(root_0, axisList149.Tree);
 					DebugLocation(222, 14);
-					DOUBLE_COLON148=(IToken)Match(input,DOUBLE_COLON,Follow._DOUBLE_COLON_in_axisStep1510); 
-					DOUBLE_COLON148_tree = (CommonTree)adaptor.Create(DOUBLE_COLON148);
-					adaptor.AddChild(root_0, DOUBLE_COLON148_tree);
+					DOUBLE_COLON150=(IToken)Match(input,DOUBLE_COLON,Follow._DOUBLE_COLON_in_axisStep1525); 
+					DOUBLE_COLON150_tree = (CommonTree)adaptor.Create(DOUBLE_COLON150);
+					adaptor.AddChild(root_0, DOUBLE_COLON150_tree);
 
 					}
 					break;
@@ -6187,64 +6258,64 @@ public partial class ptrParser : Antlr.Runtime.Parser
 					// ptr.g:222:29: AT
 					{
 					DebugLocation(222, 29);
-					AT149=(IToken)Match(input,AT,Follow._AT_in_axisStep1514); 
-					AT149_tree = (CommonTree)adaptor.Create(AT149);
-					adaptor.AddChild(root_0, AT149_tree);
+					AT151=(IToken)Match(input,AT,Follow._AT_in_axisStep1529); 
+					AT151_tree = (CommonTree)adaptor.Create(AT151);
+					adaptor.AddChild(root_0, AT151_tree);
 
 					}
 					break;
 
 				}
-				} finally { DebugExitSubRule(38); }
+				} finally { DebugExitSubRule(39); }
 
 				DebugLocation(222, 34);
-				PushFollow(Follow._nodeTest_in_axisStep1518);
-				nodeTest150=nodeTest();
+				PushFollow(Follow._nodeTest_in_axisStep1533);
+				nodeTest152=nodeTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, nodeTest150.Tree);
+				adaptor.AddChild(root_0, nodeTest152.Tree);
 				DebugLocation(222, 43);
 				// ptr.g:222:43: ( predicate )*
-				try { DebugEnterSubRule(39);
+				try { DebugEnterSubRule(40);
 				while (true)
 				{
-					int alt39=2;
-					try { DebugEnterDecision(39, false);
+					int alt40=2;
+					try { DebugEnterDecision(40, false);
 					try
 					{
-						alt39 = dfa39.Predict(input);
+						alt40 = dfa40.Predict(input);
 					}
 					catch (NoViableAltException nvae)
 					{
 						DebugRecognitionException(nvae);
 						throw;
 					}
-					} finally { DebugExitDecision(39); }
-					switch ( alt39 )
+					} finally { DebugExitDecision(40); }
+					switch ( alt40 )
 					{
 					case 1:
 						DebugEnterAlt(1);
 						// ptr.g:222:43: predicate
 						{
 						DebugLocation(222, 43);
-						PushFollow(Follow._predicate_in_axisStep1520);
-						predicate151=predicate();
+						PushFollow(Follow._predicate_in_axisStep1535);
+						predicate153=predicate();
 						PopFollow();
 
-						adaptor.AddChild(root_0, predicate151.Tree);
+						adaptor.AddChild(root_0, predicate153.Tree);
 
 						}
 						break;
 
 					default:
-						goto loop39;
+						goto loop40;
 					}
 				}
 
-				loop39:
+				loop40:
 					;
 
-				} finally { DebugExitSubRule(39); }
+				} finally { DebugExitSubRule(40); }
 
 
 				}
@@ -6292,9 +6363,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set152 = default(IToken);
+		IToken set154 = default(IToken);
 
-		CommonTree set152_tree = default(CommonTree);
+		CommonTree set154_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "axisList");
 		DebugLocation(225, 1);
 		try
@@ -6307,11 +6378,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			DebugLocation(225, 9);
 
-			set152=(IToken)input.LT(1);
+			set154=(IToken)input.LT(1);
 			if ((input.LA(1)>=CHILD && input.LA(1)<=NAMESPACE)||(input.LA(1)>=PARENT && input.LA(1)<=ANCESTOR_OR_SELF))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set152));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set154));
 				state.errorRecovery=false;
 			}
 			else
@@ -6365,27 +6436,27 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> kindTest153 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> nameTest154 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindTest155 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> nameTest156 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "nodeTest");
 		DebugLocation(230, 1);
 		try
 		{
 			// ptr.g:232:2: ( kindTest | nameTest )
-			int alt41=2;
-			try { DebugEnterDecision(41, false);
+			int alt42=2;
+			try { DebugEnterDecision(42, false);
 			try
 			{
-				alt41 = dfa41.Predict(input);
+				alt42 = dfa42.Predict(input);
 			}
 			catch (NoViableAltException nvae)
 			{
 				DebugRecognitionException(nvae);
 				throw;
 			}
-			} finally { DebugExitDecision(41); }
-			switch (alt41)
+			} finally { DebugExitDecision(42); }
+			switch (alt42)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -6394,11 +6465,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(232, 4);
-				PushFollow(Follow._kindTest_in_nodeTest1598);
-				kindTest153=kindTest();
+				PushFollow(Follow._kindTest_in_nodeTest1613);
+				kindTest155=kindTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindTest153.Tree);
+				adaptor.AddChild(root_0, kindTest155.Tree);
 
 				}
 				break;
@@ -6409,11 +6480,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(233, 4);
-				PushFollow(Follow._nameTest_in_nodeTest1603);
-				nameTest154=nameTest();
+				PushFollow(Follow._nameTest_in_nodeTest1618);
+				nameTest156=nameTest();
 				PopFollow();
 
-				adaptor.AddChild(root_0, nameTest154.Tree);
+				adaptor.AddChild(root_0, nameTest156.Tree);
 
 				}
 				break;
@@ -6460,43 +6531,43 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken STAR155 = default(IToken);
-		IToken COLON156 = default(IToken);
-		IToken COLON159 = default(IToken);
-		IToken STAR160 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName157 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName158 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName161 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STAR157 = default(IToken);
+		IToken COLON158 = default(IToken);
+		IToken COLON161 = default(IToken);
+		IToken STAR162 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName159 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName160 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName163 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree STAR155_tree = default(CommonTree);
-		CommonTree COLON156_tree = default(CommonTree);
-		CommonTree COLON159_tree = default(CommonTree);
-		CommonTree STAR160_tree = default(CommonTree);
+		CommonTree STAR157_tree = default(CommonTree);
+		CommonTree COLON158_tree = default(CommonTree);
+		CommonTree COLON161_tree = default(CommonTree);
+		CommonTree STAR162_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "nameTest");
 		DebugLocation(236, 1);
 		try
 		{
 			// ptr.g:236:9: ( STAR ( COLON anyName )? | anyName ( COLON ( STAR | anyName ) )? )
-			int alt45=2;
-			try { DebugEnterDecision(45, false);
-			int LA45_1 = input.LA(1);
+			int alt46=2;
+			try { DebugEnterDecision(46, false);
+			int LA46_1 = input.LA(1);
 
-			if ((LA45_1==STAR))
+			if ((LA46_1==STAR))
 			{
-				alt45 = 1;
+				alt46 = 1;
 			}
-			else if (((LA45_1>=CHILD && LA45_1<=NAMESPACE)||(LA45_1>=PARENT && LA45_1<=ANCESTOR_OR_SELF)||LA45_1==IDENTIFIER||(LA45_1>=QNAME && LA45_1<=ZERO_OR_ONE)||(LA45_1>=EMPTY_SEQUENCE && LA45_1<=SCHEMA_ELEMENT)))
+			else if (((LA46_1>=CHILD && LA46_1<=NAMESPACE)||(LA46_1>=PARENT && LA46_1<=ANCESTOR_OR_SELF)||LA46_1==IDENTIFIER||(LA46_1>=QNAME && LA46_1<=ZERO_OR_ONE)||(LA46_1>=EMPTY_SEQUENCE && LA46_1<=SCHEMA_ELEMENT)))
 			{
-				alt45 = 2;
+				alt46 = 2;
 			}
 			else
 			{
-				NoViableAltException nvae = new NoViableAltException("", 45, 0, input, 1);
+				NoViableAltException nvae = new NoViableAltException("", 46, 0, input, 1);
 				DebugRecognitionException(nvae);
 				throw nvae;
 			}
-			} finally { DebugExitDecision(45); }
-			switch (alt45)
+			} finally { DebugExitDecision(46); }
+			switch (alt46)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -6505,46 +6576,46 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(236, 11);
-				STAR155=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1612); 
-				STAR155_tree = (CommonTree)adaptor.Create(STAR155);
-				adaptor.AddChild(root_0, STAR155_tree);
+				STAR157=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1627); 
+				STAR157_tree = (CommonTree)adaptor.Create(STAR157);
+				adaptor.AddChild(root_0, STAR157_tree);
 				DebugLocation(236, 16);
 				// ptr.g:236:16: ( COLON anyName )?
-				int alt42=2;
-				try { DebugEnterSubRule(42);
-				try { DebugEnterDecision(42, false);
+				int alt43=2;
+				try { DebugEnterSubRule(43);
+				try { DebugEnterDecision(43, false);
 				try
 				{
-					alt42 = dfa42.Predict(input);
+					alt43 = dfa43.Predict(input);
 				}
 				catch (NoViableAltException nvae)
 				{
 					DebugRecognitionException(nvae);
 					throw;
 				}
-				} finally { DebugExitDecision(42); }
-				switch (alt42)
+				} finally { DebugExitDecision(43); }
+				switch (alt43)
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:236:17: COLON anyName
 					{
 					DebugLocation(236, 17);
-					COLON156=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1615); 
-					COLON156_tree = (CommonTree)adaptor.Create(COLON156);
-					adaptor.AddChild(root_0, COLON156_tree);
+					COLON158=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1630); 
+					COLON158_tree = (CommonTree)adaptor.Create(COLON158);
+					adaptor.AddChild(root_0, COLON158_tree);
 					DebugLocation(236, 23);
-					PushFollow(Follow._anyName_in_nameTest1617);
-					anyName157=anyName();
+					PushFollow(Follow._anyName_in_nameTest1632);
+					anyName159=anyName();
 					PopFollow();
 
-					adaptor.AddChild(root_0, anyName157.Tree);
+					adaptor.AddChild(root_0, anyName159.Tree);
 
 					}
 					break;
 
 				}
-				} finally { DebugExitSubRule(42); }
+				} finally { DebugExitSubRule(43); }
 
 
 				}
@@ -6556,68 +6627,68 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(237, 4);
-				PushFollow(Follow._anyName_in_nameTest1624);
-				anyName158=anyName();
+				PushFollow(Follow._anyName_in_nameTest1639);
+				anyName160=anyName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, anyName158.Tree);
+				adaptor.AddChild(root_0, anyName160.Tree);
 				DebugLocation(237, 12);
 				// ptr.g:237:12: ( COLON ( STAR | anyName ) )?
-				int alt44=2;
-				try { DebugEnterSubRule(44);
-				try { DebugEnterDecision(44, false);
+				int alt45=2;
+				try { DebugEnterSubRule(45);
+				try { DebugEnterDecision(45, false);
 				try
 				{
-					alt44 = dfa44.Predict(input);
+					alt45 = dfa45.Predict(input);
 				}
 				catch (NoViableAltException nvae)
 				{
 					DebugRecognitionException(nvae);
 					throw;
 				}
-				} finally { DebugExitDecision(44); }
-				switch (alt44)
+				} finally { DebugExitDecision(45); }
+				switch (alt45)
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:237:13: COLON ( STAR | anyName )
 					{
 					DebugLocation(237, 13);
-					COLON159=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1627); 
-					COLON159_tree = (CommonTree)adaptor.Create(COLON159);
-					adaptor.AddChild(root_0, COLON159_tree);
+					COLON161=(IToken)Match(input,COLON,Follow._COLON_in_nameTest1642); 
+					COLON161_tree = (CommonTree)adaptor.Create(COLON161);
+					adaptor.AddChild(root_0, COLON161_tree);
 					DebugLocation(237, 19);
 					// ptr.g:237:19: ( STAR | anyName )
-					int alt43=2;
-					try { DebugEnterSubRule(43);
-					try { DebugEnterDecision(43, false);
-					int LA43_1 = input.LA(1);
+					int alt44=2;
+					try { DebugEnterSubRule(44);
+					try { DebugEnterDecision(44, false);
+					int LA44_1 = input.LA(1);
 
-					if ((LA43_1==STAR))
+					if ((LA44_1==STAR))
 					{
-						alt43 = 1;
+						alt44 = 1;
 					}
-					else if (((LA43_1>=CHILD && LA43_1<=NAMESPACE)||(LA43_1>=PARENT && LA43_1<=ANCESTOR_OR_SELF)||LA43_1==IDENTIFIER||(LA43_1>=QNAME && LA43_1<=ZERO_OR_ONE)||(LA43_1>=EMPTY_SEQUENCE && LA43_1<=SCHEMA_ELEMENT)))
+					else if (((LA44_1>=CHILD && LA44_1<=NAMESPACE)||(LA44_1>=PARENT && LA44_1<=ANCESTOR_OR_SELF)||LA44_1==IDENTIFIER||(LA44_1>=QNAME && LA44_1<=ZERO_OR_ONE)||(LA44_1>=EMPTY_SEQUENCE && LA44_1<=SCHEMA_ELEMENT)))
 					{
-						alt43 = 2;
+						alt44 = 2;
 					}
 					else
 					{
-						NoViableAltException nvae = new NoViableAltException("", 43, 0, input, 1);
+						NoViableAltException nvae = new NoViableAltException("", 44, 0, input, 1);
 						DebugRecognitionException(nvae);
 						throw nvae;
 					}
-					} finally { DebugExitDecision(43); }
-					switch (alt43)
+					} finally { DebugExitDecision(44); }
+					switch (alt44)
 					{
 					case 1:
 						DebugEnterAlt(1);
 						// ptr.g:237:20: STAR
 						{
 						DebugLocation(237, 20);
-						STAR160=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1630); 
-						STAR160_tree = (CommonTree)adaptor.Create(STAR160);
-						adaptor.AddChild(root_0, STAR160_tree);
+						STAR162=(IToken)Match(input,STAR,Follow._STAR_in_nameTest1645); 
+						STAR162_tree = (CommonTree)adaptor.Create(STAR162);
+						adaptor.AddChild(root_0, STAR162_tree);
 
 						}
 						break;
@@ -6626,24 +6697,24 @@ public partial class ptrParser : Antlr.Runtime.Parser
 						// ptr.g:237:27: anyName
 						{
 						DebugLocation(237, 27);
-						PushFollow(Follow._anyName_in_nameTest1634);
-						anyName161=anyName();
+						PushFollow(Follow._anyName_in_nameTest1649);
+						anyName163=anyName();
 						PopFollow();
 
-						adaptor.AddChild(root_0, anyName161.Tree);
+						adaptor.AddChild(root_0, anyName163.Tree);
 
 						}
 						break;
 
 					}
-					} finally { DebugExitSubRule(43); }
+					} finally { DebugExitSubRule(44); }
 
 
 					}
 					break;
 
 				}
-				} finally { DebugExitSubRule(44); }
+				} finally { DebugExitSubRule(45); }
 
 
 				}
@@ -6691,20 +6762,20 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken ATTRIBUTE163 = default(IToken);
-		IToken LPAREN164 = default(IToken);
-		IToken STAR166 = default(IToken);
-		IToken COMMA167 = default(IToken);
-		IToken RPAREN169 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> kindName162 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName165 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> qName168 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken ATTRIBUTE165 = default(IToken);
+		IToken LPAREN166 = default(IToken);
+		IToken STAR168 = default(IToken);
+		IToken COMMA169 = default(IToken);
+		IToken RPAREN171 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> kindName164 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName167 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> qName170 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree ATTRIBUTE163_tree = default(CommonTree);
-		CommonTree LPAREN164_tree = default(CommonTree);
-		CommonTree STAR166_tree = default(CommonTree);
-		CommonTree COMMA167_tree = default(CommonTree);
-		CommonTree RPAREN169_tree = default(CommonTree);
+		CommonTree ATTRIBUTE165_tree = default(CommonTree);
+		CommonTree LPAREN166_tree = default(CommonTree);
+		CommonTree STAR168_tree = default(CommonTree);
+		CommonTree COMMA169_tree = default(CommonTree);
+		CommonTree RPAREN171_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "kindTest");
 		DebugLocation(240, 1);
 		try
@@ -6717,38 +6788,38 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			DebugLocation(240, 11);
 			// ptr.g:240:11: ( kindName | ATTRIBUTE )
-			int alt46=2;
-			try { DebugEnterSubRule(46);
-			try { DebugEnterDecision(46, false);
-			int LA46_1 = input.LA(1);
+			int alt47=2;
+			try { DebugEnterSubRule(47);
+			try { DebugEnterDecision(47, false);
+			int LA47_1 = input.LA(1);
 
-			if (((LA46_1>=EMPTY_SEQUENCE && LA46_1<=SCHEMA_ELEMENT)))
+			if (((LA47_1>=EMPTY_SEQUENCE && LA47_1<=SCHEMA_ELEMENT)))
 			{
-				alt46 = 1;
+				alt47 = 1;
 			}
-			else if ((LA46_1==ATTRIBUTE))
+			else if ((LA47_1==ATTRIBUTE))
 			{
-				alt46 = 2;
+				alt47 = 2;
 			}
 			else
 			{
-				NoViableAltException nvae = new NoViableAltException("", 46, 0, input, 1);
+				NoViableAltException nvae = new NoViableAltException("", 47, 0, input, 1);
 				DebugRecognitionException(nvae);
 				throw nvae;
 			}
-			} finally { DebugExitDecision(46); }
-			switch (alt46)
+			} finally { DebugExitDecision(47); }
+			switch (alt47)
 			{
 			case 1:
 				DebugEnterAlt(1);
 				// ptr.g:240:12: kindName
 				{
 				DebugLocation(240, 12);
-				PushFollow(Follow._kindName_in_kindTest1647);
-				kindName162=kindName();
+				PushFollow(Follow._kindName_in_kindTest1662);
+				kindName164=kindName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindName162.Tree);
+				adaptor.AddChild(root_0, kindName164.Tree);
 
 				}
 				break;
@@ -6757,48 +6828,48 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				// ptr.g:240:23: ATTRIBUTE
 				{
 				DebugLocation(240, 23);
-				ATTRIBUTE163=(IToken)Match(input,ATTRIBUTE,Follow._ATTRIBUTE_in_kindTest1651); 
-				ATTRIBUTE163_tree = (CommonTree)adaptor.Create(ATTRIBUTE163);
-				adaptor.AddChild(root_0, ATTRIBUTE163_tree);
+				ATTRIBUTE165=(IToken)Match(input,ATTRIBUTE,Follow._ATTRIBUTE_in_kindTest1666); 
+				ATTRIBUTE165_tree = (CommonTree)adaptor.Create(ATTRIBUTE165);
+				adaptor.AddChild(root_0, ATTRIBUTE165_tree);
 
 				}
 				break;
 
 			}
-			} finally { DebugExitSubRule(46); }
+			} finally { DebugExitSubRule(47); }
 
 			DebugLocation(240, 34);
-			LPAREN164=(IToken)Match(input,LPAREN,Follow._LPAREN_in_kindTest1654); 
-			LPAREN164_tree = (CommonTree)adaptor.Create(LPAREN164);
-			adaptor.AddChild(root_0, LPAREN164_tree);
+			LPAREN166=(IToken)Match(input,LPAREN,Follow._LPAREN_in_kindTest1669); 
+			LPAREN166_tree = (CommonTree)adaptor.Create(LPAREN166);
+			adaptor.AddChild(root_0, LPAREN166_tree);
 			DebugLocation(240, 41);
 			// ptr.g:240:41: ( qName | STAR )?
-			int alt47=3;
-			try { DebugEnterSubRule(47);
-			try { DebugEnterDecision(47, false);
-			int LA47_1 = input.LA(1);
+			int alt48=3;
+			try { DebugEnterSubRule(48);
+			try { DebugEnterDecision(48, false);
+			int LA48_1 = input.LA(1);
 
-			if (((LA47_1>=CHILD && LA47_1<=NAMESPACE)||(LA47_1>=PARENT && LA47_1<=ANCESTOR_OR_SELF)||LA47_1==IDENTIFIER||(LA47_1>=QNAME && LA47_1<=ZERO_OR_ONE)||(LA47_1>=EMPTY_SEQUENCE && LA47_1<=SCHEMA_ELEMENT)))
+			if (((LA48_1>=CHILD && LA48_1<=NAMESPACE)||(LA48_1>=PARENT && LA48_1<=ANCESTOR_OR_SELF)||LA48_1==IDENTIFIER||(LA48_1>=QNAME && LA48_1<=ZERO_OR_ONE)||(LA48_1>=EMPTY_SEQUENCE && LA48_1<=SCHEMA_ELEMENT)))
 			{
-				alt47 = 1;
+				alt48 = 1;
 			}
-			else if ((LA47_1==STAR))
+			else if ((LA48_1==STAR))
 			{
-				alt47 = 2;
+				alt48 = 2;
 			}
-			} finally { DebugExitDecision(47); }
-			switch (alt47)
+			} finally { DebugExitDecision(48); }
+			switch (alt48)
 			{
 			case 1:
 				DebugEnterAlt(1);
 				// ptr.g:240:42: qName
 				{
 				DebugLocation(240, 42);
-				PushFollow(Follow._qName_in_kindTest1657);
-				qName165=qName();
+				PushFollow(Follow._qName_in_kindTest1672);
+				qName167=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName165.Tree);
+				adaptor.AddChild(root_0, qName167.Tree);
 
 				}
 				break;
@@ -6807,44 +6878,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				// ptr.g:240:50: STAR
 				{
 				DebugLocation(240, 50);
-				STAR166=(IToken)Match(input,STAR,Follow._STAR_in_kindTest1661); 
-				STAR166_tree = (CommonTree)adaptor.Create(STAR166);
-				adaptor.AddChild(root_0, STAR166_tree);
-
-				}
-				break;
-
-			}
-			} finally { DebugExitSubRule(47); }
-
-			DebugLocation(240, 57);
-			// ptr.g:240:57: ( COMMA qName )?
-			int alt48=2;
-			try { DebugEnterSubRule(48);
-			try { DebugEnterDecision(48, false);
-			int LA48_1 = input.LA(1);
-
-			if ((LA48_1==COMMA))
-			{
-				alt48 = 1;
-			}
-			} finally { DebugExitDecision(48); }
-			switch (alt48)
-			{
-			case 1:
-				DebugEnterAlt(1);
-				// ptr.g:240:58: COMMA qName
-				{
-				DebugLocation(240, 58);
-				COMMA167=(IToken)Match(input,COMMA,Follow._COMMA_in_kindTest1666); 
-				COMMA167_tree = (CommonTree)adaptor.Create(COMMA167);
-				adaptor.AddChild(root_0, COMMA167_tree);
-				DebugLocation(240, 64);
-				PushFollow(Follow._qName_in_kindTest1668);
-				qName168=qName();
-				PopFollow();
-
-				adaptor.AddChild(root_0, qName168.Tree);
+				STAR168=(IToken)Match(input,STAR,Follow._STAR_in_kindTest1676); 
+				STAR168_tree = (CommonTree)adaptor.Create(STAR168);
+				adaptor.AddChild(root_0, STAR168_tree);
 
 				}
 				break;
@@ -6852,10 +6888,45 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			}
 			} finally { DebugExitSubRule(48); }
 
+			DebugLocation(240, 57);
+			// ptr.g:240:57: ( COMMA qName )?
+			int alt49=2;
+			try { DebugEnterSubRule(49);
+			try { DebugEnterDecision(49, false);
+			int LA49_1 = input.LA(1);
+
+			if ((LA49_1==COMMA))
+			{
+				alt49 = 1;
+			}
+			} finally { DebugExitDecision(49); }
+			switch (alt49)
+			{
+			case 1:
+				DebugEnterAlt(1);
+				// ptr.g:240:58: COMMA qName
+				{
+				DebugLocation(240, 58);
+				COMMA169=(IToken)Match(input,COMMA,Follow._COMMA_in_kindTest1681); 
+				COMMA169_tree = (CommonTree)adaptor.Create(COMMA169);
+				adaptor.AddChild(root_0, COMMA169_tree);
+				DebugLocation(240, 64);
+				PushFollow(Follow._qName_in_kindTest1683);
+				qName170=qName();
+				PopFollow();
+
+				adaptor.AddChild(root_0, qName170.Tree);
+
+				}
+				break;
+
+			}
+			} finally { DebugExitSubRule(49); }
+
 			DebugLocation(240, 72);
-			RPAREN169=(IToken)Match(input,RPAREN,Follow._RPAREN_in_kindTest1672); 
-			RPAREN169_tree = (CommonTree)adaptor.Create(RPAREN169);
-			adaptor.AddChild(root_0, RPAREN169_tree);
+			RPAREN171=(IToken)Match(input,RPAREN,Follow._RPAREN_in_kindTest1687); 
+			RPAREN171_tree = (CommonTree)adaptor.Create(RPAREN171);
+			adaptor.AddChild(root_0, RPAREN171_tree);
 
 			}
 
@@ -6900,9 +6971,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set170 = default(IToken);
+		IToken set172 = default(IToken);
 
-		CommonTree set170_tree = default(CommonTree);
+		CommonTree set172_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "kindName");
 		DebugLocation(243, 1);
 		try
@@ -6915,11 +6986,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			DebugLocation(243, 9);
 
-			set170=(IToken)input.LT(1);
+			set172=(IToken)input.LT(1);
 			if ((input.LA(1)>=EMPTY_SEQUENCE && input.LA(1)<=SCHEMA_ELEMENT))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set170));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set172));
 				state.errorRecovery=false;
 			}
 			else
@@ -6973,8 +7044,8 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> primaryExpr171 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> predicate172 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> primaryExpr173 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> predicate174 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		try { DebugEnterRule(GrammarFileName, "filterExpr");
 		DebugLocation(247, 1);
@@ -6987,53 +7058,53 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			root_0 = (CommonTree)adaptor.Nil();
 
 			DebugLocation(248, 4);
-			PushFollow(Follow._primaryExpr_in_filterExpr1729);
-			primaryExpr171=primaryExpr();
+			PushFollow(Follow._primaryExpr_in_filterExpr1744);
+			primaryExpr173=primaryExpr();
 			PopFollow();
 
-			adaptor.AddChild(root_0, primaryExpr171.Tree);
+			adaptor.AddChild(root_0, primaryExpr173.Tree);
 			DebugLocation(248, 16);
 			// ptr.g:248:16: ( predicate )*
-			try { DebugEnterSubRule(49);
+			try { DebugEnterSubRule(50);
 			while (true)
 			{
-				int alt49=2;
-				try { DebugEnterDecision(49, false);
+				int alt50=2;
+				try { DebugEnterDecision(50, false);
 				try
 				{
-					alt49 = dfa49.Predict(input);
+					alt50 = dfa50.Predict(input);
 				}
 				catch (NoViableAltException nvae)
 				{
 					DebugRecognitionException(nvae);
 					throw;
 				}
-				} finally { DebugExitDecision(49); }
-				switch ( alt49 )
+				} finally { DebugExitDecision(50); }
+				switch ( alt50 )
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:248:16: predicate
 					{
 					DebugLocation(248, 16);
-					PushFollow(Follow._predicate_in_filterExpr1731);
-					predicate172=predicate();
+					PushFollow(Follow._predicate_in_filterExpr1746);
+					predicate174=predicate();
 					PopFollow();
 
-					adaptor.AddChild(root_0, predicate172.Tree);
+					adaptor.AddChild(root_0, predicate174.Tree);
 
 					}
 					break;
 
 				default:
-					goto loop49;
+					goto loop50;
 				}
 			}
 
-			loop49:
+			loop50:
 				;
 
-			} finally { DebugExitSubRule(49); }
+			} finally { DebugExitSubRule(50); }
 
 
 			}
@@ -7079,68 +7150,68 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken STRING173 = default(IToken);
-		IToken INTEGER174 = default(IToken);
-		IToken DECIMAL175 = default(IToken);
-		IToken DOUBLE176 = default(IToken);
-		IToken DOLLAR177 = default(IToken);
-		IToken LPAREN179 = default(IToken);
-		IToken RPAREN181 = default(IToken);
-		IToken DOT182 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> qName178 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList180 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionCall183 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken STRING175 = default(IToken);
+		IToken INTEGER176 = default(IToken);
+		IToken DECIMAL177 = default(IToken);
+		IToken DOUBLE178 = default(IToken);
+		IToken DOLLAR179 = default(IToken);
+		IToken LPAREN181 = default(IToken);
+		IToken RPAREN183 = default(IToken);
+		IToken DOT184 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> qName180 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList182 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionCall185 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree STRING173_tree = default(CommonTree);
-		CommonTree INTEGER174_tree = default(CommonTree);
-		CommonTree DECIMAL175_tree = default(CommonTree);
-		CommonTree DOUBLE176_tree = default(CommonTree);
-		CommonTree DOLLAR177_tree = default(CommonTree);
-		CommonTree LPAREN179_tree = default(CommonTree);
-		CommonTree RPAREN181_tree = default(CommonTree);
-		CommonTree DOT182_tree = default(CommonTree);
+		CommonTree STRING175_tree = default(CommonTree);
+		CommonTree INTEGER176_tree = default(CommonTree);
+		CommonTree DECIMAL177_tree = default(CommonTree);
+		CommonTree DOUBLE178_tree = default(CommonTree);
+		CommonTree DOLLAR179_tree = default(CommonTree);
+		CommonTree LPAREN181_tree = default(CommonTree);
+		CommonTree RPAREN183_tree = default(CommonTree);
+		CommonTree DOT184_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "primaryExpr");
 		DebugLocation(251, 1);
 		try
 		{
 			// ptr.g:252:2: ( STRING | INTEGER | DECIMAL | DOUBLE | DOLLAR qName | LPAREN ( exprList )? RPAREN | DOT | functionCall )
-			int alt51=8;
-			try { DebugEnterDecision(51, false);
+			int alt52=8;
+			try { DebugEnterDecision(52, false);
 			switch (input.LA(1))
 			{
 			case STRING:
 				{
-				alt51 = 1;
+				alt52 = 1;
 				}
 				break;
 			case INTEGER:
 				{
-				alt51 = 2;
+				alt52 = 2;
 				}
 				break;
 			case DECIMAL:
 				{
-				alt51 = 3;
+				alt52 = 3;
 				}
 				break;
 			case DOUBLE:
 				{
-				alt51 = 4;
+				alt52 = 4;
 				}
 				break;
 			case DOLLAR:
 				{
-				alt51 = 5;
+				alt52 = 5;
 				}
 				break;
 			case LPAREN:
 				{
-				alt51 = 6;
+				alt52 = 6;
 				}
 				break;
 			case DOT:
 				{
-				alt51 = 7;
+				alt52 = 7;
 				}
 				break;
 			case IDENTIFIER:
@@ -7263,19 +7334,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case DATE_TIME_CON:
 			case TIME_CON:
 				{
-				alt51 = 8;
+				alt52 = 8;
 				}
 				break;
 			default:
 				{
-					NoViableAltException nvae = new NoViableAltException("", 51, 0, input, 1);
+					NoViableAltException nvae = new NoViableAltException("", 52, 0, input, 1);
 					DebugRecognitionException(nvae);
 					throw nvae;
 				}
 			}
 
-			} finally { DebugExitDecision(51); }
-			switch (alt51)
+			} finally { DebugExitDecision(52); }
+			switch (alt52)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -7284,9 +7355,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(252, 4);
-				STRING173=(IToken)Match(input,STRING,Follow._STRING_in_primaryExpr1743); 
-				STRING173_tree = (CommonTree)adaptor.Create(STRING173);
-				adaptor.AddChild(root_0, STRING173_tree);
+				STRING175=(IToken)Match(input,STRING,Follow._STRING_in_primaryExpr1758); 
+				STRING175_tree = (CommonTree)adaptor.Create(STRING175);
+				adaptor.AddChild(root_0, STRING175_tree);
 
 				}
 				break;
@@ -7297,9 +7368,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(252, 13);
-				INTEGER174=(IToken)Match(input,INTEGER,Follow._INTEGER_in_primaryExpr1747); 
-				INTEGER174_tree = (CommonTree)adaptor.Create(INTEGER174);
-				adaptor.AddChild(root_0, INTEGER174_tree);
+				INTEGER176=(IToken)Match(input,INTEGER,Follow._INTEGER_in_primaryExpr1762); 
+				INTEGER176_tree = (CommonTree)adaptor.Create(INTEGER176);
+				adaptor.AddChild(root_0, INTEGER176_tree);
 
 				}
 				break;
@@ -7310,9 +7381,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(252, 23);
-				DECIMAL175=(IToken)Match(input,DECIMAL,Follow._DECIMAL_in_primaryExpr1751); 
-				DECIMAL175_tree = (CommonTree)adaptor.Create(DECIMAL175);
-				adaptor.AddChild(root_0, DECIMAL175_tree);
+				DECIMAL177=(IToken)Match(input,DECIMAL,Follow._DECIMAL_in_primaryExpr1766); 
+				DECIMAL177_tree = (CommonTree)adaptor.Create(DECIMAL177);
+				adaptor.AddChild(root_0, DECIMAL177_tree);
 
 				}
 				break;
@@ -7323,9 +7394,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(252, 33);
-				DOUBLE176=(IToken)Match(input,DOUBLE,Follow._DOUBLE_in_primaryExpr1755); 
-				DOUBLE176_tree = (CommonTree)adaptor.Create(DOUBLE176);
-				adaptor.AddChild(root_0, DOUBLE176_tree);
+				DOUBLE178=(IToken)Match(input,DOUBLE,Follow._DOUBLE_in_primaryExpr1770); 
+				DOUBLE178_tree = (CommonTree)adaptor.Create(DOUBLE178);
+				adaptor.AddChild(root_0, DOUBLE178_tree);
 
 				}
 				break;
@@ -7336,15 +7407,15 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(253, 4);
-				DOLLAR177=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_primaryExpr1760); 
-				DOLLAR177_tree = (CommonTree)adaptor.Create(DOLLAR177);
-				adaptor.AddChild(root_0, DOLLAR177_tree);
+				DOLLAR179=(IToken)Match(input,DOLLAR,Follow._DOLLAR_in_primaryExpr1775); 
+				DOLLAR179_tree = (CommonTree)adaptor.Create(DOLLAR179);
+				adaptor.AddChild(root_0, DOLLAR179_tree);
 				DebugLocation(253, 11);
-				PushFollow(Follow._qName_in_primaryExpr1762);
-				qName178=qName();
+				PushFollow(Follow._qName_in_primaryExpr1777);
+				qName180=qName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, qName178.Tree);
+				adaptor.AddChild(root_0, qName180.Tree);
 
 				}
 				break;
@@ -7355,44 +7426,44 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(254, 4);
-				LPAREN179=(IToken)Match(input,LPAREN,Follow._LPAREN_in_primaryExpr1767); 
-				LPAREN179_tree = (CommonTree)adaptor.Create(LPAREN179);
-				adaptor.AddChild(root_0, LPAREN179_tree);
+				LPAREN181=(IToken)Match(input,LPAREN,Follow._LPAREN_in_primaryExpr1782); 
+				LPAREN181_tree = (CommonTree)adaptor.Create(LPAREN181);
+				adaptor.AddChild(root_0, LPAREN181_tree);
 				DebugLocation(254, 11);
 				// ptr.g:254:11: ( exprList )?
-				int alt50=2;
-				try { DebugEnterSubRule(50);
-				try { DebugEnterDecision(50, false);
-				int LA50_1 = input.LA(1);
+				int alt51=2;
+				try { DebugEnterSubRule(51);
+				try { DebugEnterDecision(51, false);
+				int LA51_1 = input.LA(1);
 
-				if ((LA50_1==STRING||(LA50_1>=FOR && LA50_1<=DOLLAR)||(LA50_1>=SOME && LA50_1<=EVERY)||(LA50_1>=IF_LOWER && LA50_1<=LPAREN)||(LA50_1>=PLUS && LA50_1<=DOUBLE)||LA50_1==STAR||(LA50_1>=SLASHSLASH && LA50_1<=NAMESPACE)||(LA50_1>=AT && LA50_1<=IDENTIFIER)||(LA50_1>=DOT && LA50_1<=TIME_CON)||(LA50_1>=EMPTY_SEQUENCE && LA50_1<=SCHEMA_ELEMENT)))
+				if ((LA51_1==STRING||(LA51_1>=FOR && LA51_1<=DOLLAR)||(LA51_1>=SOME && LA51_1<=EVERY)||(LA51_1>=IF_LOWER && LA51_1<=LPAREN)||(LA51_1>=PLUS && LA51_1<=DOUBLE)||LA51_1==STAR||(LA51_1>=SLASHSLASH && LA51_1<=NAMESPACE)||(LA51_1>=AT && LA51_1<=IDENTIFIER)||(LA51_1>=DOT && LA51_1<=TIME_CON)||(LA51_1>=EMPTY_SEQUENCE && LA51_1<=SCHEMA_ELEMENT)))
 				{
-					alt50 = 1;
+					alt51 = 1;
 				}
-				} finally { DebugExitDecision(50); }
-				switch (alt50)
+				} finally { DebugExitDecision(51); }
+				switch (alt51)
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:254:11: exprList
 					{
 					DebugLocation(254, 11);
-					PushFollow(Follow._exprList_in_primaryExpr1769);
-					exprList180=exprList();
+					PushFollow(Follow._exprList_in_primaryExpr1784);
+					exprList182=exprList();
 					PopFollow();
 
-					adaptor.AddChild(root_0, exprList180.Tree);
+					adaptor.AddChild(root_0, exprList182.Tree);
 
 					}
 					break;
 
 				}
-				} finally { DebugExitSubRule(50); }
+				} finally { DebugExitSubRule(51); }
 
 				DebugLocation(254, 21);
-				RPAREN181=(IToken)Match(input,RPAREN,Follow._RPAREN_in_primaryExpr1772); 
-				RPAREN181_tree = (CommonTree)adaptor.Create(RPAREN181);
-				adaptor.AddChild(root_0, RPAREN181_tree);
+				RPAREN183=(IToken)Match(input,RPAREN,Follow._RPAREN_in_primaryExpr1787); 
+				RPAREN183_tree = (CommonTree)adaptor.Create(RPAREN183);
+				adaptor.AddChild(root_0, RPAREN183_tree);
 
 				}
 				break;
@@ -7403,9 +7474,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(255, 4);
-				DOT182=(IToken)Match(input,DOT,Follow._DOT_in_primaryExpr1777); 
-				DOT182_tree = (CommonTree)adaptor.Create(DOT182);
-				adaptor.AddChild(root_0, DOT182_tree);
+				DOT184=(IToken)Match(input,DOT,Follow._DOT_in_primaryExpr1792); 
+				DOT184_tree = (CommonTree)adaptor.Create(DOT184);
+				adaptor.AddChild(root_0, DOT184_tree);
 
 				}
 				break;
@@ -7416,11 +7487,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(256, 4);
-				PushFollow(Follow._functionCall_in_primaryExpr1782);
-				functionCall183=functionCall();
+				PushFollow(Follow._functionCall_in_primaryExpr1797);
+				functionCall185=functionCall();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionCall183.Tree);
+				adaptor.AddChild(root_0, functionCall185.Tree);
 
 				}
 				break;
@@ -7467,13 +7538,13 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken LPAREN185 = default(IToken);
-		IToken RPAREN187 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionName184 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArgs186 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken LPAREN187 = default(IToken);
+		IToken RPAREN189 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionName186 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArgs188 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree LPAREN185_tree = default(CommonTree);
-		CommonTree RPAREN187_tree = default(CommonTree);
+		CommonTree LPAREN187_tree = default(CommonTree);
+		CommonTree RPAREN189_tree = default(CommonTree);
 		RewriteRuleITokenStream stream_LPAREN=new RewriteRuleITokenStream(adaptor,"token LPAREN");
 		RewriteRuleITokenStream stream_RPAREN=new RewriteRuleITokenStream(adaptor,"token RPAREN");
 		RewriteRuleSubtreeStream stream_functionArgs=new RewriteRuleSubtreeStream(adaptor,"rule functionArgs");
@@ -7487,49 +7558,49 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			// ptr.g:260:4: functionName LPAREN ( functionArgs )? RPAREN
 			{
 			DebugLocation(260, 4);
-			PushFollow(Follow._functionName_in_functionCall1793);
-			functionName184=functionName();
+			PushFollow(Follow._functionName_in_functionCall1808);
+			functionName186=functionName();
 			PopFollow();
 
-			stream_functionName.Add(functionName184.Tree);
+			stream_functionName.Add(functionName186.Tree);
 			DebugLocation(260, 17);
-			LPAREN185=(IToken)Match(input,LPAREN,Follow._LPAREN_in_functionCall1795);  
-			stream_LPAREN.Add(LPAREN185);
+			LPAREN187=(IToken)Match(input,LPAREN,Follow._LPAREN_in_functionCall1810);  
+			stream_LPAREN.Add(LPAREN187);
 
 			DebugLocation(260, 24);
 			// ptr.g:260:24: ( functionArgs )?
-			int alt52=2;
-			try { DebugEnterSubRule(52);
-			try { DebugEnterDecision(52, false);
-			int LA52_1 = input.LA(1);
+			int alt53=2;
+			try { DebugEnterSubRule(53);
+			try { DebugEnterDecision(53, false);
+			int LA53_1 = input.LA(1);
 
-			if ((LA52_1==STRING||(LA52_1>=FOR && LA52_1<=DOLLAR)||(LA52_1>=SOME && LA52_1<=EVERY)||(LA52_1>=IF_LOWER && LA52_1<=LPAREN)||(LA52_1>=PLUS && LA52_1<=DOUBLE)||LA52_1==STAR||(LA52_1>=SLASHSLASH && LA52_1<=NAMESPACE)||(LA52_1>=AT && LA52_1<=IDENTIFIER)||(LA52_1>=DOT && LA52_1<=TIME_CON)||(LA52_1>=EMPTY_SEQUENCE && LA52_1<=SCHEMA_ELEMENT)))
+			if ((LA53_1==STRING||(LA53_1>=FOR && LA53_1<=DOLLAR)||(LA53_1>=SOME && LA53_1<=EVERY)||(LA53_1>=IF_LOWER && LA53_1<=LPAREN)||(LA53_1>=PLUS && LA53_1<=DOUBLE)||LA53_1==STAR||(LA53_1>=SLASHSLASH && LA53_1<=NAMESPACE)||(LA53_1>=AT && LA53_1<=IDENTIFIER)||(LA53_1>=DOT && LA53_1<=TIME_CON)||(LA53_1>=EMPTY_SEQUENCE && LA53_1<=SCHEMA_ELEMENT)))
 			{
-				alt52 = 1;
+				alt53 = 1;
 			}
-			} finally { DebugExitDecision(52); }
-			switch (alt52)
+			} finally { DebugExitDecision(53); }
+			switch (alt53)
 			{
 			case 1:
 				DebugEnterAlt(1);
 				// ptr.g:260:24: functionArgs
 				{
 				DebugLocation(260, 24);
-				PushFollow(Follow._functionArgs_in_functionCall1797);
-				functionArgs186=functionArgs();
+				PushFollow(Follow._functionArgs_in_functionCall1812);
+				functionArgs188=functionArgs();
 				PopFollow();
 
-				stream_functionArgs.Add(functionArgs186.Tree);
+				stream_functionArgs.Add(functionArgs188.Tree);
 
 				}
 				break;
 
 			}
-			} finally { DebugExitSubRule(52); }
+			} finally { DebugExitSubRule(53); }
 
 			DebugLocation(260, 38);
-			RPAREN187=(IToken)Match(input,RPAREN,Follow._RPAREN_in_functionCall1800);  
-			stream_RPAREN.Add(RPAREN187);
+			RPAREN189=(IToken)Match(input,RPAREN,Follow._RPAREN_in_functionCall1815);  
+			stream_RPAREN.Add(RPAREN189);
 
 
 
@@ -7621,18 +7692,18 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IDENTIFIER190 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionList188 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> constructorName189 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IDENTIFIER192 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionList190 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> constructorName191 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IDENTIFIER190_tree = default(CommonTree);
+		CommonTree IDENTIFIER192_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionName");
 		DebugLocation(263, 1);
 		try
 		{
 			// ptr.g:264:2: ( functionList | constructorName | IDENTIFIER )
-			int alt53=3;
-			try { DebugEnterDecision(53, false);
+			int alt54=3;
+			try { DebugEnterDecision(54, false);
 			switch (input.LA(1))
 			{
 			case QNAME:
@@ -7747,7 +7818,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case YEARS_FROM_DURATION:
 			case ZERO_OR_ONE:
 				{
-				alt53 = 1;
+				alt54 = 1;
 				}
 				break;
 			case DATE_CON:
@@ -7758,24 +7829,24 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case DATE_TIME_CON:
 			case TIME_CON:
 				{
-				alt53 = 2;
+				alt54 = 2;
 				}
 				break;
 			case IDENTIFIER:
 				{
-				alt53 = 3;
+				alt54 = 3;
 				}
 				break;
 			default:
 				{
-					NoViableAltException nvae = new NoViableAltException("", 53, 0, input, 1);
+					NoViableAltException nvae = new NoViableAltException("", 54, 0, input, 1);
 					DebugRecognitionException(nvae);
 					throw nvae;
 				}
 			}
 
-			} finally { DebugExitDecision(53); }
-			switch (alt53)
+			} finally { DebugExitDecision(54); }
+			switch (alt54)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -7784,11 +7855,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(264, 4);
-				PushFollow(Follow._functionList_in_functionName1826);
-				functionList188=functionList();
+				PushFollow(Follow._functionList_in_functionName1841);
+				functionList190=functionList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionList188.Tree);
+				adaptor.AddChild(root_0, functionList190.Tree);
 
 				}
 				break;
@@ -7799,11 +7870,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(264, 19);
-				PushFollow(Follow._constructorName_in_functionName1830);
-				constructorName189=constructorName();
+				PushFollow(Follow._constructorName_in_functionName1845);
+				constructorName191=constructorName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, constructorName189.Tree);
+				adaptor.AddChild(root_0, constructorName191.Tree);
 
 				}
 				break;
@@ -7814,9 +7885,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(264, 37);
-				IDENTIFIER190=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_functionName1834); 
-				IDENTIFIER190_tree = (CommonTree)adaptor.Create(IDENTIFIER190);
-				adaptor.AddChild(root_0, IDENTIFIER190_tree);
+				IDENTIFIER192=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_functionName1849); 
+				IDENTIFIER192_tree = (CommonTree)adaptor.Create(IDENTIFIER192);
+				adaptor.AddChild(root_0, IDENTIFIER192_tree);
 
 				}
 				break;
@@ -7863,11 +7934,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COMMA192 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionArg191 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COMMA194 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> functionArg193 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> functionArg195 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COMMA192_tree = default(CommonTree);
+		CommonTree COMMA194_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionArgs");
 		DebugLocation(267, 1);
 		try
@@ -7879,56 +7950,56 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			root_0 = (CommonTree)adaptor.Nil();
 
 			DebugLocation(268, 4);
-			PushFollow(Follow._functionArg_in_functionArgs1845);
-			functionArg191=functionArg();
+			PushFollow(Follow._functionArg_in_functionArgs1860);
+			functionArg193=functionArg();
 			PopFollow();
 
-			adaptor.AddChild(root_0, functionArg191.Tree);
+			adaptor.AddChild(root_0, functionArg193.Tree);
 			DebugLocation(268, 16);
 			// ptr.g:268:16: ( COMMA functionArg )*
-			try { DebugEnterSubRule(54);
+			try { DebugEnterSubRule(55);
 			while (true)
 			{
-				int alt54=2;
-				try { DebugEnterDecision(54, false);
-				int LA54_1 = input.LA(1);
+				int alt55=2;
+				try { DebugEnterDecision(55, false);
+				int LA55_1 = input.LA(1);
 
-				if ((LA54_1==COMMA))
+				if ((LA55_1==COMMA))
 				{
-					alt54 = 1;
+					alt55 = 1;
 				}
 
 
-				} finally { DebugExitDecision(54); }
-				switch ( alt54 )
+				} finally { DebugExitDecision(55); }
+				switch ( alt55 )
 				{
 				case 1:
 					DebugEnterAlt(1);
 					// ptr.g:268:17: COMMA functionArg
 					{
 					DebugLocation(268, 17);
-					COMMA192=(IToken)Match(input,COMMA,Follow._COMMA_in_functionArgs1848); 
-					COMMA192_tree = (CommonTree)adaptor.Create(COMMA192);
-					adaptor.AddChild(root_0, COMMA192_tree);
+					COMMA194=(IToken)Match(input,COMMA,Follow._COMMA_in_functionArgs1863); 
+					COMMA194_tree = (CommonTree)adaptor.Create(COMMA194);
+					adaptor.AddChild(root_0, COMMA194_tree);
 					DebugLocation(268, 23);
-					PushFollow(Follow._functionArg_in_functionArgs1850);
-					functionArg193=functionArg();
+					PushFollow(Follow._functionArg_in_functionArgs1865);
+					functionArg195=functionArg();
 					PopFollow();
 
-					adaptor.AddChild(root_0, functionArg193.Tree);
+					adaptor.AddChild(root_0, functionArg195.Tree);
 
 					}
 					break;
 
 				default:
-					goto loop54;
+					goto loop55;
 				}
 			}
 
-			loop54:
+			loop55:
 				;
 
-			} finally { DebugExitSubRule(54); }
+			} finally { DebugExitSubRule(55); }
 
 
 			}
@@ -7974,7 +8045,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		AstParserRuleReturnScope<CommonTree, IToken> exprSingle194 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> exprSingle196 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
 		RewriteRuleSubtreeStream stream_exprSingle=new RewriteRuleSubtreeStream(adaptor,"rule exprSingle");
 		try { DebugEnterRule(GrammarFileName, "functionArg");
@@ -7986,11 +8057,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			// ptr.g:272:4: exprSingle
 			{
 			DebugLocation(272, 4);
-			PushFollow(Follow._exprSingle_in_functionArg1863);
-			exprSingle194=exprSingle();
+			PushFollow(Follow._exprSingle_in_functionArg1878);
+			exprSingle196=exprSingle();
 			PopFollow();
 
-			stream_exprSingle.Add(exprSingle194.Tree);
+			stream_exprSingle.Add(exprSingle196.Tree);
 
 
 			{
@@ -8068,12 +8139,12 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken LBRACKET195 = default(IToken);
-		IToken RBRACKET197 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> exprList196 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken LBRACKET197 = default(IToken);
+		IToken RBRACKET199 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> exprList198 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree LBRACKET195_tree = default(CommonTree);
-		CommonTree RBRACKET197_tree = default(CommonTree);
+		CommonTree LBRACKET197_tree = default(CommonTree);
+		CommonTree RBRACKET199_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "predicate");
 		DebugLocation(275, 1);
 		try
@@ -8085,17 +8156,17 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			root_0 = (CommonTree)adaptor.Nil();
 
 			DebugLocation(276, 12);
-			LBRACKET195=(IToken)Match(input,LBRACKET,Follow._LBRACKET_in_predicate1882); 
-			LBRACKET195_tree = (CommonTree)adaptor.Create(LBRACKET195);
-			root_0 = (CommonTree)adaptor.BecomeRoot(LBRACKET195_tree, root_0);
+			LBRACKET197=(IToken)Match(input,LBRACKET,Follow._LBRACKET_in_predicate1897); 
+			LBRACKET197_tree = (CommonTree)adaptor.Create(LBRACKET197);
+			root_0 = (CommonTree)adaptor.BecomeRoot(LBRACKET197_tree, root_0);
 			DebugLocation(276, 14);
-			PushFollow(Follow._exprList_in_predicate1885);
-			exprList196=exprList();
+			PushFollow(Follow._exprList_in_predicate1900);
+			exprList198=exprList();
 			PopFollow();
 
-			adaptor.AddChild(root_0, exprList196.Tree);
+			adaptor.AddChild(root_0, exprList198.Tree);
 			DebugLocation(276, 31);
-			RBRACKET197=(IToken)Match(input,RBRACKET,Follow._RBRACKET_in_predicate1887); 
+			RBRACKET199=(IToken)Match(input,RBRACKET,Follow._RBRACKET_in_predicate1902); 
 
 			}
 
@@ -8140,11 +8211,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken COLON199 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> anyName198 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken COLON201 = default(IToken);
 		AstParserRuleReturnScope<CommonTree, IToken> anyName200 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> anyName202 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree COLON199_tree = default(CommonTree);
+		CommonTree COLON201_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "qName");
 		DebugLocation(279, 1);
 		try
@@ -8156,48 +8227,48 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			root_0 = (CommonTree)adaptor.Nil();
 
 			DebugLocation(279, 9);
-			PushFollow(Follow._anyName_in_qName1898);
-			anyName198=anyName();
+			PushFollow(Follow._anyName_in_qName1913);
+			anyName200=anyName();
 			PopFollow();
 
-			adaptor.AddChild(root_0, anyName198.Tree);
+			adaptor.AddChild(root_0, anyName200.Tree);
 			DebugLocation(279, 17);
 			// ptr.g:279:17: ( COLON anyName )?
-			int alt55=2;
-			try { DebugEnterSubRule(55);
-			try { DebugEnterDecision(55, false);
+			int alt56=2;
+			try { DebugEnterSubRule(56);
+			try { DebugEnterDecision(56, false);
 			try
 			{
-				alt55 = dfa55.Predict(input);
+				alt56 = dfa56.Predict(input);
 			}
 			catch (NoViableAltException nvae)
 			{
 				DebugRecognitionException(nvae);
 				throw;
 			}
-			} finally { DebugExitDecision(55); }
-			switch (alt55)
+			} finally { DebugExitDecision(56); }
+			switch (alt56)
 			{
 			case 1:
 				DebugEnterAlt(1);
 				// ptr.g:279:18: COLON anyName
 				{
 				DebugLocation(279, 18);
-				COLON199=(IToken)Match(input,COLON,Follow._COLON_in_qName1901); 
-				COLON199_tree = (CommonTree)adaptor.Create(COLON199);
-				adaptor.AddChild(root_0, COLON199_tree);
+				COLON201=(IToken)Match(input,COLON,Follow._COLON_in_qName1916); 
+				COLON201_tree = (CommonTree)adaptor.Create(COLON201);
+				adaptor.AddChild(root_0, COLON201_tree);
 				DebugLocation(279, 24);
-				PushFollow(Follow._anyName_in_qName1903);
-				anyName200=anyName();
+				PushFollow(Follow._anyName_in_qName1918);
+				anyName202=anyName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, anyName200.Tree);
+				adaptor.AddChild(root_0, anyName202.Tree);
 
 				}
 				break;
 
 			}
-			} finally { DebugExitSubRule(55); }
+			} finally { DebugExitSubRule(56); }
 
 
 			}
@@ -8243,24 +8314,24 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken IDENTIFIER201 = default(IToken);
-		AstParserRuleReturnScope<CommonTree, IToken> functionList202 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> axisList203 = default(AstParserRuleReturnScope<CommonTree, IToken>);
-		AstParserRuleReturnScope<CommonTree, IToken> kindName204 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		IToken IDENTIFIER203 = default(IToken);
+		AstParserRuleReturnScope<CommonTree, IToken> functionList204 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> axisList205 = default(AstParserRuleReturnScope<CommonTree, IToken>);
+		AstParserRuleReturnScope<CommonTree, IToken> kindName206 = default(AstParserRuleReturnScope<CommonTree, IToken>);
 
-		CommonTree IDENTIFIER201_tree = default(CommonTree);
+		CommonTree IDENTIFIER203_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "anyName");
 		DebugLocation(282, 1);
 		try
 		{
 			// ptr.g:282:9: ( IDENTIFIER | functionList | axisList | kindName )
-			int alt56=4;
-			try { DebugEnterDecision(56, false);
+			int alt57=4;
+			try { DebugEnterDecision(57, false);
 			switch (input.LA(1))
 			{
 			case IDENTIFIER:
 				{
-				alt56 = 1;
+				alt57 = 1;
 				}
 				break;
 			case QNAME:
@@ -8375,7 +8446,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case YEARS_FROM_DURATION:
 			case ZERO_OR_ONE:
 				{
-				alt56 = 2;
+				alt57 = 2;
 				}
 				break;
 			case CHILD:
@@ -8392,7 +8463,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case PRECEDING:
 			case ANCESTOR_OR_SELF:
 				{
-				alt56 = 3;
+				alt57 = 3;
 				}
 				break;
 			case EMPTY_SEQUENCE:
@@ -8406,19 +8477,19 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			case ELEMENT:
 			case SCHEMA_ELEMENT:
 				{
-				alt56 = 4;
+				alt57 = 4;
 				}
 				break;
 			default:
 				{
-					NoViableAltException nvae = new NoViableAltException("", 56, 0, input, 1);
+					NoViableAltException nvae = new NoViableAltException("", 57, 0, input, 1);
 					DebugRecognitionException(nvae);
 					throw nvae;
 				}
 			}
 
-			} finally { DebugExitDecision(56); }
-			switch (alt56)
+			} finally { DebugExitDecision(57); }
+			switch (alt57)
 			{
 			case 1:
 				DebugEnterAlt(1);
@@ -8427,9 +8498,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(282, 11);
-				IDENTIFIER201=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_anyName1915); 
-				IDENTIFIER201_tree = (CommonTree)adaptor.Create(IDENTIFIER201);
-				adaptor.AddChild(root_0, IDENTIFIER201_tree);
+				IDENTIFIER203=(IToken)Match(input,IDENTIFIER,Follow._IDENTIFIER_in_anyName1930); 
+				IDENTIFIER203_tree = (CommonTree)adaptor.Create(IDENTIFIER203);
+				adaptor.AddChild(root_0, IDENTIFIER203_tree);
 
 				}
 				break;
@@ -8440,11 +8511,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(282, 24);
-				PushFollow(Follow._functionList_in_anyName1919);
-				functionList202=functionList();
+				PushFollow(Follow._functionList_in_anyName1934);
+				functionList204=functionList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, functionList202.Tree);
+				adaptor.AddChild(root_0, functionList204.Tree);
 
 				}
 				break;
@@ -8455,11 +8526,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(282, 39);
-				PushFollow(Follow._axisList_in_anyName1923);
-				axisList203=axisList();
+				PushFollow(Follow._axisList_in_anyName1938);
+				axisList205=axisList();
 				PopFollow();
 
-				adaptor.AddChild(root_0, axisList203.Tree);
+				adaptor.AddChild(root_0, axisList205.Tree);
 
 				}
 				break;
@@ -8470,11 +8541,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				root_0 = (CommonTree)adaptor.Nil();
 
 				DebugLocation(282, 50);
-				PushFollow(Follow._kindName_in_anyName1927);
-				kindName204=kindName();
+				PushFollow(Follow._kindName_in_anyName1942);
+				kindName206=kindName();
 				PopFollow();
 
-				adaptor.AddChild(root_0, kindName204.Tree);
+				adaptor.AddChild(root_0, kindName206.Tree);
 
 				}
 				break;
@@ -8521,9 +8592,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set205 = default(IToken);
+		IToken set207 = default(IToken);
 
-		CommonTree set205_tree = default(CommonTree);
+		CommonTree set207_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "functionList");
 		DebugLocation(285, 1);
 		try
@@ -8536,11 +8607,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			DebugLocation(286, 2);
 
-			set205=(IToken)input.LT(1);
+			set207=(IToken)input.LT(1);
 			if ((input.LA(1)>=QNAME && input.LA(1)<=ZERO_OR_ONE))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set205));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set207));
 				state.errorRecovery=false;
 			}
 			else
@@ -8594,9 +8665,9 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 		CommonTree root_0 = default(CommonTree);
 
-		IToken set206 = default(IToken);
+		IToken set208 = default(IToken);
 
-		CommonTree set206_tree = default(CommonTree);
+		CommonTree set208_tree = default(CommonTree);
 		try { DebugEnterRule(GrammarFileName, "constructorName");
 		DebugLocation(307, 1);
 		try
@@ -8609,11 +8680,11 @@ public partial class ptrParser : Antlr.Runtime.Parser
 
 			DebugLocation(308, 2);
 
-			set206=(IToken)input.LT(1);
+			set208=(IToken)input.LT(1);
 			if ((input.LA(1)>=DATE_CON && input.LA(1)<=TIME_CON))
 			{
 				input.Consume();
-				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set206));
+				adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set208));
 				state.errorRecovery=false;
 			}
 			else
@@ -8663,17 +8734,17 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	private DFA25 dfa25;
 	private DFA28 dfa28;
 	private DFA30 dfa30;
-	private DFA33 dfa33;
-	private DFA35 dfa35;
+	private DFA34 dfa34;
 	private DFA36 dfa36;
 	private DFA37 dfa37;
 	private DFA38 dfa38;
 	private DFA39 dfa39;
-	private DFA41 dfa41;
+	private DFA40 dfa40;
 	private DFA42 dfa42;
-	private DFA44 dfa44;
-	private DFA49 dfa49;
-	private DFA55 dfa55;
+	private DFA43 dfa43;
+	private DFA45 dfa45;
+	private DFA50 dfa50;
+	private DFA56 dfa56;
 
 	protected override void InitDFAs()
 	{
@@ -8686,17 +8757,17 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		dfa25 = new DFA25( this );
 		dfa28 = new DFA28( this );
 		dfa30 = new DFA30( this );
-		dfa33 = new DFA33( this );
-		dfa35 = new DFA35( this );
+		dfa34 = new DFA34( this );
 		dfa36 = new DFA36( this );
 		dfa37 = new DFA37( this );
 		dfa38 = new DFA38( this );
 		dfa39 = new DFA39( this );
-		dfa41 = new DFA41( this );
+		dfa40 = new DFA40( this );
 		dfa42 = new DFA42( this );
-		dfa44 = new DFA44( this );
-		dfa49 = new DFA49( this );
-		dfa55 = new DFA55( this );
+		dfa43 = new DFA43( this );
+		dfa45 = new DFA45( this );
+		dfa50 = new DFA50( this );
+		dfa56 = new DFA56( this );
 	}
 
 	private class DFA10 : DFA
@@ -9063,7 +9134,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA11_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 77:30: ( options {greedy=true; } : printTarget )*"; } }
+		public override string Description { get { return "()+ loopback of 77:30: ( options {greedy=true; } : printTarget )+"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -9885,27 +9956,28 @@ public partial class ptrParser : Antlr.Runtime.Parser
 	private class DFA30 : DFA
 	{
 		private const string DFA30_eotS =
-			"\x7A\xFFFF";
+			"\x7B\xFFFF";
 		private const string DFA30_eofS =
-			"\x1\xFFFF\x2\x3\x77\xFFFF";
+			"\x1\xFFFF\x2\x3\x78\xFFFF";
 		private const string DFA30_minS =
-			"\x1\x8A\x2\xA\x77\xFFFF";
+			"\x1\x8A\x2\xA\x78\xFFFF";
 		private const string DFA30_maxS =
-			"\x1\x11F\x2\x122\x77\xFFFF";
+			"\x1\x11F\x2\x122\x78\xFFFF";
 		private const string DFA30_acceptS =
-			"\x3\xFFFF\x1\x2\x2\xFFFF\x1\x1\x39\xFFFF\x1\x1\x39\xFFFF";
+			"\x3\xFFFF\x1\x2\x2\xFFFF\x1\x3\x1\x1\x39\xFFFF\x1\x1\x39\xFFFF";
 		private const string DFA30_specialS =
-			"\x7A\xFFFF}>";
+			"\x7B\xFFFF}>";
 		private static readonly string[] DFA30_transitionS =
 			{
-				"\x2\x3\x1\x2\x5\x3\x2\xFFFF\x5\x3\x1\xFFFF\x1\x3\x4\xFFFF\x6F\x3\x8"+
-				"\xFFFF\xA\x1",
+				"\x2\x3\x1\x2\x5\x3\x2\xFFFF\x5\x3\x1\xFFFF\x1\x3\x4\xFFFF\x6F\x3\x7"+
+				"\x6\x1\xFFFF\xA\x1",
 				"\x3\x3\x1\xFFFF\x1\x3\x2\xFFFF\xD\x3\x3A\xFFFF\x4\x3\x1\xFFFF\x4\x3"+
-				"\x1\x6\x1\x3\x1\xFFFF\xB\x3\x6\xFFFF\x1D\x3\x1\xFFFF\x9\x3\x1\xFFFF"+
+				"\x1\x7\x1\x3\x1\xFFFF\xB\x3\x6\xFFFF\x1D\x3\x1\xFFFF\x9\x3\x1\xFFFF"+
 				"\x83\x3\x1\xFFFF\x2\x3",
 				"\x3\x3\x1\xFFFF\x1\x3\x2\xFFFF\xD\x3\x3A\xFFFF\x4\x3\x1\xFFFF\x4\x3"+
-				"\x1\x40\x1\x3\x1\xFFFF\xB\x3\x6\xFFFF\x1D\x3\x1\xFFFF\x9\x3\x1\xFFFF"+
+				"\x1\x41\x1\x3\x1\xFFFF\xB\x3\x6\xFFFF\x1D\x3\x1\xFFFF\x9\x3\x1\xFFFF"+
 				"\x83\x3\x1\xFFFF\x2\x3",
+				"",
 				"",
 				"",
 				"",
@@ -10058,7 +10130,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA30_transition;
 		}
 
-		public override string Description { get { return "193:1: itemType options {k=2; } : ( kindTest | qName );"; } }
+		public override string Description { get { return "193:1: itemType options {k=2; } : ( kindTest | qName | constructorName );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10066,22 +10138,22 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA33 : DFA
+	private class DFA34 : DFA
 	{
-		private const string DFA33_eotS =
+		private const string DFA34_eotS =
 			"\x5F\xFFFF";
-		private const string DFA33_eofS =
+		private const string DFA34_eofS =
 			"\x1\x11\x5E\xFFFF";
-		private const string DFA33_minS =
+		private const string DFA34_minS =
 			"\x1\xA\x4\xFFFF\x1\x8A\x1\x18\x2\xFFFF\x1\x61\x3\xFFFF\x1\x7E\x51\xFFFF";
-		private const string DFA33_maxS =
+		private const string DFA34_maxS =
 			"\x1\x122\x4\xFFFF\x2\x11F\x2\xFFFF\x1\x61\x3\xFFFF\x1\x11F\x51\xFFFF";
-		private const string DFA33_acceptS =
+		private const string DFA34_acceptS =
 			"\x1\xFFFF\x4\x1\x2\xFFFF\x2\x1\x1\xFFFF\x3\x1\x1\xFFFF\x3\x1\x1\x2\x2B"+
 			"\xFFFF\x22\x1";
-		private const string DFA33_specialS =
+		private const string DFA34_specialS =
 			"\x5F\xFFFF}>";
-		private static readonly string[] DFA33_transitionS =
+		private static readonly string[] DFA34_transitionS =
 			{
 				"\x3\x11\x1\xFFFF\x1\x11\x2\xFFFF\x7\x11\x1\x1\x5\x11\x3A\xFFFF\x3\x11"+
 				"\x1\x5\x1\xFFFF\x4\x11\x1\x6\x1\x11\x1\xFFFF\x3\x11\x1\x2\x1\x3\x1\x4"+
@@ -10189,35 +10261,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA33_eot = DFA.UnpackEncodedString(DFA33_eotS);
-		private static readonly short[] DFA33_eof = DFA.UnpackEncodedString(DFA33_eofS);
-		private static readonly char[] DFA33_min = DFA.UnpackEncodedStringToUnsignedChars(DFA33_minS);
-		private static readonly char[] DFA33_max = DFA.UnpackEncodedStringToUnsignedChars(DFA33_maxS);
-		private static readonly short[] DFA33_accept = DFA.UnpackEncodedString(DFA33_acceptS);
-		private static readonly short[] DFA33_special = DFA.UnpackEncodedString(DFA33_specialS);
-		private static readonly short[][] DFA33_transition;
+		private static readonly short[] DFA34_eot = DFA.UnpackEncodedString(DFA34_eotS);
+		private static readonly short[] DFA34_eof = DFA.UnpackEncodedString(DFA34_eofS);
+		private static readonly char[] DFA34_min = DFA.UnpackEncodedStringToUnsignedChars(DFA34_minS);
+		private static readonly char[] DFA34_max = DFA.UnpackEncodedStringToUnsignedChars(DFA34_maxS);
+		private static readonly short[] DFA34_accept = DFA.UnpackEncodedString(DFA34_acceptS);
+		private static readonly short[] DFA34_special = DFA.UnpackEncodedString(DFA34_specialS);
+		private static readonly short[][] DFA34_transition;
 
-		static DFA33()
+		static DFA34()
 		{
-			int numStates = DFA33_transitionS.Length;
-			DFA33_transition = new short[numStates][];
+			int numStates = DFA34_transitionS.Length;
+			DFA34_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA33_transition[i] = DFA.UnpackEncodedString(DFA33_transitionS[i]);
+				DFA34_transition[i] = DFA.UnpackEncodedString(DFA34_transitionS[i]);
 			}
 		}
 
-		public DFA33( BaseRecognizer recognizer )
+		public DFA34( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 33;
-			this.eot = DFA33_eot;
-			this.eof = DFA33_eof;
-			this.min = DFA33_min;
-			this.max = DFA33_max;
-			this.accept = DFA33_accept;
-			this.special = DFA33_special;
-			this.transition = DFA33_transition;
+			this.decisionNumber = 34;
+			this.eot = DFA34_eot;
+			this.eof = DFA34_eof;
+			this.min = DFA34_min;
+			this.max = DFA34_max;
+			this.accept = DFA34_accept;
+			this.special = DFA34_special;
+			this.transition = DFA34_transition;
 		}
 
 		public override string Description { get { return "207:10: ( options {greedy=true; } : relativePathExpr )?"; } }
@@ -10228,101 +10300,25 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA35 : DFA
+	private class DFA36 : DFA
 	{
-		private const string DFA35_eotS =
-			"\x83\xFFFF";
-		private const string DFA35_eofS =
-			"\x1\x1\x1E\xFFFF\x1\x1\x63\xFFFF";
-		private const string DFA35_minS =
-			"\x1\xA\x1D\xFFFF\x1\x18\x1\xA\x63\xFFFF";
-		private const string DFA35_maxS =
-			"\x1\x122\x1D\xFFFF\x1\x11F\x1\x122\x63\xFFFF";
-		private const string DFA35_acceptS =
-			"\x1\xFFFF\x1\x2\x3B\xFFFF\x20\x1\x26\xFFFF";
-		private const string DFA35_specialS =
-			"\x83\xFFFF}>";
-		private static readonly string[] DFA35_transitionS =
+		private const string DFA36_eotS =
+			"\x3D\xFFFF";
+		private const string DFA36_eofS =
+			"\x1\x1\x3C\xFFFF";
+		private const string DFA36_minS =
+			"\x1\xA\x3C\xFFFF";
+		private const string DFA36_maxS =
+			"\x1\x122\x3C\xFFFF";
+		private const string DFA36_acceptS =
+			"\x1\xFFFF\x1\x2\x1C\xFFFF\x2\x1\x1D\xFFFF";
+		private const string DFA36_specialS =
+			"\x3D\xFFFF}>";
+		private static readonly string[] DFA36_transitionS =
 			{
 				"\x3\x1\x1\xFFFF\x1\x1\x2\xFFFF\xD\x1\x3A\xFFFF\x4\x1\x1\xFFFF\x6\x1"+
 				"\x1\xFFFF\xC\x1\x1\xFFFF\x1\x1\x1\xFFFF\x15\x1\x1\x1E\x1\x1F\x8\x1\x1"+
 				"\xFFFF\x8\x1\x2\xFFFF\x78\x1\x1\xFFFF\xA\x1\x1\xFFFF\x2\x1",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"\x1\x3D\x42\xFFFF\x1\x41\x5\xFFFF\x1\x42\x5\xFFFF\x1\x3E\x1\x3F\x1"+
-				"\x40\x14\xFFFF\x1\x4C\xB\xFFFF\x2\x4B\x1\x48\x5\x4B\x1\xFFFF\x1\x49"+
-				"\x5\x4B\x1\x47\x1\x46\x3\xFFFF\x1\x43\x6F\x44\x7\x45\x1\xFFFF\xA\x4A",
-				"\x3\x1\x1\xFFFF\x1\x1\x2\xFFFF\x3\x1\x1\xFFFF\x3\x1\x1\x4D\x5\x1\x3A"+
-				"\xFFFF\x1\x1\x1\xFFFF\x1\x1\x1\x51\x1\xFFFF\x2\x1\x1\xFFFF\x1\x1\x1"+
-				"\x52\x3\xFFFF\x2\x1\x1\x4E\x1\x4F\x1\x50\x6\x1\x1\xFFFF\x1\x1\x1\xFFFF"+
-				"\xB\x1\x1\x5C\xB\x1\x2\x5B\x1\x58\x5\x5B\x1\xFFFF\x1\x59\x5\x5B\x1\x57"+
-				"\x1\x56\x3\xFFFF\x1\x53\x6F\x54\x7\x55\x1\xFFFF\xA\x5A\x1\xFFFF\x2\x1",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
 				"",
 				"",
 				"",
@@ -10385,38 +10381,38 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA35_eot = DFA.UnpackEncodedString(DFA35_eotS);
-		private static readonly short[] DFA35_eof = DFA.UnpackEncodedString(DFA35_eofS);
-		private static readonly char[] DFA35_min = DFA.UnpackEncodedStringToUnsignedChars(DFA35_minS);
-		private static readonly char[] DFA35_max = DFA.UnpackEncodedStringToUnsignedChars(DFA35_maxS);
-		private static readonly short[] DFA35_accept = DFA.UnpackEncodedString(DFA35_acceptS);
-		private static readonly short[] DFA35_special = DFA.UnpackEncodedString(DFA35_specialS);
-		private static readonly short[][] DFA35_transition;
+		private static readonly short[] DFA36_eot = DFA.UnpackEncodedString(DFA36_eotS);
+		private static readonly short[] DFA36_eof = DFA.UnpackEncodedString(DFA36_eofS);
+		private static readonly char[] DFA36_min = DFA.UnpackEncodedStringToUnsignedChars(DFA36_minS);
+		private static readonly char[] DFA36_max = DFA.UnpackEncodedStringToUnsignedChars(DFA36_maxS);
+		private static readonly short[] DFA36_accept = DFA.UnpackEncodedString(DFA36_acceptS);
+		private static readonly short[] DFA36_special = DFA.UnpackEncodedString(DFA36_specialS);
+		private static readonly short[][] DFA36_transition;
 
-		static DFA35()
+		static DFA36()
 		{
-			int numStates = DFA35_transitionS.Length;
-			DFA35_transition = new short[numStates][];
+			int numStates = DFA36_transitionS.Length;
+			DFA36_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA35_transition[i] = DFA.UnpackEncodedString(DFA35_transitionS[i]);
+				DFA36_transition[i] = DFA.UnpackEncodedString(DFA36_transitionS[i]);
 			}
 		}
 
-		public DFA35( BaseRecognizer recognizer )
+		public DFA36( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 35;
-			this.eot = DFA35_eot;
-			this.eof = DFA35_eof;
-			this.min = DFA35_min;
-			this.max = DFA35_max;
-			this.accept = DFA35_accept;
-			this.special = DFA35_special;
-			this.transition = DFA35_transition;
+			this.decisionNumber = 36;
+			this.eot = DFA36_eot;
+			this.eof = DFA36_eof;
+			this.min = DFA36_min;
+			this.max = DFA36_max;
+			this.accept = DFA36_accept;
+			this.special = DFA36_special;
+			this.transition = DFA36_transition;
 		}
 
-		public override string Description { get { return "()* loopback of 212:13: ( options {greedy=true; } : ( SLASH | SLASHSLASH ) stepExpr )*"; } }
+		public override string Description { get { return "()* loopback of 212:13: ( options {greedy=true; k=1; } : ( SLASH | SLASHSLASH ) stepExpr )*"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -10424,21 +10420,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA36 : DFA
+	private class DFA37 : DFA
 	{
-		private const string DFA36_eotS =
+		private const string DFA37_eotS =
 			"\x8D\xFFFF";
-		private const string DFA36_eofS =
+		private const string DFA37_eofS =
 			"\x8\xFFFF\x1\xB\x1\xFFFF\x1\xB\x82\xFFFF";
-		private const string DFA36_minS =
+		private const string DFA37_minS =
 			"\x1\x18\x7\xFFFF\x1\xA\x1\xFFFF\x1\xA\x82\xFFFF";
-		private const string DFA36_maxS =
+		private const string DFA37_maxS =
 			"\x1\x11F\x7\xFFFF\x1\x122\x1\xFFFF\x1\x122\x82\xFFFF";
-		private const string DFA36_acceptS =
+		private const string DFA37_acceptS =
 			"\x1\xFFFF\x1\x1\x9\xFFFF\x1\x2\x5\xFFFF\x1\x1\x3D\xFFFF\x1\x1\x3D\xFFFF";
-		private const string DFA36_specialS =
+		private const string DFA37_specialS =
 			"\x8D\xFFFF}>";
-		private static readonly string[] DFA36_transitionS =
+		private static readonly string[] DFA37_transitionS =
 			{
 				"\x1\x1\x42\xFFFF\x1\x1\x5\xFFFF\x1\x1\x5\xFFFF\x3\x1\x14\xFFFF\x1\xB"+
 				"\xB\xFFFF\x8\xB\x1\xFFFF\x7\xB\x1\xA\x3\xFFFF\x1\x1\x6F\x8\x7\x1\x1"+
@@ -10589,35 +10585,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA36_eot = DFA.UnpackEncodedString(DFA36_eotS);
-		private static readonly short[] DFA36_eof = DFA.UnpackEncodedString(DFA36_eofS);
-		private static readonly char[] DFA36_min = DFA.UnpackEncodedStringToUnsignedChars(DFA36_minS);
-		private static readonly char[] DFA36_max = DFA.UnpackEncodedStringToUnsignedChars(DFA36_maxS);
-		private static readonly short[] DFA36_accept = DFA.UnpackEncodedString(DFA36_acceptS);
-		private static readonly short[] DFA36_special = DFA.UnpackEncodedString(DFA36_specialS);
-		private static readonly short[][] DFA36_transition;
+		private static readonly short[] DFA37_eot = DFA.UnpackEncodedString(DFA37_eotS);
+		private static readonly short[] DFA37_eof = DFA.UnpackEncodedString(DFA37_eofS);
+		private static readonly char[] DFA37_min = DFA.UnpackEncodedStringToUnsignedChars(DFA37_minS);
+		private static readonly char[] DFA37_max = DFA.UnpackEncodedStringToUnsignedChars(DFA37_maxS);
+		private static readonly short[] DFA37_accept = DFA.UnpackEncodedString(DFA37_acceptS);
+		private static readonly short[] DFA37_special = DFA.UnpackEncodedString(DFA37_specialS);
+		private static readonly short[][] DFA37_transition;
 
-		static DFA36()
+		static DFA37()
 		{
-			int numStates = DFA36_transitionS.Length;
-			DFA36_transition = new short[numStates][];
+			int numStates = DFA37_transitionS.Length;
+			DFA37_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA36_transition[i] = DFA.UnpackEncodedString(DFA36_transitionS[i]);
+				DFA37_transition[i] = DFA.UnpackEncodedString(DFA37_transitionS[i]);
 			}
 		}
 
-		public DFA36( BaseRecognizer recognizer )
+		public DFA37( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 36;
-			this.eot = DFA36_eot;
-			this.eof = DFA36_eof;
-			this.min = DFA36_min;
-			this.max = DFA36_max;
-			this.accept = DFA36_accept;
-			this.special = DFA36_special;
-			this.transition = DFA36_transition;
+			this.decisionNumber = 37;
+			this.eot = DFA37_eot;
+			this.eof = DFA37_eof;
+			this.min = DFA37_min;
+			this.max = DFA37_max;
+			this.accept = DFA37_accept;
+			this.special = DFA37_special;
+			this.transition = DFA37_transition;
 		}
 
 		public override string Description { get { return "215:1: stepExpr options {k=2; } : ( filterExpr | axisStep );"; } }
@@ -10628,21 +10624,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA37 : DFA
+	private class DFA38 : DFA
 	{
-		private const string DFA37_eotS =
+		private const string DFA38_eotS =
 			"\x3E\xFFFF";
-		private const string DFA37_eofS =
+		private const string DFA38_eofS =
 			"\x1\x1\x3D\xFFFF";
-		private const string DFA37_minS =
+		private const string DFA38_minS =
 			"\x1\xA\x3D\xFFFF";
-		private const string DFA37_maxS =
+		private const string DFA38_maxS =
 			"\x1\x122\x3D\xFFFF";
-		private const string DFA37_acceptS =
+		private const string DFA38_acceptS =
 			"\x1\xFFFF\x1\x2\x3B\xFFFF\x1\x1";
-		private const string DFA37_specialS =
+		private const string DFA38_specialS =
 			"\x3E\xFFFF}>";
-		private static readonly string[] DFA37_transitionS =
+		private static readonly string[] DFA38_transitionS =
 			{
 				"\x3\x1\x1\xFFFF\x1\x1\x2\xFFFF\xD\x1\x3A\xFFFF\x4\x1\x1\xFFFF\x6\x1"+
 				"\x1\xFFFF\xC\x1\x1\xFFFF\x1\x1\x1\xFFFF\x1F\x1\x1\xFFFF\x8\x1\x1\xFFFF"+
@@ -10710,35 +10706,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA37_eot = DFA.UnpackEncodedString(DFA37_eotS);
-		private static readonly short[] DFA37_eof = DFA.UnpackEncodedString(DFA37_eofS);
-		private static readonly char[] DFA37_min = DFA.UnpackEncodedStringToUnsignedChars(DFA37_minS);
-		private static readonly char[] DFA37_max = DFA.UnpackEncodedStringToUnsignedChars(DFA37_maxS);
-		private static readonly short[] DFA37_accept = DFA.UnpackEncodedString(DFA37_acceptS);
-		private static readonly short[] DFA37_special = DFA.UnpackEncodedString(DFA37_specialS);
-		private static readonly short[][] DFA37_transition;
+		private static readonly short[] DFA38_eot = DFA.UnpackEncodedString(DFA38_eotS);
+		private static readonly short[] DFA38_eof = DFA.UnpackEncodedString(DFA38_eofS);
+		private static readonly char[] DFA38_min = DFA.UnpackEncodedStringToUnsignedChars(DFA38_minS);
+		private static readonly char[] DFA38_max = DFA.UnpackEncodedStringToUnsignedChars(DFA38_maxS);
+		private static readonly short[] DFA38_accept = DFA.UnpackEncodedString(DFA38_acceptS);
+		private static readonly short[] DFA38_special = DFA.UnpackEncodedString(DFA38_specialS);
+		private static readonly short[][] DFA38_transition;
 
-		static DFA37()
+		static DFA38()
 		{
-			int numStates = DFA37_transitionS.Length;
-			DFA37_transition = new short[numStates][];
+			int numStates = DFA38_transitionS.Length;
+			DFA38_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA37_transition[i] = DFA.UnpackEncodedString(DFA37_transitionS[i]);
+				DFA38_transition[i] = DFA.UnpackEncodedString(DFA38_transitionS[i]);
 			}
 		}
 
-		public DFA37( BaseRecognizer recognizer )
+		public DFA38( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 37;
-			this.eot = DFA37_eot;
-			this.eof = DFA37_eof;
-			this.min = DFA37_min;
-			this.max = DFA37_max;
-			this.accept = DFA37_accept;
-			this.special = DFA37_special;
-			this.transition = DFA37_transition;
+			this.decisionNumber = 38;
+			this.eot = DFA38_eot;
+			this.eof = DFA38_eof;
+			this.min = DFA38_min;
+			this.max = DFA38_max;
+			this.accept = DFA38_accept;
+			this.special = DFA38_special;
+			this.transition = DFA38_transition;
 		}
 
 		public override string Description { get { return "()* loopback of 221:18: ( predicate )*"; } }
@@ -10749,21 +10745,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA38 : DFA
+	private class DFA39 : DFA
 	{
-		private const string DFA38_eotS =
+		private const string DFA39_eotS =
 			"\x86\xFFFF";
-		private const string DFA38_eofS =
+		private const string DFA39_eofS =
 			"\x1\xFFFF\x1\x3\x2\xFFFF\x1\x3\x81\xFFFF";
-		private const string DFA38_minS =
+		private const string DFA39_minS =
 			"\x1\x7E\x1\xA\x2\xFFFF\x1\xA\x81\xFFFF";
-		private const string DFA38_maxS =
+		private const string DFA39_maxS =
 			"\x1\x11F\x1\x122\x2\xFFFF\x1\x122\x81\xFFFF";
-		private const string DFA38_acceptS =
+		private const string DFA39_acceptS =
 			"\x2\xFFFF\x1\x2\x1\x3\x4\xFFFF\x1\x1\x7D\xFFFF";
-		private const string DFA38_specialS =
+		private const string DFA39_specialS =
 			"\x86\xFFFF}>";
-		private static readonly string[] DFA38_transitionS =
+		private static readonly string[] DFA39_transitionS =
 			{
 				"\x1\x3\xB\xFFFF\x2\x4\x1\x1\x5\x4\x1\xFFFF\x1\x2\x5\x4\x1\xFFFF\x1\x3"+
 				"\x4\xFFFF\x6F\x3\x8\xFFFF\xA\x3",
@@ -10906,35 +10902,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA38_eot = DFA.UnpackEncodedString(DFA38_eotS);
-		private static readonly short[] DFA38_eof = DFA.UnpackEncodedString(DFA38_eofS);
-		private static readonly char[] DFA38_min = DFA.UnpackEncodedStringToUnsignedChars(DFA38_minS);
-		private static readonly char[] DFA38_max = DFA.UnpackEncodedStringToUnsignedChars(DFA38_maxS);
-		private static readonly short[] DFA38_accept = DFA.UnpackEncodedString(DFA38_acceptS);
-		private static readonly short[] DFA38_special = DFA.UnpackEncodedString(DFA38_specialS);
-		private static readonly short[][] DFA38_transition;
+		private static readonly short[] DFA39_eot = DFA.UnpackEncodedString(DFA39_eotS);
+		private static readonly short[] DFA39_eof = DFA.UnpackEncodedString(DFA39_eofS);
+		private static readonly char[] DFA39_min = DFA.UnpackEncodedStringToUnsignedChars(DFA39_minS);
+		private static readonly char[] DFA39_max = DFA.UnpackEncodedStringToUnsignedChars(DFA39_maxS);
+		private static readonly short[] DFA39_accept = DFA.UnpackEncodedString(DFA39_acceptS);
+		private static readonly short[] DFA39_special = DFA.UnpackEncodedString(DFA39_specialS);
+		private static readonly short[][] DFA39_transition;
 
-		static DFA38()
+		static DFA39()
 		{
-			int numStates = DFA38_transitionS.Length;
-			DFA38_transition = new short[numStates][];
+			int numStates = DFA39_transitionS.Length;
+			DFA39_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA38_transition[i] = DFA.UnpackEncodedString(DFA38_transitionS[i]);
+				DFA39_transition[i] = DFA.UnpackEncodedString(DFA39_transitionS[i]);
 			}
 		}
 
-		public DFA38( BaseRecognizer recognizer )
+		public DFA39( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 38;
-			this.eot = DFA38_eot;
-			this.eof = DFA38_eof;
-			this.min = DFA38_min;
-			this.max = DFA38_max;
-			this.accept = DFA38_accept;
-			this.special = DFA38_special;
-			this.transition = DFA38_transition;
+			this.decisionNumber = 39;
+			this.eot = DFA39_eot;
+			this.eof = DFA39_eof;
+			this.min = DFA39_min;
+			this.max = DFA39_max;
+			this.accept = DFA39_accept;
+			this.special = DFA39_special;
+			this.transition = DFA39_transition;
 		}
 
 		public override string Description { get { return "222:4: ( axisList DOUBLE_COLON | AT )?"; } }
@@ -10945,21 +10941,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA39 : DFA
+	private class DFA40 : DFA
 	{
-		private const string DFA39_eotS =
+		private const string DFA40_eotS =
 			"\x3E\xFFFF";
-		private const string DFA39_eofS =
+		private const string DFA40_eofS =
 			"\x1\x1\x3D\xFFFF";
-		private const string DFA39_minS =
+		private const string DFA40_minS =
 			"\x1\xA\x3D\xFFFF";
-		private const string DFA39_maxS =
+		private const string DFA40_maxS =
 			"\x1\x122\x3D\xFFFF";
-		private const string DFA39_acceptS =
+		private const string DFA40_acceptS =
 			"\x1\xFFFF\x1\x2\x3B\xFFFF\x1\x1";
-		private const string DFA39_specialS =
+		private const string DFA40_specialS =
 			"\x3E\xFFFF}>";
-		private static readonly string[] DFA39_transitionS =
+		private static readonly string[] DFA40_transitionS =
 			{
 				"\x3\x1\x1\xFFFF\x1\x1\x2\xFFFF\xD\x1\x3A\xFFFF\x4\x1\x1\xFFFF\x6\x1"+
 				"\x1\xFFFF\xC\x1\x1\xFFFF\x1\x1\x1\xFFFF\x1F\x1\x1\xFFFF\x8\x1\x1\xFFFF"+
@@ -11027,35 +11023,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA39_eot = DFA.UnpackEncodedString(DFA39_eotS);
-		private static readonly short[] DFA39_eof = DFA.UnpackEncodedString(DFA39_eofS);
-		private static readonly char[] DFA39_min = DFA.UnpackEncodedStringToUnsignedChars(DFA39_minS);
-		private static readonly char[] DFA39_max = DFA.UnpackEncodedStringToUnsignedChars(DFA39_maxS);
-		private static readonly short[] DFA39_accept = DFA.UnpackEncodedString(DFA39_acceptS);
-		private static readonly short[] DFA39_special = DFA.UnpackEncodedString(DFA39_specialS);
-		private static readonly short[][] DFA39_transition;
+		private static readonly short[] DFA40_eot = DFA.UnpackEncodedString(DFA40_eotS);
+		private static readonly short[] DFA40_eof = DFA.UnpackEncodedString(DFA40_eofS);
+		private static readonly char[] DFA40_min = DFA.UnpackEncodedStringToUnsignedChars(DFA40_minS);
+		private static readonly char[] DFA40_max = DFA.UnpackEncodedStringToUnsignedChars(DFA40_maxS);
+		private static readonly short[] DFA40_accept = DFA.UnpackEncodedString(DFA40_acceptS);
+		private static readonly short[] DFA40_special = DFA.UnpackEncodedString(DFA40_specialS);
+		private static readonly short[][] DFA40_transition;
 
-		static DFA39()
+		static DFA40()
 		{
-			int numStates = DFA39_transitionS.Length;
-			DFA39_transition = new short[numStates][];
+			int numStates = DFA40_transitionS.Length;
+			DFA40_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA39_transition[i] = DFA.UnpackEncodedString(DFA39_transitionS[i]);
+				DFA40_transition[i] = DFA.UnpackEncodedString(DFA40_transitionS[i]);
 			}
 		}
 
-		public DFA39( BaseRecognizer recognizer )
+		public DFA40( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 39;
-			this.eot = DFA39_eot;
-			this.eof = DFA39_eof;
-			this.min = DFA39_min;
-			this.max = DFA39_max;
-			this.accept = DFA39_accept;
-			this.special = DFA39_special;
-			this.transition = DFA39_transition;
+			this.decisionNumber = 40;
+			this.eot = DFA40_eot;
+			this.eof = DFA40_eof;
+			this.min = DFA40_min;
+			this.max = DFA40_max;
+			this.accept = DFA40_accept;
+			this.special = DFA40_special;
+			this.transition = DFA40_transition;
 		}
 
 		public override string Description { get { return "()* loopback of 222:43: ( predicate )*"; } }
@@ -11066,21 +11062,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA41 : DFA
+	private class DFA42 : DFA
 	{
-		private const string DFA41_eotS =
+		private const string DFA42_eotS =
 			"\x83\xFFFF";
-		private const string DFA41_eofS =
+		private const string DFA42_eofS =
 			"\x1\xFFFF\x2\x3\x80\xFFFF";
-		private const string DFA41_minS =
+		private const string DFA42_minS =
 			"\x1\x7E\x2\xA\x80\xFFFF";
-		private const string DFA41_maxS =
+		private const string DFA42_maxS =
 			"\x1\x11F\x2\x122\x80\xFFFF";
-		private const string DFA41_acceptS =
+		private const string DFA42_acceptS =
 			"\x3\xFFFF\x1\x2\x3\xFFFF\x1\x1\x3D\xFFFF\x1\x1\x3D\xFFFF";
-		private const string DFA41_specialS =
+		private const string DFA42_specialS =
 			"\x83\xFFFF}>";
-		private static readonly string[] DFA41_transitionS =
+		private static readonly string[] DFA42_transitionS =
 			{
 				"\x1\x3\xB\xFFFF\x2\x3\x1\x2\x5\x3\x2\xFFFF\x5\x3\x1\xFFFF\x1\x3\x4\xFFFF"+
 				"\x6F\x3\x8\xFFFF\xA\x1",
@@ -11220,128 +11216,6 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA41_eot = DFA.UnpackEncodedString(DFA41_eotS);
-		private static readonly short[] DFA41_eof = DFA.UnpackEncodedString(DFA41_eofS);
-		private static readonly char[] DFA41_min = DFA.UnpackEncodedStringToUnsignedChars(DFA41_minS);
-		private static readonly char[] DFA41_max = DFA.UnpackEncodedStringToUnsignedChars(DFA41_maxS);
-		private static readonly short[] DFA41_accept = DFA.UnpackEncodedString(DFA41_acceptS);
-		private static readonly short[] DFA41_special = DFA.UnpackEncodedString(DFA41_specialS);
-		private static readonly short[][] DFA41_transition;
-
-		static DFA41()
-		{
-			int numStates = DFA41_transitionS.Length;
-			DFA41_transition = new short[numStates][];
-			for ( int i=0; i < numStates; i++ )
-			{
-				DFA41_transition[i] = DFA.UnpackEncodedString(DFA41_transitionS[i]);
-			}
-		}
-
-		public DFA41( BaseRecognizer recognizer )
-		{
-			this.recognizer = recognizer;
-			this.decisionNumber = 41;
-			this.eot = DFA41_eot;
-			this.eof = DFA41_eof;
-			this.min = DFA41_min;
-			this.max = DFA41_max;
-			this.accept = DFA41_accept;
-			this.special = DFA41_special;
-			this.transition = DFA41_transition;
-		}
-
-		public override string Description { get { return "230:1: nodeTest options {k=2; } : ( kindTest | nameTest );"; } }
-
-		public override void Error(NoViableAltException nvae)
-		{
-			DebugRecognitionException(nvae);
-		}
-	}
-
-	private class DFA42 : DFA
-	{
-		private const string DFA42_eotS =
-			"\x3F\xFFFF";
-		private const string DFA42_eofS =
-			"\x1\x2\x3E\xFFFF";
-		private const string DFA42_minS =
-			"\x1\xA\x3E\xFFFF";
-		private const string DFA42_maxS =
-			"\x1\x122\x3E\xFFFF";
-		private const string DFA42_acceptS =
-			"\x1\xFFFF\x1\x1\x1\x2\x3C\xFFFF";
-		private const string DFA42_specialS =
-			"\x3F\xFFFF}>";
-		private static readonly string[] DFA42_transitionS =
-			{
-				"\x3\x2\x1\xFFFF\x1\x2\x2\xFFFF\xD\x2\x3A\xFFFF\x4\x2\x1\xFFFF\x6\x2"+
-				"\x1\xFFFF\xC\x2\x1\xFFFF\x1\x2\x1\xFFFF\x1F\x2\x1\xFFFF\x8\x2\x1\x1"+
-				"\x79\x2\x1\xFFFF\xA\x2\x1\xFFFF\x2\x2",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				"",
-				""
-			};
-
 		private static readonly short[] DFA42_eot = DFA.UnpackEncodedString(DFA42_eotS);
 		private static readonly short[] DFA42_eof = DFA.UnpackEncodedString(DFA42_eofS);
 		private static readonly char[] DFA42_min = DFA.UnpackEncodedStringToUnsignedChars(DFA42_minS);
@@ -11373,7 +11247,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 			this.transition = DFA42_transition;
 		}
 
-		public override string Description { get { return "236:16: ( COLON anyName )?"; } }
+		public override string Description { get { return "230:1: nodeTest options {k=2; } : ( kindTest | nameTest );"; } }
 
 		public override void Error(NoViableAltException nvae)
 		{
@@ -11381,21 +11255,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA44 : DFA
+	private class DFA43 : DFA
 	{
-		private const string DFA44_eotS =
+		private const string DFA43_eotS =
 			"\x3F\xFFFF";
-		private const string DFA44_eofS =
+		private const string DFA43_eofS =
 			"\x1\x2\x3E\xFFFF";
-		private const string DFA44_minS =
+		private const string DFA43_minS =
 			"\x1\xA\x3E\xFFFF";
-		private const string DFA44_maxS =
+		private const string DFA43_maxS =
 			"\x1\x122\x3E\xFFFF";
-		private const string DFA44_acceptS =
+		private const string DFA43_acceptS =
 			"\x1\xFFFF\x1\x1\x1\x2\x3C\xFFFF";
-		private const string DFA44_specialS =
+		private const string DFA43_specialS =
 			"\x3F\xFFFF}>";
-		private static readonly string[] DFA44_transitionS =
+		private static readonly string[] DFA43_transitionS =
 			{
 				"\x3\x2\x1\xFFFF\x1\x2\x2\xFFFF\xD\x2\x3A\xFFFF\x4\x2\x1\xFFFF\x6\x2"+
 				"\x1\xFFFF\xC\x2\x1\xFFFF\x1\x2\x1\xFFFF\x1F\x2\x1\xFFFF\x8\x2\x1\x1"+
@@ -11464,35 +11338,157 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA44_eot = DFA.UnpackEncodedString(DFA44_eotS);
-		private static readonly short[] DFA44_eof = DFA.UnpackEncodedString(DFA44_eofS);
-		private static readonly char[] DFA44_min = DFA.UnpackEncodedStringToUnsignedChars(DFA44_minS);
-		private static readonly char[] DFA44_max = DFA.UnpackEncodedStringToUnsignedChars(DFA44_maxS);
-		private static readonly short[] DFA44_accept = DFA.UnpackEncodedString(DFA44_acceptS);
-		private static readonly short[] DFA44_special = DFA.UnpackEncodedString(DFA44_specialS);
-		private static readonly short[][] DFA44_transition;
+		private static readonly short[] DFA43_eot = DFA.UnpackEncodedString(DFA43_eotS);
+		private static readonly short[] DFA43_eof = DFA.UnpackEncodedString(DFA43_eofS);
+		private static readonly char[] DFA43_min = DFA.UnpackEncodedStringToUnsignedChars(DFA43_minS);
+		private static readonly char[] DFA43_max = DFA.UnpackEncodedStringToUnsignedChars(DFA43_maxS);
+		private static readonly short[] DFA43_accept = DFA.UnpackEncodedString(DFA43_acceptS);
+		private static readonly short[] DFA43_special = DFA.UnpackEncodedString(DFA43_specialS);
+		private static readonly short[][] DFA43_transition;
 
-		static DFA44()
+		static DFA43()
 		{
-			int numStates = DFA44_transitionS.Length;
-			DFA44_transition = new short[numStates][];
+			int numStates = DFA43_transitionS.Length;
+			DFA43_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA44_transition[i] = DFA.UnpackEncodedString(DFA44_transitionS[i]);
+				DFA43_transition[i] = DFA.UnpackEncodedString(DFA43_transitionS[i]);
 			}
 		}
 
-		public DFA44( BaseRecognizer recognizer )
+		public DFA43( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 44;
-			this.eot = DFA44_eot;
-			this.eof = DFA44_eof;
-			this.min = DFA44_min;
-			this.max = DFA44_max;
-			this.accept = DFA44_accept;
-			this.special = DFA44_special;
-			this.transition = DFA44_transition;
+			this.decisionNumber = 43;
+			this.eot = DFA43_eot;
+			this.eof = DFA43_eof;
+			this.min = DFA43_min;
+			this.max = DFA43_max;
+			this.accept = DFA43_accept;
+			this.special = DFA43_special;
+			this.transition = DFA43_transition;
+		}
+
+		public override string Description { get { return "236:16: ( COLON anyName )?"; } }
+
+		public override void Error(NoViableAltException nvae)
+		{
+			DebugRecognitionException(nvae);
+		}
+	}
+
+	private class DFA45 : DFA
+	{
+		private const string DFA45_eotS =
+			"\x3F\xFFFF";
+		private const string DFA45_eofS =
+			"\x1\x2\x3E\xFFFF";
+		private const string DFA45_minS =
+			"\x1\xA\x3E\xFFFF";
+		private const string DFA45_maxS =
+			"\x1\x122\x3E\xFFFF";
+		private const string DFA45_acceptS =
+			"\x1\xFFFF\x1\x1\x1\x2\x3C\xFFFF";
+		private const string DFA45_specialS =
+			"\x3F\xFFFF}>";
+		private static readonly string[] DFA45_transitionS =
+			{
+				"\x3\x2\x1\xFFFF\x1\x2\x2\xFFFF\xD\x2\x3A\xFFFF\x4\x2\x1\xFFFF\x6\x2"+
+				"\x1\xFFFF\xC\x2\x1\xFFFF\x1\x2\x1\xFFFF\x1F\x2\x1\xFFFF\x8\x2\x1\x1"+
+				"\x79\x2\x1\xFFFF\xA\x2\x1\xFFFF\x2\x2",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				"",
+				""
+			};
+
+		private static readonly short[] DFA45_eot = DFA.UnpackEncodedString(DFA45_eotS);
+		private static readonly short[] DFA45_eof = DFA.UnpackEncodedString(DFA45_eofS);
+		private static readonly char[] DFA45_min = DFA.UnpackEncodedStringToUnsignedChars(DFA45_minS);
+		private static readonly char[] DFA45_max = DFA.UnpackEncodedStringToUnsignedChars(DFA45_maxS);
+		private static readonly short[] DFA45_accept = DFA.UnpackEncodedString(DFA45_acceptS);
+		private static readonly short[] DFA45_special = DFA.UnpackEncodedString(DFA45_specialS);
+		private static readonly short[][] DFA45_transition;
+
+		static DFA45()
+		{
+			int numStates = DFA45_transitionS.Length;
+			DFA45_transition = new short[numStates][];
+			for ( int i=0; i < numStates; i++ )
+			{
+				DFA45_transition[i] = DFA.UnpackEncodedString(DFA45_transitionS[i]);
+			}
+		}
+
+		public DFA45( BaseRecognizer recognizer )
+		{
+			this.recognizer = recognizer;
+			this.decisionNumber = 45;
+			this.eot = DFA45_eot;
+			this.eof = DFA45_eof;
+			this.min = DFA45_min;
+			this.max = DFA45_max;
+			this.accept = DFA45_accept;
+			this.special = DFA45_special;
+			this.transition = DFA45_transition;
 		}
 
 		public override string Description { get { return "237:12: ( COLON ( STAR | anyName ) )?"; } }
@@ -11503,21 +11499,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA49 : DFA
+	private class DFA50 : DFA
 	{
-		private const string DFA49_eotS =
+		private const string DFA50_eotS =
 			"\x3E\xFFFF";
-		private const string DFA49_eofS =
+		private const string DFA50_eofS =
 			"\x1\x1\x3D\xFFFF";
-		private const string DFA49_minS =
+		private const string DFA50_minS =
 			"\x1\xA\x3D\xFFFF";
-		private const string DFA49_maxS =
+		private const string DFA50_maxS =
 			"\x1\x122\x3D\xFFFF";
-		private const string DFA49_acceptS =
+		private const string DFA50_acceptS =
 			"\x1\xFFFF\x1\x2\x3B\xFFFF\x1\x1";
-		private const string DFA49_specialS =
+		private const string DFA50_specialS =
 			"\x3E\xFFFF}>";
-		private static readonly string[] DFA49_transitionS =
+		private static readonly string[] DFA50_transitionS =
 			{
 				"\x3\x1\x1\xFFFF\x1\x1\x2\xFFFF\xD\x1\x3A\xFFFF\x4\x1\x1\xFFFF\x6\x1"+
 				"\x1\xFFFF\xC\x1\x1\xFFFF\x1\x1\x1\xFFFF\x1F\x1\x1\xFFFF\x8\x1\x1\xFFFF"+
@@ -11585,35 +11581,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA49_eot = DFA.UnpackEncodedString(DFA49_eotS);
-		private static readonly short[] DFA49_eof = DFA.UnpackEncodedString(DFA49_eofS);
-		private static readonly char[] DFA49_min = DFA.UnpackEncodedStringToUnsignedChars(DFA49_minS);
-		private static readonly char[] DFA49_max = DFA.UnpackEncodedStringToUnsignedChars(DFA49_maxS);
-		private static readonly short[] DFA49_accept = DFA.UnpackEncodedString(DFA49_acceptS);
-		private static readonly short[] DFA49_special = DFA.UnpackEncodedString(DFA49_specialS);
-		private static readonly short[][] DFA49_transition;
+		private static readonly short[] DFA50_eot = DFA.UnpackEncodedString(DFA50_eotS);
+		private static readonly short[] DFA50_eof = DFA.UnpackEncodedString(DFA50_eofS);
+		private static readonly char[] DFA50_min = DFA.UnpackEncodedStringToUnsignedChars(DFA50_minS);
+		private static readonly char[] DFA50_max = DFA.UnpackEncodedStringToUnsignedChars(DFA50_maxS);
+		private static readonly short[] DFA50_accept = DFA.UnpackEncodedString(DFA50_acceptS);
+		private static readonly short[] DFA50_special = DFA.UnpackEncodedString(DFA50_specialS);
+		private static readonly short[][] DFA50_transition;
 
-		static DFA49()
+		static DFA50()
 		{
-			int numStates = DFA49_transitionS.Length;
-			DFA49_transition = new short[numStates][];
+			int numStates = DFA50_transitionS.Length;
+			DFA50_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA49_transition[i] = DFA.UnpackEncodedString(DFA49_transitionS[i]);
+				DFA50_transition[i] = DFA.UnpackEncodedString(DFA50_transitionS[i]);
 			}
 		}
 
-		public DFA49( BaseRecognizer recognizer )
+		public DFA50( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 49;
-			this.eot = DFA49_eot;
-			this.eof = DFA49_eof;
-			this.min = DFA49_min;
-			this.max = DFA49_max;
-			this.accept = DFA49_accept;
-			this.special = DFA49_special;
-			this.transition = DFA49_transition;
+			this.decisionNumber = 50;
+			this.eot = DFA50_eot;
+			this.eof = DFA50_eof;
+			this.min = DFA50_min;
+			this.max = DFA50_max;
+			this.accept = DFA50_accept;
+			this.special = DFA50_special;
+			this.transition = DFA50_transition;
 		}
 
 		public override string Description { get { return "()* loopback of 248:16: ( predicate )*"; } }
@@ -11624,21 +11620,21 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		}
 	}
 
-	private class DFA55 : DFA
+	private class DFA56 : DFA
 	{
-		private const string DFA55_eotS =
+		private const string DFA56_eotS =
 			"\x41\xFFFF";
-		private const string DFA55_eofS =
+		private const string DFA56_eofS =
 			"\x1\x2\x40\xFFFF";
-		private const string DFA55_minS =
+		private const string DFA56_minS =
 			"\x1\xA\x40\xFFFF";
-		private const string DFA55_maxS =
+		private const string DFA56_maxS =
 			"\x1\x122\x40\xFFFF";
-		private const string DFA55_acceptS =
+		private const string DFA56_acceptS =
 			"\x1\xFFFF\x1\x1\x1\x2\x3E\xFFFF";
-		private const string DFA55_specialS =
+		private const string DFA56_specialS =
 			"\x41\xFFFF}>";
-		private static readonly string[] DFA55_transitionS =
+		private static readonly string[] DFA56_transitionS =
 			{
 				"\x3\x2\x1\xFFFF\x1\x2\x2\xFFFF\xD\x2\x3A\xFFFF\xB\x2\x1\xFFFF\xC\x2"+
 				"\x1\xFFFF\x1\x2\x1\xFFFF\x1F\x2\x1\xFFFF\x8\x2\x1\x1\x84\x2\x1\xFFFF"+
@@ -11709,35 +11705,35 @@ public partial class ptrParser : Antlr.Runtime.Parser
 				""
 			};
 
-		private static readonly short[] DFA55_eot = DFA.UnpackEncodedString(DFA55_eotS);
-		private static readonly short[] DFA55_eof = DFA.UnpackEncodedString(DFA55_eofS);
-		private static readonly char[] DFA55_min = DFA.UnpackEncodedStringToUnsignedChars(DFA55_minS);
-		private static readonly char[] DFA55_max = DFA.UnpackEncodedStringToUnsignedChars(DFA55_maxS);
-		private static readonly short[] DFA55_accept = DFA.UnpackEncodedString(DFA55_acceptS);
-		private static readonly short[] DFA55_special = DFA.UnpackEncodedString(DFA55_specialS);
-		private static readonly short[][] DFA55_transition;
+		private static readonly short[] DFA56_eot = DFA.UnpackEncodedString(DFA56_eotS);
+		private static readonly short[] DFA56_eof = DFA.UnpackEncodedString(DFA56_eofS);
+		private static readonly char[] DFA56_min = DFA.UnpackEncodedStringToUnsignedChars(DFA56_minS);
+		private static readonly char[] DFA56_max = DFA.UnpackEncodedStringToUnsignedChars(DFA56_maxS);
+		private static readonly short[] DFA56_accept = DFA.UnpackEncodedString(DFA56_acceptS);
+		private static readonly short[] DFA56_special = DFA.UnpackEncodedString(DFA56_specialS);
+		private static readonly short[][] DFA56_transition;
 
-		static DFA55()
+		static DFA56()
 		{
-			int numStates = DFA55_transitionS.Length;
-			DFA55_transition = new short[numStates][];
+			int numStates = DFA56_transitionS.Length;
+			DFA56_transition = new short[numStates][];
 			for ( int i=0; i < numStates; i++ )
 			{
-				DFA55_transition[i] = DFA.UnpackEncodedString(DFA55_transitionS[i]);
+				DFA56_transition[i] = DFA.UnpackEncodedString(DFA56_transitionS[i]);
 			}
 		}
 
-		public DFA55( BaseRecognizer recognizer )
+		public DFA56( BaseRecognizer recognizer )
 		{
 			this.recognizer = recognizer;
-			this.decisionNumber = 55;
-			this.eot = DFA55_eot;
-			this.eof = DFA55_eof;
-			this.min = DFA55_min;
-			this.max = DFA55_max;
-			this.accept = DFA55_accept;
-			this.special = DFA55_special;
-			this.transition = DFA55_transition;
+			this.decisionNumber = 56;
+			this.eot = DFA56_eot;
+			this.eof = DFA56_eof;
+			this.min = DFA56_min;
+			this.max = DFA56_max;
+			this.accept = DFA56_accept;
+			this.special = DFA56_special;
+			this.transition = DFA56_transition;
 		}
 
 		public override string Description { get { return "279:17: ( COLON anyName )?"; } }
@@ -11787,7 +11783,7 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		public static readonly BitSet _PRINT_in_printExpr276 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _printTarget_in_printExpr289 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _PRINTFORMAT_in_printFormatExpr302 = new BitSet(new ulong[]{0xFFFFFFFFC1000000UL,0xFFFFFFUL});
-		public static readonly BitSet _outputFormat_in_printFormatExpr305 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _outputFormat_in_printFormatExpr305 = new BitSet(new ulong[]{0xF000000UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _printTarget_in_printFormatExpr317 = new BitSet(new ulong[]{0xF000002UL,0x400003E36D000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _PRINTMETADATA_in_printMetadataExpr330 = new BitSet(new ulong[]{0x1000000UL});
 		public static readonly BitSet _STRING_in_printMetadataExpr333 = new BitSet(new ulong[]{0x2UL});
@@ -11876,16 +11872,16 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		public static readonly BitSet _instanceofExpr_in_intersectExceptExpr1252 = new BitSet(new ulong[]{0x2UL,0x600000000000UL});
 		public static readonly BitSet _unaryExpr_in_instanceofExpr1265 = new BitSet(new ulong[]{0x2UL,0x1A800000000000UL});
 		public static readonly BitSet _INSTANCE_in_instanceofExpr1271 = new BitSet(new ulong[]{0x0UL,0x1000000000000UL});
-		public static readonly BitSet _OF_in_instanceofExpr1273 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _OF_in_instanceofExpr1273 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _sequenceType_in_instanceofExpr1275 = new BitSet(new ulong[]{0x2UL});
 		public static readonly BitSet _TREAT_in_instanceofExpr1281 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1283 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _AS_in_instanceofExpr1283 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _sequenceType_in_instanceofExpr1285 = new BitSet(new ulong[]{0x2UL});
 		public static readonly BitSet _CASTABLE_in_instanceofExpr1291 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1293 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _AS_in_instanceofExpr1293 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _singleType_in_instanceofExpr1295 = new BitSet(new ulong[]{0x2UL});
 		public static readonly BitSet _CAST_in_instanceofExpr1301 = new BitSet(new ulong[]{0x0UL,0x4000000000000UL});
-		public static readonly BitSet _AS_in_instanceofExpr1303 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _AS_in_instanceofExpr1303 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
 		public static readonly BitSet _singleType_in_instanceofExpr1305 = new BitSet(new ulong[]{0x2UL});
 		public static readonly BitSet _itemType_in_sequenceType1321 = new BitSet(new ulong[]{0x2UL,0x4000002000000000UL,0x0UL,0x0UL,0x200000UL});
 		public static readonly BitSet _QUESTIONMARK_in_sequenceType1333 = new BitSet(new ulong[]{0x2UL});
@@ -11893,77 +11889,79 @@ public partial class ptrParser : Antlr.Runtime.Parser
 		public static readonly BitSet _PLUS_in_sequenceType1341 = new BitSet(new ulong[]{0x2UL});
 		public static readonly BitSet _kindTest_in_itemType1361 = new BitSet(new ulong[]{0x2UL});
 		public static readonly BitSet _qName_in_itemType1365 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _qName_in_singleType1376 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
-		public static readonly BitSet _QUESTIONMARK_in_singleType1378 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _pathExpr_in_unaryExpr1399 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SLASHSLASH_in_pathExpr1408 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1410 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _SLASH_in_pathExpr1415 = new BitSet(new ulong[]{0x1000002UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1427 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _relativePathExpr_in_pathExpr1434 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _stepExpr_in_relativePathExpr1445 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
-		public static readonly BitSet _set_in_relativePathExpr1457 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _stepExpr_in_relativePathExpr1465 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
-		public static readonly BitSet _filterExpr_in_stepExpr1485 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _axisStep_in_stepExpr1490 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOTDOT_in_axisStep1499 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_axisStep1501 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _axisList_in_axisStep1508 = new BitSet(new ulong[]{0x0UL,0x0UL,0x40000UL});
-		public static readonly BitSet _DOUBLE_COLON_in_axisStep1510 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _AT_in_axisStep1514 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _nodeTest_in_axisStep1518 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_axisStep1520 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _kindTest_in_nodeTest1598 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _nameTest_in_nodeTest1603 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _STAR_in_nameTest1612 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_nameTest1615 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _anyName_in_nameTest1617 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_nameTest1624 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_nameTest1627 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _STAR_in_nameTest1630 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_nameTest1634 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindName_in_kindTest1647 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _ATTRIBUTE_in_kindTest1651 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_kindTest1654 = new BitSet(new ulong[]{0x0UL,0x4000000401000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_kindTest1657 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
-		public static readonly BitSet _STAR_in_kindTest1661 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
-		public static readonly BitSet _COMMA_in_kindTest1666 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_kindTest1668 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_kindTest1672 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _primaryExpr_in_filterExpr1729 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _predicate_in_filterExpr1731 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
-		public static readonly BitSet _STRING_in_primaryExpr1743 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _INTEGER_in_primaryExpr1747 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DECIMAL_in_primaryExpr1751 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOUBLE_in_primaryExpr1755 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOLLAR_in_primaryExpr1760 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _qName_in_primaryExpr1762 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _LPAREN_in_primaryExpr1767 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_primaryExpr1769 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_primaryExpr1772 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _DOT_in_primaryExpr1777 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionCall_in_primaryExpr1782 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionName_in_functionCall1793 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
-		public static readonly BitSet _LPAREN_in_functionCall1795 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _functionArgs_in_functionCall1797 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
-		public static readonly BitSet _RPAREN_in_functionCall1800 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionList_in_functionName1826 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _constructorName_in_functionName1830 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IDENTIFIER_in_functionName1834 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionArg_in_functionArgs1845 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _COMMA_in_functionArgs1848 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _functionArg_in_functionArgs1850 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
-		public static readonly BitSet _exprSingle_in_functionArg1863 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _LBRACKET_in_predicate1882 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
-		public static readonly BitSet _exprList_in_predicate1885 = new BitSet(new ulong[]{0x0UL,0x0UL,0x20000000UL});
-		public static readonly BitSet _RBRACKET_in_predicate1887 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _anyName_in_qName1898 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
-		public static readonly BitSet _COLON_in_qName1901 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
-		public static readonly BitSet _anyName_in_qName1903 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _IDENTIFIER_in_anyName1915 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _functionList_in_anyName1919 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _axisList_in_anyName1923 = new BitSet(new ulong[]{0x2UL});
-		public static readonly BitSet _kindName_in_anyName1927 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _constructorName_in_itemType1369 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _qName_in_singleType1381 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
+		public static readonly BitSet _constructorName_in_singleType1385 = new BitSet(new ulong[]{0x2UL,0x0UL,0x0UL,0x0UL,0x200000UL});
+		public static readonly BitSet _QUESTIONMARK_in_singleType1388 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _pathExpr_in_unaryExpr1409 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SLASHSLASH_in_pathExpr1418 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1420 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _SLASH_in_pathExpr1425 = new BitSet(new ulong[]{0x1000002UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1437 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _relativePathExpr_in_pathExpr1444 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _stepExpr_in_relativePathExpr1455 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
+		public static readonly BitSet _set_in_relativePathExpr1472 = new BitSet(new ulong[]{0x1000000UL,0x4000038208000000UL,0xFFFFFFFFC7FBFC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _stepExpr_in_relativePathExpr1480 = new BitSet(new ulong[]{0x2UL,0x0UL,0x300UL});
+		public static readonly BitSet _filterExpr_in_stepExpr1500 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _axisStep_in_stepExpr1505 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOTDOT_in_axisStep1514 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_axisStep1516 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _axisList_in_axisStep1523 = new BitSet(new ulong[]{0x0UL,0x0UL,0x40000UL});
+		public static readonly BitSet _DOUBLE_COLON_in_axisStep1525 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _AT_in_axisStep1529 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _nodeTest_in_axisStep1533 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_axisStep1535 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _kindTest_in_nodeTest1613 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _nameTest_in_nodeTest1618 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _STAR_in_nameTest1627 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_nameTest1630 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _anyName_in_nameTest1632 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_nameTest1639 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_nameTest1642 = new BitSet(new ulong[]{0x0UL,0x4000000000000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _STAR_in_nameTest1645 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_nameTest1649 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindName_in_kindTest1662 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _ATTRIBUTE_in_kindTest1666 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_kindTest1669 = new BitSet(new ulong[]{0x0UL,0x4000000401000000UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_kindTest1672 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
+		public static readonly BitSet _STAR_in_kindTest1676 = new BitSet(new ulong[]{0x0UL,0x401000000UL});
+		public static readonly BitSet _COMMA_in_kindTest1681 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_kindTest1683 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_kindTest1687 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _primaryExpr_in_filterExpr1744 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _predicate_in_filterExpr1746 = new BitSet(new ulong[]{0x2UL,0x0UL,0x10000000UL});
+		public static readonly BitSet _STRING_in_primaryExpr1758 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _INTEGER_in_primaryExpr1762 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DECIMAL_in_primaryExpr1766 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOUBLE_in_primaryExpr1770 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOLLAR_in_primaryExpr1775 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _qName_in_primaryExpr1777 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _LPAREN_in_primaryExpr1782 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_primaryExpr1784 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_primaryExpr1787 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _DOT_in_primaryExpr1792 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionCall_in_primaryExpr1797 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionName_in_functionCall1808 = new BitSet(new ulong[]{0x0UL,0x200000000UL});
+		public static readonly BitSet _LPAREN_in_functionCall1810 = new BitSet(new ulong[]{0x1000000UL,0x400003E76C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _functionArgs_in_functionCall1812 = new BitSet(new ulong[]{0x0UL,0x400000000UL});
+		public static readonly BitSet _RPAREN_in_functionCall1815 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionList_in_functionName1841 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _constructorName_in_functionName1845 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IDENTIFIER_in_functionName1849 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionArg_in_functionArgs1860 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _COMMA_in_functionArgs1863 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _functionArg_in_functionArgs1865 = new BitSet(new ulong[]{0x2UL,0x1000000UL});
+		public static readonly BitSet _exprSingle_in_functionArg1878 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _LBRACKET_in_predicate1897 = new BitSet(new ulong[]{0x1000000UL,0x400003E36C000000UL,0xFFFFFFFFC7FBFF00UL,0xFFFFFFFFFFFFFFFFUL,0xFFDFFFFFUL});
+		public static readonly BitSet _exprList_in_predicate1900 = new BitSet(new ulong[]{0x0UL,0x0UL,0x20000000UL});
+		public static readonly BitSet _RBRACKET_in_predicate1902 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _anyName_in_qName1913 = new BitSet(new ulong[]{0x2UL,0x0UL,0x8000000UL});
+		public static readonly BitSet _COLON_in_qName1916 = new BitSet(new ulong[]{0x0UL,0x0UL,0xFFFFFFFF85F3FC00UL,0xFFFFFFFFFFFFFFFFUL,0xFFC03FFFUL});
+		public static readonly BitSet _anyName_in_qName1918 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _IDENTIFIER_in_anyName1930 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _functionList_in_anyName1934 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _axisList_in_anyName1938 = new BitSet(new ulong[]{0x2UL});
+		public static readonly BitSet _kindName_in_anyName1942 = new BitSet(new ulong[]{0x2UL});
 	}
 	#endregion Follow sets
 }

@@ -686,6 +686,20 @@ namespace Requirements.Parsing.Analysis
 
                         considerIgnoringContext = false;
                         break;
+                    case ptrLexer.SLASH:
+                        // Right after a '/', the next step is one of the children of the context.
+                        if (tokenUnderContextIndex)
+                        {
+                            foreach (Node childNode in this.getNodeChildrenAndAttributes(contextNodes))
+                            {
+                                if (this.mItemsAdded.Add(childNode.name))
+                                {
+                                    this.XPathOptions.Add(childNode);
+                                }
+                            }
+                        }
+
+                        break;
                     case ptrLexer.DOC_NODE:
                         enumerationCacheNodes.Clear();
                         contextNodes.Clear();
