@@ -56,6 +56,16 @@ namespace Tests
         }
 
         [Fact]
+        public void StringLiteralsInAnXPathKeepTheirValue()
+        {
+            var errors = new List<string>();
+            string code = Code("PRINT a[b = \"O'Brien\"] IF c = \"say \"\"hi\"\"\" or d = 'it''s' THEN PRINT e ENDIF", "String", errors);
+            Assert.Empty(errors);
+            Assert.Contains("Text(data, \"a[b='O''Brien']\")", code);
+            Assert.Contains("Test(data, \"c='say \\\"hi\\\"' or d='it''s'\")", code);
+        }
+
+        [Fact]
         public void TreeItCannotMatchIsReportedThroughParseError()
         {
             // PRINTMETADATA needs its STRING child.

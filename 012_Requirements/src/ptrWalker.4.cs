@@ -874,17 +874,13 @@ public partial class ptrWalker : TreeParser
                     	s=(CommonTree)Match(input,STRING,FOLLOW_STRING_in_step2058); if (state.failed) return retval;
                     	if ( state.backtracking == 0 )
                     	{
-                    	    	  // The first and last characters (the quotes) are stripped. For
-                    	    	  // example, the text 'abc' gives abc. The span text must
-                    	    	  // therefore be at least two characters long. isArg tells the
-                    	    	  // template whether the literal sits inside a function argument.
+                    	    	  // The literal's value, as the text of an XPath literal in single
+                    	    	  // quotes inside a C# string. isArg tells the template whether the
+                    	    	  // literal sits inside a function argument.
                     	    	  retval.ST = templateLib.GetInstanceOf("stringLiteralInXPath",
-                    	    									   new STAttrMap().Add("text", input.TokenStream.ToString(
+                    	    									   new STAttrMap().Add("text", XPathLiteralText(input.TokenStream.ToString(
                     	                                                                  input.TreeAdaptor.GetTokenStartIndex(retval.Start),
-                    	                                                                  input.TreeAdaptor.GetTokenStopIndex(retval.Start))
-                    	                                                                  .Substring(1,  input.TokenStream.ToString(
-                    	                                                                  input.TreeAdaptor.GetTokenStartIndex(retval.Start),
-                    	                                                                  input.TreeAdaptor.GetTokenStopIndex(retval.Start)).Length-2))
+                    	                                                                  input.TreeAdaptor.GetTokenStopIndex(retval.Start))))
                     	                                                                  .Add("isArg", ( mFunctionArgCount  >  0 ) ) );
                     	         
                     	}
