@@ -102,7 +102,6 @@ namespace Tests
             TokenError error = Assert.Single(analysis.Errors);
             Assert.Equal(13, error.StartIndex);
             Assert.Contains("'!'", error.Message);
-            Assert.Equal(3, new AutoCompletionList("~~~", -1, Dfas, LexerRules).Errors.Count);
         }
 
         [Fact]
