@@ -83,6 +83,42 @@ namespace Tests
         }
 
         [Fact]
+        public void StatementKeywordsEndTheXPathAndIterateGivesItsBodyTheContext()
+        {
+            var analysis = NewAnalysis();
+            var loan = new List<string> { "/Loan" };
+            Assert.Empty(analysis.GetPTRMessages("IF Borrower THEN PRINT Amount ENDIF", loan));
+            Assert.Equal(new[] { "/Loan/Purpose" }, analysis.GetXPathContexts("PRINT Amount PRINT Purpose", loan));
+            Assert.Empty(analysis.GetPTRMessages("ITERATE Borrower PRINT @Age, Name ENDITERATE PRINT Amount", loan));
+            Assert.Equal(new[] { "/Loan/Amount" }, analysis.XPathContexts);
+            Assert.Contains("'Name' is invalid", Assert.Single(analysis.GetPTRMessages("ITERATE Borrower PRINT Name ENDITERATE PRINT Name", loan)).Message);
+        }
+
+        [Fact]
+        public void IllegalCharactersAreReportedWhereTheyStand()
+        {
+            var analysis = NewAnalysis();
+            analysis.Analyze("PRINT Amount ! 3", -1, new List<string> { "/Loan" });
+            TokenError error = Assert.Single(analysis.Errors);
+            Assert.Equal(13, error.StartIndex);
+            Assert.Contains("'!'", error.Message);
+        }
+
+        [Fact]
+        public void ParserTakesTypeNamesAndRejectsIncompleteStatements()
+        {
+            foreach (string rule in new[] { "Amount instance of xs:integer", "Amount cast as xs:date", "Amount castable as xs:double?" })
+                Assert.Empty(new AutoCompletionList(rule, -1, Dfas, LexerRules).Errors);
+            Assert.NotEmpty(new AutoCompletionList("PRINTFORMAT \"0%\"", -1, Dfas, LexerRules).Errors);
+
+            // A trailing slash is an incomplete path: an error, and the children of the step before it.
+            var analysis = NewAnalysis();
+            analysis.Analyze("PRINT Borrower/", 15, new List<string> { "/Loan" });
+            Assert.NotEmpty(analysis.Errors);
+            Assert.Contains(analysis.AutoCompleteOptions, o => o is Node && ((Node)o).xpath == "/Loan/Borrower/Name");
+        }
+
+        [Fact]
         public void LexerPicksLongestTokenAndKeywordsOverNames()
         {
             var lexer = new ptrLexer(new Antlr.Runtime.ANTLRStringStream("a<=1.5 (: c (: d :) :)IF iffy 'x''y' count-x"));
