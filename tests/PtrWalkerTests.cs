@@ -56,13 +56,15 @@ namespace Tests
         }
 
         [Fact]
-        public void StringLiteralsInAnXPathKeepTheirValue()
+        public void StringLiteralsKeepTheirValue()
         {
             var errors = new List<string>();
-            string code = Code("PRINT a[b = \"O'Brien\"] IF c = \"say \"\"hi\"\"\" or d = 'it''s' THEN PRINT e ENDIF", "String", errors);
+            string code = Code("PRINT a[b = \"O'Brien\"] IF c = \"say \"\"hi\"\"\" or d = 'it''s' THEN PRINT e ENDIF " +
+                "PRINT \"say \"\"hi\"\"\" 'it''s'", "String", errors);
             Assert.Empty(errors);
             Assert.Contains("Text(data, \"a[b='O''Brien']\")", code);
             Assert.Contains("Test(data, \"c='say \\\"hi\\\"' or d='it''s'\")", code);
+            Assert.Contains("Print(\"say \\\"hi\\\"\", \"it's\")", code);
         }
 
         [Fact]

@@ -369,11 +369,11 @@
                         input.TreeAdaptor.GetTokenStartIndex(step6.Start),
                         input.TreeAdaptor.GetTokenStopIndex(step6.Start)) : null;
                       // The format text is the raw token text of the step node, quotes included;
-                      // Substring(1, Length - 2) strips the first and last character, so
-                      // "\"0.00\"" becomes 0.00. A format of fewer than two characters throws
-                      // ArgumentOutOfRangeException here, and that exception is not a
-                      // RecognitionException, so the catch below does not handle it.
-                      retval.ST = templateLib.GetInstanceOf("printFormatStmt", new STAttrMap().Add("format", format.Substring(1, format.Length - 2)).Add("exp", exp));
+                      // LiteralText gives its value as C# string text, so "\"0.00\"" becomes 0.00.
+                      // A format of fewer than two characters throws ArgumentOutOfRangeException
+                      // here, and that exception is not a RecognitionException, so the catch
+                      // below does not handle it.
+                      retval.ST = templateLib.GetInstanceOf("printFormatStmt", new STAttrMap().Add("format", LiteralText(format)).Add("exp", exp));
                     }
 
                 }
@@ -569,10 +569,9 @@
                                 input.TreeAdaptor.GetTokenStartIndex(retval.Start),
                                 input.TreeAdaptor.GetTokenStopIndex(retval.Start));
                               // The text is read back from the token stream by token index rather
-                              // than from the node, then the surrounding quote characters are cut
-                              // off before it is handed to the template; an input of "abc" becomes
-                              // abc.
-                              retval.ST = templateLib.GetInstanceOf("stringLiteralInPrint", new STAttrMap().Add("text", text.Substring(1, text.Length - 2)));
+                              // than from the node; the template gets the literal's value as C#
+                              // string text, so an input of "abc" becomes abc and 'it''s' it's.
+                              retval.ST = templateLib.GetInstanceOf("stringLiteralInPrint", new STAttrMap().Add("text", LiteralText(text)));
                             }
 
                         }
@@ -659,10 +658,9 @@
                     Match(input, UP, null); if (state.failed) return retval;
                     if ( state.backtracking == 0 )
                     {
-                      // The metadata name is the STRING token text minus its first and last
-                      // character, so a token written as 'Author' yields Author. Length-1 - 1
-                      // equals Length - 2, the same trimming used for print strings.
-                      retval.ST = templateLib.GetInstanceOf("printMetadata", new STAttrMap().Add("name", ( (string_tree != null) ? string_tree.Text : null).Substring( 1, ( (string_tree != null) ? string_tree.Text : null).Length-1 - 1 )));
+                      // The metadata name is the STRING token's value as C# string text, so a
+                      // token written as 'Author' yields Author, as for print strings.
+                      retval.ST = templateLib.GetInstanceOf("printMetadata", new STAttrMap().Add("name", LiteralText( (string_tree != null) ? string_tree.Text : null)));
                     }
 
                 }
