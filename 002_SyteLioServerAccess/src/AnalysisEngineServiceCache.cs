@@ -5,7 +5,6 @@ using System.Web.Services.Protocols;
 
 using EvnoRex.ConfigurationManager;
 
-using CdsLib.WSAnalysisEngineServiceImplServiceTable;
 
 using SyteLio.ErrorReporting;  
 #endregion

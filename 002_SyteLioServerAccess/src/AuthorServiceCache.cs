@@ -10,8 +10,6 @@ using EvnoRex;
 using EvnoRex.Controls;
 using EvnoRex.ConfigurationManager;
 
-using CdsLib.WSAuthorControlImplServiceTable;
-using CdsLib.WSAuthorSetImplServiceTable;
 
 using SyteLio.ErrorReporting;  
 #endregion

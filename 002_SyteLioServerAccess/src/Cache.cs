@@ -1,4 +1,3 @@
-using SyteLio.CommonLib.DataModel;
 
 using EvnoRex.ConfigurationManager;
 using EvnoRex.Controls;

@@ -20,36 +20,36 @@ namespace SyteLio.ServerAccess
 			serviceCat_.Timeout = System.Convert.ToInt32(EvnoRex.ConfigurationManager.ConfigReader.GetValue("Timeout","30000"));
 		}
 
-		public core.ContentDescriptor[] getDataPartitionContentBelow(core.ObjectId root)
+		public SyteLio.ContentDescriptor[] getDataPartitionContentBelow(SyteLio.ObjectId root)
 		{
 			// The entry log has its own empty catch, so a failure while formatting the id never
 			// stops the call itself.
 			try 
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.getDataPartitionContentBelow "+core.ObjectIdTools.toString(root));
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.getDataPartitionContentBelow "+SyteLio.ObjectIdTools.toString(root));
 			}
 			catch (Exception) {}
 
 			DateTime	t0 = DateTime.Now;
 			// This call is not cached and not guarded. A service failure reaches the caller, and
 			// the timing line is then not written.
-			core.ContentDescriptor[] result = serviceCat_.getDataPartitionContentBelow(root);
+			SyteLio.ContentDescriptor[] result = serviceCat_.getDataPartitionContentBelow(root);
 			DateTime	t1 = DateTime.Now;
 			TimeSpan	ts = t1 - t0;
 			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>CatalogServiceCache.getDataPartitionContentBelow: "+ts.TotalMilliseconds+"ms");
 			return result;
 		}
-		public core.ObjectId[] listServicesAt(string name, core.ObjectId oid)
+		public SyteLio.ObjectId[] listServicesAt(string name, SyteLio.ObjectId oid)
 		{
 			try 
 			{
 				if (name == null)
 				{
-					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesAt "+core.ObjectIdTools.toString(oid));
+					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesAt "+SyteLio.ObjectIdTools.toString(oid));
 				}
 				else
 				{
-					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesAt "+name+" "+core.ObjectIdTools.toString(oid));
+					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesAt "+name+" "+SyteLio.ObjectIdTools.toString(oid));
 				}
 			}
 			catch (Exception) {}
@@ -61,24 +61,24 @@ namespace SyteLio.ServerAccess
 			{
 				return null;
 			}
-			core.ObjectId[] result = serviceCat_.listServicesAt(name, oid);
+			SyteLio.ObjectId[] result = serviceCat_.listServicesAt(name, oid);
 			DateTime	t1 = DateTime.Now;
 			TimeSpan	ts = t1 - t0;
 			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>CatalogServiceCache.listServicesAt: "+ts.TotalMilliseconds+"ms");
 			return result;
 		}
 
-		public core.ObjectId[] listAllServicesBelow(string name, core.ObjectId oid)
+		public SyteLio.ObjectId[] listAllServicesBelow(string name, SyteLio.ObjectId oid)
 		{
 			try 
 			{
 				if (name == null)
 				{
-					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listAllServicesBelow "+core.ObjectIdTools.toString(oid));
+					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listAllServicesBelow "+SyteLio.ObjectIdTools.toString(oid));
 				}
 				else
 				{
-					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listAllServicesBelow "+name+" "+core.ObjectIdTools.toString(oid));
+					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listAllServicesBelow "+name+" "+SyteLio.ObjectIdTools.toString(oid));
 				}
 			}
 			catch (Exception) {}
@@ -88,23 +88,23 @@ namespace SyteLio.ServerAccess
 			{
 				return null;
 			}
-			core.ObjectId[] result = serviceCat_.listAllServicesBelow(name, oid);
+			SyteLio.ObjectId[] result = serviceCat_.listAllServicesBelow(name, oid);
 			DateTime	t1 = DateTime.Now;
 			TimeSpan	ts = t1 - t0;
 			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>CatalogServiceCache.listAllServicesBelow: "+ts.TotalMilliseconds+"ms");
 			return result;
 		}
-		public core.ObjectId[] listServicesBelow(string name, core.ObjectId oid)
+		public SyteLio.ObjectId[] listServicesBelow(string name, SyteLio.ObjectId oid)
 		{
 			try 
 			{
 				if (name == null)
 				{
-					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesBelow "+core.ObjectIdTools.toString(oid));
+					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesBelow "+SyteLio.ObjectIdTools.toString(oid));
 				}
 				else
 				{
-					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesBelow "+name+" "+core.ObjectIdTools.toString(oid));
+					ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listServicesBelow "+name+" "+SyteLio.ObjectIdTools.toString(oid));
 				}
 			}
 			catch (Exception) {}
@@ -124,7 +124,7 @@ namespace SyteLio.ServerAccess
 				{
 					key1 = "";
 				}
-				core.ObjectId[] result = null;
+				SyteLio.ObjectId[] result = null;
 				Hashtable h;
 				// Two-level cache: the oid object first, then the name. Entries here never expire,
 				// unlike listDataPartitionsAt.
@@ -133,7 +133,7 @@ namespace SyteLio.ServerAccess
 					h = (Hashtable)listServiceBelowHash[oid];
 					if (h.ContainsKey(key1))
 					{
-						result = (core.ObjectId[])h[key1];
+						result = (SyteLio.ObjectId[])h[key1];
 					}
 				}
 				else
@@ -154,30 +154,30 @@ namespace SyteLio.ServerAccess
 			catch (Exception ee)
 			{
 				ErrorReporting.ErrorUtil.ReportException(ee);
-				return new core.ObjectId[0];
+				return new SyteLio.ObjectId[0];
 			}
 		}
-		public core.ObjectId[] listDataPartitionsAt(core.ObjectId oid)
+		public SyteLio.ObjectId[] listDataPartitionsAt(SyteLio.ObjectId oid)
 		{
 			try 
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listDataPartitionAt "+core.ObjectIdTools.toString(oid));
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CatalogServiceCache.listDataPartitionAt "+SyteLio.ObjectIdTools.toString(oid));
 			}
 			catch (Exception) {}
 
 			DateTime	t0 = DateTime.Now;
 
 			#region key
-			string key = core.ObjectIdTools.toString(oid);
+			string key = SyteLio.ObjectIdTools.toString(oid);
 			DateTime	now = DateTime.Now;
-			// The entry is refetched only when strictly older than EvnoRex.Cache.OutdateMin
+			// The entry is refetched only when strictly older than Cache.OutdateMin
 			// minutes. With 10, an entry 10 minutes old is reused and one 10.5 minutes old is
 			// refetched.
 			if (listDataPartitionsAtTime_.ContainsKey(key))
 			{
 				DateTime dt = (DateTime) listDataPartitionsAtTime_[key];
 				TimeSpan diff = now.Subtract(dt);
-				if (diff.TotalMinutes > EvnoRex.Cache.OutdateMin)
+				if (diff.TotalMinutes > Cache.OutdateMin)
 				{
 					updateListDataPartitionsAtCache(oid);
 				}
@@ -188,7 +188,7 @@ namespace SyteLio.ServerAccess
 			}
 			// After a failed refresh the older content is returned. If no fetch ever succeeded,
 			// this is null.
-			core.ObjectId[] content = (core.ObjectId[]) listDataPartitionsAtMap_[key];
+			SyteLio.ObjectId[] content = (SyteLio.ObjectId[]) listDataPartitionsAtMap_[key];
 			#endregion
 
 			DateTime	t1 = DateTime.Now;
@@ -202,13 +202,13 @@ namespace SyteLio.ServerAccess
 		/// The server is asked before either table is touched, so a failure leaves the time and the
 		/// content as they were. Errors are reported, not rethrown.
 		/// </summary>
-		private void updateListDataPartitionsAtCache(core.ObjectId oid)
+		private void updateListDataPartitionsAtCache(SyteLio.ObjectId oid)
 		{
 			try 
 			{
-				string key = core.ObjectIdTools.toString(oid);
+				string key = SyteLio.ObjectIdTools.toString(oid);
 				DateTime now = DateTime.Now;
-				core.ObjectId[] content = serviceCat_.listDataPartitionsAt(oid);
+				SyteLio.ObjectId[] content = serviceCat_.listDataPartitionsAt(oid);
 				if (listDataPartitionsAtTime_.ContainsKey(key))
 				{
 					listDataPartitionsAtTime_.Remove(key);

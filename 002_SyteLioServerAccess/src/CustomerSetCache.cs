@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using core;
 using SyteLio.ErrorReporting;
 
 namespace SyteLio.ServerAccess
@@ -33,7 +32,7 @@ namespace SyteLio.ServerAccess
 		{
 			try
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.getCustomer "+core.ObjectIdTools.toString(oid));
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.getCustomer "+SyteLio.ObjectIdTools.toString(oid));
 			}
 			catch (Exception) {}
 
@@ -61,7 +60,7 @@ namespace SyteLio.ServerAccess
 		{
 			try
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.deleteCustomer "+core.ObjectIdTools.toString(oid));
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.deleteCustomer "+SyteLio.ObjectIdTools.toString(oid));
 			}
 			catch (Exception) {}
 
@@ -85,7 +84,7 @@ namespace SyteLio.ServerAccess
 		/// <summary>
 		/// On failure the user sees a top-most "could not save" dialog and null is returned.
 		/// </summary>
-		public core.ObjectId updateExternalId(core.ObjectId serviceObjectOid, String currentId, String newId)
+		public SyteLio.ObjectId updateExternalId(SyteLio.ObjectId serviceObjectOid, String currentId, String newId)
 		{
 			try 
 			{
@@ -93,7 +92,7 @@ namespace SyteLio.ServerAccess
 			}
 			catch (Exception) {}
 
-			core.ObjectId obj = null;
+			SyteLio.ObjectId obj = null;
 			DateTime	t0 = DateTime.Now;
 			try
 			{
@@ -114,16 +113,16 @@ namespace SyteLio.ServerAccess
 		/// Failure is reported silently with no warning. Null comes back both when the service
 		/// returns null and when the call fails.
 		/// </summary>
-		public core.Customer getCustomerForExternalId(core.ObjectId serviceObjectOid, string id) 
+		public SyteLio.Customer getCustomerForExternalId(SyteLio.ObjectId serviceObjectOid, string id) 
 		{
 			try 
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.getCustomerForExternalId "+core.ObjectIdTools.toString(serviceObjectOid)+" , "+id);
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.getCustomerForExternalId "+SyteLio.ObjectIdTools.toString(serviceObjectOid)+" , "+id);
 			}
 			catch (Exception) {}
 
 			DateTime	t0 = DateTime.Now;
-			core.Customer cust = null;
+			SyteLio.Customer cust = null;
 			try
 			{
 				cust = customerService_.getCustomerForExternalId(serviceObjectOid, id);
@@ -141,16 +140,16 @@ namespace SyteLio.ServerAccess
 		/// <summary>
 		/// On failure the user is warned and null is returned instead of the saved object's id.
 		/// </summary>
-		public core.ObjectId saveCustomer(core.ObjectId oid, core.Customer customer)
+		public SyteLio.ObjectId saveCustomer(SyteLio.ObjectId oid, SyteLio.Customer customer)
 		{
 			try
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.saveCustomer "+core.ObjectIdTools.toString(oid));
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.saveCustomer "+SyteLio.ObjectIdTools.toString(oid));
 			}
 			catch (Exception) {}
 
 			DateTime	t0 = DateTime.Now;
-			core.ObjectId id = null;
+			SyteLio.ObjectId id = null;
 			try
 			{
 				id = customerService_.saveCustomer(oid, customer);
@@ -165,25 +164,25 @@ namespace SyteLio.ServerAccess
 			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>CustomerSetCache.saveCustomer  "+ts.TotalMilliseconds+"ms");
 			return id;
 		}
-		public core.ContentDescriptor[] listContent(ObjectId oid)
+		public SyteLio.ContentDescriptor[] listContent(ObjectId oid)
 		{
 			try
 			{
-				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.listContent "+core.ObjectIdTools.toString(oid));
+				ErrorReporting.ErrorUtil.ReportSilentMsg(">>>CustomerSetCache.listContent "+SyteLio.ObjectIdTools.toString(oid));
 			}
 			catch (Exception) {}
 
 			DateTime	t0 = DateTime.Now;
 
 			// Keyed by the string form of the oid. The entry is refetched only when strictly older
-			// than EvnoRex.Cache.OutdateMin minutes.
-			string key = core.ObjectIdTools.toString(oid);
+			// than Cache.OutdateMin minutes.
+			string key = SyteLio.ObjectIdTools.toString(oid);
 			DateTime now = DateTime.Now;
 			if (listContentTime_.Contains(key))
 			{
 				DateTime dt = (DateTime) listContentTime_[key];
 				TimeSpan diff = now.Subtract(dt);
-				if (diff.TotalMinutes > EvnoRex.Cache.OutdateMin)
+				if (diff.TotalMinutes > Cache.OutdateMin)
 				{
 					updateListContentCache(oid);
 				}
@@ -193,7 +192,7 @@ namespace SyteLio.ServerAccess
 				updateListContentCache(oid);
 			}
 			// Null if the first fetch failed. Older content if only a refresh failed.
-			core.ContentDescriptor[] cti = (core.ContentDescriptor[])listContentMap_[key];
+			SyteLio.ContentDescriptor[] cti = (SyteLio.ContentDescriptor[])listContentMap_[key];
 
 			DateTime	t1 = DateTime.Now;
 			TimeSpan	ts = t1 - t0;
@@ -202,13 +201,13 @@ namespace SyteLio.ServerAccess
 		}
 		private void updateListContentCache(ObjectId oid)
 		{
-			string key = core.ObjectIdTools.toString(oid);
+			string key = SyteLio.ObjectIdTools.toString(oid);
 			DateTime now = DateTime.Now;
 			try
 			{
 				// The server is asked before the tables change, so a failed call keeps the
 				// previous time and content.
-				core.ContentDescriptor[] cti = customerService_.listContent(oid);
+				SyteLio.ContentDescriptor[] cti = customerService_.listContent(oid);
 				if (listContentTime_.ContainsKey(key))
 				{
 					listContentTime_.Remove(key);

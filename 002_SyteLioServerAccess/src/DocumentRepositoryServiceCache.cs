@@ -1,12 +1,11 @@
 using System;
 using System.Collections;
-using core;
 
 namespace SyteLio.ServerAccess
 {
 	/// <summary>
 	/// Caches documents by the string form of their oid and refetches one once it is older than
-	/// EvnoRex.Cache.OutdateMin minutes.
+	/// Cache.OutdateMin minutes.
 	/// </summary>
 	public class DocumentRepositoryServiceCache
 	{
@@ -36,7 +35,7 @@ namespace SyteLio.ServerAccess
 			{
 				DateTime dt = (DateTime) docTime_[key];
 				TimeSpan diff = now.Subtract(dt);
-				if (diff.TotalMinutes > EvnoRex.Cache.OutdateMin)
+				if (diff.TotalMinutes > Cache.OutdateMin)
 				{
 					updateDocumentCache(oid);
 				}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Net;
 
-using SyteLio.CommonLib.DataModel;
 
 using EvnoRex.ConfigurationManager;
 using EvnoRex.Controls;

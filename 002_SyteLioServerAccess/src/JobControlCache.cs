@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 
-using SyteLio.CommonLib.DataModel;
 
 using EvnoRex.ConfigurationManager;
 using EvnoRex.Controls;

@@ -10,9 +10,6 @@ using EvnoRex;
 using EvnoRex.Controls;
 using EvnoRex.ConfigurationManager;
 
-using CdsLib.WSNormalTextRepositoryImplServiceTable;
-using CdsLib.WSAuthorSetImplServiceTable;
-using CdsLib.WSAuthorControlImplServiceTable;
 
 using SyteLio.ErrorReporting;  
 #endregion

@@ -43,7 +43,7 @@ namespace SyteLio.ServerAccess
             // stops the call; the service call below still runs with that oid.
             try
             {
-                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.getObject " + oid.toString());
+                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.getObject " + ObjectIdTools.toString(oid));
             }
             catch (Exception) { }
             System.DateTime now1 = System.DateTime.Now;
@@ -74,7 +74,7 @@ namespace SyteLio.ServerAccess
 		{
             try
             {
-                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.saveObject " + oid.toString());
+                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.saveObject " + ObjectIdTools.toString(oid));
             }
             catch (Exception) { }
             System.DateTime now1 = System.DateTime.Now;
@@ -104,7 +104,7 @@ namespace SyteLio.ServerAccess
 		{
             try
             {
-                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.deleteObject " + oid.toString());
+                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.deleteObject " + ObjectIdTools.toString(oid));
             }
             catch (Exception) { }
             System.DateTime now1 = System.DateTime.Now;
@@ -135,7 +135,7 @@ namespace SyteLio.ServerAccess
 		{
             try
             {
-                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.listContent " + oid.toString());
+                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.listContent " + ObjectIdTools.toString(oid));
             }
             catch (Exception) { }
             System.DateTime now1 = System.DateTime.Now;
@@ -173,7 +173,7 @@ namespace SyteLio.ServerAccess
 		{
             try
             {
-                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.listBundles " + oid.toString());
+                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.listBundles " + ObjectIdTools.toString(oid));
             }
             catch (Exception) { }
             System.DateTime now1 = System.DateTime.Now;
@@ -209,7 +209,7 @@ namespace SyteLio.ServerAccess
 		{
             try
             {
-                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.buildBundle " + oid.toString());
+                ErrorReporting.ErrorUtil.ReportSilentMsg(">>>RelatedEntitySetCache.buildBundle " + ObjectIdTools.toString(oid));
             }
             catch (Exception) { }
             System.DateTime now1 = System.DateTime.Now;

@@ -176,14 +176,13 @@ namespace SyteLio.ServerAccess
                 string test;
                 try
                 {
-                    RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.CurrentUser, "");
+                    RegistryKey baseKey = Registry.CurrentUser;
                     RegistryKey systemKey = baseKey.OpenSubKey(@"Software\WelreVan\EvnoRex_Console");
                     test = (string)systemKey.GetValue("domain");
                 }
                 catch { test = "";}
                 // The remembered domain fills the three fixed slots, so switching between fixed
-                // servers keeps it. OpenRemoteBaseKey with an empty machine name opens the local
-                // hive.
+                // servers keeps it.
                 HelpArray1.Add(test);
                 
                 HelpArray1.Add(test); 
@@ -247,7 +246,7 @@ namespace SyteLio.ServerAccess
                 int iDefaultSelectedIndex = 0;
                 try
                 {
-                    RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.CurrentUser, "");
+                    RegistryKey baseKey = Registry.CurrentUser;
                     RegistryKey systemKey = baseKey.OpenSubKey(@"Software\WelreVan\EvnoRex_Console");
                     // The value is written as an int on successful login, which lets this cast
                     // succeed. A missing key or any other failure falls back to entry 0, and so
@@ -287,7 +286,7 @@ namespace SyteLio.ServerAccess
                 string test;
                 try
                 {
-                    RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.CurrentUser, "");
+                    RegistryKey baseKey = Registry.CurrentUser;
                     RegistryKey systemKey = baseKey.OpenSubKey(@"Software\WelreVan\EvnoRex_Console");
                     test = (string)systemKey.GetValue("username");
                 }
@@ -860,7 +859,7 @@ namespace SyteLio.ServerAccess
                 DialogResult = DialogResult.OK;
                 try
                 {
-                    RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.CurrentUser, "");
+                    RegistryKey baseKey = Registry.CurrentUser;
                     RegistryKey systemKey = baseKey.CreateSubKey(@"Software\WelreVan\EvnoRex_Console");
                     systemKey.SetValue("username", txtLogin.Text);
                     systemKey.SetValue("domain", txtDomain.Text);

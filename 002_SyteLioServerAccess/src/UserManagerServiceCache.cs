@@ -6,10 +6,7 @@ using System.Net;
 using System.Web.Services;
 using System.Web;
 using EvnoRex;
-using EvnoRex.SearchReplace;
 using EvnoRex.ConfigurationManager;
-using EvnoRex.SessionManager;
-using EvnoRex.RssTypes;
 using EvnoRex.Controls;
 
 namespace SyteLio.ServerAccess

@@ -1,5 +1,4 @@
 using System;
-using core;
 using SyteLio.ErrorReporting;
 
 namespace SyteLio.ServerAccess
@@ -30,13 +29,13 @@ namespace SyteLio.ServerAccess
 		}
 
 		#region getCodedValues
-		public core.CodedValue[] getCodedValues(core.ObjectId serviceOid, string codeSystem)
+		public SyteLio.CodedValue[] getCodedValues(SyteLio.ObjectId serviceOid, string codeSystem)
 		{
 			// This entry log is not inside a try, unlike the other wrappers, so a failure while
 			// formatting the oid reaches the caller.
-			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getCodedValues "+core.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
+			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getCodedValues "+SyteLio.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
 			DateTime	t0 = DateTime.Now;
-			core.CodedValue[] result = null;
+			SyteLio.CodedValue[] result = null;
 			try
 			{
 				// On failure the user is warned and null is returned. Callers cannot tell failure
@@ -56,12 +55,12 @@ namespace SyteLio.ServerAccess
 		#endregion
 
 		#region getVocabularyEntry and saveVocabularyEntries
-		public core.VocabularyEntry getVocabularyEntry(core.ObjectId serviceOid, core.SimpleCode code)
+		public SyteLio.VocabularyEntry getVocabularyEntry(SyteLio.ObjectId serviceOid, SyteLio.SimpleCode code)
 		{
 			// code must not be null: its code field is read for this log line before any try.
-			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getVocabularyEntry "+core.ObjectIdTools.toString(serviceOid)+"'"+code.code+"'");
+			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getVocabularyEntry "+SyteLio.ObjectIdTools.toString(serviceOid)+"'"+code.code+"'");
 			DateTime	t0 = DateTime.Now;
-			core.VocabularyEntry result = null;
+			SyteLio.VocabularyEntry result = null;
 			try
 			{
 				result = vocabularyService_.getVocabularyEntry(serviceOid, code);
@@ -80,9 +79,9 @@ namespace SyteLio.ServerAccess
 		/// Nothing is returned, so the caller cannot detect a failed save; only the user sees the
 		/// dialog.
 		/// </summary>
-		public void saveVocabularyEntries(core.ObjectId serviceOid, string codeSystem, core.VocabularyEntry[] entries)
+		public void saveVocabularyEntries(SyteLio.ObjectId serviceOid, string codeSystem, SyteLio.VocabularyEntry[] entries)
 		{
-			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.saveVocabularyEntries "+core.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
+			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.saveVocabularyEntries "+SyteLio.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
 			DateTime	t0 = DateTime.Now;
 			try
 			{
@@ -104,11 +103,11 @@ namespace SyteLio.ServerAccess
 		/// Same logging and failure handling as getCodedValues; only the service method called
 		/// differs.
 		/// </summary>
-		public core.CodedValue[] getCodedValuesLocal(core.ObjectId serviceOid, string codeSystem)
+		public SyteLio.CodedValue[] getCodedValuesLocal(SyteLio.ObjectId serviceOid, string codeSystem)
 		{
-			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getCodedValuesLocal "+core.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
+			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getCodedValuesLocal "+SyteLio.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
 			DateTime	t0 = DateTime.Now;
-			core.CodedValue[] result = null;
+			SyteLio.CodedValue[] result = null;
 			try
 			{
 				result = vocabularyService_.getCodedValuesLocal(serviceOid, codeSystem);
@@ -129,11 +128,11 @@ namespace SyteLio.ServerAccess
 		/// <summary>
 		/// On failure the user is warned and null is returned, never an empty array.
 		/// </summary>
-		public core.VocabularyEntry[] getContent(core.ObjectId serviceOid, string codeSystem)
+		public SyteLio.VocabularyEntry[] getContent(SyteLio.ObjectId serviceOid, string codeSystem)
 		{
-			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getContent "+core.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
+			ErrorReporting.ErrorUtil.ReportSilentMsg(">>>VocabularyCache.getContent "+SyteLio.ObjectIdTools.toString(serviceOid)+"'"+codeSystem+"'");
 			DateTime	t0 = DateTime.Now;
-			core.VocabularyEntry[] result = null;
+			SyteLio.VocabularyEntry[] result = null;
 			try
 			{
 				result = vocabularyService_.getContent(serviceOid, codeSystem);

@@ -1,5 +1,5 @@
 // Stand-in for the CDS server (not in the repository): a plain HTTP listener on 127.0.0.1 that
-// answers GET /CdsRedirect with the redirect list and the SOAP 1.1 (document/literal, urn:cds)
+// answers GET /CdsRedirect with the redirect list, GET .../streaming with a job's audio, and the SOAP 1.1 (document/literal, urn:cds)
 // operations of the services registered with it. What a client stores is kept in memory
 // (CdsStore), so that the matching read returns it. The port comes from the setting
 // CdsServer.Port (appSettings) or the constructor; 0 picks a free port.
@@ -43,7 +43,7 @@ namespace CdsServer
 
         public CdsServer() : this(int.Parse(ConfigurationManager.AppSettings["CdsServer.Port"] ?? "0")) { }
 
-        /// <summary>A server with the four services of 001 registered.</summary>
+        /// <summary>A server with the services of 001's and 002's clients registered.</summary>
         public CdsServer(int port)
         {
             Port = port == 0 ? FreePort() : port;
@@ -51,6 +51,21 @@ namespace CdsServer
             Register(new ServiceCatalogService());
             Register(new CodingService());
             Register(new DocumentModelRepositoryService());
+            Register(new CatalogService());
+            Register(new JobControlService());
+            Register(new DocumentRepositoryService());
+            Register(new AuthorSetService());
+            Register(new AuthorControlService());
+            Register(new ItemSetService("CustomerSet", "Customer").WithExternalIds("getCustomerForExternalId", true));
+            Register(new ItemSetService("DepartmentSet", "Department").WithExternalIds("getDepartmentForExternalId", true));
+            Register(new ItemSetService("FacilitySet", "Facility").WithExternalIds("getFacilityForExternalId", true));
+            Register(new ItemSetService("TranscriberSet", "Transcriber").WithExternalIds("getTranscriberByExternalId", false));
+            Register(new ItemSetService("RelatedEntitySet", "Object").WithBundles(true));
+            Register(new ItemSetService("NormalTextRepository", "NormalText").WithBundles(false));
+            Register(new UserManagerService());
+            Register(new VocabularyService());
+            Register(new WrittenFormModelService());
+            Register(new AnalysisEngineService());
         }
 
         private static int FreePort()
@@ -104,6 +119,20 @@ namespace CdsServer
                 if (request.HttpMethod == "GET" && request.Url.AbsolutePath.EndsWith("/CdsRedirect")) {
                     contentType = "text/plain; charset=utf-8";
                     body = RedirectList;
+                } else if (request.HttpMethod == "GET" && request.Url.AbsolutePath.EndsWith("/streaming")) {
+                    // The streaming servlet: the audio of the job, from the start byte on.
+                    byte[] audio;
+                    if (!Store.Audio.TryGetValue(request.QueryString["jobId"] ?? "", out audio)) {
+                        status = 404;
+                        audio = new byte[0];
+                    }
+                    int start = Math.Min(int.Parse(request.QueryString["startByte"] ?? "0"), audio.Length);
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = "audio/wav";
+                    context.Response.ContentLength64 = audio.Length - start;
+                    context.Response.OutputStream.Write(audio, start, audio.Length - start);
+                    context.Response.Close();
+                    return;
                 } else {
                     // Behind a proxy the real endpoint comes in the cdsRedirect header.
                     string target = request.Headers["cdsRedirect"] ?? request.Url.ToString();

@@ -20,6 +20,9 @@ namespace CdsServer
         /// <summary>Any other kept items, by kind and id (charts, document models...).</summary>
         public readonly Dictionary<string, Dictionary<string, StoredItem>> Items = new Dictionary<string, Dictionary<string, StoredItem>>();
 
+        /// <summary>The dictated audio of each job, by the job id's text (what the streaming servlet sends).</summary>
+        public readonly Dictionary<string, byte[]> Audio = new Dictionary<string, byte[]>();
+
         public static string Key(XElement objectId)
         {
             if (objectId == null) {

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+namespace SyteLio
+{
+	/// <summary>
+	/// The state of a job, as JobControl answers it. Written for the build (the class is not in the repository).
+	/// </summary>
+	[Serializable]
+	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]
+	[ComVisible(true),ClassInterface(ClassInterfaceType.AutoDual),Guid("7817AB80-3CD0-4573-AA50-4198FA6B62BF")]
+	[PermissionSet(SecurityAction.InheritanceDemand, Name = "FullTrust")]
+	public class JobStatus
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+namespace SyteLio
+{
+	/// <summary>
+	/// Describes a normal text in a NormalTextRepository listing. Written for the build (the class is not in the repository).
+	/// </summary>
+	[Serializable]
+	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]
+	[ComVisible(true),ClassInterface(ClassInterfaceType.AutoDual),Guid("A2C28F28-6C48-4EA8-94A9-2A5C11173598")]
+	[PermissionSet(SecurityAction.InheritanceDemand, Name = "FullTrust")]
+	public class NormalTextDescriptor : ContentDescriptor
+	{
+	}
+}
