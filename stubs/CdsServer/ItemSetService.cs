@@ -57,12 +57,12 @@ namespace CdsServer
                 bundle.Data = Element("bundle", Rename(Arg(request, "serviceObjectOid"), "serviceId"), Rename(bundle.Id, "objectId"));
                 lock (Store) {
                     bundle.Children.AddRange(OfService(Name, request).Select(i => new XElement(i.Data)));
-                    Store.Kind("bundle")[CdsStore.Key(bundle.Id)] = bundle;
+                    Store.Kind(Name + ".bundle")[CdsStore.Key(bundle.Id)] = bundle;
                 }
                 return bundle.Data;
             };
             if (listed) {
-                Operations["listBundles"] = request => OfService("bundle", request).Select(b => b.Data).ToList();
+                Operations["listBundles"] = request => OfService(Name + ".bundle", request).Select(b => b.Data).ToList();
             }
             return this;
         }

@@ -42,7 +42,8 @@ namespace CdsServer
         private IEnumerable<XElement> Find(IEnumerable<XElement> names, XElement root, bool below)
         {
             string rootKey = CdsStore.Key(root);
-            HashSet<string> wanted = names == null ? null : new HashSet<string>(names.Select(n => n.Value));
+            // No name (a null name is no element) asks for the services of every name.
+            HashSet<string> wanted = names == null || !names.Any() ? null : new HashSet<string>(names.Select(n => n.Value));
             return Store.Services
                 .Where(s => (wanted == null || wanted.Contains(s.Item1)) && (below ? CdsStore.IsAtOrBelow(s.Item2, rootKey) : s.Item2 == rootKey))
                 .Select(s => s.Item3).ToList();
