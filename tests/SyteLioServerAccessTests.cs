@@ -129,7 +129,7 @@ namespace Tests
             dialog.CustomerDisplayName = "Local";
             Assert.Equal("bob", dialog.getLogin());
             Assert.Equal("clinic", dialog.getDomain());
-            Assert.Equal(3, dialog.SelectedServerIndex % 4);
+            Assert.Equal(3, dialog.SelectedServerIndex);
 
             Fill(ClosedPortUrl());
             Assert.False(dialog.doOk());
@@ -144,6 +144,7 @@ namespace Tests
             JobControlCache jobs = access.getJobControl();
             Assert.Same(jobs, access.getJobControl());
             Assert.Same(access.getCatalog(), access.getCatalog());
+            Assert.Equal(server_.ServiceUrl("MediaRepository") + "?ID=clinic", access.getMediaRepository().Url);
             Assert.Equal("3.0.12.5", jobs.getServiceVersion());
             Assert.True(access.isInternalVersionAtLeast(12));
             Assert.False(access.isInternalVersionAtLeast(13));
@@ -398,10 +399,11 @@ namespace Tests
             Assert.Equal("narrow", UserManagerServiceCache.loadUserSetting(saved, "ui", "1", "grid"));
             Assert.Null(UserManagerServiceCache.loadUserSetting(saved, "ui", "2", "grid")); // another version
 
-            string name = "grid" + Guid.NewGuid().ToString("N");
-            Assert.Equal("", UserManagerServiceCache.loadUserSetting(null, "ui", "1", name));
-            UserManagerServiceCache.saveUserSetting(null, "ui", "1", name, "local layout");
-            Assert.Equal("local layout", UserManagerServiceCache.loadUserSetting(null, "ui", "1", name));
+            // Without an account: the local layout file (an empty one is no setting).
+            UserManagerServiceCache.saveUserSetting(null, "ui", "1", "grid", "");
+            Assert.Equal("", UserManagerServiceCache.loadUserSetting(null, "ui", "1", "grid"));
+            UserManagerServiceCache.saveUserSetting(null, "ui", "1", "grid", "local layout");
+            Assert.Equal("local layout", UserManagerServiceCache.loadUserSetting(null, "ui", "1", "grid"));
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 // Stand-in for the CDS server (not in the repository): a plain HTTP listener on 127.0.0.1 that
-// answers GET /CdsRedirect with the redirect list, GET .../streaming with a job's audio, and the SOAP 1.1 (document/literal, urn:cds)
-// operations of the services registered with it. What a client stores is kept in memory
-// (CdsStore), so that the matching read returns it. The port comes from the setting
-// CdsServer.Port (appSettings) or the constructor; 0 picks a free port.
+// answers GET /CdsRedirect with the redirect list, GET .../streaming with a job's audio, and the
+// SOAP 1.1 (document/literal, urn:cds) operations of the services registered with it. What a
+// client stores is kept in memory (CdsStore), so that the matching read returns it. The port comes
+// from the setting CdsServer.Port (appSettings) or the constructor; 0 picks a free port.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
