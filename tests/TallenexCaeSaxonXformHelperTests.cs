@@ -72,7 +72,7 @@ namespace Tests
 </xsl:stylesheet>";
             SaxonWrapperException ex = Assert.Throws<SaxonWrapperException>(() => Load("string").TransformToString(xsl, null, null));
 
-            Assert.StartsWith("Transformation failed:", ex.Message);
+            Assert.Equal("Transformation failed:" + Environment.NewLine + "Processing terminated by xsl:message: stop", ex.Message);
             Assert.Equal(new[] { "before", "stop" }, ex.XslMessages.Values);
         }
 
@@ -84,6 +84,19 @@ namespace Tests
             StaticError error = Assert.Throws<StaticError>(() => Load("string").TransformToString(xsl, null, null));
 
             Assert.Equal(3, error.LineNumber);
+        }
+
+        [Theory]
+        [InlineData("<xsl:template match='/'>\n<out>\n</xsl:template>", 4, "does not match the end tag")]
+        [InlineData("<xsl:import href='missing-module.xsl'/>", 2, "missing-module.xsl")]
+        public void UnreadableModuleReportsReasonAndLine(string body, int line, string reason)
+        {
+            string xsl = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>\n" + body + "</xsl:stylesheet>";
+
+            StaticError error = Assert.Throws<StaticError>(() => Load("string").TransformToString(xsl, null, null));
+
+            Assert.Contains(reason, error.Message);
+            Assert.Equal(line, error.LineNumber);
         }
 
         static string RunWrapper(Dictionary<string, string> substitutes)
@@ -147,6 +160,18 @@ namespace Tests
             Assert.Equal("list", new SaxonDoc(doc.getBytes()).rootNodeName);
             Assert.Equal("list", doc.xDocument.Root.Name.LocalName);
             Assert.Contains("<p>a</p>", File.ReadAllText(serialized));
+        }
+
+        [Fact]
+        public void SaveOfALatin1DocumentWritesItsDeclaredEncoding()
+        {
+            string source = Path.Combine(Path.GetTempPath(), "saxondoc-latin1.xml");
+            string saved = Path.Combine(Path.GetTempPath(), "saxondoc-latin1-saved.xml");
+            File.WriteAllText(source, "<?xml version='1.0' encoding='ISO-8859-1'?><name>S\u00f8ren</name>", System.Text.Encoding.GetEncoding("ISO-8859-1"));
+
+            Assert.True(new SaxonDoc(new FileInfo(source)).save(saved));
+
+            Assert.Equal("S\u00f8ren", new SaxonDoc(new FileInfo(saved)).xmlDocument.DocumentElement.InnerText);
         }
     }
 }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Xml;
 
 namespace Saxon.Api
@@ -77,22 +78,14 @@ namespace Saxon.Api
         /// </summary>
         public string OuterXml
         {
-            get
-            {
-                if (this.node.NodeType != XmlNodeType.Document)
-                {
-                    return this.node.OuterXml;
-                }
-                System.Text.StringBuilder text = new System.Text.StringBuilder();
-                foreach (XmlNode child in this.node.ChildNodes)
-                {
-                    if (child.NodeType != XmlNodeType.XmlDeclaration)
-                    {
-                        text.Append(child.OuterXml);
-                    }
-                }
-                return text.ToString();
-            }
+            get { return string.Concat(this.Parts().Select(part => part.OuterXml)); }
+        }
+
+        private IEnumerable<XmlNode> Parts()
+        {
+            return this.node.NodeType != XmlNodeType.Document
+                ? new[] { this.node }
+                : this.node.ChildNodes.Cast<XmlNode>().Where(child => child.NodeType != XmlNodeType.XmlDeclaration);
         }
 
         public IEnumerator EnumerateAxis(XdmAxis axis)
@@ -106,9 +99,16 @@ namespace Saxon.Api
             }
         }
 
+        /// <summary>
+        /// Writes the node; a document without its XML declaration, so the writer declares the
+        /// encoding it writes.
+        /// </summary>
         public void WriteTo(XmlWriter writer)
         {
-            this.node.WriteTo(writer);
+            foreach (XmlNode part in this.Parts())
+            {
+                part.WriteTo(writer);
+            }
         }
     }
 

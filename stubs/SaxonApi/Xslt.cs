@@ -89,32 +89,29 @@ namespace Saxon.Api
 
         public XsltExecutable Compile(TextReader input)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Parse;
-            settings.XmlResolver = this.StylesheetResolver();
+            string text = input.ReadToEnd();
             string baseUri = this.BaseUri == null ? "" : this.BaseUri.AbsoluteUri;
-            using (XmlReader reader = XmlReader.Create(input, settings, baseUri))
-            {
-                return this.Load(transform => transform.Load(reader, new XsltSettings(true, false), this.StylesheetResolver()), this.BaseUri);
-            }
+            return this.Load(settings => XmlReader.Create(new StringReader(text), settings, baseUri), this.BaseUri);
         }
 
         public XsltExecutable Compile(Uri uri)
         {
-            return this.Load(transform => transform.Load(uri.AbsoluteUri, new XsltSettings(true, false), this.StylesheetResolver()), uri);
+            return this.Load(settings => XmlReader.Create(uri.AbsoluteUri, settings), uri);
         }
 
-        private XmlResolver StylesheetResolver()
+        private XsltExecutable Load(Func<XmlReaderSettings, XmlReader> open, Uri baseUri)
         {
-            return this.processor.XmlResolver ?? new XmlUrlResolver();
-        }
-
-        private XsltExecutable Load(Action<XslCompiledTransform> load, Uri baseUri)
-        {
+            XmlReaderSettings settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Parse;
+            XmlResolver resolver = this.processor.XmlResolver ?? new XmlUrlResolver();
+            settings.XmlResolver = resolver;
             XslCompiledTransform transform = new XslCompiledTransform();
             try
             {
-                load(transform);
+                using (XmlReader reader = open(settings))
+                {
+                    transform.Load(reader, new XsltSettings(true, false), resolver);
+                }
             }
             catch (XsltException ex)
             {
@@ -124,10 +121,48 @@ namespace Saxon.Api
             {
                 throw this.Report(new StaticError(ex.Message, ex.LineNumber, ex));
             }
+            catch (ArgumentNullException ex) when (ex.ParamName == "args")
+            {
+                // Mono's XslCompiledTransform loses the error of a module that cannot be read or
+                // is not well-formed while it wraps it: read the modules again to find it.
+                throw this.Report(ReadError(() => open(settings), settings, resolver, 0) ?? new StaticError(ex.Message, 0, ex));
+            }
             // A stylesheet given as text with no base URI lives in the current directory, where
             // XmlUrlResolver resolves its relative imports.
             Uri location = baseUri ?? new Uri(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar);
             return new XsltExecutable(transform, location);
+        }
+
+        /// <summary>
+        /// The first read or parse error of a stylesheet module and of the modules it imports or
+        /// includes, at its line or else the line of the xsl:import or xsl:include; null if none.
+        /// </summary>
+        private static StaticError ReadError(Func<XmlReader> open, XmlReaderSettings settings, XmlResolver resolver, int line)
+        {
+            try
+            {
+                using (XmlReader reader = open())
+                {
+                    while (reader.Read())
+                    {
+                        line = ((IXmlLineInfo)reader).LineNumber;
+                        string href = reader.NamespaceURI == "http://www.w3.org/1999/XSL/Transform"
+                            && (reader.LocalName == "import" || reader.LocalName == "include") ? reader.GetAttribute("href") : null;
+                        Uri module = href == null ? null : resolver.ResolveUri(reader.BaseURI.Length == 0 ? null : new Uri(reader.BaseURI), href);
+                        StaticError error = module == null ? null : ReadError(() => XmlReader.Create(module.AbsoluteUri, settings), settings, resolver, line);
+                        if (error != null)
+                        {
+                            return error;
+                        }
+                    }
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                XmlException parse = ex as XmlException;
+                return new StaticError(ex.Message, parse == null ? line : parse.LineNumber, ex);
+            }
         }
 
         private StaticError Report(StaticError error)
@@ -211,16 +246,27 @@ namespace Saxon.Api
                 arguments.AddParam(parameter.Key.LocalName, parameter.Key.Uri, ((XdmAtomicValue)parameter.Value).value);
             }
             IMessageListener listener = this.MessageListener;
-            if (listener != null)
+            XmlLocation location = new XmlLocation(this.baseUri);
+            string lastMessage = null;
+            arguments.XsltMessageEncountered += (sender, e) =>
             {
-                XmlLocation location = new XmlLocation(this.baseUri);
-                arguments.XsltMessageEncountered += (sender, e) => listener.Message(MessageContent(e.Message), false, location);
-            }
+                lastMessage = e.Message;
+                listener?.Message(MessageContent(e.Message), false, location);
+            };
 
             XmlWriter writer = destination.Open(this.transform.OutputSettings);
             try
             {
                 this.transform.Transform(this.InitialContextNode.node, arguments, writer, this.inputXmlResolver);
+            }
+            catch (ArgumentNullException ex) when (ex.ParamName == "args")
+            {
+                // Mono's XslCompiledTransform loses the text of the errors it raises itself: at
+                // xsl:message terminate="yes", which sends its message first, or at an instruction
+                // or function of a later XSLT version in a forwards-compatible stylesheet.
+                throw new XsltException(lastMessage == null
+                    ? "An instruction or function of a later XSLT version failed (XSLT 1.0 processor)"
+                    : "Processing terminated by xsl:message: " + lastMessage, ex);
             }
             finally
             {
