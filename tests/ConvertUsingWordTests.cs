@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using ConvertUsingWord;
 using Xunit;
 
@@ -30,6 +31,30 @@ namespace Tests
 			Assert.Equal("PK", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(folder, "note.docx")), 0, 2));
 			Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(folder, "note.pdf")), 0, 4));
 			Assert.Equal(new[] { "Release note", "Second line" }, File.ReadAllLines(Path.Combine(folder, "note.txt")));
+		}
+
+		[Fact]
+		public void HtmlBecomesOnePdfPageWithItsHeadings()
+		{
+			string folder = Folder(), input = Path.Combine(folder, "page.html"), output = Path.Combine(folder, "page.pdf");
+			File.WriteAllText(input, "<html><body><h1>Release</h1><p>Note</p><h2>Fixes</h2><p>None</p></body></html>");
+
+			new Converter().ConvertWithWord(input, output, Converter.WordFormat.pdf);
+
+			string pdf = Encoding.ASCII.GetString(File.ReadAllBytes(output));
+			Assert.Single(Regex.Matches(pdf, @"/Type\s*/Page\b"));
+			Assert.Contains("/Title<FEFF" + BitConverter.ToString(Encoding.BigEndianUnicode.GetBytes("Release")).Replace("-", ""), pdf);
+		}
+
+		[Fact]
+		public void CrLfTextKeepsItsLineEnds()
+		{
+			string folder = Folder(), input = Path.Combine(folder, "lines.txt"), output = Path.Combine(folder, "out.txt");
+			File.WriteAllText(input, "one\r\ntwo\r\n");
+
+			new Converter().ConvertWithWord(input, output, Converter.WordFormat.text);
+
+			Assert.Equal("one\r\ntwo\r\n", File.ReadAllText(output));
 		}
 
 		[Fact]

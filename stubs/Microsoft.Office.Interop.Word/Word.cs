@@ -6,6 +6,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -99,6 +100,24 @@ namespace Microsoft.Office.Interop.Word
 			}
 		}
 
+		// The import filter for HTML and text: soffice opens HTML in its web editor and may read
+		// CR LF line ends as two, where Word reads a text file in the encoding its byte order mark
+		// gives (else UTF-8) with the line ends it has.
+		private static string InFilter(string path)
+		{
+			string extension = Path.GetExtension(path).ToLowerInvariant();
+			if (extension == ".htm" || extension == ".html")
+				return " --infilter=\"HTML (StarWriter)\"";
+			if (extension != ".txt")
+				return "";
+			using (StreamReader reader = new StreamReader(path, true))
+			{
+				string text = reader.ReadToEnd();
+				return " --infilter=\"Text (encoded):" + (reader.CurrentEncoding is UnicodeEncoding ? "UNICODE," : "UTF8,")
+					+ (text.Contains("\r\n") ? "CRLF" : text.Contains("\r") ? "CR" : "LF") + "\"";
+			}
+		}
+
 		public void SaveAs(ref object fileName, ref object fileFormat, ref object lockComments, ref object password,
 			ref object addToRecentFiles, ref object writePassword, ref object readOnlyRecommended, ref object embedTrueTypeFonts,
 			ref object saveNativePictureFormat, ref object saveFormsData, ref object saveAsAOCELetter, ref object encoding,
@@ -109,7 +128,7 @@ namespace Microsoft.Office.Interop.Word
 			Directory.CreateDirectory(folder);
 
 			ProcessStartInfo start = new ProcessStartInfo("soffice",
-				"\"-env:UserInstallation=" + new Uri(application.profile + "/user").AbsoluteUri + "\" --headless --convert-to \"" + filter
+				"\"-env:UserInstallation=" + new Uri(application.profile + "/user").AbsoluteUri + "\" --headless" + InFilter(path) + " --convert-to \"" + filter
 				+ "\" --outdir \"" + folder + "\" \"" + path + "\"")
 			{
 				UseShellExecute = false,
