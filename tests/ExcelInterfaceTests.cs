@@ -60,21 +60,27 @@ namespace Tests
 		[Fact]
 		public void CellsAndColumnsAreFormatted()
 		{
+			string path = TempFile("formats.xml");
 			Workbook wb = new Workbook();
 			wb.createNewWorkbook(true, "Formats");
 			wb.formatCell(2, 3, 30, true, true, Color.Yellow);
 			wb.formatCellNumber("c", 1, "0.00");
 			wb.formatColumnTextBold(4, true);
-
-			var cell = wb.worksheet.Range["B3"];
-			Assert.Equal(30.0, cell.ColumnWidth);
-			Assert.Equal(true, cell.Font.Bold);
-			Assert.Equal(true, cell.WrapText);
-			Assert.Equal(ColorTranslator.ToOle(Color.Yellow), cell.Interior.Color);
-			Assert.Equal("0.00", wb.worksheet.Range["C1"].NumberFormat);
-			Assert.Equal(true, wb.worksheet.Range["D100"].Font.Bold);
-			Assert.Null(wb.worksheet.Range["E1"].Font.Bold);
+			wb.saveAs(path);
 			wb.close();
+
+			XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+			XElement root = XDocument.Load(path).Root;
+			Func<XElement, string> style = element => string.Join(" ", root.Descendants(ss + "Style")
+				.Single(s => (string)s.Attribute(ss + "ID") == (string)element.Attribute(ss + "StyleID"))
+				.Descendants().Attributes().Select(a => a.Parent.Name.LocalName + "." + a.Name.LocalName + "=" + a.Value));
+			Func<string, XElement> cell = r1c1 => root.Descendants(ss + "Cell").Single(c => "R" + c.Parent.Attribute(ss + "Index").Value + "C" + c.Attribute(ss + "Index").Value == r1c1);
+			XElement[] columns = root.Descendants(ss + "Column").ToArray();
+
+			Assert.Equal(new[] { "2161.25", "4" }, columns.Select(c => (string)c.Attribute(ss + "Index") + (string)c.Attribute(ss + "Width")));
+			Assert.Equal("Font.Bold=1", style(columns[1]));
+			Assert.Equal("Alignment.WrapText=1 Font.Bold=1 Interior.Color=#FFFF00 Interior.Pattern=Solid", style(cell("R3C2")));
+			Assert.Equal("NumberFormat.Format=0.00", style(cell("R1C3")));
 		}
 
 		[Fact]
@@ -116,6 +122,28 @@ namespace Tests
 			XElement rule = root.Descendants(x + "DataValidation").Single();
 			Assert.Equal("C3", (string)rule.Element(x + "Range"));
 			Assert.Equal("colours", (string)rule.Element(x + "Value"));
+		}
+
+		[Fact]
+		public void CopiedSheetKeepsItsValidationAndDeletedSheetTakesItsNames()
+		{
+			string path = TempFile("copied.xml");
+			Workbook wb = new Workbook();
+			wb.createNewWorkbook(true, "Lists");
+			wb.writeRow(1, new[] { "red", "green" });
+			wb.createList("a", "colours");
+			wb.createWorksheet("Form");
+			wb.setListValidation(2, "colours");
+			wb.copyWorksheet("Form copy");
+			wb.deleteWorksheet("Lists");
+			wb.saveAs(path);
+			wb.close();
+
+			new Workbook(path).close();
+			XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet", x = "urn:schemas-microsoft-com:office:excel";
+			XElement root = XDocument.Load(path).Root;
+			Assert.Empty(root.Descendants(ss + "NamedRange"));
+			Assert.Equal(new[] { "Form", "Form copy" }, root.Descendants(x + "DataValidation").Select(rule => (string)rule.Parent.Attribute(ss + "Name")));
 		}
 
 		[Fact]

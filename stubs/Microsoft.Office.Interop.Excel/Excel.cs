@@ -225,7 +225,6 @@ namespace Microsoft.Office.Interop.Excel
 		internal readonly Workbook workbook;
 		internal readonly Dictionary<long, Cell> cells = new Dictionary<long, Cell>();
 		internal readonly Dictionary<int, Dictionary<string, object>> columnFormats = new Dictionary<int, Dictionary<string, object>>();
-		internal readonly Dictionary<int, Dictionary<string, object>> rowFormats = new Dictionary<int, Dictionary<string, object>>();
 		internal Dictionary<string, object> sheetFormat = new Dictionary<string, object>();
 		internal readonly Dictionary<int, double> columnWidths = new Dictionary<int, double>();
 		internal readonly Dictionary<int, double> rowHeights = new Dictionary<int, double>();
@@ -254,6 +253,8 @@ namespace Microsoft.Office.Interop.Excel
 				throw new COMException("A workbook must contain at least one visible worksheet.");
 			int index = workbook.Worksheets.list.IndexOf(this);
 			workbook.Worksheets.list.Remove(this);
+			foreach (string name in workbook.names.Where(name => name.Value.sheet == this).Select(name => name.Key).ToList())
+				workbook.names.Remove(name);
 			if (workbook.activeSheet == this)
 				workbook.activeSheet = workbook.Worksheets.list[Math.Min(index, workbook.Worksheets.Count - 1)];
 		}
@@ -278,13 +279,13 @@ namespace Microsoft.Office.Interop.Excel
 				copy.cells[cell.Key] = new Cell { Value = cell.Value.Value, Format = new Dictionary<string, object>(cell.Value.Format) };
 			foreach (KeyValuePair<int, Dictionary<string, object>> format in columnFormats)
 				copy.columnFormats[format.Key] = new Dictionary<string, object>(format.Value);
-			foreach (KeyValuePair<int, Dictionary<string, object>> format in rowFormats)
-				copy.rowFormats[format.Key] = new Dictionary<string, object>(format.Value);
 			copy.sheetFormat = new Dictionary<string, object>(sheetFormat);
 			foreach (KeyValuePair<int, double> width in columnWidths)
 				copy.columnWidths[width.Key] = width.Value;
 			foreach (KeyValuePair<int, double> height in rowHeights)
 				copy.rowHeights[height.Key] = height.Value;
+			foreach (KeyValuePair<Range, string> rule in validations)
+				copy.validations.Add(new KeyValuePair<Range, string>(new Range(copy, rule.Key.top, rule.Key.left, rule.Key.bottom, rule.Key.right), rule.Value));
 			copy.PageSetup = PageSetup.Clone();
 			copy.Move(before, after);
 			copy.Activate();
@@ -305,14 +306,12 @@ namespace Microsoft.Office.Interop.Excel
 			return cell;
 		}
 
-		// The format a cell shows: its own settings over its row's, its column's and the sheet's.
+		// The format a cell shows: its own settings over its column's and the sheet's.
 		internal Dictionary<string, object> EffectiveFormat(int row, int column)
 		{
 			Dictionary<string, object> format = new Dictionary<string, object>(sheetFormat);
 			Dictionary<string, object> layer;
 			if (columnFormats.TryGetValue(column, out layer))
-				foreach (KeyValuePair<string, object> pair in layer) format[pair.Key] = pair.Value;
-			if (rowFormats.TryGetValue(row, out layer))
 				foreach (KeyValuePair<string, object> pair in layer) format[pair.Key] = pair.Value;
 			Cell cell = GetCell(row, column, false);
 			if (cell != null)
@@ -409,8 +408,8 @@ namespace Microsoft.Office.Interop.Excel
 			}
 		}
 
-		public object WrapText { get { return Get("WrapText"); } set { Set("WrapText", value); } }
-		public object NumberFormat { get { return Get("NumberFormat"); } set { Set("NumberFormat", value); } }
+		public object WrapText { set { Set("WrapText", value); } }
+		public object NumberFormat { set { Set("NumberFormat", value); } }
 		public object HorizontalAlignment { set { Set("Horizontal", value); } }
 		public object VerticalAlignment { set { Set("Vertical", value); } }
 		public Font Font { get { return new Font(this); } }
@@ -421,11 +420,6 @@ namespace Microsoft.Office.Interop.Excel
 		// Width in characters, kept per column.
 		public object ColumnWidth
 		{
-			get
-			{
-				double width;
-				return sheet.columnWidths.TryGetValue(left, out width) ? width : 8.43;
-			}
 			set
 			{
 				for (int column = left; column <= right; column++)
@@ -511,24 +505,15 @@ namespace Microsoft.Office.Interop.Excel
 				: string.Compare((string)x, (string)y, StringComparison.CurrentCultureIgnoreCase);
 		}
 
-		internal object Get(string key)
-		{
-			object value;
-			return sheet.EffectiveFormat(top, left).TryGetValue(key, out value) ? value : null;
-		}
-
-		// A format set on whole columns or rows is kept for them, not cell by cell.
+		// A format set on the whole sheet or on whole columns is kept for them, not cell by cell.
 		internal void Set(string key, object value)
 		{
-			bool allRows = top == 1 && bottom == Worksheet.MaxRows, allColumns = left == 1 && right == Worksheet.MaxColumns;
-			if (allRows && allColumns)
+			bool allRows = top == 1 && bottom == Worksheet.MaxRows;
+			if (allRows && left == 1 && right == Worksheet.MaxColumns)
 				sheet.sheetFormat[key] = value;
 			else if (allRows)
 				for (int column = left; column <= right; column++)
 					Layer(sheet.columnFormats, column)[key] = value;
-			else if (allColumns)
-				for (int row = top; row <= bottom; row++)
-					Layer(sheet.rowFormats, row)[key] = value;
 			else
 				for (int row = top; row <= bottom; row++)
 					for (int column = left; column <= right; column++)
@@ -574,7 +559,7 @@ namespace Microsoft.Office.Interop.Excel
 		private readonly Range range;
 		internal Font(Range range) { this.range = range; }
 
-		public object Bold { get { return range.Get("Bold"); } set { range.Set("Bold", value); } }
+		public object Bold { set { range.Set("Bold", value); } }
 		public object Size { set { range.Set("Size", value); } }
 		public object Name { set { range.Set("FontName", value); } }
 		// An OLE colour (0x00BBGGRR).
@@ -586,7 +571,7 @@ namespace Microsoft.Office.Interop.Excel
 		private readonly Range range;
 		internal Interior(Range range) { this.range = range; }
 
-		public object Color { get { return range.Get("Interior"); } set { range.Set("Interior", value); } }
+		public object Color { set { range.Set("Interior", value); } }
 	}
 
 	public class Borders

@@ -347,12 +347,12 @@ namespace Microsoft.Office.Interop.Excel
 			return (rgb >> 16 & 0xFF) | (rgb & 0xFF00) | (rgb & 0xFF) << 16;
 		}
 
-		// Whole columns are written "C3", whole rows "R2", other areas "R1C1:R5C2".
+		// Whole columns are written "C3", other areas "R1C1:R5C2".
 		private static string ToR1C1(Range range)
 		{
-			bool allRows = range.top == 1 && range.bottom == Worksheet.MaxRows, allColumns = range.left == 1 && range.right == Worksheet.MaxColumns;
-			string from = allRows ? "C" + range.left : allColumns ? "R" + range.top : "R" + range.top + "C" + range.left;
-			string to = allRows ? "C" + range.right : allColumns ? "R" + range.bottom : "R" + range.bottom + "C" + range.right;
+			bool allRows = range.top == 1 && range.bottom == Worksheet.MaxRows;
+			string from = allRows ? "C" + range.left : "R" + range.top + "C" + range.left;
+			string to = allRows ? "C" + range.right : "R" + range.bottom + "C" + range.right;
 			return from == to ? from : from + ":" + to;
 		}
 
