@@ -30,6 +30,20 @@ namespace Tests
         }
     }
 
+    // Fails on each entry whose message holds "listener fails", as a listener whose database is down.
+    public class FailingTraceListener : TraceListener
+    {
+        public override void TraceData(TraceEventCache eventCache, string source, TraceEventType eventType, int id, object data)
+        {
+            if (((LogEntry)data).Message.Contains("listener fails"))
+                throw new InvalidOperationException("database down");
+        }
+
+        public override void Write(string message) { }
+
+        public override void WriteLine(string message) { }
+    }
+
     public class JallavikCmsInstrumentationTests
     {
         private readonly ILogWriter writer = new LogWriter();
@@ -77,6 +91,18 @@ namespace Tests
             Assert.Equal(1234L, CollectingTraceListener.Find(message).ExtendedProperties["OrderId"]);
 
             Assert.Equal("Verbose|Orders,Verbose|7|192.0.2.5|1234", ReadRow(message));
+        }
+
+        [Fact]
+        public void FailingListenerIsReportedAndTheOthersStillWrite()
+        {
+            string message = Unique("listener fails");
+            writer.WriteMessage(message, LogLevel.Information);
+
+            lock (CollectingTraceListener.Entries)
+                Assert.Equal(new[] { "Error Listener 'failing' failed to write the entry \"" + message + "\": System.InvalidOperationException: database down", "Information " + message },
+                    CollectingTraceListener.Entries.Where(entry => entry.Message.Contains(message)).Select(entry => entry.Severity + " " + entry.Message.Split('\n')[0].TrimEnd()));
+            Assert.Equal("Information|Information|||", ReadRow(message));
         }
 
         [Fact]
