@@ -25,9 +25,12 @@ namespace Examples
             CdsServer.CdsServer server = args.Length > 0 ? null : new CdsServer.CdsServer().Start();
             string baseUrl = args.Length > 0 ? args[0] : server.BaseUrl;
             try {
+                if (server != null) {
+                    server.Store.CreateServiceAt("CodingService", "1.2.3");
+                }
+                ObjectId service = new WSServiceCatalogImplService(baseUrl + "cds/services/ServiceCatalog").getServiceFor("CodingService", ObjectIdTools.construct("1.2.3", null));
                 WSCodingServiceImplService coding = new WSCodingServiceImplService(baseUrl + "cds/services/CodingService");
-                coding.createServiceAt("1.2.3");
-                ObjectId chart = coding.openChart(coding.getObjectId(ObjectIdTools.construct("1.2.3", null)), "chart-1", "resource-1", new PatientInfo());
+                ObjectId chart = coding.openChart(service, "chart-1", "resource-1", new PatientInfo());
                 coding.addDocument(chart, new CdsDocument { content = "<ClinicalDocument xmlns=\"urn:hl7-org:v3\"/>" });
                 Console.WriteLine("chart " + ObjectIdTools.toString(chart) + ": state " + coding.processChart(chart).state
                     + ", " + coding.getDocumentIds(chart).Length + " document(s)");

@@ -56,8 +56,7 @@ namespace Tests
         public void CodingServiceRunsAChart()
         {
             WSCodingServiceImplService client = new WSCodingServiceImplService(server_.ServiceUrl("CodingService"));
-            Assert.True(client.createServiceAt("1.2.3"));
-            ObjectId service = client.getObjectId(ObjectIdTools.construct("1.2.3", null));
+            ObjectId service = ObjectIdTools.construct("1.2.3", "CodingService");
             PatientInfo patient = new PatientInfo();
             patient.patientName = new EntityName();
             patient.birthTime = TimeTools.createTime("19700101");
@@ -79,6 +78,8 @@ namespace Tests
             client.closeChart(chart);
             Assert.Single(client.listCharts(new TimeInterval(), new[] { 3 }, 0, 10, 0));
             Assert.Null(client.listCharts(new TimeInterval(), new[] { 1 }, 0, 10, 0)); // no item: no array
+            Assert.Single(client.listCharts(new TimeInterval { interval = "[20000101;]" }, new[] { 3 }, 0, 10, 0));
+            Assert.Null(client.listCharts(new TimeInterval { interval = "[;19991231]" }, new[] { 3 }, 0, 10, 0));
 
             Assert.Equal(3, Await<ChartStatus>(set => { client.getChartStatusCompleted += (sender, e) => set(e.Result); client.getChartStatusAsync(chart); }).state);
         }
@@ -87,8 +88,7 @@ namespace Tests
         public void DocumentModelRepositoryKeepsModels()
         {
             WSDocumentModelRepositoryImplService client = new WSDocumentModelRepositoryImplService(server_.ServiceUrl("DocumentModelRepository"));
-            client.createServiceAt("1.2.3");
-            ObjectId service = client.getObjectId(ObjectIdTools.construct("1.2.3", null));
+            ObjectId service = ObjectIdTools.construct("1.2.3", "DocumentModelRepository");
             DocumentModelTools tools = DocumentModelTools.construct(Code("11488-4"), "consult");
             tools.addAbbreviationRuleSingle("CBC", DocumentModelTools.ABBREVIATION_ACTION_EXPAND, new CodedValue[0]);
             DocumentModel parent = tools.getDocumentModel();
@@ -106,6 +106,8 @@ namespace Tests
             Assert.Single(client.listWorktypes(service));
             Assert.Equal("cardiology", Await<CodedValue[]>(set => { client.listSpecialtiesCompleted += (sender, e) => set(e.Result); client.listSpecialtiesAsync(service); })[0].code);
             Assert.Equal(2, client.listContent(service).Length);
+            Assert.Equal(2, client.getContent(service, new TimeInterval { interval = "20000101;" }).Length);
+            Assert.Null(client.getContent(service, new TimeInterval { interval = ";19991231" }));
 
             client.deleteModel(childId);
             Assert.Null(client.getModel(childId));
@@ -115,13 +117,14 @@ namespace Tests
         [Fact]
         public void ServiceCatalogFindsServicesAndPartitions()
         {
-            new WSCodingServiceImplService(server_.ServiceUrl("CodingService")).createServiceAt("1.2.3.4");
-            WSDocumentModelRepositoryImplService models = new WSDocumentModelRepositoryImplService(server_.ServiceUrl("DocumentModelRepository"));
-            models.createServiceAt("1.2.3");
-            ObjectId modelService = models.getObjectId(ObjectIdTools.construct("1.2.3", null));
-            models.saveModel(modelService, DocumentModelTools.construct(Code("11488-4"), "consult").getDocumentModel());
-
+            // Services are set up on the server, not by the clients.
+            server_.Store.CreateServiceAt("CodingService", "1.2.3.4");
+            server_.Store.CreateServiceAt("DocumentModelRepository", "1.2.3");
             WSServiceCatalogImplService catalog = new WSServiceCatalogImplService(server_.ServiceUrl("ServiceCatalog"));
+            ObjectId modelService = catalog.getServiceFor("DocumentModelRepository", ObjectIdTools.construct("1.2.3", null));
+            new WSDocumentModelRepositoryImplService(server_.ServiceUrl("DocumentModelRepository"))
+                .saveModel(modelService, DocumentModelTools.construct(Code("11488-4"), "consult").getDocumentModel());
+
             Assert.Equal("2.25", catalog.getCompanyObjectId().root);
             Assert.Single(Await<ObjectId[]>(set => { catalog.listServicesBelowCompleted += (sender, e) => set(e.Result); catalog.listServicesBelowAsync("CodingService", ObjectIdTools.construct("1.2", null)); }));
             Assert.Equal("CodingService", catalog.getServiceFor("CodingService", ObjectIdTools.construct("1.2.3.4.5", null)).extension);

@@ -28,10 +28,7 @@ namespace CdsServer
 
         protected CdsService()
         {
-            Operations["getServiceName"] = request => Name;
             Operations["getServiceVersion"] = request => Server.Version;
-            Operations["createServiceAt"] = request => Store.CreateServiceAt(Name, Text(request, "rootId"));
-            Operations["getObjectId"] = request => Store.ServiceAt(Name, CdsStore.Key(Arg(request, "serviceObjectOid")));
         }
 
         internal XElement Invoke(XElement call, HttpListenerContext context)
@@ -85,6 +82,19 @@ namespace CdsServer
         public static int Int(XElement request, string name)
         {
             return int.Parse(Text(request, name) ?? "0", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Whether the time falls in a TimeInterval argument: its interval is HL7 TS bounds "low;high"
+        /// (yyyyMMdd[HH[mm[ss]]], either may be left out, brackets allowed; one value is both), each
+        /// taken in at its precision. No interval takes in every time.
+        /// </summary>
+        public static bool Within(XElement period, DateTime time)
+        {
+            string[] bounds = ((period == null ? null : Text(period, "interval")) ?? "").Trim('[', ']').Split(';');
+            string ts = time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+            Func<string, int> compare = bound => string.CompareOrdinal(ts.Substring(0, Math.Min(bound.Length, ts.Length)), bound);
+            return (bounds[0].Length == 0 || compare(bounds[0]) >= 0) && (bounds[bounds.Length - 1].Length == 0 || compare(bounds[bounds.Length - 1]) <= 0);
         }
 
         /// <summary>An element of urn:cds with the given children (null children are left out).</summary>

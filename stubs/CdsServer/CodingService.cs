@@ -64,10 +64,11 @@ namespace CdsServer
             };
             Operations["closeChart"] = request => { Touch(Chart(request), CLOSED); return Void; };
             Operations["listCharts"] = request => {
-                // The time period is not looked at: every chart in the listed states is given.
+                // The charts in the listed states last updated in the time period.
                 HashSet<int> states = new HashSet<int>(Args(request, "states").Select(s => int.Parse(s.Value)));
                 int page = Int(request, "page"), pageSize = Int(request, "pageSize");
-                IEnumerable<StoredItem> charts = Charts.Values.Where(c => states.Count == 0 || states.Contains((int)c.Values["state"]));
+                IEnumerable<StoredItem> charts = Charts.Values.Where(c => (states.Count == 0 || states.Contains((int)c.Values["state"]))
+                    && Within(Arg(request, "timePeriod"), (DateTime)c.Values["updated"]));
                 charts = Int(request, "order") == 0 ? charts.OrderBy(c => c.Values["updated"]) : charts.OrderByDescending(c => c.Values["updated"]);
                 if (pageSize > 0) {
                     charts = charts.Skip(page * pageSize).Take(pageSize);

@@ -40,7 +40,7 @@ namespace CdsServer
             Operations["fetchAbbreviationMap"] = request => new XElement("abbreviationMap", OfService(request)
                 .Select(m => (string)Field(m.Data, "content")).Where(c => !string.IsNullOrEmpty(c))
                 .SelectMany(c => XDocument.Parse(c).Descendants("abbreviationSpecs").Elements("rules").Elements())).ToString();
-            Operations["getContent"] = request => OfService(request).Select(m => m.Data).ToList();
+            Operations["getContent"] = request => OfService(request).Where(m => Within(Arg(request, "created"), (DateTime)m.Values["created"])).Select(m => m.Data).ToList();
             Operations["listContent"] = request => OfService(request).Select(Descriptor).ToList();
             Operations["listMergedContent"] = request => OfService(request).Select(Descriptor).ToList();
             Operations["listWorktypes"] = request => Distinct(OfService(request), "worktype");
@@ -63,11 +63,10 @@ namespace CdsServer
                     stored = new StoredItem();
                     stored.Id = Store.NewId(service == null ? null : service.Split(':')[0], "model");
                     stored.Service = service;
+                    stored.Values["created"] = DateTime.Now;
                     Models[CdsStore.Key(stored.Id)] = stored;
                 }
-                if (Field(model, "objectId") != null) {
-                    Field(model, "objectId").Remove();
-                }
+                model.Elements().Where(e => e.Name.LocalName == "objectId").Remove();
                 model.AddFirst(Rename(stored.Id, "objectId"));
                 if (changeLog != null) {
                     SetField(model, "author", Text(request, "author"));
