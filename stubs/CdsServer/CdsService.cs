@@ -89,7 +89,7 @@ namespace CdsServer
         /// (yyyyMMdd[HH[mm[ss]]], either may be left out, brackets allowed; one value is both), each
         /// taken in at its precision. No interval takes in every time.
         /// </summary>
-        public static bool Within(XElement period, DateTime time)
+        protected static bool Within(XElement period, DateTime time)
         {
             string[] bounds = ((period == null ? null : Text(period, "interval")) ?? "").Trim('[', ']').Split(';');
             string ts = time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
