@@ -175,6 +175,11 @@ namespace Tests
             Job[] all = access.getJobsDesc(new TimeInterval(), new int[0], null);
             Assert.Equal(2, all.Length);
             Assert.Single(access.getJobsDesc(new TimeInterval(), new int[0], new[] { author }));
+            Assert.Null(access.getJobsDesc(new TimeInterval { interval = "[;19991231]" }, new int[0], null));
+            Assert.Equal(2, access.getJobsDesc(new TimeInterval { interval = "[" + DateTime.Now.ToString("yyyyMMdd") + ";]" }, new int[0], null).Length);
+            access.setMaxDocument(1);
+            Assert.Single(access.getJobsDesc(new TimeInterval(), new int[0], null));
+            access.setMaxDocument(200);
 
             ObjectId second = all[1].objectId;
             control.startJob(second);

@@ -1,8 +1,9 @@
 // Stand-in for the CDS server (see CdsServer.cs): the JobControl service. A saved job starts NEW,
 // startJob makes it WORKING, finalizeJob COMPLETED and cancelJob CANCELLED; the listings give the
-// jobs in the states and of the authors asked for, in the order they were saved (the time period and
-// maxDocument are not looked at). The source document of saveJobEnriched and the edited documents
+// jobs in the states and of the authors asked for, last saved or changed in the time period, in the
+// order they were saved, at most maxDocument of them (0: all). The source document of saveJobEnriched and the edited documents
 // are kept with ids of their own (the DocumentRepository's documents).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -51,6 +52,7 @@ namespace CdsServer
                     Store.Kind("job")[CdsStore.Key(job.Id)] = job;
                 }
             }
+            job.Values["updated"] = DateTime.Now;
             Put(data, Rename(job.Id, "objectId"));
             if (sourceDocument != null) {
                 string document = KeepDocument(sourceDocument);
@@ -75,7 +77,9 @@ namespace CdsServer
 
         private object SetState(XElement request, int state)
         {
-            Find("job", request, true).Values["state"] = state;
+            StoredItem job = Find("job", request, true);
+            job.Values["state"] = state;
+            job.Values["updated"] = DateTime.Now;
             return Void;
         }
 
@@ -83,11 +87,13 @@ namespace CdsServer
         {
             HashSet<int> states = new HashSet<int>(Args(request, "states").Select(s => int.Parse(s.Value)));
             HashSet<string> authors = new HashSet<string>(Args(request, "authors").Select(CdsStore.Key));
+            int max = Int(request, "maxDocument");
             lock (Store) {
                 return Store.Kind("job").Values
                     .Where(job => (states.Count == 0 || states.Contains((int)job.Values["state"]))
-                        && (authors.Count == 0 || authors.Contains(CdsStore.Key(Field(job.Data, "author")))))
-                    .OrderBy(job => (int)job.Values["saved"]).ToList();
+                        && (authors.Count == 0 || authors.Contains(CdsStore.Key(Field(job.Data, "author"))))
+                        && Within(Arg(request, "timePeriod"), (DateTime)job.Values["updated"]))
+                    .OrderBy(job => (int)job.Values["saved"]).Take(max > 0 ? max : int.MaxValue).ToList();
             }
         }
 
