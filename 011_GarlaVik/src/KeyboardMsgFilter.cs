@@ -31,15 +31,16 @@ namespace GarlaVik
                 IntPtr p = m.LParam;
                 int lp = Convert.ToInt32(p.ToString());
 
-                // Two lParam values map to key names. Any other value is reported as its decimal
-                // number, so subscribers see every keydown.
-                switch (lp)
+                // Two keys, told by their virtual-key code (wParam; lParam's scan code and flags
+                // differ between keyboards and systems), map to key names. Any other key is
+                // reported as the decimal number of its lParam, so subscribers see every keydown.
+                switch ((int)m.WParam)
                 {
-                    case (int)1572865:
+                    case (int)Keys.O:
                         keyValue = ((Keys)(Keys.O)).ToString();
                         break;
 
-                    case (int)1900545:
+                    case (int)Keys.ControlKey:
                         keyValue = ((Keys)(Keys.ControlKey)).ToString();
                         break;
 

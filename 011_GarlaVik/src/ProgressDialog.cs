@@ -184,7 +184,9 @@ namespace GarlaVik
                 // to 99.
                 int PercValue = (int)(counter/900 % 100);
 
-                backgroundWorker1.ReportProgress(PercValue);
+                // Reported when it changes: a report on every poll floods the window's queue, and
+                // it then answers no click, Cancel included, until the renderer ends.
+                if (counter % 900 == 0) backgroundWorker1.ReportProgress(PercValue);
             }
 
 
@@ -201,14 +203,11 @@ namespace GarlaVik
                 //Need to wait so PDf file is created
                 System.Threading.Thread.Sleep(500);
 
-                // The PDF is opened through its shell file association, and only if the renderer
-                // produced it.
+                // The PDF is opened with the program its type is associated with, and only if the
+                // renderer produced it.
                 if (File.Exists(pdfFilename))
                 {
-                    Process document = new Process();
-                    document.StartInfo.FileName = pdfFilename;
-                    document.StartInfo.UseShellExecute = true;
-                    document.Start();
+                    ProcessUtility.Open(pdfFilename);
                 }
             }
 

@@ -1,0 +1,21 @@
+<?xml version="1.0" encoding="UTF-8"?>
+<!-- SPSS syntax labelling the variables and categories of a DDI codebook. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ddi="http://www.icpsr.umich.edu/DDI" exclude-result-prefixes="ddi">
+  <xsl:output method="text"/>
+  <xsl:template match="/ddi:codeBook">
+    <xsl:text>* </xsl:text><xsl:value-of select="normalize-space(ddi:stdyDscr/ddi:citation/ddi:titlStmt/ddi:titl)"/><xsl:text>.&#10;VARIABLE LABELS</xsl:text>
+    <xsl:for-each select="ddi:dataDscr/ddi:var">
+      <xsl:if test="position() != 1"><xsl:text>&#10; /</xsl:text></xsl:if>
+      <xsl:value-of select="concat(' ', @name, ' &quot;', ddi:labl, '&quot;')"/>
+    </xsl:for-each>
+    <xsl:text>.&#10;</xsl:text>
+    <xsl:for-each select="ddi:dataDscr/ddi:var[ddi:catgry]">
+      <xsl:value-of select="concat('VALUE LABELS ', @name)"/>
+      <xsl:for-each select="ddi:catgry">
+        <xsl:value-of select="concat(' ', ddi:catValu, ' &quot;', ddi:labl, '&quot;')"/>
+      </xsl:for-each>
+      <xsl:text>.&#10;</xsl:text>
+    </xsl:for-each>
+    <xsl:text>EXECUTE.&#10;</xsl:text>
+  </xsl:template>
+</xsl:stylesheet>
