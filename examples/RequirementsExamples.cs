@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using Requirements;
+using Requirements.IO;
 using Requirements.Parsing.Analysis;
 
 namespace Examples
@@ -20,6 +23,22 @@ namespace Examples
 
             var completions = new AutoCompletionList(rule, cursor, dfas, lexerRules);
             Console.WriteLine("completions at " + cursor + ": " + string.Join(" ", completions.Items));
+        }
+
+        // RequirementsDocument <file> [out]: loads a document file, prints its kind, rules and content
+        // errors, and saves it again (to out, else back to file).
+        public static void RequirementsDocument(string[] args)
+        {
+            Requirements.RequirementsDocument doc;
+            using (var file = File.OpenRead(args[0]))
+                doc = new XmlReqReaderWriter(file).Read();
+            Console.WriteLine(doc.Type + " document '" + doc.Id + "' (" + doc.DisplayName + ")");
+            foreach (DataGridRule rule in doc.Rules)
+                Console.WriteLine("rule " + rule.Name + " [" + rule.Type + "]: " + rule.PTR);
+            foreach (Exception error in doc.GetContentErrors())
+                Console.WriteLine("error: " + error.Message);
+            using (var file = File.Create(args.Length > 1 ? args[1] : args[0]))
+                new XmlReqReaderWriter(file).Write(doc);
         }
     }
 }

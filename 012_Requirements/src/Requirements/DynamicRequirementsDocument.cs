@@ -14,11 +14,7 @@ using Requirements.Precedence;
 using Requirements.Repository;
 using Requirements.Repository.Merge;
 using ResourcesLib;
-using RqEnums = RequirementsAuthoringWebServiceClient.General.Enums;
-using Requirements.Parsing.Analysis.Executables;
 using System.Xml.XPath;
-using Requirements.SearchReplace.Models;
-using RequirementsAuthoringWebServiceClient.Search.ArgumentObjects;
 
 #endregion
 

@@ -1153,14 +1153,14 @@ namespace Requirements
 
                     if (obj != null)
                     {
-                        if (mustCopy || obj.Status == AnalysisStatus.Inherited)
+                        if (mustCopy || (obj.Status == PrecedenceObjectStatus.InheritedUpToDate || obj.Status == PrecedenceObjectStatus.InheritedOutOfDate))
                         {
                             XmlNode newNode;
 
                             // Inherited sections are taken from the inherited outline and lose any
                             // override flag; other sections are re-imported from their current
                             // node only when mustCopy forces a copy.
-                            if (obj.Status == AnalysisStatus.Inherited)
+                            if ((obj.Status == PrecedenceObjectStatus.InheritedUpToDate || obj.Status == PrecedenceObjectStatus.InheritedOutOfDate))
                             {
                                 newNode = ownerDocument.ImportNode(obj.InheritedNode, true);
                                 SetNodeOverride(newNode, false);

@@ -9,7 +9,7 @@ using System.Xml;
 using RequirementsAuthoringUIHelper;
 using Requirements.Parsing.Analysis;
 using Requirements.Precedence;
-using RequirementsAuthoringWebServiceClient;
+using requirementsWebService = RequirementsAuthoringWebServiceClient.requirementsWebService;
 using Requirements.Repository;
 using Requirements.Repository.Merge;
 using System.Linq;
@@ -33,7 +33,7 @@ namespace Requirements
         public const string MdoShortName = "MDO";
         
         public const string dublinCoreURI = "http://purl.org/dc/elements/1.1/";
-        public const string wkmURI = "http://schemas.docvendor.example/Metadata/1.0/";
+        public const string wkmURI = "http://schemas.CalreNex.com/Metadata/1.0/";
         public const string xmlSchemaInstanceURI = "http://www.w3.org/2001/XMLSchema-instance";
 
         private XmlNode bfoFieldNameNode, busLogicNode, cusDataNode, fieldIDNode, formPageNode, fuidNode,
@@ -871,7 +871,7 @@ namespace Requirements
 			{
 				foreach (var s in results.StatusList)
 				{
-					if (s.Type == PrecedenceObjectType.DataGridRule && s.Status == ObjectStatus.Same)
+					if (s.Type == PrecedenceObjectType.DataGridRule && s.Status == PrecedenceObjectStatus.InheritedOutOfDate)
 					{
 						var drs = s as ObjectStatusDataGridRule;
 						if (drs != null)
@@ -899,7 +899,7 @@ namespace Requirements
 				results = analysis.analyze(inherited);
 				foreach (var s in results.StatusList)
 				{
-					if (s.Status == ObjectStatus.Same)
+					if (s.Status == PrecedenceObjectStatus.InheritedOutOfDate)
 					{
                         throw new Exception("Couldn't update all inherited components.");
 					}
@@ -1174,9 +1174,12 @@ namespace Requirements
 
         public static string createHTMLView(RequirementsDocument reqDoc)
         {
-            SaxonDoc transformedDoc = new SaxonDoc("<requirements/>");
+            // The document file is the input, so that the stylesheet can list its rules.
+            var file = new MemoryStream();
+            new XmlReqReaderWriter(file).Write(reqDoc);
+            SaxonDoc transformedDoc = new SaxonDoc(file.ToArray());
             reportMetadata(reqDoc, (Dictionary<string, object>)transformedDoc.InputParams);
-            return transformedDoc.TransformToString(resourceWrapper.authoring2html);
+            return transformedDoc.TransformToString(resourceWrapper.authoring2html, null, null);
         }
 
         public static void reportMetadata(RequirementsDocument reqDoc, Dictionary<string, object> inputParams)

@@ -40,7 +40,7 @@ namespace Requirements
 					if (theirs is Rule)
 					{
 						// Changed rules carry the other list's Override.
-						Rule theirRule = (Rule)Convert.ChangeType(theirs, typeof(Rule));
+						Rule theirRule = (Rule)(object)theirs;
 						diff.Override = theirRule.Override;
 					}
 					diffs.Add(diff);
@@ -67,7 +67,7 @@ namespace Requirements
 				var theirs = theirNames[theName].First();
 				if (theirs is Rule)
 				{
-					Rule theirRule = (Rule)Convert.ChangeType(theirs, typeof(Rule));
+					Rule theirRule = (Rule)(object)theirs;
 					diff.Override = theirRule.Override;
 				}
 				diffs.Add(diff);

@@ -4,11 +4,7 @@ using System;
 using Requirements.Parsing;
 using Requirements.Parsing.Analysis;
 using Requirements.Precedence;
-using RqEnums = RequirementsAuthoringWebServiceClient.General.Enums;
-using Requirements.Parsing.Analysis.Executables;
 using System.Xml.XPath;
-using Requirements.SearchReplace.Models;
-using RequirementsAuthoringWebServiceClient.Search.ArgumentObjects;
 using Requirements;
 using Requirements.Repository.Merge;
 #endregion

@@ -616,7 +616,7 @@ namespace Requirements
             if (statusXTemplate != null)
             {
                 bool doMerge = false;
-                if (statusXTemplate.Status == PrecedenceObjectStatus.OutOfSync)
+                if (statusXTemplate.Status == PrecedenceObjectStatus.InheritedOutOfDate)
                 {
                     doMerge = true;
                 }
@@ -669,7 +669,7 @@ namespace Requirements
             ObjectStatusDataGridRule statusInst = response.FindStatus(null, PrecedenceObjectType.InstanceDisplayNameRule);
             if (statusInst != null)
             {
-                if (statusInst.Status == PrecedenceObjectStatus.OutOfSync)
+                if (statusInst.Status == PrecedenceObjectStatus.InheritedOutOfDate)
                 {
                     // An out-of-sync display or iterator rule is replaced by a clone of the
                     // inherited rule, or by a blank rule when nothing is inherited, so exactly one
@@ -688,7 +688,7 @@ namespace Requirements
             ObjectStatusDataGridRule statusIter = response.FindStatus(null, PrecedenceObjectType.InstanceIteratorRule);
             if (statusIter != null)
             {
-                if (statusIter.Status == PrecedenceObjectStatus.OutOfSync)
+                if (statusIter.Status == PrecedenceObjectStatus.InheritedOutOfDate)
                 {
                     this.IteratorRules.Clear();
                     if (statusIter.InheritedRule != null)

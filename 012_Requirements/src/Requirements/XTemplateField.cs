@@ -88,7 +88,7 @@ namespace Requirements
         StaticDataRule mRule;
         //below are the objects which will be bind to XTemplateField and is exposed as properies for other classes.  The tag object is for difference logic only.
         object mTag = null; //This used to be a string property, but is now being used as an arbiutrary object so more complex objects can be assigned.
-        object mChangeLink = null; //This can be a CellDiff, DataDiff, or a FuidDiff
+        object mChangeLink = null; //For a changed field, the old field it replaces (XTemplateFieldCompare)
 
         public string dataID
         {
@@ -175,7 +175,7 @@ namespace Requirements
         }
         //These may or be any more elegant, but they allow the Diff results to be stored within the XTemplateField object
         //used for difference logic
-        public object changeLink //can be a CellDiff, DataDiff, or a FuidDiff
+        public object changeLink //the old XTemplateField of a changed field
         {
             get
             {

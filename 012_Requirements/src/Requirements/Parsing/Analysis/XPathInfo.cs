@@ -6,5 +6,8 @@ namespace Requirements.Parsing.Analysis
         public string xpath { get; set; }
 
         public bool valid { get; set; }
+
+        /// <summary>What the XPath was found in, for a report (e.g. the rule name).</summary>
+        public object tag { get; set; }
     }
 }
