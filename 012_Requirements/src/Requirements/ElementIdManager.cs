@@ -117,8 +117,9 @@ namespace Requirements
 				return;
 
 			// Children of ContentReference are skipped, and a ContentReference's own children are
-			// not descended into, so referenced content keeps its IDs.
-			if (node.ParentNode != null && node.ParentNode.Name != "ContentReference")
+			// not descended into, so referenced content keeps its IDs. A node not placed yet (an
+			// imported element) gets its IDs too.
+			if (node.ParentNode == null || node.ParentNode.Name != "ContentReference")
 			{
 				if (node.OwnerDocument == null)
 					return;

@@ -65,12 +65,11 @@ namespace Requirements
 			}
 		}
 
-		/// <summary>Same name and the same XML text.</summary>
+		/// <summary>Same name and the same XML, layout whitespace aside.</summary>
 		public override bool Equals(object obj)
 		{
 			Transaction other = obj as Transaction;
-			return other != null && other.Name == Name
-				&& (other.Document == null ? null : other.Document.OuterXml) == (Document == null ? null : Document.OuterXml);
+			return other != null && other.Name == Name && !XmlCompare.diffNodes(other.Document, Document);
 		}
 
 		public override int GetHashCode()

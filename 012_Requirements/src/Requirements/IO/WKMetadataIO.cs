@@ -5,9 +5,9 @@ namespace Requirements.IO
 	/// <summary>
 	/// The WKM metadata of a document: one wkm:Metadata element (namespace
 	/// RequirementsDocument.wkmURI) that is the given node itself or one of its children, holding
-	/// one child element per value (wkm:smeName, ...; flags "true"/"false"). A value that is not
-	/// there reads as null (false for a flag); setting null removes it. The first value set on a
-	/// node without metadata creates the wkm:Metadata child.
+	/// one child element per value (wkm:smeName, ...; a flag is "true", or not there when false).
+	/// A value that is not there reads as null (false for a flag); setting null removes it. The
+	/// first value set on a node without metadata creates the wkm:Metadata child.
 	/// </summary>
 	public class WKMetadataIO : ReaderWriter
 	{
@@ -38,17 +38,17 @@ namespace Requirements.IO
 		public bool? isRecordable { get { string v = Get("isRecordable"); return v == null ? (bool?)null : v == "true"; } set { Set("isRecordable", value == null ? null : value.Value ? "true" : "false"); } }
 		public string recordableCommonFileName { get { return Get("recordableCommonFileName"); } set { Set("recordableCommonFileName", value); } }
 		public string recordableCommonFileInstructions { get { return Get("recordableCommonFileInstructions"); } set { Set("recordableCommonFileInstructions", value); } }
-		public bool hasDateAndParties { get { return Get("hasDateAndParties") == "true"; } set { Set("hasDateAndParties", value ? "true" : "false"); } }
-		public bool usesDateAndPartiesCommonFile { get { return Get("usesDateAndPartiesCommonFile") == "true"; } set { Set("usesDateAndPartiesCommonFile", value ? "true" : "false"); } }
+		public bool hasDateAndParties { get { return Get("hasDateAndParties") == "true"; } set { Set("hasDateAndParties", value ? "true" : null); } }
+		public bool usesDateAndPartiesCommonFile { get { return Get("usesDateAndPartiesCommonFile") == "true"; } set { Set("usesDateAndPartiesCommonFile", value ? "true" : null); } }
 		public string dateAndPartiesCommonFileName { get { return Get("dateAndPartiesCommonFileName"); } set { Set("dateAndPartiesCommonFileName", value); } }
 		public string dateAndPartiesCommonFileInstructions { get { return Get("dateAndPartiesCommonFileInstructions"); } set { Set("dateAndPartiesCommonFileInstructions", value); } }
 		public string packages { get { return Get("packages"); } set { Set("packages", value); } }
-		public bool hasSignatures { get { return Get("hasSignatures") == "true"; } set { Set("hasSignatures", value ? "true" : "false"); } }
-		public bool usesSignaturesCommonFile { get { return Get("usesSignaturesCommonFile") == "true"; } set { Set("usesSignaturesCommonFile", value ? "true" : "false"); } }
+		public bool hasSignatures { get { return Get("hasSignatures") == "true"; } set { Set("hasSignatures", value ? "true" : null); } }
+		public bool usesSignaturesCommonFile { get { return Get("usesSignaturesCommonFile") == "true"; } set { Set("usesSignaturesCommonFile", value ? "true" : null); } }
 		public string signaturesCommonFileName { get { return Get("signaturesCommonFileName"); } set { Set("signaturesCommonFileName", value); } }
 		public string signaturesCommonFileInstructions { get { return Get("signaturesCommonFileInstructions"); } set { Set("signaturesCommonFileInstructions", value); } }
-		public bool hasAcknowledgments { get { return Get("hasAcknowledgments") == "true"; } set { Set("hasAcknowledgments", value ? "true" : "false"); } }
-		public bool usesAcknowledgmentsCommonFile { get { return Get("usesAcknowledgmentsCommonFile") == "true"; } set { Set("usesAcknowledgmentsCommonFile", value ? "true" : "false"); } }
+		public bool hasAcknowledgments { get { return Get("hasAcknowledgments") == "true"; } set { Set("hasAcknowledgments", value ? "true" : null); } }
+		public bool usesAcknowledgmentsCommonFile { get { return Get("usesAcknowledgmentsCommonFile") == "true"; } set { Set("usesAcknowledgmentsCommonFile", value ? "true" : null); } }
 		public string acknowledgmentsCommonFileName { get { return Get("acknowledgmentsCommonFileName"); } set { Set("acknowledgmentsCommonFileName", value); } }
 		public string acknowledgmentsCommonFileInstructions { get { return Get("acknowledgmentsCommonFileInstructions"); } set { Set("acknowledgmentsCommonFileInstructions", value); } }
 		public string agencyNameDate { get { return Get("agencyNameDate"); } set { Set("agencyNameDate", value); } }
@@ -57,11 +57,11 @@ namespace Requirements.IO
 		public string revisionDate { get { return Get("revisionDate"); } set { Set("revisionDate", value); } }
 		public string copyright { get { return Get("copyright"); } set { Set("copyright", value); } }
 		public string publisher { get { return Get("publisher"); } set { Set("publisher", value); } }
-		public bool isSuggested { get { return Get("isSuggested") == "true"; } set { Set("isSuggested", value ? "true" : "false"); } }
-		public bool isSelected { get { return Get("isSelected") == "true"; } set { Set("isSelected", value ? "true" : "false"); } }
+		public bool isSuggested { get { return Get("isSuggested") == "true"; } set { Set("isSuggested", value ? "true" : null); } }
+		public bool isSelected { get { return Get("isSelected") == "true"; } set { Set("isSelected", value ? "true" : null); } }
 		public string suggestedBL { get { return Get("suggestedBL"); } set { Set("suggestedBL", value); } }
 		public string selectionBL { get { return Get("selectionBL"); } set { Set("selectionBL", value); } }
-		public bool isMultipleInstance { get { return Get("isMultipleInstance") == "true"; } set { Set("isMultipleInstance", value ? "true" : "false"); } }
+		public bool isMultipleInstance { get { return Get("isMultipleInstance") == "true"; } set { Set("isMultipleInstance", value ? "true" : null); } }
 		public string multipleInstanceIdentifier { get { return Get("multipleInstanceIdentifier"); } set { Set("multipleInstanceIdentifier", value); } }
 		public string instanceIteratorBL { get { return Get("instanceIteratorBL"); } set { Set("instanceIteratorBL", value); } }
 		public string specialInstanceInstructions { get { return Get("specialInstanceInstructions"); } set { Set("specialInstanceInstructions", value); } }

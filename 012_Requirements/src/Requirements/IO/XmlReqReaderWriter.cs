@@ -230,8 +230,11 @@ namespace Requirements.IO
 			}
 		}
 
+		/// <summary>A rule as the reader makes it of a missing element is left out.</summary>
 		private void WritePkgRule(DocumentStaticIO.RuleIO ruleIO, Rule rule)
 		{
+			if (rule.Description == null && rule.PTR == null && rule.ShouldGenerate && !rule.Override)
+				return;
 			ruleIO.description = rule.Description;
 			ruleIO.rule = rule.PTR;
 			ruleIO.ruleHash = rule.RuleHash;
