@@ -406,6 +406,31 @@ namespace Tests
         }
 
         [Fact]
+        public void UpdateInheritedComponentsTakesWhatIsOutOfDateFromTheParent()
+        {
+            var parent = Load<DynamicRequirementsDocument>("dynamic.xml");
+            var doc = Load<DynamicRequirementsDocument>("dynamic.xml");
+            foreach (var d in new[] { parent, doc })
+            {
+                XmlNode missing = d.Outline.Document.SelectSingleNode("//Data[.='DTA.Missing']");
+                missing.ParentNode.RemoveChild(missing);
+                d.Override = true;
+            }
+            parent.GetRule("COND.IsPurchase").PTR = "true()";
+            parent.Outline.Document.SelectSingleNode("//Section[@ID='ID00002']/Para").InnerText = "Goodbye";
+            Assert.True(doc.UpdateInheritedComponents(new Requirements.Precedence.InheritedDocument(doc, "Branch") { Parent = new Requirements.Precedence.InheritedDocument(parent, "Head") }));
+            Assert.Equal("true()", doc.GetRule("COND.IsPurchase").PTR);
+            Assert.Equal("Goodbye", doc.Outline.Document.SelectSingleNode("//Section[@ID='ID00002']/Para").InnerText);
+
+            var parentForm = Load<StaticRequirementsDocument>("static.xml");
+            var form = Load<StaticRequirementsDocument>("static.xml");
+            parentForm.Override = form.Override = true;
+            parentForm.IteratorRules[0].PTR = "descendant::Loan";
+            Assert.True(form.UpdateInheritedComponents(new Requirements.Precedence.InheritedDocument(form, "Branch") { Parent = new Requirements.Precedence.InheritedDocument(parentForm, "Head") }));
+            Assert.Equal("descendant::Loan", form.IteratorRules.Single().PTR);
+        }
+
+        [Fact]
         public void ReadRejectsMalformedDocuments()
         {
             Func<string, RequirementsDocument> read = xml => new XmlReqReaderWriter(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml))).Read();
