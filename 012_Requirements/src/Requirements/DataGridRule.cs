@@ -51,11 +51,6 @@ namespace Requirements
 				&& rule.PublicName == PublicName && rule.SubstitutionName == SubstitutionName
 				&& rule.EnterpriseName == EnterpriseName && rule.RuleSourceDocuments == RuleSourceDocuments));
 		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
 	}
 
 	/// <summary>A rule whose result is printed as data ("DataItem" in the data grid).</summary>

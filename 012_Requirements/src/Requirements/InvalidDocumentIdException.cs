@@ -8,9 +8,6 @@ namespace Requirements
 		public InvalidDocumentIdException(string id)
 			: base("The document id '" + (id ?? "NULL") + "' is not valid: use letters, digits, '-', '_' and '.'.")
 		{
-			Id = id;
 		}
-
-		public string Id { get; private set; }
 	}
 }

@@ -1,20 +1,14 @@
-using System.ComponentModel;
-using System.Xml;
 using RequirementsAuthoringUIHelper;
 
 namespace Requirements
 {
 	/// <summary>
-	/// A named sample transaction (an XML document of the document's transaction schema). Any edit
-	/// of the XML marks it dirty.
+	/// A named sample transaction (an XML document of the document's transaction schema). Renaming
+	/// it or any edit of the XML marks it dirty.
 	/// </summary>
-	public class Transaction : IDirtyPropertyProvider
+	public class Transaction : XmlDocumentContainer, IDirtyPropertyProvider
 	{
 		private string mName;
-		private XmlDocument mDocument;
-		private bool mDirty;
-
-		public event PropertyChangedEventHandler PropertyChanged;
 
 		public string Name
 		{
@@ -24,43 +18,7 @@ namespace Requirements
 				if (mName != value)
 				{
 					mName = value;
-					OnPropertyChanged("Name");
-				}
-			}
-		}
-
-		public XmlDocument Document
-		{
-			get { return mDocument; }
-			set
-			{
-				if (mDocument != null)
-				{
-					mDocument.NodeChanged -= DocumentChanged;
-					mDocument.NodeInserted -= DocumentChanged;
-					mDocument.NodeRemoved -= DocumentChanged;
-				}
-				mDocument = value;
-				if (mDocument != null)
-				{
-					mDocument.NodeChanged += DocumentChanged;
-					mDocument.NodeInserted += DocumentChanged;
-					mDocument.NodeRemoved += DocumentChanged;
-				}
-				OnPropertyChanged("Document");
-			}
-		}
-
-		public bool Dirty
-		{
-			get { return mDirty; }
-			set
-			{
-				if (mDirty != value)
-				{
-					mDirty = value;
-					if (PropertyChanged != null)
-						PropertyChanged(this, new PropertyChangedEventArgs("Dirty"));
+					Dirty = true;
 				}
 			}
 		}
@@ -75,18 +33,6 @@ namespace Requirements
 		public override int GetHashCode()
 		{
 			return (Name ?? "").GetHashCode();
-		}
-
-		private void DocumentChanged(object sender, XmlNodeChangedEventArgs e)
-		{
-			Dirty = true;
-		}
-
-		private void OnPropertyChanged(string propertyName)
-		{
-			Dirty = true;
-			if (PropertyChanged != null)
-				PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
 

@@ -11,13 +11,18 @@ namespace Requirements.IO
 		ScreenDefinition
 	}
 
-	/// <summary>Marks the IO classes of a rule record (ruleName, description, rule, ruleHash, generate, overRide).</summary>
+	/// <summary>What the IO of every kind of rule record reads and writes.</summary>
 	public interface ISimpleRuleIO
 	{
+		string description { get; set; }
+		string rule { get; set; }
+		string ruleHash { get; set; }
+		bool generate { get; set; }
+		bool overRide { get; set; }
 	}
 
-	/// <summary>Marks the IO of a single rule element (a package's selection or suggestion).</summary>
-	public interface IRule
+	/// <summary>The IO of a single rule element (a package row's selection or suggestion).</summary>
+	public interface IRule : ISimpleRuleIO
 	{
 	}
 

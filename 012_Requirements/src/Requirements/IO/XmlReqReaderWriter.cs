@@ -85,11 +85,7 @@ namespace Requirements.IO
 				rulesIO.ruleName = rule.Name;
 				rulesIO.ruleType = rule.Type;
 				rulesIO.referencedContent = rule.IsReferenced;
-				rulesIO.generate = rule.ShouldGenerate;
-				rulesIO.overRide = rule.Override;
-				rulesIO.description = rule.Description;
-				rulesIO.rule = rule.PTR;
-				rulesIO.ruleHash = rule.RuleHash;
+				WriteRule(rulesIO, rule);
 				rulesIO.ruleSourceDocuments = rule.RuleSourceDocuments;
 			}
 			WriteTransactions(io, doc);
@@ -106,21 +102,13 @@ namespace Requirements.IO
 			foreach (IteratorRule rule in doc.IteratorRules)
 			{
 				instanceIO.addRecord();
-				instanceIO.description = rule.Description;
-				instanceIO.rule = rule.PTR;
-				instanceIO.ruleHash = rule.RuleHash;
-				instanceIO.generate = rule.ShouldGenerate;
-				instanceIO.overRide = rule.Override;
+				WriteRule(instanceIO, rule);
 			}
 			DocumentStaticIO.InstanceDisplayRulesIO displayIO = io.getInstanceDisplayRulesIO();
 			foreach (DataRule rule in doc.InstanceDisplayRules)
 			{
 				displayIO.addRecord();
-				displayIO.description = rule.Description;
-				displayIO.rule = rule.PTR;
-				displayIO.ruleHash = rule.RuleHash;
-				displayIO.generate = rule.ShouldGenerate;
-				displayIO.overRide = rule.Override;
+				WriteRule(displayIO, rule);
 			}
 
 			WritePackageRows(io, doc);
@@ -135,13 +123,9 @@ namespace Requirements.IO
 				rulesIO.bfoFieldName = rule.BFO;
 				rulesIO.formPage = rule.Page;
 				rulesIO.fuid = rule.Fuid;
-				rulesIO.generate = rule.ShouldGenerate;
 				rulesIO.outputFormat = rule.OutputFormat;
-				rulesIO.overRide = rule.Override;
 				rulesIO.suppressUI = rule.SuppressUI;
-				rulesIO.description = rule.Description;
-				rulesIO.rule = rule.PTR;
-				rulesIO.ruleHash = rule.RuleHash;
+				WriteRule(rulesIO, rule);
 				rulesIO.ruleSourceDocuments = rule.RuleSourceDocuments;
 
 				// Only what is set, so that a rule without overflow gets no overflow element.
@@ -231,10 +215,14 @@ namespace Requirements.IO
 		}
 
 		/// <summary>A rule as the reader makes it of a missing element is left out.</summary>
-		private void WritePkgRule(DocumentStaticIO.RuleIO ruleIO, Rule rule)
+		private void WritePkgRule(IRule ruleIO, Rule rule)
 		{
-			if (rule.Description == null && rule.PTR == null && rule.ShouldGenerate && !rule.Override)
-				return;
+			if (rule.Description != null || rule.PTR != null || !rule.ShouldGenerate || rule.Override)
+				WriteRule(ruleIO, rule);
+		}
+
+		private static void WriteRule(ISimpleRuleIO ruleIO, Rule rule)
+		{
 			ruleIO.description = rule.Description;
 			ruleIO.rule = rule.PTR;
 			ruleIO.ruleHash = rule.RuleHash;
