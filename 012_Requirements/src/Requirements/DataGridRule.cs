@@ -4,7 +4,7 @@ namespace Requirements
 {
 	/// <summary>
 	/// A rule of a document's data grid. The outline names it by Name (Condition, ConditionInverse
-	/// and Iterator by their entityName, Data by its text); renaming it raises RuleNameChanged so
+	/// and Iterator by their entityName, Data by its text); renaming a named rule raises RuleNameChanged so
 	/// that the document renames those references. GDDName, PublicName, SubstitutionName and
 	/// EnterpriseName come from the outline's Data element; IsReferenced marks a rule brought in by
 	/// a content reference.
@@ -22,7 +22,7 @@ namespace Requirements
 
 		protected override void OnNameChanged(string oldName)
 		{
-			if (RuleNameChanged != null)
+			if (oldName != null && RuleNameChanged != null)
 				RuleNameChanged(this, new RuleNameChangedArgs(oldName, Name, this));
 		}
 

@@ -49,9 +49,10 @@ namespace Requirements
 
 		public IOverrideObject ParentOverrideObject { get; set; }
 
+		/// <summary>In an overriding document, unless the rows as a whole are overridden.</summary>
 		public bool OverrideRequired
 		{
-			get { return ParentOverrideObject != null && ParentOverrideObject.Override; }
+			get { return !Override && ParentOverrideObject != null && ParentOverrideObject.Override; }
 		}
 
 		public bool CanBeOverriden
