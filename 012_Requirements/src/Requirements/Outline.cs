@@ -1160,7 +1160,7 @@ namespace Requirements
                             // Inherited sections are taken from the inherited outline and lose any
                             // override flag; other sections are re-imported from their current
                             // node only when mustCopy forces a copy.
-                            if ((obj.Status == PrecedenceObjectStatus.InheritedUpToDate || obj.Status == PrecedenceObjectStatus.InheritedOutOfDate))
+                            if (obj.Status == PrecedenceObjectStatus.InheritedUpToDate || obj.Status == PrecedenceObjectStatus.InheritedOutOfDate)
                             {
                                 newNode = ownerDocument.ImportNode(obj.InheritedNode, true);
                                 SetNodeOverride(newNode, false);
