@@ -1,9 +1,6 @@
 using System;
 using System.Xml;
 using System.Collections.ObjectModel;
-using Tallenex.Cae.ResourcesLib.Xform;
-using Requirements.Repository.Xform;
-using RequirementsRepository.WebService;
 
 namespace Requirements.Repository.WebService
 {
