@@ -3,6 +3,7 @@ using System.IO;
 using Requirements;
 using Requirements.IO;
 using Requirements.Parsing.Analysis;
+using Requirements.Repository;
 
 namespace Examples
 {
@@ -39,6 +40,27 @@ namespace Examples
                 Console.WriteLine("error: " + error.Message);
             using (var file = File.Create(args.Length > 1 ? args[1] : args[0]))
                 new XmlReqReaderWriter(file).Write(doc);
+        }
+
+        // Repository <path> [name [parent]]: opens a file-system repository and lists its organizations
+        // with their documents and lines of business; with a name, adds that organization (under
+        // parent) and saves the repository.
+        public static void Repository(string[] args)
+        {
+            Requirements.Repository.Repository repo = RespositoryFactory.GetRepository("FileSystem", args[0]);
+            if (args.Length > 1)
+            {
+                repo.NewOrganization(args[1], args.Length > 2 ? repo.GetOrganization(args[2]) : null);
+                ((Requirements.Repository.FileSystem.FileSystemRepository)repo).Save();
+            }
+            foreach (Organization org in repo.AllOrganizations)
+            {
+                Console.WriteLine(org.Name + (org.ParentOrg != null ? " (in " + org.ParentOrg.Name + ")" : ""));
+                foreach (string id in org.DocumentIds)
+                    Console.WriteLine("  document " + id + ": " + org.GetRequirementsByDocumentId(id).DisplayName);
+                foreach (LineOfBusiness lob in org.LinesOfBusiness)
+                    Console.WriteLine("  line of business " + lob.Id + ": " + lob.Contents);
+            }
         }
     }
 }
