@@ -1,11 +1,10 @@
-using System;
 using System.Collections.Generic;
 using System.Xml;
 using Requirements.Repository.Merge;
 
 namespace Requirements.Repository
 {
-	/// <summary>What the contents of a content item are: text, or bytes kept as Base64 text.</summary>
+	/// <summary>What a content item is made from: text, or bytes that it keeps as Base64 text.</summary>
 	public enum ItemType
 	{
 		Text, Binary
@@ -19,7 +18,6 @@ namespace Requirements.Repository
 	public class ContentItem
 	{
 		public string Name { get; set; }
-		public ItemType Type { get; set; }
 		public string Contents { get; set; }
 
 		/// <summary>The name of the organization that holds the item.</summary>
@@ -40,7 +38,7 @@ namespace Requirements.Repository
 		public List<string> GetChildItems()
 		{
 			var names = new List<string>();
-			if (!getExtRefs || Type != ItemType.Text || string.IsNullOrEmpty(Contents))
+			if (!getExtRefs || string.IsNullOrEmpty(Contents))
 				return names;
 
 			var xml = new XmlDocument();
@@ -65,8 +63,8 @@ namespace Requirements.Repository
 		public IList<DiffItem> CompareTo(ContentItem other)
 		{
 			var diffs = new List<DiffItem>();
-			if (Type != other.Type || Contents != other.Contents)
-				diffs.Add(new DiffItem(DiffType.ContentItem, Name) { Name = Name });
+			if (Contents != other.Contents)
+				diffs.Add(new DiffItem(DiffType.ContentItem, Name));
 			return diffs;
 		}
 	}

@@ -8,7 +8,6 @@ namespace Requirements.Repository.Base
 		public ContentItemCached(ContentItem item)
 		{
 			Name = item.Name;
-			Type = item.Type;
 			Contents = item.Contents;
 			Organization = item.Organization;
 			isDeleted = item.isDeleted;

@@ -16,7 +16,7 @@ namespace Requirements.Repository.FileSystem
 	/// hierarchy (Organizations.xml holds the hierarchy):
 	///   &lt;OrgPath&gt;/&lt;document id&gt;.xml           each document, as XmlReqReaderWriter writes it;
 	///   &lt;OrgPath&gt;/Content/ContentItems.xml   its content items and lines of business:
-	///     &lt;contentItems&gt;&lt;item name type="Text|Binary"&gt;contents&lt;/item&gt;* &lt;lob id name type&gt;contents&lt;/lob&gt;*&lt;/contentItems&gt;.
+	///     &lt;contentItems&gt;&lt;item name&gt;contents&lt;/item&gt;* &lt;lob id name&gt;contents&lt;/lob&gt;*&lt;/contentItems&gt;.
 	/// A document is read from its file at each call, so each caller gets its own copy, and written
 	/// at once; the content items are read when first used and the file is written at each change.
 	/// Names and ids are saved in Organizations.xml by FileSystemRepository.Save.
@@ -78,7 +78,6 @@ namespace Requirements.Repository.FileSystem
 				mParentOrg = value;
 				if (value != null)
 					value.ChildOrgs.Add(this);
-				OnPropertyChanged("ParentOrg");
 			}
 		}
 
@@ -208,7 +207,6 @@ namespace Requirements.Repository.FileSystem
 				{
 					ContentItem item = element.Name == "lob" ? new LineOfBusiness { Id = element.GetAttribute("id") } : new ContentItem();
 					item.Name = element.GetAttribute("name");
-					item.Type = element.HasAttribute("type") ? (ItemType)Enum.Parse(typeof(ItemType), element.GetAttribute("type")) : ItemType.Text;
 					item.Contents = element.InnerText;
 					item.Organization = mName;
 					if (item is LineOfBusiness)
@@ -234,7 +232,6 @@ namespace Requirements.Repository.FileSystem
 					if (lob != null)
 						writer.WriteAttributeString("id", lob.Id);
 					writer.WriteAttributeString("name", item.Name);
-					writer.WriteAttributeString("type", item.Type.ToString());
 					writer.WriteString(item.Contents);
 					writer.WriteEndElement();
 				}
@@ -263,14 +260,14 @@ namespace Requirements.Repository.FileSystem
 		/// <summary>A new item that no organization holds yet (see AddContentItem).</summary>
 		public override ContentItem NewContentItem(string name, string contents)
 		{
-			return new ContentItem { Name = name, Type = ItemType.Text, Contents = contents, Organization = mName };
+			return new ContentItem { Name = name, Contents = contents, Organization = mName };
 		}
 
 		/// <summary>Text is read as UTF-8; other contents are kept as Base64.</summary>
 		public override ContentItem NewContentItem(string name, ItemType type, byte[] contents)
 		{
 			string text = type == ItemType.Text ? Encoding.UTF8.GetString(contents) : Convert.ToBase64String(contents);
-			return new ContentItem { Name = name, Type = type, Contents = text, Organization = mName };
+			return new ContentItem { Name = name, Contents = text, Organization = mName };
 		}
 
 		/// <summary>Adds the item (a line of business among the lines of business); its name must be free whatever its case.</summary>
@@ -292,7 +289,6 @@ namespace Requirements.Repository.FileSystem
 			ContentItem stored = GetContentItemByName(item.Name);
 			if (stored == null)
 				throw new NameDoesNotExistException(item.Name, mName);
-			stored.Type = item.Type;
 			stored.Contents = item.Contents;
 			SaveContent();
 		}
@@ -332,7 +328,7 @@ namespace Requirements.Repository.FileSystem
 				LineOfBusiness inherited = org.LinesOfBusiness.FirstOrDefault(lob => lob.Id == id);
 				if (inherited != null)
 				{
-					var lob = new LineOfBusiness { Id = id, Name = inherited.Name, Type = inherited.Type, Contents = inherited.Contents };
+					var lob = new LineOfBusiness { Id = id, Name = inherited.Name, Contents = inherited.Contents };
 					AddContentItem(lob);
 					return lob;
 				}
