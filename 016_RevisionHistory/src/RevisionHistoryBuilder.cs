@@ -169,10 +169,10 @@ namespace RevisionHistory
     /// </summary>
     private void Sort()
     {
-        // The last used cell marks the bottom-right corner of the data. The range starts at A2 so
-        // the heading row is left out of the sort.
+        // The last used cell marks the bottom-right corner of the data. The range starts at A1 and
+        // the sort is told it has a header (xlYes), so the heading row is left out of the sort.
         Excel.Range lastCell = wb.activeWorksheet.Cells.SpecialCells(Excel.XlCellType.xlCellTypeLastCell); 
-        Excel.Range rangeToSort = wb.activeWorksheet.Range["A2", lastCell];
+        Excel.Range rangeToSort = wb.activeWorksheet.Range["A1", lastCell];
 
         dynamic d = rangeToSort;
 
