@@ -45,9 +45,11 @@ namespace RevisionHistory
                     List<RuleDiff> ruleDiffs = new List<RuleDiff>();
                     try
                     {
-                        // A missing existing document throws NameDoesNotExistException, which
-                        // routes to the new-document branch below. Anything else thrown here
-                        // escapes the loop and ends the whole comparison.
+                        // A missing existing document, or a missing existing organization,
+                        // throws NameDoesNotExistException, which routes to the new-document
+                        // branch below. Anything else thrown here escapes the loop and ends the
+                        // whole comparison.
+                        if (existing == null) throw new Requirements.Repository.NameDoesNotExistException(incomingOrg.Name, "Organizations");
                         mExisting = existing.GetRequirementsByDocumentId(docId);
 
                         CompareNotes(notes, false);
