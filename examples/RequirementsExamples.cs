@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Xml;
 using Requirements;
 using Requirements.IO;
 using Requirements.Parsing.Analysis;
+using Requirements.Precedence;
 using Requirements.Repository;
 
 namespace Examples
@@ -60,6 +62,30 @@ namespace Examples
                     Console.WriteLine("  document " + id + ": " + org.GetRequirementsByDocumentId(id).DisplayName);
                 foreach (LineOfBusiness lob in org.LinesOfBusiness)
                     Console.WriteLine("  line of business " + lob.Id + ": " + lob.Contents);
+            }
+        }
+
+        // Precedence <repository> <organization> <document id>: the precedence status of each outline
+        // section, rule, package row and rule, and template of a document against the copies of its
+        // parent organizations, with the organization each is compared with.
+        public static void Precedence(string[] args)
+        {
+            PrecedenceDownload.Repository = RespositoryFactory.GetRepository("FileSystem", args[0]);
+            Requirements.RequirementsDocument doc = PrecedenceDownload.Repository.GetOrganization(args[1]).GetRequirementsByDocumentId(args[2]);
+            try
+            {
+                foreach (ObjectStatus status in doc.GetPrecedenceStatus().StatusList)
+                {
+                    string name = status is ObjectStatusNode node ? node.CurrentNode.Name + " " + ((XmlElement)node.CurrentNode).GetAttribute("ID")
+                        : status is ObjectStatusDataGridRule rule ? rule.CurrentRule.Name
+                        : status is ObjectStatusPackageRow row ? "row " + row.RowIndex
+                        : status is ObjectStatusPackageRule packageRule ? packageRule.RuleType + " rule of row " + packageRule.RowIndex : "";
+                    Console.WriteLine((status.Type + " " + name).TrimEnd() + ": " + status.Status + " (" + status.OrganizationName + ")");
+                }
+            }
+            catch (Exception error)
+            {
+                Console.WriteLine("error: " + error.Message);
             }
         }
     }

@@ -786,6 +786,7 @@ namespace Requirements
 			{
 				OnPrecedenceStatusAnalysisComplete(new AnalysisCompleteArgs(null, null, e.exception));
 				// This will fire the AnalysisComplete event if we can't download the org file.
+				return;
 			}
 
 			InheritedDocuments = e.organizationDocument;

@@ -24,17 +24,18 @@ namespace Requirements.Precedence
 		/// </summary>
 		public static InheritedDocument Create(RequirementsDocument doc, Organization organization)
 		{
-			var head = new InheritedDocument(doc, organization.Name);
-			InheritedDocument last = head;
+			return new InheritedDocument(doc, organization.Name) { Parent = CreateParents(doc.Id, organization) };
+		}
+
+		/// <summary>The copies of the document in the organization's parents, nearest first; null when none has it.</summary>
+		internal static InheritedDocument CreateParents(string id, Organization organization)
+		{
 			for (Organization org = organization.ParentOrg; org != null; org = org.ParentOrg)
 			{
-				if (org.DocumentIds.Contains(doc.Id))
-				{
-					last.Parent = new InheritedDocument(org.GetRequirementsByDocumentId(doc.Id), org.Name);
-					last = last.Parent;
-				}
+				if (org.DocumentIds.Contains(id))
+					return new InheritedDocument(org.GetRequirementsByDocumentId(id), org.Name) { Parent = CreateParents(id, org) };
 			}
-			return head;
+			return null;
 		}
 
 		/// <summary>The rule of this document, else (with searchParents) of the nearest parent that has it.</summary>
