@@ -29,8 +29,8 @@ namespace Tests
         public RequirementsPrecedenceTests()
         {
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "repository");
-            Copy(Path.Combine(data, "existing"), root_);
-            Copy(Path.Combine(data, "precedence"), root_);
+            RequirementsRepositoryTests.Copy(Path.Combine(data, "existing"), root_);
+            RequirementsRepositoryTests.Copy(Path.Combine(data, "precedence"), root_);
             repo_ = new FileSystemRepository(root_);
             west_ = repo_.GetOrganization("ORG.West");
             PrecedenceDownload.Repository = repo_;
@@ -40,15 +40,6 @@ namespace Tests
         {
             configSystem_.SetValue(null, clientConfigSystem_);
             Directory.Delete(root_, true);
-        }
-
-        static void Copy(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
-            foreach (string folder in Directory.GetDirectories(from))
-                Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
         }
 
         private DynamicRequirementsDocument Letter()
