@@ -52,13 +52,14 @@ namespace Tests
             return doc.Outline.Document.SelectSingleNode("//Section[@ID='" + id + "']");
         }
 
-        /// <summary>ORG's letter with its rule COND.IsPurchase and its closing section changed, saved.</summary>
+        /// <summary>ORG's letter with its rule COND.IsPurchase, its closing section and its package suggestion changed, saved.</summary>
         private void ChangeTheParentsLetter()
         {
             Organization org = repo_.GetOrganization("ORG");
             var parent = (DynamicRequirementsDocument)org.GetRequirementsByDocumentId("ORG.LoanLetter");
             parent.GetRule("COND.IsPurchase").PTR = "descendant::Purpose = 'Refinance'";
             Section(parent, "ID00002").SelectSingleNode("Para").InnerText = "Best regards";
+            parent.Packages.Rows[0].SuggestionRule.PTR = "descendant::Amount > 200000";
             org.UpdateDocument(parent);
         }
 
@@ -167,6 +168,7 @@ namespace Tests
             Assert.Equal("descendant::Purpose = 'Refinance'", letter.GetRule("COND.IsPurchase").PTR);
             Assert.Equal("Best regards", Section(letter, "ID00002").SelectSingleNode("Para").InnerText);
             Assert.Equal("Thank you for your purchase in the West.", Section(letter, "ID00001").SelectSingleNode(".//Para").InnerText);
+            Assert.Equal("descendant::Amount > 200000", letter.Packages.Rows[0].SuggestionRule.PTR);
             AnalysisCompleteArgs analysis = letter.GetPrecedenceStatus();
             Assert.Equal(PrecedenceObjectStatus.InheritedUpToDate, analysis.FindStatus(Section(letter, "ID00002")).Status);
             Assert.Equal(PrecedenceObjectStatus.InheritedUpToDate, analysis.FindStatus(letter.GetRule("COND.IsPurchase"), PrecedenceObjectType.DataGridRule).Status);
