@@ -71,9 +71,15 @@ namespace Examples
         public static void Precedence(string[] args)
         {
             PrecedenceDownload.Repository = RespositoryFactory.GetRepository("FileSystem", args[0]);
-            Requirements.RequirementsDocument doc = PrecedenceDownload.Repository.GetOrganization(args[1]).GetRequirementsByDocumentId(args[2]);
+            var organization = PrecedenceDownload.Repository.GetOrganization(args[1]);
+            if (organization == null)
+            {
+                Console.WriteLine("error: no organization " + args[1]);
+                return;
+            }
             try
             {
+                Requirements.RequirementsDocument doc = organization.GetRequirementsByDocumentId(args[2]);
                 foreach (ObjectStatus status in doc.GetPrecedenceStatus().StatusList)
                 {
                     string name = status is ObjectStatusNode node ? node.CurrentNode.Name + " " + ((XmlElement)node.CurrentNode).GetAttribute("ID")
