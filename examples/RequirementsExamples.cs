@@ -1,9 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using Requirements;
 using Requirements.IO;
 using Requirements.Parsing.Analysis;
 using Requirements.Repository;
+using Requirements.Repository.FileSystem;
+using Requirements.Repository.Merge;
+using Requirements.Repository.Merge.Reporting;
 
 namespace Examples
 {
@@ -61,6 +65,21 @@ namespace Examples
                 foreach (LineOfBusiness lob in org.LinesOfBusiness)
                     Console.WriteLine("  line of business " + lob.Id + ": " + lob.Contents);
             }
+        }
+
+        // MergeReport <incoming> <existing> <out.html>: analyses the impact of merging the incoming
+        // file-system repository into the existing one (nothing is changed), prints each item with its
+        // state and differences, and writes the report as HTML.
+        public static void MergeReport(string[] args)
+        {
+            var merge = new RepositoryMerge(new FileSystemRepository(args[0]), new FileSystemRepository(args[1]));
+            MergeReport report = merge.DetermineImpact();
+            foreach (ReportOrg org in report.Organizations)
+                foreach (ReportItem item in org.Items)
+                    Console.WriteLine(org.Name + ": " + item.ItemType + " " + item.Name + " " + item.State
+                        + string.Concat(item.Differences.Select(d => ", " + d.Area + " " + d.Id + " " + d.Action)));
+            Console.WriteLine("undecided differences: " + report.NumberOfConflictMergePoints);
+            report.ToHtml().Save(args[2]);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Tests
             Directory.Delete(root_, true);
         }
 
-        static void Copy(string from, string to)
+        internal static void Copy(string from, string to)
         {
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from))

@@ -819,8 +819,9 @@ namespace Requirements.Repository.Merge
         private void MergeNotes(RequirementsDocument input, RequirementsDocument output, DiffItem diff)
         {
             // UseBoth keeps the stored notes and adds incoming notes whose hash does not match any
-            // stored one; notes that differ but share a hash are dropped.
-            if (diff.Action == DiffAction.None || diff.Action == DiffAction.UseIncoming)
+            // stored one; notes that differ but share a hash are dropped. Automatic takes the
+            // incoming notes as UseIncoming does.
+            if (diff.Action == DiffAction.None || diff.Action == DiffAction.UseIncoming || diff.Action == DiffAction.Automatic)
             {
                 output.Notes.Clear();
                 foreach (Note note in input.Notes)

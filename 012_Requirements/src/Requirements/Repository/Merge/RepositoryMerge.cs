@@ -212,10 +212,10 @@ namespace Requirements.Repository.Merge
 
                 if (model.Differences.Count > 0)
                 {
-                    // Changes are applied in three cases: in report-only mode, in the base content
-                    // org when forcing is on, or when every diff here and every ancestor merge
-                    // point has an action.
-                    if ((m_merge == false) || ((ForceTALLENEXChanges && current.Organization == kBaseContentOrg) ||
+                    // Changes are applied in three cases: in report-only mode once every diff here
+                    // has an action, in the base content org when forcing is on, or when every diff
+                    // here and every ancestor merge point has an action.
+                    if ((m_merge == false && AreDifferencesResolved(model.Differences)) || ((ForceTALLENEXChanges && current.Organization == kBaseContentOrg) ||
                         (AreDifferencesResolved(model.Differences) && AreMergePointsResolved(mergeItem))))
                     {
                         model.ProcessUserInput();
@@ -225,7 +225,7 @@ namespace Requirements.Repository.Merge
                 ReportItem mergeNext;
                 if (checkIncoming == true)
                 {
-                    mergeNext = new ReportItem(ReportItemType.Req);
+                    mergeNext = new ReportItem(ReportItemType.Requirement);
                     mergeNext.Name = mergeItem.Name;
                     mergeNext.Organization = org;
                     // The ripple item carries the model's differences only when the chain above
@@ -384,7 +384,7 @@ namespace Requirements.Repository.Merge
                 {
                     // Unlike the document path, this tests the org name rather than the item's
                     // organization field.
-                    if ((m_merge == false) || ((ForceTALLENEXChanges && org.Name == kBaseContentOrg) ||
+                    if ((m_merge == false && AreDifferencesResolved(model.Differences)) || ((ForceTALLENEXChanges && org.Name == kBaseContentOrg) ||
                         (AreDifferencesResolved(model.Differences) && AreMergePointsResolved(mergeItem))))
                     {
                         model.ProcessUserInput();
@@ -488,7 +488,7 @@ namespace Requirements.Repository.Merge
                 }
 
                 // Create an empty report item
-                ReportItem item = new Requirements.Repository.Merge.Reporting.ReportItem(ReportItemType.Req);
+                ReportItem item = new Requirements.Repository.Merge.Reporting.ReportItem(ReportItemType.Requirement);
                 item.Name = reqDoc;
                 item.Organization = org;
 

@@ -148,7 +148,7 @@ namespace Requirements.Repository.Merge.Reporting
             List<String> paths = new List<string>();
             foreach (Uri uri in this.mMerge.IncomingRepository.GetSchemaUris())
             {
-                paths.Add(uri.AbsolutePath);
+                paths.Add(uri.LocalPath);
             }
             this.mMerge.ExistingRepository.UpdateSchemas(paths.ToArray());
 
@@ -160,7 +160,7 @@ namespace Requirements.Repository.Merge.Reporting
                     {
                         continue;
                     }
-                    if (item.State == ReportItemState.Added)
+                    if (item.State == ReportItemState.New)
                     {
                         Organization existingOrg = this.Merge.ExistingRepository.GetOrganization(item.Organization.Name);
                         Organization importOrg = this.Merge.IncomingRepository.GetOrganization(item.Organization.Name);
