@@ -103,6 +103,20 @@ namespace Tests
         }
 
         [Fact]
+        public void NarrowedImpactKeepsTheDocumentsAnalysedAndSkipsRemovedOrganizations()
+        {
+            RepositoryMerge merge = NewMerge();
+            merge.NarrowImpactResults = true;
+            merge.DocsToAnalyze = new List<string> { "ORG.LoanLetter", "ORG.W9" };
+            merge.RemovedOrgs = new List<string> { "ORG.West" };
+            merge.IncludeContentItems = false;
+            ReportOrg org = Assert.Single(merge.DetermineImpact().Organizations);
+            Assert.Equal(new[] { "ORG.LoanLetter Updated", "ORG.W9 Deleted" }, org.Items.Select(i => i.Name + " " + i.State));
+            Assert.Empty(org.Items[0].RippleEffects);
+            Assert.Empty(org.Items[0].affectedDocs);
+        }
+
+        [Fact]
         public void BackgroundMergeReportsProgressByItemName()
         {
             BackgroundWorker worker = NewMerge().CreateBackgroundWorker(true);
