@@ -116,7 +116,7 @@ namespace Revision_History_Creator
             // The filename label and XSLFileName are rebuilt whenever the line of business or
             // revision level changes.
             GlobalVariables.FilenameLOB = cboLOB.Text;
-            lblFilename.Text = GlobalVariables.FilenameRoot + GlobalVariables.FilenameLOB + " Edition " + GlobalVariables.FilenameRevLevel + ".xls";
+            lblFilename.Text = GlobalVariables.FilenameRoot + GlobalVariables.FilenameLOB + "  " + GlobalVariables.FilenameRevLevel + ".xls";
             MySettingsProperty.Settings.XSLFileName = MySettingsProperty.Settings.PathToOutput + @"\" + lblFilename.Text;
 
             // Save user selections to settings
@@ -166,6 +166,24 @@ namespace Revision_History_Creator
 
         }
 
+        private void Timer1_Tick(object sender, EventArgs e)
+        {
+            // The bar fills by its Step (10) a tick; when it reaches 100 the timer stops and the
+            // check runs. A later click finds it full and checks at once, so the tick only stops.
+            bool wasFull = ToolStripProgressBar1.Value == 100;
+            ToolStripProgressBar1.PerformStep();
+            if (ToolStripProgressBar1.Value < 100)
+            {
+                ToolStripStatusLabel2.Text = "Checking for update... " + ToolStripProgressBar1.Value;
+                return;
+            }
+            Timer1.Stop();
+            if (!wasFull)
+            {
+                CheckForUpdates();
+            }
+        }
+
         public void CheckForUpdates()
         {
             // The request runs only when the progress bar reads 100. Any other value only restores
@@ -213,9 +231,9 @@ namespace Revision_History_Creator
             GlobalVariables.ExecFile = MySettingsProperty.Settings.PathToExecutable;
             GlobalVariables.LOB = cboLOB.Text + " ";
             GlobalVariables.RevLevel = txtRevLevel.Text;
-            GlobalVariables.PubDate = "\"" + GlobalVariables.RelMonth + " " + GlobalVariables.RelYear + "\"";
             GlobalVariables.RelMonth = dudMonth.Text;
             GlobalVariables.RelYear = dudYear.Text;
+            GlobalVariables.PubDate = "\"" + GlobalVariables.RelMonth + " " + GlobalVariables.RelYear + "\"";
             GlobalVariables.PrevLoc = MySettingsProperty.Settings.PathToPreviousRepository;
             GlobalVariables.NewLoc = MySettingsProperty.Settings.PathToNewRepository;
             GlobalVariables.OutLoc = MySettingsProperty.Settings.PathToOutput;
@@ -349,6 +367,12 @@ namespace Revision_History_Creator
             pnlCreating.Visible = false;
             pnlSuccess.Visible = true;
             Cursor = Cursors.Default;
+        }
+
+        private void BackgroundWorker2_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            // Nothing starts this worker; it runs the generator as BackgroundWorker1 does.
+            BackgroundWorker1_DoWork(sender, e);
         }
 
         private void BackgroundWorker2_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
