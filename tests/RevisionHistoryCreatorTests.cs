@@ -111,9 +111,10 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), "rhc_" + Guid.NewGuid().ToString("N"));
             string previous = Path.Combine(dir, "previous release"), incoming = Path.Combine(dir, "new build"), output = Path.Combine(dir, "out");
             Directory.CreateDirectory(output);
-            // A stand-in for RevisionHistory.exe that writes each argument on a line.
+            // A stand-in for RevisionHistory.exe that writes each argument on a line; it stays a
+            // second, as Mono's WaitForExit at times misses a child that ends at once.
             string fake = Path.Combine(dir, "RevisionHistory.exe");
-            File.WriteAllText(fake, "#!/bin/sh\nfor a in \"$@\"; do printf '%s\\n' \"$a\"; done > \"$0.args\"\n");
+            File.WriteAllText(fake, "#!/bin/sh\nfor a in \"$@\"; do printf '%s\\n' \"$a\"; done > \"$0.args\"\nsleep 1\n");
             Process.Start("chmod", "+x \"" + fake + "\"").WaitForExit();
             MySettingsProperty.Settings.PathToExecutable = fake;
             MySettingsProperty.Settings.PathToPreviousRepository = previous;
