@@ -161,5 +161,15 @@ namespace Tests
             Assert.Equal(before + 1, requests_);
             form.Close();
         }
+
+        [Fact]
+        public void UpdateCheckAtStartShowsWhyTheVersionFileCannotBeRead()
+        {
+            listener_.Close();
+            var form = new Form1();
+            form.Show();
+            Pump(() => form.ToolStripStatusLabel2.Text.StartsWith("Could not check for update: "));
+            form.Close();
+        }
     }
 }

@@ -180,7 +180,17 @@ namespace Revision_History_Creator
             Timer1.Stop();
             if (!wasFull)
             {
-                CheckForUpdates();
+                // A version file that can't be read is shown in the status strip, as the check
+                // runs on its own at startup.
+                try
+                {
+                    CheckForUpdates();
+                }
+                catch (WebException ex)
+                {
+                    ToolStripStatusLabel2.Text = "Could not check for update: " + ex.Message;
+                    Cursor = Cursors.Default;
+                }
             }
         }
 
@@ -385,7 +395,16 @@ namespace Revision_History_Creator
         private void btnOpenContainingFolder_Click(object sender, EventArgs e)
         {
             // Starting a folder path through the shell opens it in Explorer.
-            Process.Start(MySettingsProperty.Settings.PathToOutput);
+            Process.Start(ShellStart(MySettingsProperty.Settings.PathToOutput));
+        }
+
+        // Mono's shell start runs programs only, so elsewhere than on Windows a folder or a URL is
+        // handed to xdg-open.
+        private static ProcessStartInfo ShellStart(string target)
+        {
+            return Environment.OSVersion.Platform == PlatformID.Unix
+                ? new ProcessStartInfo("xdg-open", "\"" + target + "\"")
+                : new ProcessStartInfo(target) { UseShellExecute = true };
         }
 
         private void AboutReleaseNotesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -399,7 +418,7 @@ namespace Revision_History_Creator
             var proc =
                     new Process
                     {
-                        StartInfo = { FileName = FeedbackURL, UseShellExecute = true, RedirectStandardOutput = false }
+                        StartInfo = ShellStart(FeedbackURL)
                     };
 
 
