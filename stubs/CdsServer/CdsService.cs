@@ -97,6 +97,13 @@ namespace CdsServer
             return (bounds[0].Length == 0 || compare(bounds[0]) >= 0) && (bounds[bounds.Length - 1].Length == 0 || compare(bounds[bounds.Length - 1]) <= 0);
         }
 
+        /// <summary>The child of that name, null when absent or xsi:nil.</summary>
+        public static XElement Field(XElement data, string name)
+        {
+            XElement field = data == null ? null : data.Elements().FirstOrDefault(e => e.Name.LocalName == name);
+            return field == null || (string)field.Attribute(Xsi + "nil") == "true" ? null : field;
+        }
+
         /// <summary>An element of urn:cds with the given children (null children are left out).</summary>
         public static XElement Element(string name, params object[] content)
         {

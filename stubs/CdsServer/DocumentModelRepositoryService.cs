@@ -108,12 +108,6 @@ namespace CdsServer
             return models.Select(m => Field(m.Data, field)).Where(c => c != null).GroupBy(c => Code(c)).Select(g => g.First()).ToList();
         }
 
-        public static XElement Field(XElement data, string name)
-        {
-            XElement field = data == null ? null : data.Elements().FirstOrDefault(e => e.Name.LocalName == name);
-            return field == null || (string)field.Attribute(Xsi + "nil") == "true" ? null : field;
-        }
-
         private static void SetField(XElement data, string name, string value)
         {
             XElement field = data.Elements().FirstOrDefault(e => e.Name.LocalName == name);

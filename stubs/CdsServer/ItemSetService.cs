@@ -142,11 +142,5 @@ namespace CdsServer
                 data.Add(value);
             }
         }
-
-        /// <summary>The child of that name, null when absent or xsi:nil.</summary>
-        protected static XElement Field(XElement data, string name)
-        {
-            return data?.Elements().FirstOrDefault(e => e.Name.LocalName == name && (string)e.Attribute(Xsi + "nil") != "true");
-        }
     }
 }
