@@ -1,8 +1,8 @@
 // Stand-in for the CDS server (see CdsServer.cs): a service that keeps one kind of item per service
 // id (the serviceObjectOid argument): save (a new id, or the item's own when it is kept already),
 // get, delete and list, and optionally external ids and bundles. An item's external id is the one
-// last given with updateExternalId, else its id's text (root:extension). A bundle is a copy of the
-// service's items, made by buildBundle.
+// last given with updateExternalId, else its id's text (root:extension). buildBundle keeps a bundle
+// of the service (its id and the service's), which listBundles lists.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +56,6 @@ namespace CdsServer
                 bundle.Id = Store.NewId(bundle.Service?.Split(':')[0], "bundle");
                 bundle.Data = Element("bundle", Rename(Arg(request, "serviceObjectOid"), "serviceId"), Rename(bundle.Id, "objectId"));
                 lock (Store) {
-                    bundle.Children.AddRange(OfService(Name, request).Select(i => new XElement(i.Data)));
                     Store.Kind(Name + ".bundle")[CdsStore.Key(bundle.Id)] = bundle;
                 }
                 return bundle.Data;

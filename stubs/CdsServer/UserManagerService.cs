@@ -2,7 +2,6 @@
 // user groups per service id (see ItemSetService), finds an account by its login, and keeps each
 // account's password for resetPassword and changePassword (no password set is the empty one).
 using System.Linq;
-using System.Xml.Linq;
 
 namespace CdsServer
 {
@@ -16,7 +15,7 @@ namespace CdsServer
             Operations["getUserAccount"] = request => Find(Accounts, request, false)?.Data;
             Operations["saveUserAccount"] = request => Save(Accounts, request).Id;
             Operations["deleteUserAccount"] = request => { Delete(Accounts, request); return Void; };
-            Operations["listAccounts"] = request => OfService(Accounts, request).Select(a => { XElement d = Descriptor(a); d.Add(Element("enabled", "true")); return d; }).ToList();
+            Operations["listAccounts"] = request => OfService(Accounts, request).Select(Descriptor).ToList();
             Operations["saveUserGroup"] = request => Save(Groups, request).Id;
             Operations["deleteUserGroup"] = request => { Delete(Groups, request); return Void; };
             Operations["listGroups"] = request => OfService(Groups, request).Select(Descriptor).ToList();
