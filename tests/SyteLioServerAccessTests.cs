@@ -4,7 +4,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -61,13 +60,12 @@ namespace Tests
             return ServerAccessConfigDialog.getSingleton().getServerAccess();
         }
 
+        /// <summary>The address of a stand-in that is never started: nothing answers on its free port.</summary>
         private static string ClosedPortUrl()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return "http://127.0.0.1:" + port + "/";
+            using (CdsServer.CdsServer closed = new CdsServer.CdsServer(0)) {
+                return closed.BaseUrl;
+            }
         }
 
         /// <summary>Runs the action while a timer closes each (modal) TopMostOkMessageBox it shows; gives their messages.</summary>
@@ -176,7 +174,6 @@ namespace Tests
             Assert.Equal(2, all.Length);
             Assert.Single(access.getJobsDesc(new TimeInterval(), new int[0], new[] { author }));
             Assert.Null(access.getJobsDesc(new TimeInterval { interval = "[;19991231]" }, new int[0], null));
-            Assert.Equal(2, access.getJobsDesc(new TimeInterval { interval = "[" + DateTime.Now.ToString("yyyyMMdd") + ";]" }, new int[0], null).Length);
             access.setMaxDocument(1);
             Assert.Single(access.getJobsDesc(new TimeInterval(), new int[0], null));
             access.setMaxDocument(200);

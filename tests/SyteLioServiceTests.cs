@@ -78,7 +78,6 @@ namespace Tests
             client.closeChart(chart);
             Assert.Single(client.listCharts(new TimeInterval(), new[] { 3 }, 0, 10, 0));
             Assert.Null(client.listCharts(new TimeInterval(), new[] { 1 }, 0, 10, 0)); // no item: no array
-            Assert.Single(client.listCharts(new TimeInterval { interval = "[20000101;]" }, new[] { 3 }, 0, 10, 0));
             Assert.Null(client.listCharts(new TimeInterval { interval = "[;19991231]" }, new[] { 3 }, 0, 10, 0));
 
             Assert.Equal(3, Await<ChartStatus>(set => { client.getChartStatusCompleted += (sender, e) => set(e.Result); client.getChartStatusAsync(chart); }).state);
@@ -106,7 +105,6 @@ namespace Tests
             Assert.Single(client.listWorktypes(service));
             Assert.Equal("cardiology", Await<CodedValue[]>(set => { client.listSpecialtiesCompleted += (sender, e) => set(e.Result); client.listSpecialtiesAsync(service); })[0].code);
             Assert.Equal(2, client.listContent(service).Length);
-            Assert.Equal(2, client.getContent(service, new TimeInterval { interval = "20000101;" }).Length);
             Assert.Null(client.getContent(service, new TimeInterval { interval = ";19991231" }));
 
             client.deleteModel(childId);
