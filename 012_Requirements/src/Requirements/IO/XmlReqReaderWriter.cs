@@ -98,18 +98,8 @@ namespace Requirements.IO
 			WriteDocumentProps(io, doc);
 			WriteNotes(io, doc);
 
-			DocumentStaticIO.InstanceRulesIO instanceIO = io.getInstanceRulesIO();
-			foreach (IteratorRule rule in doc.IteratorRules)
-			{
-				instanceIO.addRecord();
-				WriteRule(instanceIO, rule);
-			}
-			DocumentStaticIO.InstanceDisplayRulesIO displayIO = io.getInstanceDisplayRulesIO();
-			foreach (DataRule rule in doc.InstanceDisplayRules)
-			{
-				displayIO.addRecord();
-				WriteRule(displayIO, rule);
-			}
+			WriteRules(io.getInstanceRulesIO(), doc.IteratorRules);
+			WriteRules(io.getInstanceDisplayRulesIO(), doc.InstanceDisplayRules);
 
 			WritePackageRows(io, doc);
 
@@ -219,6 +209,16 @@ namespace Requirements.IO
 		{
 			if (rule.Description != null || rule.PTR != null || !rule.ShouldGenerate || rule.Override)
 				WriteRule(ruleIO, rule);
+		}
+
+		/// <summary>A record for each rule.</summary>
+		private static void WriteRules<T>(T rulesIO, IEnumerable<Rule> rules) where T : ReaderWriter, ISimpleRuleIO
+		{
+			foreach (Rule rule in rules)
+			{
+				rulesIO.addRecord();
+				WriteRule(rulesIO, rule);
+			}
 		}
 
 		private static void WriteRule(ISimpleRuleIO ruleIO, Rule rule)
