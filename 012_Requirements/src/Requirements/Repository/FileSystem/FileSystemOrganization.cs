@@ -323,17 +323,13 @@ namespace Requirements.Repository.FileSystem
 		/// <summary>Copies the nearest parent's line of business of that id into this organization, where it hides the parent's.</summary>
 		public override LineOfBusiness OverrideLineOfBusiness(string id)
 		{
-			for (Organization org = mParentOrg; org != null; org = org.ParentOrg)
-			{
-				LineOfBusiness inherited = org.LinesOfBusiness.FirstOrDefault(lob => lob.Id == id);
-				if (inherited != null)
-				{
-					var lob = new LineOfBusiness { Id = id, Name = inherited.Name, Contents = inherited.Contents };
-					AddContentItem(lob);
-					return lob;
-				}
-			}
-			throw new NameDoesNotExistException(id, mParentOrg == null ? null : mParentOrg.Name);
+			LineOfBusiness inherited = mParentOrg == null ? null
+				: ((OrganizationBase)mParentOrg).GetInScopeLinesOfBusiness().FirstOrDefault(l => l.Id == id);
+			if (inherited == null)
+				throw new NameDoesNotExistException(id, mParentOrg == null ? null : mParentOrg.Name);
+			var lob = new LineOfBusiness { Id = id, Name = inherited.Name, Contents = inherited.Contents };
+			AddContentItem(lob);
+			return lob;
 		}
 
 		public override void RemoveLineOfBusiness(LineOfBusiness lob)
