@@ -239,6 +239,13 @@ namespace Requirements.Repository.FileSystem
 			}
 		}
 
+		/// <summary>The list the item is kept in: the lines of business, or the other content items.</summary>
+		private System.Collections.IList ListOf(ContentItem item)
+		{
+			LoadContent();
+			return item is LineOfBusiness ? (System.Collections.IList)mLinesOfBusiness : mContentItems;
+		}
+
 		private bool NameInUse(string name)
 		{
 			return AllContent.Any(item => string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase));
@@ -276,10 +283,7 @@ namespace Requirements.Repository.FileSystem
 			if (NameInUse(item.Name))
 				throw new NameAlreadyInUseException { Name = item.Name, Org = this };
 			item.Organization = mName;
-			if (item is LineOfBusiness)
-				mLinesOfBusiness.Add((LineOfBusiness)item);
-			else
-				mContentItems.Add(item);
+			ListOf(item).Add(item);
 			SaveContent();
 		}
 
@@ -298,10 +302,7 @@ namespace Requirements.Repository.FileSystem
 			ContentItem stored = GetContentItemByName(name);
 			if (stored == null)
 				throw new NameDoesNotExistException(name, mName);
-			if (stored is LineOfBusiness)
-				mLinesOfBusiness.Remove((LineOfBusiness)stored);
-			else
-				mContentItems.Remove(stored);
+			ListOf(stored).Remove(stored);
 			SaveContent();
 		}
 
