@@ -9,6 +9,5 @@ namespace Requirements
 		bool Override { get; set; }
 		IOverrideObject ParentOverrideObject { get; set; }
 		bool OverrideRequired { get; }
-		bool CanBeOverriden { get; }
 	}
 }

@@ -55,11 +55,6 @@ namespace Requirements
 			get { return !Override && ParentOverrideObject != null && ParentOverrideObject.Override; }
 		}
 
-		public bool CanBeOverriden
-		{
-			get { return true; }
-		}
-
 		/// <summary>
 		/// Rows are compared by position (the id is the row index): a different row count or
 		/// override is one Packages difference; otherwise each row whose package ids or custom data
