@@ -11,29 +11,19 @@ namespace Requirements
 	{
 		public ConfirmOverrideChangeArgs(bool newValue, bool cancel, bool force)
 		{
-			NewValue = newValue;
 			Cancel = cancel;
-			Force = force;
 		}
 
-		public bool NewValue { get; private set; }
-		public bool Force { get; private set; }
 		public bool Cancel { get; set; }
 	}
 
-	/// <summary>
-	/// Confirms a change of the XTemplate override; XTemplateToLoad is the inherited template that
-	/// replaces the document's own when the override is removed (null when there is none).
-	/// </summary>
+	/// <summary>Confirms a change of the XTemplate override.</summary>
 	public class ConfirmXTemplateOverrideChangeArgs : ConfirmOverrideChangeArgs
 	{
 		public ConfirmXTemplateOverrideChangeArgs(XmlDocument xtemplateToLoad, bool newValue, bool cancel, bool force)
 			: base(newValue, cancel, force)
 		{
-			XTemplateToLoad = xtemplateToLoad;
 		}
-
-		public XmlDocument XTemplateToLoad { get; private set; }
 	}
 
 	/// <summary>What started a merge of XTemplate fields into the rules.</summary>
@@ -60,14 +50,10 @@ namespace Requirements
 		public ConfirmXTemplateFieldMergeArgs(XTemplateFieldCompare compare, XTemplateMergeTrigger trigger, ObjectStatusXTemplate status)
 		{
 			Compare = compare;
-			Trigger = trigger;
-			Status = status;
 			Action = XTemplateMergeAction.Merge;
 		}
 
 		public XTemplateFieldCompare Compare { get; private set; }
-		public XTemplateMergeTrigger Trigger { get; private set; }
-		public ObjectStatusXTemplate Status { get; private set; }
 		public XTemplateMergeAction Action { get; set; }
 	}
 }
