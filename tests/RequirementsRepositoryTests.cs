@@ -1,13 +1,9 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using Requirements;
-using Requirements.Precedence;
 using Requirements.Repository;
 using Requirements.Repository.Base;
 using Requirements.Repository.FileSystem;
@@ -18,13 +14,9 @@ namespace Tests
 {
     // 012_Requirements, repositories: the file-system repository of tests/data/repository/existing
     // (organizations ORG and its child ORG.West), copied to a temporary folder for each test, and the
-    // web-service repository of the organizations the requirements web service stand-in serves.
+    // web-service repository of the organizations the requirements web service lists.
     public class RequirementsRepositoryTests : IDisposable
     {
-        // A SOAP call under Mono switches the configuration system to System.Web's (see SyteLioServiceTests).
-        private static readonly FieldInfo configSystem_ = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-        private static readonly object clientConfigSystem_ = configSystem_.GetValue(null);
-
         private readonly string root_ = Path.Combine(Path.GetTempPath(), "repository-" + Guid.NewGuid().ToString("N"));
         private readonly string path_;
 
@@ -36,7 +28,6 @@ namespace Tests
 
         public void Dispose()
         {
-            configSystem_.SetValue(null, clientConfigSystem_);
             Directory.Delete(root_, true);
         }
 
@@ -248,20 +239,8 @@ namespace Tests
         [Fact]
         public void WebServiceRepositoryHoldsTheOrganizationsTheServiceLists()
         {
-            string xml = null;
-            Exception error = null;
-            using (var server = new RequirementsWebServiceServer.RequirementsWebServiceServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "014", "organizations.xml")).Start())
-            using (var done = new ManualResetEvent(false))
-            {
-                RequirementsAuthoringWebServiceClient.Properties.Settings.Default.RequirementsAuthoringWebServiceClient_requirementsWebService_RequirementsWebService = server.Url;
-                var structure = new PrecedenceStructure(null);
-                structure.PrecedenceStructureDownloaded += (sender, e) => { xml = e.xml; error = e.exception; done.Set(); };
-                Assert.Null(structure.getStructureAsync(true, null));
-                Assert.True(done.WaitOne(10000));
-            }
-            Assert.Null(error);
-
-            var repo = new WebServiceRepository(xml);
+            // The organizations XML as PrecedenceStructure downloads it (see RequirementsPrecedenceTests).
+            var repo = new WebServiceRepository(File.ReadAllText(Path.Combine("data", "014", "organizations.xml")));
             Assert.Equal(new[] { "Northwind Mutual", "Northwind Mutual West", "Harbor Life" }, repo.AllOrganizations.Select(o => o.Name));
             var west = (OrganizationBase)repo.GetOrganization("Northwind Mutual West");
             Assert.Equal("Northwind Mutual", west.ParentOrg.Name);
