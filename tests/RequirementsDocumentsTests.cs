@@ -406,22 +406,9 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateInheritedComponentsTakesWhatIsOutOfDateFromTheParent()
+        public void UpdateInheritedComponentsTakesTheFormsOutOfDateIteratorFromTheParent()
         {
-            var parent = Load<DynamicRequirementsDocument>("dynamic.xml");
-            var doc = Load<DynamicRequirementsDocument>("dynamic.xml");
-            foreach (var d in new[] { parent, doc })
-            {
-                XmlNode missing = d.Outline.Document.SelectSingleNode("//Data[.='DTA.Missing']");
-                missing.ParentNode.RemoveChild(missing);
-                d.Override = true;
-            }
-            parent.GetRule("COND.IsPurchase").PTR = "true()";
-            parent.Outline.Document.SelectSingleNode("//Section[@ID='ID00002']/Para").InnerText = "Goodbye";
-            Assert.True(doc.UpdateInheritedComponents(new Requirements.Precedence.InheritedDocument(doc, "Branch") { Parent = new Requirements.Precedence.InheritedDocument(parent, "Head") }));
-            Assert.Equal("true()", doc.GetRule("COND.IsPurchase").PTR);
-            Assert.Equal("Goodbye", doc.Outline.Document.SelectSingleNode("//Section[@ID='ID00002']/Para").InnerText);
-
+            // A letter's rules and sections: RequirementsPrecedenceTests.
             var parentForm = Load<StaticRequirementsDocument>("static.xml");
             var form = Load<StaticRequirementsDocument>("static.xml");
             parentForm.Override = form.Override = true;
