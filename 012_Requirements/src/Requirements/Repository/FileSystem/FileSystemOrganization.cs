@@ -239,6 +239,13 @@ namespace Requirements.Repository.FileSystem
 			}
 		}
 
+		/// <summary>The list the item is kept in: the lines of business, or the other content items.</summary>
+		private System.Collections.IList ListOf(ContentItem item)
+		{
+			LoadContent();
+			return item is LineOfBusiness ? (System.Collections.IList)mLinesOfBusiness : mContentItems;
+		}
+
 		private bool NameInUse(string name)
 		{
 			return AllContent.Any(item => string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase));
@@ -276,10 +283,7 @@ namespace Requirements.Repository.FileSystem
 			if (NameInUse(item.Name))
 				throw new NameAlreadyInUseException { Name = item.Name, Org = this };
 			item.Organization = mName;
-			if (item is LineOfBusiness)
-				mLinesOfBusiness.Add((LineOfBusiness)item);
-			else
-				mContentItems.Add(item);
+			ListOf(item).Add(item);
 			SaveContent();
 		}
 
@@ -298,10 +302,7 @@ namespace Requirements.Repository.FileSystem
 			ContentItem stored = GetContentItemByName(name);
 			if (stored == null)
 				throw new NameDoesNotExistException(name, mName);
-			if (stored is LineOfBusiness)
-				mLinesOfBusiness.Remove((LineOfBusiness)stored);
-			else
-				mContentItems.Remove(stored);
+			ListOf(stored).Remove(stored);
 			SaveContent();
 		}
 
@@ -323,17 +324,13 @@ namespace Requirements.Repository.FileSystem
 		/// <summary>Copies the nearest parent's line of business of that id into this organization, where it hides the parent's.</summary>
 		public override LineOfBusiness OverrideLineOfBusiness(string id)
 		{
-			for (Organization org = mParentOrg; org != null; org = org.ParentOrg)
-			{
-				LineOfBusiness inherited = org.LinesOfBusiness.FirstOrDefault(lob => lob.Id == id);
-				if (inherited != null)
-				{
-					var lob = new LineOfBusiness { Id = id, Name = inherited.Name, Contents = inherited.Contents };
-					AddContentItem(lob);
-					return lob;
-				}
-			}
-			throw new NameDoesNotExistException(id, mParentOrg == null ? null : mParentOrg.Name);
+			LineOfBusiness inherited = mParentOrg == null ? null
+				: ((OrganizationBase)mParentOrg).GetInScopeLinesOfBusiness().FirstOrDefault(l => l.Id == id);
+			if (inherited == null)
+				throw new NameDoesNotExistException(id, mParentOrg == null ? null : mParentOrg.Name);
+			var lob = new LineOfBusiness { Id = id, Name = inherited.Name, Contents = inherited.Contents };
+			AddContentItem(lob);
+			return lob;
 		}
 
 		public override void RemoveLineOfBusiness(LineOfBusiness lob)
