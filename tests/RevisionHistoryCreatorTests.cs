@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -24,10 +23,7 @@ namespace Tests
 
         public RevisionHistoryCreatorTests()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            string url = SyteLioServerAccessTests.ClosedPortUrl();
             listener_.Prefixes.Add(url);
             listener_.Start();
             new Thread(Serve) { IsBackground = true }.Start();

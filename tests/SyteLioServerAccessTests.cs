@@ -61,7 +61,7 @@ namespace Tests
             return ServerAccessConfigDialog.getSingleton().getServerAccess();
         }
 
-        private static string ClosedPortUrl()
+        internal static string ClosedPortUrl()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
