@@ -76,20 +76,12 @@ namespace Tests
             Assert.Equal(new[] { "before", "stop" }, ex.XslMessages.Values);
         }
 
-        [Fact]
-        public void CompileErrorThrowsStaticErrorWithLine()
-        {
-            const string xsl = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>\n<xsl:template match='/'>\n<xsl:value-of/>\n</xsl:template></xsl:stylesheet>";
-
-            StaticError error = Assert.Throws<StaticError>(() => Load("string").TransformToString(xsl, null, null));
-
-            Assert.Equal(3, error.LineNumber);
-        }
-
+        // A stylesheet that does not compile, one that is not well-formed, one that imports a missing module.
         [Theory]
+        [InlineData("<xsl:template match='/'>\n<xsl:value-of/>\n</xsl:template>", 3, "select")]
         [InlineData("<xsl:template match='/'>\n<out>\n</xsl:template>", 4, "does not match the end tag")]
         [InlineData("<xsl:import href='missing-module.xsl'/>", 2, "missing-module.xsl")]
-        public void UnreadableModuleReportsReasonAndLine(string body, int line, string reason)
+        public void CompileErrorThrowsStaticErrorWithReasonAndLine(string body, int line, string reason)
         {
             string xsl = "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>\n" + body + "</xsl:stylesheet>";
 
