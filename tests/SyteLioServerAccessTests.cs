@@ -61,7 +61,7 @@ namespace Tests
         }
 
         /// <summary>The address of a stand-in that is never started: nothing answers on its free port.</summary>
-        private static string ClosedPortUrl()
+        internal static string ClosedPortUrl()
         {
             using (CdsServer.CdsServer closed = new CdsServer.CdsServer(0)) {
                 return closed.BaseUrl;
