@@ -78,7 +78,7 @@ namespace Tests
         public void DocumentsAreAddedUpdatedAndRemovedInTheOrganizationsFolder()
         {
             var repo = new FileSystemRepository(path_);
-            var west = (OrganizationBase)repo.GetOrganization("ORG.West");
+            Organization west = repo.GetOrganization("ORG.West");
             RequirementsDocument form = repo.GetOrganization("ORG").GetRequirementsByDocumentId("ORG.W9");
             west.AddDocument(form);
             Assert.True(File.Exists(west.GetDocumentUri("ORG.W9").LocalPath));
@@ -99,7 +99,7 @@ namespace Tests
         [Fact]
         public void ContentItemsAreResolvedUpTheHierarchyAndKeptInTheContentFile()
         {
-            var west = (OrganizationBase)new FileSystemRepository(path_).GetOrganization("ORG.West");
+            Organization west = new FileSystemRepository(path_).GetOrganization("ORG.West");
             Assert.Equal(new[] { "Logo" }, west.ContentItems.Select(i => i.Name));
             Assert.Null(west.GetContentItemByName("Disclaimer"));
             ContentItem disclaimer = west.ResolveContentItem("Disclaimer");
@@ -125,7 +125,7 @@ namespace Tests
         [Fact]
         public void ContentItemsReferToOtherItemsAndDifferByTheirContents()
         {
-            var org = (OrganizationBase)new FileSystemRepository(path_).GetOrganization("ORG");
+            Organization org = new FileSystemRepository(path_).GetOrganization("ORG");
             ContentItem footer = org.GetContentItemByName("Footer");
             Assert.Empty(footer.GetChildItems());
             footer.getExtRefs = true;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -15,6 +16,7 @@ namespace Requirements.Repository
 		ReadOnlyCollection<string> DocumentIds { get; }
 		IList<LineOfBusiness> LinesOfBusiness { get; }
 		string OrgId { get; set; }
+		bool SkipUpdate { get; set; }
 		Organization ParentOrg { get; set; }
 		Repository Repository { get; }
 
@@ -29,12 +31,20 @@ namespace Requirements.Repository
 		/// <summary>The document of the nearest organization, this one or a parent, that has it; null if none.</summary>
 		RequirementsDocument ResolveDocument(string id);
 
+		Uri GetDocumentUri(string id);
+
 		/// <summary>The organization's own content item or line of business of that name; null if none.</summary>
 		ContentItem GetContentItemByName(string name);
 
 		void AddContentItem(ContentItem item);
 		void UpdateContentItem(ContentItem item);
 		void RemoveContentItem(string name);
+		ContentItem NewContentItem(string name, string contents);
+		ContentItem NewContentItem(string name, ItemType type, byte[] contents);
 		ContentItem ResolveContentItem(string name);
+		LineOfBusiness NewLineOfBusiness(string id);
+		LineOfBusiness OverrideLineOfBusiness(string id);
+		void RemoveLineOfBusiness(LineOfBusiness lob);
+		bool ValidateNewLineOfBusiness(string id);
 	}
 }

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 
 namespace Requirements.Repository
 {
-	/// <summary>A tree of organizations (names unique across it), with the schema files its documents use.</summary>
+	/// <summary>
+	/// A tree of organizations (names unique across it), with the profile configuration and the
+	/// schema files its documents use.
+	/// </summary>
 	public interface Repository
 	{
 		/// <summary>Every organization, each before its children.</summary>
@@ -14,7 +17,9 @@ namespace Requirements.Repository
 		Organization GetOrganization(string name);
 
 		Organization NewOrganization(string name, Organization parent);
+		void RemoveOrganization(Organization org);
 		void UpdateSchemas(params string[] sourceLocations);
 		Uri[] GetSchemaUris();
+		ProfileConfiguration ProfileConfig { get; }
 	}
 }
