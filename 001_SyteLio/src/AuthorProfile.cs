@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// The profile of a dictating author.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// Names a bundle a service built: the service and the bundle's id. Written for the build (the class is not in the repository).
+	/// Names a bundle a service built: the service and the bundle's id.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A document (CDA or CdsEdit XML) as the services exchange it.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

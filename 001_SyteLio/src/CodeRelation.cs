@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A relation of a vocabulary code to another code of the same code system (VocabularyEntryTools.RELATION_* name the kinds). No member of it is used in the repository.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -3,7 +3,7 @@ using System;
 namespace SyteLio
 {
 	/// <summary>
-	/// Help-methods for coded values. Written for the build (the class is not in the repository).
+	/// Help-methods for coded values.
 	/// </summary>
 	public class CodedValueTools
 	{

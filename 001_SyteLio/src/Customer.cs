@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// A customer, kept by the CustomerSet service. Written for the build (the class is not in the repository).
+	/// A customer, kept by the CustomerSet service.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// A department of a customer, kept by the DepartmentSet service. Written for the build (the class is not in the repository).
+	/// A department of a customer, kept by the DepartmentSet service.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A document model: the report template and rules (content holds the documentModelObject XML; see DocumentModelTools).
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

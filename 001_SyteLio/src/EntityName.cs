@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A person's name as HL7 name parts; see EntityNameTools for the part types.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

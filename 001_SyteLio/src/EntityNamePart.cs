@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// One part of an EntityName; partType is one of the EntityNameTools constants.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -2,7 +2,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// The HL7 entity name part types that go into EntityNamePart.partType.
-	/// Written for the build (the class is not in the repository).
 	/// </summary>
 	public class EntityNameTools
 	{

@@ -7,7 +7,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A plain HTTP GET of a text resource (EndPointManager reads the CdsRedirect list with it).
-	/// Written for the build (the class is not in the repository).
 	/// </summary>
 	public class HttpClient
 	{

@@ -5,8 +5,7 @@ namespace SyteLio
 {
 	/// <summary>
 	/// Client of a media servlet of the server (repository or live) at the URL given, with the
-	/// credentials and time-out of its requests. Written for the build (the class is not in the
-	/// repository), with the members 002_SyteLioServerAccess uses.
+	/// credentials and time-out of its requests, with the members 002_SyteLioServerAccess uses.
 	/// </summary>
 	public class MediaTools : HttpWebClientProtocol
 	{

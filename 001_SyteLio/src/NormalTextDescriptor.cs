@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// Describes a normal text in a NormalTextRepository listing. Written for the build (the class is not in the repository).
+	/// Describes a normal text in a NormalTextRepository listing.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

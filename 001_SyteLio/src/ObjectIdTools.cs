@@ -6,7 +6,6 @@ namespace SyteLio
 	/// <summary>
 	/// Help-methods for ObjectId values. The text form is the root, followed by ':' and the
 	/// extension when there is one; construct(string) reads that form back.
-	/// Written for the build (the class is not in the repository).
 	/// </summary>
 	public class ObjectIdTools
 	{

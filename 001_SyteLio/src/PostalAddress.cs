@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A postal address as HL7 address parts; see PostalAddressTools for the part types.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

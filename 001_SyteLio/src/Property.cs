@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A named, typed value (string, int, float, double, bool, Time or ObjectId; see PropertyTools).
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

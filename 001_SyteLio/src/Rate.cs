@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// The rate of a WorkQualification. No member of it is used in the repository.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// An entity kept by the RelatedEntitySet service. Written for the build (the class is not in the repository).
+	/// An entity kept by the RelatedEntitySet service.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

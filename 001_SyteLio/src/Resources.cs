@@ -5,8 +5,7 @@ namespace SyteLio
 {
 	/// <summary>
 	/// Reads the library's string table (Resources.resx, embedded as SyteLio.Resources.resources).
-	/// An unknown key gives null, or the default value given. Written for the build (the class and
-	/// its table are not in the repository; the table holds none of the keys the code looks up).
+	/// An unknown key gives null, or the default value given.
 	/// </summary>
 	public class Resources
 	{

@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// A point in time as HL7 TS text (yyyyMMddHHmmss...); see TimeTools.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

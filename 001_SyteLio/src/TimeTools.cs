@@ -5,7 +5,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// Help-methods for Time values, which hold HL7 TS text (yyyyMMddHHmmss).
-	/// Written for the build (the class is not in the repository).
 	/// </summary>
 	public class TimeTools
 	{

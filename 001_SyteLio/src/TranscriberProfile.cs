@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// A transcriber's profile, kept by the TranscriberSet service. Written for the build (the class is not in the repository).
+	/// A transcriber's profile, kept by the TranscriberSet service.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

@@ -5,7 +5,7 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// A user's account with the UserManager service; its preferences hold the user's settings. Written for the build (the class is not in the repository).
+	/// A user's account with the UserManager service; its preferences hold the user's settings.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

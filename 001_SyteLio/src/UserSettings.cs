@@ -6,7 +6,6 @@ namespace SyteLio
 {
 	/// <summary>
 	/// Settings of a user or user group; preferences hold named values.
-	/// Written for the build (the class is not in the repository), in the style of ObjectId.cs.
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]

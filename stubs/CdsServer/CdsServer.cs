@@ -1,4 +1,4 @@
-// Stand-in for the CDS server (not in the repository): a plain HTTP listener on 127.0.0.1 that
+// Stand-in for the CDS server: a plain HTTP listener on 127.0.0.1 that
 // answers GET /CdsRedirect with the redirect list, GET .../streaming with a job's audio, and the
 // SOAP 1.1 (document/literal, urn:cds) operations of the services registered with it. What a
 // client stores is kept in memory (CdsStore), so that the matching read returns it. The port comes

@@ -1,4 +1,4 @@
-// Stand-in for the DocViewer session service (not in the repository): SessionSvc, a plain implementation of
+// Stand-in for the DocViewer session service: SessionSvc, a plain implementation of
 // 020's Contracts.Operation.ISessionSvc, hosted by WCF (BasicHttpBinding) at http://127.0.0.1:port/SessionSvc.
 // The port comes from the setting DocViewerServer.Port (appSettings); none or 0 picks a free port.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the requirements web service (not in the repository): an HTTP listener on 127.0.0.1 answering
+// Stand-in for the requirements web service: an HTTP listener on 127.0.0.1 answering
 // the SOAP 1.1 (document/literal, http://tempuri.org/) operation that 014's client calls, getAllOrganizations:
 // the organizations XML file it was given (read at each call; without its document elements unless
 // includeDocuments), as a StringResponse whose error tells why the file could not be read. The port comes

@@ -1,4 +1,4 @@
-// The part the CDS SOAP clients written for the build share, as each generated client holds it
+// The part the CDS SOAP clients share, as each generated client holds it
 // (see WSServiceCatalogImplService.cs): the endpoint that EndPointManager resolves from the
 // CdsRedirect list, and the cdsRedirect header when the calls go through a proxy.
 namespace SyteLio {

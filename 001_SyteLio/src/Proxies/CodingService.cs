@@ -1,5 +1,4 @@
-// The Completed delegates and EventArgs of the WSCodingServiceImplService client's asynchronous calls, written in the
-// shape of the web-reference proxy code (see AuthorControl/Reference.cs); the generated file is not in the repository.
+// The Completed delegates and EventArgs of the WSCodingServiceImplService client's asynchronous calls.
 
 namespace SyteLio.CodingService {
 

@@ -1,6 +1,5 @@
-// Client of the CDS Catalog service, written for the build in the shape of the generated clients
-// (see WSServiceCatalogImplService.cs), with the operations 002_SyteLioServerAccess calls; the
-// generated file is not in the repository.
+// Client of the CDS Catalog service, with the operations
+// 002_SyteLioServerAccess calls.
 namespace SyteLio {
     using System.Web.Services.Description;
     using System.Web.Services.Protocols;

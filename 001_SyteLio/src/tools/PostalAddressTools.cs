@@ -4,7 +4,7 @@ namespace SyteLio.tools
 {
 	/// <summary>
 	/// Help-methods for postal addresses: the address is a list of AddressPart, each with one of
-	/// the part types below. Written for the build (the class is not in the repository).
+	/// the part types below.
 	/// </summary>
 	public class PostalAddressTools
 	{

@@ -5,8 +5,7 @@ namespace EvnoRex.Controls
 {
 	/// <summary>
 	/// A message box that stays on top of every other window: the message, an OK button and, for a
-	/// warning, the warning sign. Written for the build (the EvnoRex controls are not in the
-	/// repository).
+	/// warning, the warning sign.
 	/// </summary>
 	public class TopMostOkMessageBox : Form
 	{

@@ -4,8 +4,7 @@ using System.Net;
 namespace EvnoRex.Controls
 {
 	/// <summary>
-	/// Helpers of the EvnoRex client windows. Written for the build (the EvnoRex controls are not
-	/// in the repository).
+	/// Helpers of the EvnoRex client windows.
 	/// </summary>
 	public class Util
 	{

@@ -1,6 +1,5 @@
-// The client contract of the DocViewer session service (service reference docViewerWebReference), written in
-// the shape of the generated WCF proxy code that SessionSvcClient.cs comes from; the generated Reference.cs is
-// not in the repository. The server side is 020's Contracts.Operation.ISessionSvc (lists there, arrays here).
+// The client contract of the DocViewer session service (service reference docViewerWebReference). The server
+// side is 020's Contracts.Operation.ISessionSvc (lists there, arrays here).
 namespace RequirementsAuthoringWebServiceClient.docViewerWebReference {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

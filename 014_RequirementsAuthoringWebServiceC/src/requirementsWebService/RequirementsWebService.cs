@@ -1,6 +1,5 @@
-// The client of the requirements web service (web reference requirementsWebService), written in the shape of
-// the web-reference proxy code (see 001_SyteLio/src/WSSystemInfoImplService.cs); the generated Reference.cs is
-// not in the repository. It holds the operation and the types that the code uses; the URL comes from the setting
+// The client of the requirements web service (web reference requirementsWebService). It holds the operation
+// and the types that the code uses; the URL comes from the setting
 // RequirementsAuthoringWebServiceClient_requirementsWebService_RequirementsWebService.
 namespace RequirementsAuthoringWebServiceClient.requirementsWebService {
 

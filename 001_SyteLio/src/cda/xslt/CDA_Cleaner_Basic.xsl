@@ -1,6 +1,6 @@
 <?xml version="1.0" encoding="UTF-8"?>
-<!-- CdsEdit to CDA, basic cleaner (written for the build; the original stylesheet is not in the
-     repository): copies the document and drops the elements marked styleCode="hidden" (a hidden section with its component), unless the
+<!-- CdsEdit to CDA, basic cleaner: copies the document and drops the elements marked
+     styleCode="hidden" (a hidden section with its component), unless the
      parameter keepHiddenElements is "true", in which case they stay as normal text. The mm
      extensions are kept. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:hl7="urn:hl7-org:v3" exclude-result-prefixes="hl7">

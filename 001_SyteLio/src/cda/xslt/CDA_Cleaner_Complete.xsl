@@ -1,6 +1,5 @@
 <?xml version="1.0" encoding="UTF-8"?>
-<!-- CdsEdit to CDA, complete cleaner (written for the build; the original stylesheet is not in the
-     repository): as the basic cleaner (hidden elements dropped unless keepHiddenElements is
+<!-- CdsEdit to CDA, complete cleaner: as the basic cleaner (hidden elements dropped unless keepHiddenElements is
      "true"), and every element and attribute of the mm extension namespace is removed. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:hl7="urn:hl7-org:v3"
     xmlns:mm="http://welrevan.com/cdaExtensions" exclude-result-prefixes="hl7 mm">

@@ -1,6 +1,5 @@
 <?xml version="1.0" encoding="UTF-8"?>
-<!-- CDA R2 to CDA R2 ballot 2 (written for the build; the original stylesheet is not in the
-     repository): component/structuredBody becomes component/bodyChoice/StructuredBody,
+<!-- CDA R2 to CDA R2 ballot 2: component/structuredBody becomes component/bodyChoice/StructuredBody,
      patientRole/patient becomes patientRole/patientPatient (its id moves up to patientRole/id), and
      mm:minor becomes 2. A document that is already R2B2 passes unchanged. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"

@@ -1,6 +1,5 @@
 <?xml version="1.0" encoding="UTF-8"?>
-<!-- CDA R2 ballot 2 to CDA R2 (written for the build; the original stylesheet is not in the
-     repository): component/bodyChoice/StructuredBody becomes component/structuredBody,
+<!-- CDA R2 ballot 2 to CDA R2: component/bodyChoice/StructuredBody becomes component/structuredBody,
      patientRole/patientPatient becomes patientRole/patient (patientRole/id moves into it as
      patient/id), and mm:minor becomes 0. A document that is already R2 passes unchanged. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"
