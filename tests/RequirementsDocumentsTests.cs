@@ -53,19 +53,21 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("static.xml", "Static")]
-        [InlineData("dynamic.xml", "Dynamic")]
-        [InlineData("screens.xml", "ScreenDefinition")]
-        [InlineData("interfaces.xml", "Interfaces")]
-        public void LoadSaveLoadGivesAnEqualDocument(string file, string type)
+        [InlineData("static.xml", "Static", "ORG.W9")]
+        [InlineData("dynamic.xml", "Dynamic", "ORG.LoanLetter")]
+        [InlineData("screens.xml", "ScreenDefinition", "ORG.Screens")]
+        [InlineData("interfaces.xml", "Interfaces", "ORG.Interfaces")]
+        public void LoadSaveLoadGivesAnEqualDocument(string file, string type, string id)
         {
             RequirementsDocument doc = Load(file);
             Assert.Equal(type, doc.Type);
+            Assert.Equal(id, doc.Id);
             Assert.False(doc.Dirty);
 
             byte[] saved = Save(doc);
             RequirementsDocument again = Read(saved);
             Assert.Equal(type, again.Type);
+            Assert.Equal(id, again.Id);
             Assert.Empty(doc.CompareTo(again));
             Assert.Equal(saved, Save(again));
             var dynamic = doc as DynamicRequirementsDocument;

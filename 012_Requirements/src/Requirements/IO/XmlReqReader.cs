@@ -80,6 +80,7 @@ namespace Requirements.IO
         public ScreenDefinition ReadScreenDefinitions(DocumentScreenDefIO io)
         {
             ScreenDefinition doc = new ScreenDefinition();
+            doc.Id = io.documentID;
             doc.Outline = new Outline();
             doc.Outline.Document = new System.Xml.XmlDocument();
             doc.Outline.Document.PreserveWhitespace = true;
@@ -94,6 +95,7 @@ namespace Requirements.IO
         public InterfacesDocument ReadInterfaces(DocumentInterfacesIO io)
         {
             InterfacesDocument doc = new InterfacesDocument();
+            doc.Id = io.documentID;
             doc.Outline = new Outline();
             doc.Outline.Document = new System.Xml.XmlDocument();
             doc.Outline.Document.PreserveWhitespace = true;
