@@ -180,7 +180,9 @@ namespace Tests
 
             ObjectId second = all[1].objectId;
             control.startJob(second);
-            Assert.Single(access.getJobs(new TimeInterval(), new[] { CdsServer.JobControlService.WORKING }, null));
+            JobStatus working = Assert.Single(access.getJobs(new TimeInterval(), new[] { CdsServer.JobControlService.WORKING }, null));
+            Assert.Equal(ObjectIdTools.toString(second), ObjectIdTools.toString(working.objectId));
+            Assert.Equal(CdsServer.JobControlService.WORKING, working.state);
             Assert.Equal("<source/>", access.getDocumentRepository().getDocument(all[1].sourceDocument).content);
 
             server_.Store.Audio[ObjectIdTools.toString(second)] = new byte[] { 1, 2, 3, 4, 5 };
@@ -201,11 +203,13 @@ namespace Tests
             JobControlCache control = LogIn().getJobControl();
             control.saveJobEnriched(new Job(), new CdsDocument { content = "<dictated/>" });
             Job job = control.getJobsMultipleStates(new TimeInterval(), new[] { CdsServer.JobControlService.NEW }, null, 10)[0];
-            Assert.NotNull(control.getStatus(job.objectId));
+            JobStatus status = control.getStatus(job.objectId);
+            Assert.Equal(ObjectIdTools.toString(job.objectId), ObjectIdTools.toString(status.objectId));
+            Assert.Equal(CdsServer.JobControlService.NEW, status.state);
             control.saveEditedDocument(job.objectId, new CdsDocument { content = "<edited/>" });
             Assert.Equal(new[] { "<dictated/>", "<edited/>" }, control.getEditingDocument(job.objectId, job.author).documents.Select(d => d.content));
             control.finalizeJob(job.objectId);
-            Assert.Single(control.listJobsMultipleStates(new TimeInterval(), new[] { CdsServer.JobControlService.COMPLETED }, null, 10));
+            Assert.Equal(CdsServer.JobControlService.COMPLETED, Assert.Single(control.listJobsMultipleStates(new TimeInterval(), new[] { CdsServer.JobControlService.COMPLETED }, null, 10)).state);
             control.cancelJob(job.objectId);
             Assert.Null(control.listJobsMultipleStates(new TimeInterval(), new[] { CdsServer.JobControlService.COMPLETED }, null, 10));
             Assert.Equal(ObjectIdTools.toString(job.objectId), ObjectIdTools.toString(control.getJob(job.objectId).objectId));

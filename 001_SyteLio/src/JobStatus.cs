@@ -5,7 +5,8 @@ using System.Security.Permissions;
 namespace SyteLio
 {
 	/// <summary>
-	/// The state of a job, as JobControl answers it. Written for the build (the class is not in the repository).
+	/// The state of a job, as JobControl answers it: the job's id and its state (NEW, WORKING,
+	/// COMPLETED or CANCELLED).
 	/// </summary>
 	[Serializable]
 	[System.Xml.Serialization.XmlType(Namespace="urn:cds")]
@@ -13,5 +14,11 @@ namespace SyteLio
 	[PermissionSet(SecurityAction.InheritanceDemand, Name = "FullTrust")]
 	public class JobStatus
 	{
+		/// ObjectId
+		[System.Xml.Serialization.XmlElement(IsNullable=true)]
+		public ObjectId objectId;
+
+		/// int
+		public int state;
 	}
 }
