@@ -159,12 +159,14 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateCheckAtStartShowsWhyTheVersionFileCannotBeRead()
+        public void UpdateCheckAtStartAndOnAClickShowsWhyTheVersionFileCannotBeRead()
         {
             listener_.Close();
             var form = new Form1();
             form.Show();
             Pump(() => form.ToolStripStatusLabel2.Text.StartsWith("Could not check for update: "));
+            form.ToolStripStatusLabel2.PerformClick();
+            Assert.StartsWith("Could not check for update: ", form.ToolStripStatusLabel2.Text);
             form.Close();
         }
     }

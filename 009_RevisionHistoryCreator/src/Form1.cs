@@ -179,19 +179,7 @@ namespace Revision_History_Creator
             }
             Timer1.Stop();
             if (!wasFull)
-            {
-                // A version file that can't be read is shown in the status strip, as the check
-                // runs on its own at startup.
-                try
-                {
-                    CheckForUpdates();
-                }
-                catch (WebException ex)
-                {
-                    ToolStripStatusLabel2.Text = "Could not check for update: " + ex.Message;
-                    Cursor = Cursors.Default;
-                }
-            }
+                CheckForUpdates();
         }
 
         public void CheckForUpdates()
@@ -200,9 +188,21 @@ namespace Revision_History_Creator
             // the cursor.
             if (ToolStripProgressBar1.Value == 100)
             {
-                var request = (HttpWebRequest)WebRequest.Create(GlobalVariables.RevHstVersion);
-                var response = (HttpWebResponse)request.GetResponse();
-                string content = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                string content;
+                // A version file that can't be read is shown in the status strip, whether the
+                // check runs on its own at startup or from a click on it.
+                try
+                {
+                    var request = (HttpWebRequest)WebRequest.Create(GlobalVariables.RevHstVersion);
+                    var response = (HttpWebResponse)request.GetResponse();
+                    content = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                }
+                catch (WebException ex)
+                {
+                    ToolStripStatusLabel2.Text = "Could not check for update: " + ex.Message;
+                    Cursor = Cursors.Default;
+                    return;
+                }
 
                 string strCurrVersion = Application.ProductVersion;
                 // Any occurrence of the current version string in the fetched text counts as up to
