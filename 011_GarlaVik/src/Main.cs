@@ -94,10 +94,11 @@ namespace GarlaVik
 
             SetLanguage(Settings.Default.Language);
 
-            // Ctrl+O opens a file while this window, not one of its dialogs, has the focus.
+            // Ctrl+O opens a file while this window, not one of its dialogs, can take the focus (a modal
+            // dialog disables the window until it closes).
             kmf.KeyPressed += delegate(object source, string keyVal)
             {
-                if (keyVal == "O" && ModifierKeys == Keys.Control && ContainsFocus)
+                if (keyVal == "O" && ModifierKeys == Keys.Control && CanFocus)
                 {
                     BeginInvoke((MethodInvoker)delegate { OpenFile(false); });
                 }
