@@ -95,6 +95,19 @@ namespace Tests
         }
 
         [Fact]
+        public void TypeNamesAreNoStepsAndAttributesMayHaveFunctionNames()
+        {
+            var analysis = NewAnalysis();
+            var loan = new List<string> { "/Loan" };
+            foreach (string rule in new[] { "PRINT Amount cast as xs:string", "PRINT Amount castable as xs:boolean", "PRINT Amount instance of xs:int*", "PRINT Amount treat as xs:integer?" })
+                Assert.Empty(analysis.GetPTRMessages(rule, loan));
+            Assert.Contains("'Nope' is invalid", Assert.Single(analysis.GetPTRMessages("PRINT Amount cast as xs:string = Nope", loan)).Message);
+
+            Assert.Equal(new[] { "/Loan/@id" }, analysis.GetXPathContexts("PRINT @id", loan));
+            Assert.Contains("'name' is invalid", Assert.Single(analysis.GetPTRMessages("PRINT @name", loan)).Message);
+        }
+
+        [Fact]
         public void IllegalCharactersAreReportedWhereTheyStand()
         {
             var analysis = NewAnalysis();

@@ -243,8 +243,27 @@ namespace Requirements.Parsing.Analysis
                     this.ContextToken = (CommonToken)token;
                 }
 
-                switch (token.Type)
+                // After '@' a name is an attribute's name, also one the lexer takes for a function
+                // or a keyword (@id, @name).
+                int tokenType = token.Type;
+                IToken beforeToken = this.PreviousNonWSToken;
+                if (beforeToken != null && beforeToken.Type == ptrLexer.AT && System.Xml.XmlReader.IsName(token.Text))
                 {
+                    tokenType = ptrLexer.IDENTIFIER;
+                }
+
+                switch (tokenType)
+                {
+                    case ptrLexer.AS:
+                    case ptrLexer.OF:
+                        // The type name after 'cast as', 'castable as', 'treat as' or 'instance of'
+                        // is no path step: the cursor moves past it.
+                        if (beforeToken != null && (beforeToken.Type == ptrLexer.CAST || beforeToken.Type == ptrLexer.CASTABLE || beforeToken.Type == ptrLexer.TREAT || beforeToken.Type == ptrLexer.INSTANCE))
+                        {
+                            this.SkipTypeName();
+                        }
+
+                        break;
                     case ptrLexer.IF_LOWER:
                     case ptrLexer.WHERE:
                     case ptrLexer.ORDER:
@@ -940,6 +959,33 @@ namespace Requirements.Parsing.Analysis
             contextNodes.AddRange(filterNodes);
 
             return contextNodes;
+        }
+
+        /// <summary>
+        /// Moves the cursor onto the last token of the type name after the current token: a name,
+        /// or a prefix, ':' and a name, with the occurrence indicator ('?', '*' or '+') that may
+        /// follow it.
+        /// </summary>
+        private void SkipTypeName()
+        {
+            IToken name = this.NextNonWSToken;
+            if (name == null || name.Type == CharStreamConstants.EndOfFile)
+            {
+                return;
+            }
+
+            this.mTokenIndex = name.TokenIndex;
+            IToken next = this.NextToken;
+            if (next != null && next.Type == ptrLexer.COLON)
+            {
+                this.mTokenIndex = Math.Min(this.mTokenIndex + 2, this.mNumTokens - 1);
+                next = this.NextToken;
+            }
+
+            if (next != null && (next.Type == ptrLexer.QUESTIONMARK || next.Type == ptrLexer.STAR || next.Type == ptrLexer.PLUS))
+            {
+                this.mTokenIndex++;
+            }
         }
 
         private string GetErrorMessageForInvalidNode(string name)
