@@ -140,6 +140,20 @@ namespace SyteLio
 					subSectionCodeArray_[idx] = new CodedValue[0];
 					subSectionTitleArray_[idx] = new string[0];
 					subSectionContentArray_[idx] = new string[0];
+
+					// A pending swap for the same section would overwrite the new text in getDoc.
+					ArrayList stale = new ArrayList();
+					foreach (CodedValue key in replaceSections_.Keys)
+					{
+						if (key.code == code.code && key.codeSystem == code.codeSystem)
+						{
+							stale.Add(key);
+						}
+					}
+					foreach (object key in stale)
+					{
+						replaceSections_.Remove(key);
+					}
 					return;
 				}
 			}
