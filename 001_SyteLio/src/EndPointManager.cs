@@ -159,7 +159,7 @@ namespace SyteLio
                     }
                 }
 
-                destinationEndpoint = buildCompleteEndpointFromRedirectEndpoint(ref applicationConfiguredEndPoint, ref newEndpoint);
+                destinationEndpoint = isNotNull(ref newEndpoint) ? buildCompleteEndpointFromRedirectEndpoint(ref applicationConfiguredEndPoint, ref newEndpoint) : applicationConfiguredEndPoint;
             }
 
             result.DestinationEndPoint = destinationEndpoint;
