@@ -52,8 +52,8 @@ namespace SyteLio {
         // General properties
         //
         public ObjectId DocumentId {
-            // Returns null when there is no id element. An id element without both root and
-            // extension is not handled here.
+            // Returns null when there is no id element. A missing root or extension attribute is
+            // passed on as null.
             get {
                 return getObjectId("/HL7:ClinicalDocument/HL7:id");
             }
@@ -661,7 +661,7 @@ namespace SyteLio {
             XmlNode codeNode = dom_.CreateElement("code", HL7NS);
             addAttribute(dom_, codeNode, "code", codedValue.code);
             addAttribute(dom_, codeNode, "codeSystem", codedValue.codeSystem);
-            addAttribute(dom_, codeNode, "codeSystemName", codedValue.displayName);
+            addAttribute(dom_, codeNode, "displayName", codedValue.displayName);
             sectionNode.AppendChild(codeNode);
             XmlNode titleNode = dom_.CreateElement("title", HL7NS);
             titleNode.InnerText = title;
@@ -730,7 +730,7 @@ namespace SyteLio {
             }
             XmlAttribute rootAtt = elt.Attributes["root"];
             XmlAttribute extAtt = elt.Attributes["extension"];
-            return ObjectIdTools.construct(rootAtt.Value, extAtt.Value);
+            return ObjectIdTools.construct((rootAtt == null) ? null : rootAtt.Value, (extAtt == null) ? null : extAtt.Value);
         }
 
         /// <summary>

@@ -724,7 +724,7 @@ namespace SyteLio
 			}
 			XmlAttribute r = e.Attributes["root"];
 			XmlAttribute x = e.Attributes["extension"];
-			return ObjectIdTools.construct(r.Value, x.Value);
+			return ObjectIdTools.construct((r == null) ? null : r.Value, (x == null) ? null : x.Value);
 		}
 
 		/// <summary>
