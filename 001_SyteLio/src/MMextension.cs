@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Xml;
 
 namespace SyteLio
@@ -132,14 +133,14 @@ namespace SyteLio
 						}
 						else if(value is double)
 						{
-							// Convert.ToString uses the current culture, so the decimal separator
-							// follows the machine settings.
-							propVal = Convert.ToString((double) value);
+							// Convert.ToString uses the invariant culture, so the decimal separator
+							// does not follow the machine settings.
+							propVal = Convert.ToString((double) value, CultureInfo.InvariantCulture);
 							propType = "Double";
 						}
 						else if(value is float)
 						{
-							propVal = Convert.ToString((float) value);
+							propVal = Convert.ToString((float) value, CultureInfo.InvariantCulture);
 							propType = "Float";
 						}
 						else if(value is int)

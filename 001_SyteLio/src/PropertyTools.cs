@@ -1,5 +1,6 @@
 namespace SyteLio {
 	using System;
+	using System.Globalization;
 	using System.Xml;
 	
 	/// <summary>
@@ -235,14 +236,13 @@ namespace SyteLio {
 			} else if (type == STRING_TYPE) {
 				toReturn.value = sv;
 			} else if (type == INTEGER_TYPE) {
-				// Parse throws on missing or malformed text. The float and double parsing uses the
-				// current culture, as does Convert.ToString in toXml, so a round trip relies on
-				// the same culture on both sides.
+				// Parse throws on missing or malformed text. Float and double values are read and
+				// written in the invariant culture, as MMextension writes them.
 				toReturn.value = int.Parse(sv);
 			} else if (type == FLOAT_TYPE) {
-				toReturn.value = float.Parse(sv);
+				toReturn.value = float.Parse(sv, CultureInfo.InvariantCulture);
 			} else if (type == DOUBLE_TYPE) {
-				toReturn.value = double.Parse(sv);
+				toReturn.value = double.Parse(sv, CultureInfo.InvariantCulture);
 			} else if (type == BOOLEAN_TYPE) {
 				toReturn.value = bool.Parse(sv);
 			} else if (type == TIME_TYPE) {
@@ -284,9 +284,9 @@ namespace SyteLio {
 				// checked against the declared type.
 				sv = Convert.ToString(o);
 			} else if (type == FLOAT_TYPE) {
-				sv = Convert.ToString(o);
+				sv = Convert.ToString(o, CultureInfo.InvariantCulture);
 			} else if (type == DOUBLE_TYPE) {
-				sv=Convert.ToString(o);
+				sv=Convert.ToString(o, CultureInfo.InvariantCulture);
 			} else if (type == BOOLEAN_TYPE) {
 				sv = Convert.ToString(o);
 			} else if (type == TIME_TYPE) {
