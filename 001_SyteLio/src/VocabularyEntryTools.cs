@@ -96,7 +96,7 @@ namespace SyteLio {
 			if (null == name || name.Length == 0) {
 				return false;
 			}
-			Regex nameChecker = new Regex("[a-zA-Z0-9-_ .]+");
+			Regex nameChecker = new Regex("\\A[a-zA-Z0-9-_ .]+\\z");
 			return nameChecker.IsMatch(name);
 		}
 
