@@ -1186,7 +1186,7 @@ namespace SyteLio.tools
 			string originalSectionsStr = allowableSectionsXml.GetAttribute("doNotInherit");
 			// The new codes are appended to the existing list, and the combined list is validated
 			// again.
-			if (originalSectionsStr != null) { // if already has some sections set just add the new one
+			if (originalSectionsStr != null && originalSectionsStr.Length > 0) { // if already has some sections set just add the new one
 			  sections = originalSectionsStr + " " + sections;
 			}
 		  }
@@ -3546,6 +3546,15 @@ namespace SyteLio.tools
 			// Copies nothing when this model has no template element, so the parent's template
 			// survives.
 			if (bodyXml.Trim().Length > 0) {
+				// Only the body element of the template is passed on, not the template element.
+				XmlElement bodyElem = (XmlElement) contentDoc_.SelectSingleNode("/documentModelObject/template/hl7:" + getStructuredBodyName(), contentNSM);
+				bodyXml = "";
+				if (bodyElem != null) {
+					bool addedMM = !bodyElem.HasAttribute("xmlns:mm");
+					if (addedMM) bodyElem.SetAttribute("xmlns:mm", MM_NAMESPACE);
+					bodyXml = bodyElem.OuterXml;
+					if (addedMM) bodyElem.RemoveAttribute("xmlns:mm");
+				}
 				mergedDmt.setTemplateBody(bodyXml);
 			} 
 		}
