@@ -26,8 +26,8 @@ namespace SyteLio.ServerAccess
 		private WSAuthorControlImplService authorControl_ = null;
 		/// <summary>
 		/// Holds both ContentDescriptor[] and AuthorDescriptor[] values under the same string keys,
-		/// so listContent and listAuthorContent on one oid overwrite each other's entry and a cast
-		/// can fail.
+		/// so listContent and listAuthorContent on one oid overwrite each other's entry;
+		/// listAuthorContent fetches again when the entry is not an AuthorDescriptor[].
 		/// </summary>
 		private Hashtable listContentTime_ = new Hashtable();
 		private Hashtable listContentMap_ = new Hashtable();
@@ -261,7 +261,7 @@ namespace SyteLio.ServerAccess
 				this.authorControl_.setAuthorStatus(authorOid, status);
 				
 				// update the list content cache
-				AuthorDescriptor[] ads = (AuthorDescriptor[])listContentMap_[ObjectIdTools.toString(serviceOid)];
+				AuthorDescriptor[] ads = listContentMap_[ObjectIdTools.toString(serviceOid)] as AuthorDescriptor[];
 				if (ads != null)
 				{
 					foreach (AuthorDescriptor ad in ads)
@@ -364,7 +364,7 @@ namespace SyteLio.ServerAccess
 				// authors for current client. Because this list is 
 				// not very likely to change and this operation can 
 				// be very slow, it is cached for a longer time.
-				if (span.TotalMinutes > Cache.LongOutdateMin || forceUpdate)
+				if (span.TotalMinutes > Cache.LongOutdateMin || forceUpdate || (listContentMap_[skey] != null && !(listContentMap_[skey] is AuthorDescriptor[])))
 				{
 					updateListAuthorContentCache(oid);
 				}
@@ -374,7 +374,7 @@ namespace SyteLio.ServerAccess
 				updateListAuthorContentCache(oid);
 			}
 			
-			AuthorDescriptor[] ads = (AuthorDescriptor[])listContentMap_[skey];
+			AuthorDescriptor[] ads = listContentMap_[skey] as AuthorDescriptor[];
 				
 			DateTime endTime = DateTime.Now;
 			TimeSpan difftime = endTime - startTime;
@@ -452,13 +452,16 @@ namespace SyteLio.ServerAccess
 				AuthorDescriptor[] ms;
 				ContentDescriptor[] ms2;
 				// Each listing is tried as AuthorDescriptor[] and, if the cast fails, as
-				// ContentDescriptor[]; a null entry throws NullReferenceException, which is not
-				// caught.
+				// ContentDescriptor[]; a null entry is skipped.
 				foreach (string skey in listContentTime_.Keys)
 				{
 					try 
 					{
 						ms = (AuthorDescriptor[])listContentMap_[skey];
+						if (ms == null)
+						{
+							continue;
+						}
 						foreach (AuthorDescriptor m in ms)
 						{
 							if (ObjectIdTools.toString(m.objectId) == key)
