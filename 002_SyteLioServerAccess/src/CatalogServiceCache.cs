@@ -144,7 +144,7 @@ namespace SyteLio.ServerAccess
 				{
 					result = serviceCat_.listServicesBelow(name, oid);
 					h = (Hashtable)listServiceBelowHash[oid];
-					h.Add(key1, result);
+					h[key1] = result;
 				}
 				DateTime	t1 = DateTime.Now;
 				TimeSpan	ts = t1 - t0;
