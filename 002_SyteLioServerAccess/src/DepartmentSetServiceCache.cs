@@ -250,8 +250,12 @@ namespace SyteLio.ServerAccess
 				foreach (string k in listContentTime_.Keys)
 				{
 					ContentDescriptor [] cds = (ContentDescriptor [])this.listContentMap_[k];
-					// A stored list may be null if the server returned null. This loop would then
-					// throw when it tries to enumerate it.
+					// A stored list may be null if the server returned null. Such an entry is
+					// skipped.
+					if (cds == null)
+					{
+						continue;
+					}
 					foreach (ContentDescriptor cd in cds)
 					{
 						if (ObjectIdTools.toString(cd.objectId) == key)
