@@ -110,6 +110,8 @@ namespace SyteLio.ServerAccess
 			try
 			{
 				facilityService_.deleteFacility(oid);
+				listContentTime_.Clear();
+				listContentMap_.Clear();
 			}
 			catch (System.Exception e)
 			{
@@ -222,6 +224,8 @@ namespace SyteLio.ServerAccess
 				// A null oid asks the server to create a new facility, and the returned id is the
 				// one to keep.
 				result = facilityService_.saveFacility(oid, facility);
+				listContentTime_.Clear();
+				listContentMap_.Clear();
 			}
 			catch (System.Exception e)
 			{
@@ -258,7 +262,7 @@ namespace SyteLio.ServerAccess
 			DateTime dtNow = DateTime.Now;
 			
 			// Unlike the transcriber cache, there is no age check: once an oid is listed, its
-			// content is never fetched again by this object.
+			// content is fetched again only after a save or delete clears the cache.
 			if (!listContentTime_.Contains(oidString))
 			{
 				updateListContentCache(oid);
