@@ -93,6 +93,11 @@ namespace SyteLio.ServerAccess
 			this.documentRepositoryServiceCache_ = null;
 			this.userManagerServiceCache_ = null;
 			this.customerSetServiceCache_ = null;
+			this.catalogServiceCache_ = null;
+			this.vocabularyCache_ = null;
+			this.analysisEngineServiceCacheCache_ = null;
+			this.relatedEntitySetCache_ = null;
+			this.wfmCache_ = null;
 		}
 		public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
 		{
@@ -148,10 +153,10 @@ namespace SyteLio.ServerAccess
 		}
 		public void logOff()
 		{
-			// The cached proxies are not cleared here, so they keep the earlier credentials until
-			// newPassword runs or the instance is replaced.
+			// The cached proxies are cleared through newPassword, so none keeps the earlier
+			// credentials.
 			this.userId_ = "";
-			this.userPwd_ = "";
+			this.newPassword("");
 		}
 		public string getUserPwd()
 		{
