@@ -788,8 +788,8 @@ namespace SyteLio.ServerAccess
                     }
                 }
                
-                // Logs the stored entries for the selected configuration, not the typed text.
-                ErrorUtil.ReportSilentMsg("User " + userName_[SelectedConfiguration] + "@" + domain_[SelectedConfiguration]);
+                // Logs the typed login and domain that were used for verification.
+                ErrorUtil.ReportSilentMsg("User " + txtLogin.Text + "@" + txtDomain.Text);
                 DateTime secondTime = DateTime.Now;
 
                 TimeSpan span = secondTime - firstTime;
