@@ -418,6 +418,12 @@ namespace SyteLio.ServerAccess {
 					    // call fetches and caches under "". Several names at the same node then
 					    // cost one server round trip.
 					    ObjectId[]	allServices = listServicesBelow(null, oid);
+					    // The unfiltered list is cached only when its fetch succeeded; if it is
+					    // missing, return the empty result without caching it for this name.
+					    if (!((Hashtable)listServiceBelowHash[ObjectIdTools.toString(oid)]).ContainsKey(""))
+					    {
+						    return allServices;
+					    }
 					    ArrayList list = new ArrayList();
 
 					    foreach(ObjectId s in allServices)
