@@ -153,12 +153,12 @@ namespace SyteLio.ServerAccess
 			try
 			{
 				transcriberSet_.deleteTranscriber(oid);
+				profileHash.Remove(oid);
 			}
 			catch (System.Exception e)
 			{
 				SyteLio.ErrorReporting.ErrorUtil.ReportSilentException(e);
-				// The profile cache is not cleared here, so getTranscriber can still return the
-				// deleted profile.
+				// The cached profile is kept when the delete fails.
 				TopMostOkMessageBox.Show("Warning", "Could not delete data from the server.  Please try again.", true);
 			}
 
@@ -192,6 +192,14 @@ namespace SyteLio.ServerAccess
 			try
 			{
 				result = transcriberSet_.saveTranscriber(oid, tp);
+				if (oid != null)
+				{
+					profileHash.Remove(oid);
+				}
+				if (result != null)
+				{
+					profileHash.Remove(result);
+				}
 			}
 			catch (System.Exception e)
 			{
