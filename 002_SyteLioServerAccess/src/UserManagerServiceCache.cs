@@ -351,11 +351,13 @@ namespace SyteLio.ServerAccess
             string key = ObjectIdTools.toString(oid);
             DateTime now_ = DateTime.Now;
             // When bypassCache is false and an entry exists, the cached account is returned
-            // however old it is; the computed age is not compared with any limit.
+            // unless it is older than Cache.OutdateMin minutes, in which case it is fetched again.
             if (!bypassCache && getUserAccountTime_.Contains(key))
             {
                 DateTime time = (DateTime)getUserAccountTime_[key];
                 TimeSpan diff = now_.Subtract(time);
+                if (diff.TotalMinutes > Cache.OutdateMin)
+                    updateGetUserAccountCache(oid);
             }
             else
             {
