@@ -331,6 +331,7 @@ namespace Jallavik.Cms.Instrumentation
                 string currentMethod = Log.logInstance.GetCallingMethodInfo();
 
                 // is there a stat corresponding on the current thread
+                lock (Log.objToLockThread)
                 if ((Log.logInstance.threadSafeMethodStacks.ContainsKey(Thread.CurrentThread.ManagedThreadId) &&
                      Log.logInstance.threadSafeMethodStacks[Thread.CurrentThread.ManagedThreadId].Count > 0))
                 {
