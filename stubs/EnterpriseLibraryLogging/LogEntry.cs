@@ -42,6 +42,13 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             this.ExtendedProperties = properties;
         }
 
+        // The entry keeps the caller's collection of categories; an empty one gives no categories.
+        public LogEntry(object message, ICollection<string> categories, int priority, int eventId, TraceEventType severity, string title, IDictionary<string, object> properties)
+            : this(message, (string)null, priority, eventId, severity, title, properties)
+        {
+            this.Categories = categories;
+        }
+
         public string Message { get; set; }
 
         public ICollection<string> Categories { get; set; }

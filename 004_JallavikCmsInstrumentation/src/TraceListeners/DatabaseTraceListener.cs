@@ -77,7 +77,7 @@ namespace Jallavik.Cms.Instrumentation.TraceListeners
         {
             // Plain strings get an empty title, priority 0, event id 0, Information severity and
             // no categories, so only the log row is written.
-            LogEntry logEntry = new LogEntry(message, string.Empty, 0, 0, TraceEventType.Information, string.Empty, new Dictionary<string, object>());
+            LogEntry logEntry = new LogEntry(message, new List<string>(), 0, 0, TraceEventType.Information, string.Empty, new Dictionary<string, object>());
             this.ExecuteStoredProcedure(logEntry);
 
             return;
