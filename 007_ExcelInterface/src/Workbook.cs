@@ -101,7 +101,19 @@ namespace ExcelInterface
 
 			//Open the workbook if it exists.
 			if (path != null)
-				open(path, openReadOnly);
+			{
+				try
+				{
+					open(path, openReadOnly);
+				}
+				catch
+				{
+					//Quit the application since the caller gets no object to close it.
+					mExcelApp.Quit();
+					mExcelApp = null;
+					throw;
+				}
+			}
 		}
 
 		//createNewWorkbook
