@@ -102,8 +102,11 @@ namespace GarlaVik
             });
 
             userCancelled = false;
-            buttonCancelPDF.Enabled = true;
-            progressBar1.Value = 0;
+            this.Invoke(
+            (MethodInvoker)delegate {
+                buttonCancelPDF.Enabled = true;
+                progressBar1.Value = 0;
+            });
             backgroundWorker1.WorkerReportsProgress = true;
             backgroundWorker1.WorkerSupportsCancellation = true;
 
@@ -278,6 +281,14 @@ namespace GarlaVik
 
         void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                labelPhase.Text = "Error";
+                textBoxResults.AppendText(e.Error.Message + System.Environment.NewLine);
+                buttonCancelPDF.Text = languageProvider.Text(100);
+                MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             progressBar1.Value = 100;
             buttonCancelPDF.Text = languageProvider.Text(100);
 
