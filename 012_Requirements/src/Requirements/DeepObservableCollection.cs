@@ -39,14 +39,41 @@ namespace Requirements
         public event PropertyChangedEventHandler PropertyChanged;
         public event PropertyChangedEventHandler ItemPropertyChanged;
 
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, e);
+            }
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (INotifyPropertyChanged INPC in this)
+            {
+                INPC.PropertyChanged -= new
+                    PropertyChangedEventHandler(InternalItemPropertyChanged);
+            }
+            base.ClearItems();
+        }
+
         protected override void OnCollectionChanged(
             NotifyCollectionChangedEventArgs e)
         {
             base.OnCollectionChanged(e);
 
             // Handle Collection properties
-            if (e.Action == NotifyCollectionChangedAction.Add)
+            if (e.Action == NotifyCollectionChangedAction.Add || e.Action == NotifyCollectionChangedAction.Replace)
             {
+                if (e.OldItems != null)
+                {
+                    foreach (INotifyPropertyChanged INPC in e.OldItems)
+                    {
+                        INPC.PropertyChanged -= new
+                            PropertyChangedEventHandler(InternalItemPropertyChanged);
+                    }
+                }
                 // Every added item must be non-null and implement INotifyPropertyChanged, or this
                 // cast or the subscription throws.
                 foreach (INotifyPropertyChanged INPC in e.NewItems)
