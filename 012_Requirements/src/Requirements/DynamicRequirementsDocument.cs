@@ -672,19 +672,21 @@ namespace Requirements
 
 		/// <summary>
 		/// Rename handler: repoints every outline node from the old name to the new one, then
-		/// re-keys the map. It throws if the old name is not in the outline or has no rule, and
-		/// then the name change is not carried into the outline.
+		/// re-keys the map. It throws if the old name has no rule, and then the name change is
+		/// not carried into the outline.
 		/// </summary>
 		private void Rules_RuleNameChanged(object sender, RuleNameChangedArgs e)
 		{
 			Dictionary<string, List<XmlNode>> ruleDictionary = Outline.GetRulesDictionary(false);
 			DataGridRule rule = this.GetRule(e.OldName);
-			if (!ruleDictionary.ContainsKey(e.OldName) || rule == null)
+			if (rule == null)
 			{
 				throw new ApplicationException(string.Format("Couldn't find rule '{0}'.", e.OldName));
 			}
 
-			foreach (XmlElement element in ruleDictionary[e.OldName])
+			List<XmlNode> ruleNodes;
+			if (ruleDictionary.TryGetValue(e.OldName, out ruleNodes))
+			foreach (XmlElement element in ruleNodes)
 			{
 			  Outline.SetRuleName(element, e.NewName);
 			}
