@@ -146,6 +146,8 @@ namespace Requirements
 					}
 					else
 					{
+						if (mMaxId == -1)
+							InitializeMaxId();
 						int theInt = GetIntValue(idAttr);
 						if (theInt > mMaxId)
 						{
