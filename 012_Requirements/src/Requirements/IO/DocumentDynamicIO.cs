@@ -26,10 +26,10 @@ namespace Requirements.IO
         }
 
         /// <summary>
-        /// Reading strips every ContentDependencies element from the document as a side effect, so
+        /// Reading strips every ContentDependencies element under Instances as a side effect, so
         /// even a getter call changes the XML. Setting imports a deep copy into this document,
-        /// strips the same records from it and appends it under Outline, creating Outline if
-        /// needed.
+        /// strips the same records from it and puts it under Outline in place of any existing
+        /// Instances, creating Outline if needed.
         /// </summary>
         public XmlNode instancesNode
         {
@@ -43,7 +43,7 @@ namespace Requirements.IO
                     //  artifact remove any ContentDependancies records. The IO is only used for 
                     //  common source documents which cannot be IDependent items.
                     //
-                    XmlNodeList list = instances.SelectNodes("//ContentDependencies" );
+                    XmlNodeList list = instances.SelectNodes(".//ContentDependencies" );
                     foreach (XmlNode cd in list)
                         cd.ParentNode.RemoveChild( cd );
                 }
@@ -65,9 +65,12 @@ namespace Requirements.IO
                         cd.ParentNode.RemoveChild( cd );
                 }
 
-                // Appends without removing an existing Instances node, so setting twice leaves two
-                // siblings and the getter returns the first.
-                parent.AppendChild( newInstances );
+                // Replaces an existing Instances node, so the getter returns the value set last.
+                XmlNode oldInstances = parent.SelectSingleNode( "Instances" );
+                if (oldInstances != null)
+                    parent.ReplaceChild( newInstances, oldInstances );
+                else
+                    parent.AppendChild( newInstances );
             }
         }
 
