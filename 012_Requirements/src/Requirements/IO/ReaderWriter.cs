@@ -321,10 +321,10 @@ namespace Requirements.IO
                 }
                 else
                 {
-                    // Only the intermediate-segment branch handles a document parent; here
-                    // OwnerDocument is used even for the last segment.
+                    // As in the intermediate-segment branch, a document parent is used directly
+                    // to create the last segment.
                     contextNode = contextNode.AppendChild(
-                           contextNode.OwnerDocument.CreateElement(parts[i]));
+                           ((contextNode as XmlDocument) ?? contextNode.OwnerDocument).CreateElement(parts[i]));
                 }
             }
 
@@ -379,7 +379,7 @@ namespace Requirements.IO
                 else
                 {
                     contextNode = contextNode.AppendChild(
-                           contextNode.OwnerDocument.CreateElement(temp, nsURI));
+                           ((contextNode as XmlDocument) ?? contextNode.OwnerDocument).CreateElement(temp, nsURI));
                 }
             }
 
