@@ -8,15 +8,14 @@ namespace Requirements.IO
     #region Document Manipulation Classes
 
     /// <summary>
-    /// Maps the IO readers of a requirements file onto document models. One instance caches the
-    /// rule node lookup from the first dynamic read, so later reads reuse that outline's lookup.
+    /// Maps the IO readers of a requirements file onto document models. Each dynamic read builds
+    /// the rule node lookup from its own outline.
     /// </summary>
     internal class XmlReqReader
     {
         /// <summary>
-        /// Built lazily from the outline on the first dynamic data grid read and never rebuilt, so
-        /// a second document read by the same instance looks up rule names in the first one's
-        /// outline.
+        /// Built lazily from the outline on each dynamic data grid read, so every document read
+        /// by the same instance looks up rule names in its own outline.
         /// </summary>
         private Dictionary<string, List<XmlNode>> mRuleNodeDictionary;
 
@@ -128,6 +127,7 @@ namespace Requirements.IO
         private void ReadDynamicDataGrid(DocumentDynamicIO io, DynamicRequirementsDocument doc)
         {
             DocumentDynamicIO.DataGridIO rulesIO = io.getDataGridIO();
+            mRuleNodeDictionary = null;
             while (rulesIO.read())
             {
                 DataGridRule rule;

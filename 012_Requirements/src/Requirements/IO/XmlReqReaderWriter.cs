@@ -27,7 +27,6 @@ namespace Requirements.IO
 			xml.Load(mStream);
 			DocumentIO io = DocumentIO.create(xml);
 
-			// A new reader each time: XmlReqReader keeps the rule lookup of the first outline it reads.
 			XmlReqReader reader = new XmlReqReader();
 			RequirementsDocument doc;
 			if (io is DocumentInterfacesIO)
