@@ -315,14 +315,17 @@ namespace Requirements
                     XmlNode n = nodeA.ParentNode;
 
                     // For a deleted node, the nearest virtual ancestor in this outline is looked
-                    // up in outlineB by name, so its override flag can be reported. This loop
-                    // assumes such an ancestor exists before the document root.
-                    while (!IsVirtual(n))
+                    // up in outlineB by name, so its override flag can be reported. When no such
+                    // ancestor exists before the document root, no override is reported.
+                    while (n != null && !IsVirtual(n))
                     {
                         n = n.ParentNode;
                     }
 
-                    nodesB.TryGetValue(n.LocalName, out closestAncestorWithOverride);
+                    if (n != null)
+                    {
+                        nodesB.TryGetValue(n.LocalName, out closestAncestorWithOverride);
+                    }
 
                     if (closestAncestorWithOverride != null)
                     {
