@@ -46,7 +46,18 @@ namespace Requirements.Parsing.Analysis
         public Schema Schema
         {
             get { return this.mSchema; }
-            set { this.mSchema = value; }
+            set
+            {
+                if (this.mSchema != value)
+                {
+                    lock (this.mNodeChildren)
+                    {
+                        this.mNodeChildren.Clear();
+                    }
+                }
+
+                this.mSchema = value;
+            }
         }
 
         /// <summary>
@@ -158,6 +169,7 @@ namespace Requirements.Parsing.Analysis
             this.mXPaths.Clear();
             this.mXPathOptions.Clear();
             this.mItemsAdded.Clear();
+            this.mRepeatableItems.Clear();
             this.ContextToken = null;
             this.InVarToken = false;
 
