@@ -24,6 +24,8 @@ namespace Requirements.Parsing.Analysis
             set
             {
                 mSchemaAnalysis.Schema = value;
+                // Results found with the old schema are not reused by the next Analyze.
+                mLastPtr = null;
             }
             get
             {
@@ -134,10 +136,9 @@ namespace Requirements.Parsing.Analysis
             }
             mLastPtr = ptr;
             mLastContextPos = contextPos;
-            mLastContexts.Clear();
             // The list is copied, not referenced. A caller that later mutates its own list still
             // gets a correct comparison in SameAsLastRun.
-            mLastContexts.AddRange(contexts);
+            mLastContexts = new List<string>(contexts);
 
             mErrors.Clear();
 
