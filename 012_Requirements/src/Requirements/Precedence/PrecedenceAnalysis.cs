@@ -589,8 +589,11 @@ namespace Requirements.Precedence
                 firstOverride = cur;
                 RequirementsDocument parentDoc = cur.RequirementsDoc;
 
-                // The row is read by index from every ancestor visited.
-                compareRow = parentDoc.Packages.Rows[packageRowIndex];
+                // The row is read by index from every ancestor visited that has that many rows.
+                if (packageRowIndex < parentDoc.Packages.Rows.Count)
+                    compareRow = parentDoc.Packages.Rows[packageRowIndex];
+                else
+                    compareRow = null;
 
                 if (compareRow != null && compareRow.Override ||
                     parentDoc.Packages.Override)
@@ -800,12 +803,19 @@ namespace Requirements.Precedence
             {
                 if (mInvokeObject != null)
                 {
+                    bool invoked = false;
                     try
                     {
-                        mInvokeObject.Invoke(AnalysisComplete, new object[] { this, resp });
+                        mInvokeObject.Invoke(new EventHandler<AnalysisCompleteArgs>(delegate(object sender, AnalysisCompleteArgs e)
+                        {
+                            invoked = true;
+                            AnalysisComplete(sender, e);
+                        }), new object[] { this, resp });
                     }
                     catch
                     {
+                        if (invoked)
+                            throw;
                         AnalysisComplete(this, resp);
                     }
                 }
