@@ -232,13 +232,20 @@ namespace Requirements.Precedence
             // disposed), the event is raised directly on the current thread.
             if (mInvokeControl != null)
             {
+                bool invoked = false;
                 try
                 {
-                    mInvokeControl.Invoke(PrecedenceStructureDownloaded, new object[] { this, args });
+                    mInvokeControl.Invoke(new MethodInvoker(delegate
+                    {
+                        invoked = true;
+                        PrecedenceStructureDownloaded(this, args);
+                    }));
                     return;
                 }
                 catch
                 {
+                    if (invoked)
+                        throw;
                 }
             }
             // A hook in the library must call synchronously.
