@@ -649,8 +649,12 @@ namespace Requirements.Repository.Merge
                             XmlNode container = node.OwnerDocument.CreateElement(node.Name);
                             node.ParentNode.InsertBefore(container, node);
                             CopyNode(container, CopyNoVirtuals(node.OwnerDocument, incomingNode));
+                            foreach (XmlNode containerChild in container.ChildNodes)
+                            {
+                                Recursive(containerChild, leftMap, rightMap, diffs, incoming, existing);
+                            }
 
-                            n1 = node.OwnerDocument.ImportNode(existing.ImportContentElement(incoming, (XmlElement)n1), true);
+                            n1 = node.OwnerDocument.ImportNode(existing.ImportContentElement(incoming, (XmlElement)replacement), true);
                         }
                     }
 
@@ -739,6 +743,9 @@ namespace Requirements.Repository.Merge
                     throw new System.ApplicationException("Keeping both rules is only allowed in Dynamic documents.");
                 }
 
+                // With no incoming rule, keeping both leaves the stored rule as it is.
+                if (incomingRule == null) return;
+
                 string type = null;
 
                 // The incoming rule's name prefix picks the ID type, e.g. "COND.x" gives
@@ -750,11 +757,16 @@ namespace Requirements.Repository.Merge
 
                 int id = -1;
 
-                ((DynamicRequirementsDocument)output).ElementIdManager.GetNextRuleID(type, out id);
-
-                string newName = ((DynamicRequirementsDocument)input).ElementIdManager.GetNextRuleID(type, out id);
+                string newName = ((DynamicRequirementsDocument)output).ElementIdManager.GetNextRuleID(type, out id);
+                // The name must also be free among the incoming rules, which later diffs still add.
+                while (input.GetRule(newName) != null)
+                {
+                    string prefix;
+                    newName = ((DynamicRequirementsDocument)output).ElementIdManager.GetNextRuleID(type, id, true, out id, out prefix);
+                }
 
                 ((DynamicRequirementsDocument)input).RenameRule(incomingRule.Name, newName);
+                output.Rules.Add(incomingRule);
             }
             else // find the rule we want to keep, and keep it.
             {
