@@ -270,9 +270,16 @@ namespace Requirements
             other.BFO = this.BFO;
             other.Fuid = this.Fuid;
             other.OutputFormat = this.OutputFormat;
-            // Overflow is assigned by reference, so the clone shares one overflow item with the
-            // original.
-            other.Overflow = this.Overflow;
+            // Overflow values are copied into a new item, so the clone does not share the
+            // original's overflow item.
+            other.Overflow = this.Overflow == null ? null : new OverflowDataItem
+            {
+                Behavior = this.Overflow.Behavior,
+                ForwardingMessage = this.Overflow.ForwardingMessage,
+                Page = this.Overflow.Page,
+                Target = this.Overflow.Target,
+                Title = this.Overflow.Title
+            };
             other.Page = this.Page;
 
             return other;
