@@ -159,9 +159,9 @@ namespace Requirements
                 if (inheritedObject != null) xtemplateToLoad = ((StaticRequirementsDocument)inheritedObject.InheritedDocument).xTemplate;
                 // ask the user for confirmation
                 ConfirmXTemplateOverrideChangeArgs args = new ConfirmXTemplateOverrideChangeArgs(xtemplateToLoad, false, false, false);
-                // Unlike the property setter, this calls the handler without a null check, so a
-                // non-forced removal requires a ConfirmXTemplateOverrideChange subscriber.
-                this.ConfirmXTemplateOverrideChange(this, args);
+                // Like the property setter, the handler is only called when one is subscribed;
+                // with no subscriber the removal goes ahead.
+                if (this.ConfirmXTemplateOverrideChange != null) this.ConfirmXTemplateOverrideChange(this, args);
                 if (args.Cancel) return;
             }
 
