@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 
 namespace Requirements
@@ -97,7 +98,7 @@ namespace Requirements
             }
             else
             {
-                foreach (XmlNode node in elem.ChildNodes)
+                foreach (XmlNode node in elem.ChildNodes.Cast<XmlNode>().ToList())
                     if (node is XmlElement)
                         FilterElement(node as XmlElement, setValueAsDataContents);
             }           
