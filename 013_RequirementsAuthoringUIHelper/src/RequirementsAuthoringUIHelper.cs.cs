@@ -87,6 +87,7 @@ public class UIUtility
 		// A text node is checked through its parent element, since the ancestor test below works
 		// on element nesting.
 		if (node is XmlText) node = node.ParentNode;
+		if (node == null) return true;
 
 		// if node is the root element:
 		if (node == node.OwnerDocument.DocumentElement) return false;
