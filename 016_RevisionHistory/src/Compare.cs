@@ -218,14 +218,13 @@ namespace RevisionHistory
                         ruleDiff.businessLogic = incomingRule.Description == null ? null : incomingRule.Description.Trim();
                     }
 
-                    // PTR is dereferenced without a null check on either side, so a null PTR
-                    // throws and aborts the comparison for the whole organization.
-                    if (!string.Equals(existRule.PTR.Replace("\r\n", "\n").Trim(),
-                                       incomingRule.PTR.Replace("\r\n", "\n").Trim()))
+                    // A null PTR is compared and reported as null.
+                    if (!string.Equals(existRule.PTR == null ? null : existRule.PTR.Replace("\r\n", "\n").Trim(),
+                                       incomingRule.PTR == null ? null : incomingRule.PTR.Replace("\r\n", "\n").Trim()))
                     {
                         ruleDiff.ptrChanged = true;
-                        ruleDiff.ptrBefore = existRule.PTR.Trim();
-                        ruleDiff.ptrAfter = incomingRule.PTR.Trim();
+                        ruleDiff.ptrBefore = existRule.PTR == null ? null : existRule.PTR.Trim();
+                        ruleDiff.ptrAfter = incomingRule.PTR == null ? null : incomingRule.PTR.Trim();
                     }
                     else
                     {
@@ -254,10 +253,9 @@ namespace RevisionHistory
                     ruleDiff.ruleName = r.Name;
                 }
                 ruleDiff.diffType = "New";
-                // Description and PTR are trimmed directly, so a new rule with either one null
-                // throws.
-                ruleDiff.businessLogic = r.Description.Trim();
-                ruleDiff.ptr = r.PTR.Trim();
+                // Description and PTR are trimmed when present; a null one stays null.
+                ruleDiff.businessLogic = r.Description == null ? null : r.Description.Trim();
+                ruleDiff.ptr = r.PTR == null ? null : r.PTR.Trim();
                 ruleDiffs.Add(ruleDiff);
             }
 
