@@ -107,7 +107,7 @@ namespace RevisionHistory
 		wb.application.ActiveWindow.SplitRow = 1;
 		wb.application.ActiveWindow.FreezePanes = true;
         wb.application.ActiveWindow.Zoom = 70;
-        wb.workbook.SaveAs(OutputPath + Path.DirectorySeparatorChar + "Bririzo Knowledge Base Document Revision History-" + this.LOB + " (" + this.ReleaseNumber + ").xls", Excel.XlFileFormat.xlAddIn, Type.Missing, Type.Missing, false, false, Excel.XlSaveAsAccessMode.xlNoChange,
+        wb.workbook.SaveAs(OutputPath + Path.DirectorySeparatorChar + "Bririzo Knowledge Base Document Revision History-" + this.LOB + " (" + this.ReleaseNumber + ").xls", Excel.XlFileFormat.xlWorkbookNormal, Type.Missing, Type.Missing, false, false, Excel.XlSaveAsAccessMode.xlNoChange,
                 Excel.XlSaveConflictResolution.xlUserResolution, false, Type.Missing, Type.Missing, true);
         // The workbook is closed only after SaveAs has written the file.
         wb.close();
