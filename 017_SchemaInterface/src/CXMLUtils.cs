@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.IO;
+using System.Collections.Generic;
 
 namespace SchemaInterface
 {
@@ -145,8 +146,10 @@ namespace SchemaInterface
             if (xmlDoc.DocumentElement.SelectSingleNode("descendant::xs:element[attribute::ref]", ns) != null)
             {
                 XmlNode curNode = node;
-                while (curNode != null)
+                List<XmlNode> visited = new List<XmlNode>();
+                while (curNode != null && !visited.Contains(curNode))
                 {
+                    visited.Add(curNode);
                     string name = (curNode.Attributes["name"] != null) ? curNode.Attributes["name"].Value : curNode.Attributes["ref"].Value;
                     xpath = "/" + name + xpath;
                     curNode = xmlDoc.SelectSingleNode("descendant::xs:element[@ref='" + name + "']", ns);
