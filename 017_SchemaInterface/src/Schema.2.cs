@@ -13,6 +13,7 @@ namespace SchemaInterface
     /// A schema element or attribute, as returned by Schema. Attribute nodes carry a value, a
     /// parent XmlNode and enumerations, while element nodes carry the repeatable flag.
     /// </summary>
+    [Serializable]
     public class Node : System.Runtime.Serialization.ISerializable, IComparable<Node>, IComparer<Node>
     {
 
@@ -28,8 +29,8 @@ namespace SchemaInterface
             get {
                 // When no explicit path was given, the path is built from the owning list, so it
                 // follows any later setXPath on that list. For example, a list path "/a/b", the
-                // name "id" and attributesRequireAtSign set give "/a/b/@id".
-                if (mXpath == null && mParentList != null) return mParentList.xpath + "/" + (mSchema.attributesRequireAtSign ? "@" : "") + mName;
+                // attribute name "id" and attributesRequireAtSign set give "/a/b/@id".
+                if (mXpath == null && mParentList != null) return mParentList.xpath + "/" + (mIsAttribute && mSchema.attributesRequireAtSign ? "@" : "") + mName;
                 else return mXpath;
             }
         }
