@@ -423,7 +423,7 @@ namespace SchemaInterface
 						// schema, and each one is loaded recursively before the parent is
 						// returned. For an embedded parent, this relative directory is usually
 						// empty.
-						subSchemaPath = Path.GetDirectoryName(filePath) + Path.DirectorySeparatorChar + subSchemaPath;
+						subSchemaPath = Path.Combine(Path.GetDirectoryName(filePath) ?? "", subSchemaPath);
 					}
 					external.Schema = loadSchema(subSchemaPath);
 				}
