@@ -205,6 +205,8 @@ namespace SharedCodeGuiControls
             mLog = log;
             // Replaces the list, so files added before this call are dropped from mFiles.
             mFiles = new CArrayList<string>();
+            if (listFiles != null)
+                listFiles.Items.Clear();
             string[] curDir = new string[1];
             // Relative paths are made absolute against the working directory. "in\a.xls" under
             // "C:\work" becomes "C:\work\in\a.xls". The caller's arrays are rewritten in place.
@@ -398,11 +400,14 @@ namespace SharedCodeGuiControls
                         if (!Path.IsPathRooted(text))
                             text = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar + text;
                         // A missing entry is logged and skipped rather than thrown, unlike in
-                        // loadFiles. A log must be set when that happens.
+                        // loadFiles. It is logged only when a log is set.
                         if (!File.Exists(text))
                         {
-                            mLog.WriteLine("  File doesn't exist.");
-                            mLog.WriteLine("    " + text);
+                            if (mLog != null)
+                            {
+                                mLog.WriteLine("  File doesn't exist.");
+                                mLog.WriteLine("    " + text);
+                            }
                             continue;
                         }
                         filesAdd(text);
