@@ -86,7 +86,7 @@ namespace SharedCodeGuiControls
             mMonitor = null;
 
             // start with 0 due, 1000 ms loops
-            mMonitor = new CTimer(callback, 0, 0, 1000);
+            mMonitor = new CTimer(callback, o, 0, 1000);
         }
 
         public void monintorDispose()
