@@ -58,9 +58,12 @@ namespace Tallenex.Cae.SaxonXformHelper
                 fileName = (string)substituteResources[fileName];
             }
 
-            // The "./" prefix makes the name relative, so it resolves against BaseUri. A
-            // substitute that is an absolute URI replaces BaseUri entirely.
-            Uri tempUri = ResolveUri(BaseUri, "./" + fileName);
+            // The "./" prefix makes a name that is not absolute relative, so it resolves against
+            // BaseUri. A substitute that is an absolute URI replaces BaseUri entirely.
+            Uri substituteUri;
+            Uri tempUri = Uri.TryCreate(fileName, UriKind.Absolute, out substituteUri)
+                ? ResolveUri(BaseUri, fileName)
+                : ResolveUri(BaseUri, "./" + fileName);
 
             return base.GetEntity(tempUri, role, ofObjectToReturn);
         }
