@@ -370,6 +370,14 @@ namespace Revision_History_Creator
         /// </summary>
         private void BackgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                btnCreateRevisionHistory.Enabled = true;
+                pnlCreating.Visible = false;
+                Cursor = Cursors.Default;
+                Interaction.MsgBox(e.Error.Message, MsgBoxStyle.Exclamation, GlobalVariables.AppName);
+                return;
+            }
 
             btnOpenContainingFolder.Visible = true;
             btnOpenContainingFolder.Enabled = true;
