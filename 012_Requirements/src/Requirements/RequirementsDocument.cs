@@ -757,13 +757,20 @@ namespace Requirements
 			{
 				if (mSynchObject != null)
 				{
+					bool invoked = false;
 					try
 					{
 						// BeginInvoke could potentially cause a race condition, we'll use Invoke.
-						mSynchObject.Invoke(PrecedenceStatusAnalysisComplete, new object[] { this, response });
+						mSynchObject.Invoke(new EventHandler<AnalysisCompleteArgs>(delegate(object sender, AnalysisCompleteArgs e)
+						{
+							invoked = true;
+							PrecedenceStatusAnalysisComplete(sender, e);
+						}), new object[] { this, response });
 					}
 					catch
 					{
+						if (invoked)
+							throw;
 						// If we are here, the form with the synch object was probably closed.
 						PrecedenceStatusAnalysisComplete(this, response);
 					}
