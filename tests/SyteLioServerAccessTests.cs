@@ -147,8 +147,10 @@ namespace Tests
             Assert.True(access.isInternalVersionAtLeast(12));
             Assert.False(access.isInternalVersionAtLeast(13));
 
+            CatalogServiceCache catalog = access.getCatalog();
             access.newPassword("new");
             Assert.NotSame(jobs, access.getJobControl());
+            Assert.NotSame(catalog, access.getCatalog());
             Assert.Equal("new", access.getUserPwd());
 
             MemoryStream stream = new MemoryStream();
@@ -158,8 +160,10 @@ namespace Tests
             Assert.Equal(access.getServerUrlPrefix(), copy.getServerUrlPrefix());
             Assert.Equal("3.0.12.5", copy.getServiceVersion());
 
+            jobs = access.getJobControl();
             access.logOff();
             Assert.Equal("", access.getUserId());
+            Assert.NotSame(jobs, access.getJobControl());
         }
 
         [Fact]
@@ -245,6 +249,8 @@ namespace Tests
             Assert.NotNull(departments.getDepartmentForExternalId(Service, "D-1"));
             departments.deleteDepartment(department);
             Assert.Null(departments.listContent(Service)); // the delete outdated the listing; no item: no array
+            departments.deleteDepartment(departments.saveDepartment(Service, new Department())); // past the listing with no array
+            Assert.Null(departments.listContent(Service));
 
             FacilitySetServiceCache facilities = access.getFacilityService();
             ObjectId facility = facilities.saveFacility(Service, new Facility { address = new PostalAddress() });
@@ -253,6 +259,7 @@ namespace Tests
             Assert.NotNull(facilities.getFacilityForExternalId(Service, "F-1").address);
             facilities.deleteFacility(facility);
             Assert.Null(facilities.getFacility(facility));
+            Assert.Null(facilities.listContent(Service)); // the delete outdated the listing
 
             TranscriberSetCache transcribers = access.getTranscriberSet();
             ObjectId transcriber = transcribers.saveTranscriber(Service, new TranscriberProfile());
@@ -261,12 +268,14 @@ namespace Tests
             Assert.Single(transcribers.listContent(Service));
             transcribers.deleteTranscriber(transcriber);
             Assert.Null(transcribers.listContent(Service));
+            Assert.Null(transcribers.getTranscriber(transcriber)); // the delete dropped the cached profile
         }
 
         [Fact]
         public void AuthorsKeepProfilesAndStatus()
         {
             AuthorServiceCache authors = LogIn().getAuthorService();
+            Assert.Null(authors.listContent(ObjectIdTools.construct("1.2.4", null))); // a service with no author: no array
             AuthorProfile profile = new AuthorProfile();
             ObjectId id = authors.saveAuthorProfile(Service, profile);
             Assert.Same(profile, authors.getAuthorProfile(id));
@@ -280,6 +289,16 @@ namespace Tests
             authors.deleteAuthorProfile(id);
             authors.clearHash();
             Assert.Null(authors.getAuthorProfile(id));
+        }
+
+        [Fact]
+        public void AuthorStatusIsSetAndListedAfterAContentListing()
+        {
+            AuthorServiceCache authors = LogIn().getAuthorService();
+            ObjectId id = authors.saveAuthorProfile(Service, new AuthorProfile());
+            Assert.Single(authors.listContent(Service));
+            authors.setAuthorStatus(Service, id, 4);
+            Assert.Equal(4, authors.listAuthorContent(Service, false).Single().authorStatus);
         }
 
         [Fact]
@@ -314,6 +333,9 @@ namespace Tests
             Assert.Equal("dana", users.listAccounts(Service).Single().description);
             Assert.Same(users.getUserAccountFor(Service, "dana"), users.getUserAccountFor(Service, "dana"));
             Assert.Equal("dana", users.getUserAccount(account, true).login);
+            Assert.Equal("dana", users.getUserAccount(account, false).login);
+            users.saveUserAccount(Service, new UserAccount { objectId = account, login = "erin" });
+            Assert.Equal("erin", users.getUserAccount(account, false).login); // the save outdated the cached account
             users.resetPassword(account, "one");
             Assert.False(users.changePassword(account, "wrong", "two"));
             Assert.True(users.changePassword(account, "one", "two"));
@@ -330,10 +352,14 @@ namespace Tests
         public void CatalogsVocabularyModelsAndEngines()
         {
             Access access = LogIn();
+            CatalogServiceCache catalog = access.getCatalog();
+            ObjectId top = ObjectIdTools.construct("2.25", null);
+            Assert.Null(catalog.listServicesBelow("Vocabulary", top)); // none yet
+            Assert.Empty(access.getServiceCatalog().listServicesBelow("Department", ObjectIdTools.construct("2.25", null))); // none yet
             server_.Store.CreateServiceAt("Department", "2.25");
             server_.Store.CreateServiceAt("Vocabulary", "2.25.1");
+            Assert.Single(catalog.listServicesBelow("Vocabulary", top));
             Assert.Equal("Department", ServerAccessConfigDialog.getSingleton().GetDepartmentSetIDs().Single().extension);
-            CatalogServiceCache catalog = access.getCatalog();
             Assert.Single(catalog.listAllServicesBelow("Vocabulary", ObjectIdTools.construct("2.25", null)));
             Assert.Single(catalog.listServicesAt("Department", ObjectIdTools.construct("2.25", null)));
             Assert.Null(catalog.listServicesAt("Department", ObjectIdTools.construct("2.25", "8~Transcriptionist")));
