@@ -94,6 +94,9 @@ namespace Tests
             Assert.Equal(850, doc.PrintSettings.PaperWidth);
             Assert.Equal("CoBorrower", doc.SchemaRequestRows.Single().FieldName);
             Assert.Equal("Ann", doc.Transactions.Single().Document.SelectSingleNode("//Name").InnerText);
+            // Only the Instances' own ContentDependencies records are dropped.
+            string withRecord = File.ReadAllText(DataFile("dynamic.xml")).Replace("<Loan><Amount>", "<Loan><ContentDependencies>x</ContentDependencies><Amount>");
+            Assert.NotNull(((DynamicRequirementsDocument)Read(System.Text.Encoding.UTF8.GetBytes(withRecord))).Transactions.Single().Document.SelectSingleNode("//ContentDependencies"));
             Assert.Equal("Ann Smith", doc.wkMetadata.SMEName);
             Assert.True(doc.wkMetadata.IsRecordable.Value);
 
@@ -101,6 +104,10 @@ namespace Tests
             var age = form.GetRule("Age", "2");
             Assert.Equal("String", age.OutputFormat);
             Assert.Equal("See page 3", age.Overflow.ForwardingMessage);
+            var ageCopy = (StaticDataRule)age.Clone();
+            ageCopy.Overflow.ForwardingMessage = "See page 4";
+            Assert.Equal("See page 3", age.Overflow.ForwardingMessage);
+            Assert.False(age.Equals(ageCopy, true));
             Assert.True(age.SuppressUI);
             Assert.Null(form.Notes[1].EffectiveDate);
             Assert.Equal("descendant::Borrower", form.IteratorRules.Single().PTR);
@@ -147,6 +154,9 @@ namespace Tests
             IList<DiffItem> diffs = form.CompareTo(otherForm);
             Assert.Equal(new[] { "DataGridRule:name:Age:fuid:F2:page:2", "StaticIterator:", "XTemplate:" }, Diffs(diffs));
             Assert.True(diffs.Single(d => d.Area == DiffType.DataGridRule).Override);
+
+            // Compared with a screen definition, whose outline has none of these nodes, they are listed.
+            Assert.Contains("Instances:", Diffs(doc.CompareTo(Load("screens.xml"))));
         }
 
         [Fact]
@@ -185,6 +195,11 @@ namespace Tests
             Assert.Equal("ITR.ID00001", section.SelectSingleNode(".//Iterator/@entityName").Value);
             Assert.Equal("descendant::Loan", doc.GetRule("ITR.ID00001").PTR);
             Assert.Equal("descendant::Purpose = 'Purchase'", doc.GetRule("COND.IsPurchase").PTR);
+
+            // A rule that the outline does not use is renamed too.
+            DataGridRule unused = doc.GetRule("DTA.Unused");
+            doc.RenameRule("DTA.Unused", "DTA.Spare");
+            Assert.Same(unused, doc.GetRule("DTA.Spare"));
         }
 
         [Fact]
@@ -301,6 +316,9 @@ namespace Tests
             Assert.True(form.XTemplateOverride);
             form.RemoveXTemplateOverride(null, true);
             Assert.False(form.XTemplateOverride);
+            form.AddXTemplateOverride(template, true);
+            form.RemoveXTemplateOverride(null, false);
+            Assert.False(form.XTemplateOverride);
         }
 
         [Fact]
@@ -336,6 +354,12 @@ namespace Tests
             xml.Load(DataFile("dynamic.xml"));
             SubstitutionItem.FilterDocument(xml, "Retail");
             Assert.Equal("Dear Dear customer", xml.SelectSingleNode("//Iterator/Para").InnerText);
+
+            xml.Load(DataFile("dynamic.xml"));
+            XmlNode para = xml.SelectSingleNode("//Iterator/Para");
+            para.AppendChild(para.SelectSingleNode("Data").CloneNode(true));
+            SubstitutionItem.FilterDocument(xml, "Retail");
+            Assert.Equal("Dear Dear customerDear customer", para.InnerText);
 
             xml.Load(DataFile("dynamic.xml"));
             SubstitutionItem.FilterDocument(xml, "Retail", true);

@@ -81,6 +81,15 @@ namespace Tests
             section.Action = DiffAction.UseIncoming;
             model.ProcessUserInput();
             Assert.Contains("choosing us", Intro(west));
+
+            // Keeping both rules keeps the stored one and adds the incoming one under a new name.
+            west = existing.GetOrganization("ORG.West").GetRequirementsByDocumentId("ORG.LoanLetter");
+            model = RepositoryMerge.BuildCompareModel(parent, incoming, west, false);
+            model.Differences[1].Action = DiffAction.UseBoth;
+            model.Differences[2].Action = DiffAction.UseExisting;
+            model.ProcessUserInput();
+            Assert.Equal("Name", west.GetRule("DTA.BorrowerName").PTR);
+            Assert.Contains(west.Rules, r => r.Name != "DTA.BorrowerName" && r.PTR == "FullName");
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Xml;
@@ -80,6 +81,16 @@ namespace Tests
             Assert.Null(new PrecedenceDownload().downloadInheritedDocument("ORG.W9", "ORG"));
             Assert.Equal("Couldn't build inherited document list.", Assert.Throws<Exception>(() => west_.GetRequirementsByDocumentId("ORG.Notice").GetPrecedenceStatus()).Message);
             Assert.Equal("The name 'ORG.East' does not exist", Assert.Throws<NameDoesNotExistException>(() => new PrecedenceDownload().downloadInheritedDocument("ORG.W9", "ORG.East")).Message);
+
+            // A package row is compared with the parents that have as many rows.
+            DynamicRequirementsDocument letter = Letter();
+            letter.Organization = bay.Name;
+            bay.AddDocument(letter);
+            DynamicRequirementsDocument westLetter = Letter();
+            westLetter.Packages.Rows.Clear();
+            west_.UpdateDocument(westLetter);
+            AnalysisCompleteArgs analysis = bay.GetRequirementsByDocumentId("ORG.LoanLetter").GetPrecedenceStatus();
+            Assert.Equal(PrecedenceObjectStatus.InheritedUpToDate, analysis.StatusList.OfType<ObjectStatusPackageRow>().Single().Status);
         }
 
         [Fact]

@@ -56,6 +56,9 @@ namespace Tests
             Assert.Contains("/Loan/Borrower", analysis.GetXPathContexts("Borrower", new List<string> { "/Loan" }));
             PTRMessage message = Assert.Single(analysis.GetPTRMessages("PRINT Purpose = 'Rent'", new List<string> { "/Loan" }));
             Assert.Contains("not a valid enumeration", message.Message);
+            // Without contexts, the contexts of the last call are used.
+            Assert.Contains("/Loan/Borrower", analysis.GetXPathContexts("Borrower"));
+            Assert.Empty(analysis.GetPTRMessages("PRINT Amount"));
         }
 
         [Fact]
@@ -80,6 +83,10 @@ namespace Tests
 
             schemaAnalysis.Analyze("Borrower/Nickname", new List<string> { "/Loan" }, -1);
             Assert.NotEmpty(schemaAnalysis.GetErrors());
+
+            schemaAnalysis.Analyze("string(Borrower)", new List<string> { "/Loan" }, -1);
+            schemaAnalysis.Analyze("string(Borrower)", new List<string> { "/Loan" }, -1);
+            Assert.Equal(new[] { "/Loan/Borrower" }, schemaAnalysis.RepeatableXPathsInStringFunctions);
         }
 
         [Fact]

@@ -53,6 +53,13 @@ namespace Tests
             Assert.True(fired.WaitOne(5000));
             Thread.Sleep(50);
             Assert.False(timer.running);
+            // The monitor's callback gets the state it was created with.
+            object state = null;
+            var ticked = new ManualResetEvent(false);
+            timer.monintorCreate(o => { state = o; ticked.Set(); }, "monitor");
+            timer.startTimer(60000);
+            Assert.True(ticked.WaitOne(5000));
+            Assert.Equal("monitor", state);
             timer.Dispose();
         }
 
@@ -141,6 +148,14 @@ namespace Tests
                 list._FileFilter = "*.txt";
                 list.filesAdd(new[] { dir });
                 Assert.Equal(new[] { Path.Combine(dir, "f.txt") }, list.files);
+                // A list's missing entry is skipped with no log set; the entries after it are added.
+                File.WriteAllText(Path.Combine(dir, "more.list"), "missing.txt\ng.xml\n");
+                list.filesAdd(new[] { Path.Combine(dir, "more.list") });
+                Assert.Equal(new[] { Path.Combine(dir, "f.txt"), Path.Combine(dir, "g.xml") }, list.files);
+                // loadFiles replaces the list, shown entries included.
+                list.loadFiles("Text", "*.txt", new[] { dir }, false, null, null, null, new CLog(Path.Combine(dir, "load.log")));
+                Assert.Equal(1, list.fileCount);
+                Assert.Single(((ListBox)list.Controls.Find("listFiles", true)[0]).Items);
 
                 var progress = new frmProgress(form, "Work", "header", "text", 3);
                 progress.Show();

@@ -150,6 +150,10 @@ namespace Tests
                 result = EndPointManager.resolve(null, configured);
                 Assert.Equal(other.ServiceUrl("SystemInfo"), result.ProxyServer);
                 Assert.Equal(configured, result.DestinationEndPoint);
+
+                // A list with no '*' line leaves the configured endpoint.
+                server_.RedirectList = "1.2.3=" + other.BaseUrl + "\n";
+                Assert.Equal(configured, EndPointManager.resolve(null, configured).DestinationEndPoint);
             }
         }
     }

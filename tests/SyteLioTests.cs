@@ -113,6 +113,13 @@ namespace Tests
             other.setSectionContent(new[] { Code("10164-2") }, new[] { "History" }, new[] { "No pain." });
             tools.ReplaceSectionContent(Code("10164-2"), other.getCdsDocument(2, 0));
             Assert.Contains("No pain.", tools.getCdsDocument(2, 0).content);
+            // New text for the same section replaces the pending swap.
+            tools.ReplaceSectionContent(Code("10164-2"), "Pain again.");
+            string again = tools.getCdsDocument(2, 0).content;
+            Assert.Contains("Pain again.", again);
+            Assert.DoesNotContain("No pain.", again);
+            Assert.Equal("10210-3 name", Load(document.content).SelectSingleNode("//*[local-name()='section']/*[local-name()='code'][@code='10210-3']/@displayName").Value);
+            Assert.Null(new HL7CdaV2(Load("<ClinicalDocument xmlns='urn:hl7-org:v3'><id root='1.2.3'/></ClinicalDocument>")).DocumentId.extension);
             Assert.Throws<Exception>(() => tools.ReplaceSectionContent(Code("0000-0"), "x"));
         }
 
@@ -130,6 +137,8 @@ namespace Tests
             child.setTemplateBody(new CdsDocument { content = File.ReadAllText(CdsEdit) }, CdaTools.Version.V2);
             Assert.Equal(new[] { "10164-2" }, Array.ConvertAll(child.getTemplateSections(), c => c.code));
             child.addAllowableSection(Code("10210-3"), "Exam");
+            child.addDoNotInherit("10164-2");
+            Assert.Equal("10164-2", child.getDoNotInherit());
             child.setMergeOperation(Code("10164-2"), DocumentModelTools.MERGE_OPERATION_APPEND);
             child.addAbbreviationRuleGroup(DocumentModelTools.ABBREVIATION_GROUP_DOSAGE, DocumentModelTools.ABBREVIATION_ACTION_EXPAND, new[] { Code("10164-2") });
             Assert.Equal(DocumentModelTools.MERGE_OPERATION_APPEND, child.getMergeOperation(Code("10164-2")));
@@ -139,6 +148,7 @@ namespace Tests
             Assert.Equal(DocumentModelTools.DATE_FORMAT_NUMERIC, merged.getAccountSpecificRule(DocumentModelTools.DATE_FORMAT));
             Assert.Contains(DocumentModelTools.ABBREVIATION_GROUP_DOSAGE, merged.listAbbreviationRuleGroups());
             Assert.Contains("10210-3", Array.ConvertAll(merged.getAllowableSections(), c => c.code));
+            Assert.Equal(new[] { "10164-2" }, Array.ConvertAll(merged.getTemplateSections(), c => c.code));
         }
 
         [Fact]
@@ -156,6 +166,17 @@ namespace Tests
             HL7CdaV2 cda = new HL7CdaV2();
             cda.CustomProperties = new[] { new Property { name = "visit", value = ObjectIdTools.construct("1.2.3", "v9") } };
             Assert.Equal("v9", ((ObjectId)cda.CustomProperties[0].value).extension);
+
+            // A double is written with a '.' whatever the culture, and reads back.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+            try {
+                cda.CustomProperties = new[] { PropertyTools.createProperty("dose", 1.5) };
+                Assert.Contains("value=\"1.5\"", cda.AsXmlString());
+                Assert.Equal(1.5, (double)cda.CustomProperties[0].value);
+            } finally {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -165,6 +186,7 @@ namespace Tests
             Assert.Equal(VocabularyEntryTools.STATE_ACTIVE, entry.state);
             Assert.True(VocabularyEntryTools.checkCodeSystemName("1.2.3@Codes"));
             Assert.False(VocabularyEntryTools.checkCodeSystemName("1.x@Codes"));
+            Assert.False(VocabularyEntryTools.checkCodeSystemName("1.2.3@Co/des"));
             Assert.Throws<ArgumentException>(() => VocabularyEntryTools.construct("", "none", null));
         }
 

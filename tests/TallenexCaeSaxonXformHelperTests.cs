@@ -113,6 +113,10 @@ namespace Tests
             Assert.Equal("<out><common>a</common><common>b</common></out>", RunWrapper(null));
             Assert.Equal("<out><substitute>a</substitute><substitute>b</substitute></out>",
                 RunWrapper(new Dictionary<string, string> { { "common.xsl", "substitute.xsl" } }));
+            Assert.Equal("<out><substitute>a</substitute><substitute>b</substitute></out>",
+                RunWrapper(new Dictionary<string, string> { { "common.xsl", new Uri(Path.Combine(Data, "substitute.xsl")).AbsoluteUri } }));
+            Assert.Equal("<out><substitute>a</substitute><substitute>b</substitute></out>",
+                RunWrapper(new Dictionary<string, string> { { "common.xsl", Path.Combine(Data, "substitute.xsl") } }));
         }
 
         [Fact]

@@ -58,6 +58,7 @@ namespace Tests
             XmlNode a = doc.DocumentElement.RemoveChild(b.ParentNode);
             Assert.True(UIUtility.IsOrphanNode(a));
             Assert.True(UIUtility.IsOrphanNode(doc.CreateElement("c")));
+            Assert.True(UIUtility.IsOrphanNode(doc.CreateTextNode("t")));
         }
 
         [Fact]
