@@ -1,6 +1,6 @@
 // Piece of ptrLexer: the constructors, the ParseError event, the two cyclic DFAs and the token rules
 // no other piece defines, among them the PF_* output formats and the statement keywords with their
-// literal texts. The DFA tables of ptrLexer.cs / ptrLexer.4.cs are damaged, so DFA20 predicts
+// literal texts. The DFA tables of ptrLexer.cs / ptrLexer.DfaTables.cs are damaged, so DFA20 predicts
 // by trying every token rule of mTokens and keeping the longest match (the lowest alternative on a tie,
 // as the grammar's rule order decides), and DFA4 decides the loop of a nested XPath comment "(: :)".
 using Antlr.Runtime;
