@@ -2,7 +2,7 @@
  * ptr.g - parser grammar of PTR (XPath 2.0 plus the upper-case statements). Generated with Debian's
  * antlr3 tool (CSharp3 target, Antlr3.Runtime 3.5.x): see grammar/README.md. Only ptrParser.cs is
  * kept; the lexer is the hand-maintained ptrLexer (src/ptrLexer*.cs). Token numbers are pinned by
- * PtrTokens.tokens (= the constants of src/ptrLexer.cs; ruleanalysis.cs hard-codes them).
+ * PtrTokens.tokens (= the constants of src/ptrLexer.cs).
  *
  * AST contract (what ptrWalker matches):
  *   ptr            ^(PTR expr*)                       then EOF

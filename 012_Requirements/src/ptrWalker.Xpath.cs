@@ -131,11 +131,11 @@ public partial class ptrWalker:TreeParser {
                     	        int alt1 = 2;
                     	        int LA1_0 = input.LA(1);
 
-                    	        // Any token type from 4 to 300 starts another step, so the loop
+                    	        // Any token type from 4 to WS starts another step, so the loop
                     	        // takes every child until it reaches the UP marker. A child type
                     	        // outside this range also ends the loop, and then the UP match
                     	        // that follows fails.
-                    	        if ( ((LA1_0 >= 4 && LA1_0 <= 300)) )
+                    	        if ( ((LA1_0 >= 4 && LA1_0 <= WS)) )
                     	        {
                     	            alt1 = 1;
                     	        }
@@ -155,7 +155,7 @@ public partial class ptrWalker:TreeParser {
                     	        // children. For example, three step children give a three-element
                     	        // list in document order.
                     	        if (steps is null ) steps = new ArrayList();
-                    	        steps.Add(((step_return)step1).Template);
+                    	        steps.Add(step1.Template);
                     	    } while (true);
 
                     		Match(input, TokenTypes.Up, null); if (state.failed) return retval;
@@ -187,7 +187,7 @@ public partial class ptrWalker:TreeParser {
                     	        int alt2 = 2;
                     	        int LA2_0 = input.LA(1);
 
-                    	        if ( ((LA2_0 >= 4 && LA2_0 <= 300)) )
+                    	        if ( ((LA2_0 >= 4 && LA2_0 <= WS)) )
                     	        {
                     	            alt2 = 1;
                     	        }
@@ -200,7 +200,7 @@ public partial class ptrWalker:TreeParser {
                     	        state._fsp--;
                     	        if (state.failed) return retval;
                     	        if (steps is null ) steps = new ArrayList();
-                    	        steps.Add(((step_return)step2).Template);
+                    	        steps.Add(step2.Template);
                     	    } while (true);
 
                     		Match(input, TokenTypes.Up, null); if (state.failed) return retval;

@@ -166,7 +166,7 @@ namespace Requirements.Parsing.Analysis
                 );
                 if (prevToken != null)
                 {
-                    if (prevToken.Type == 20 || prevToken.Type == 21)
+                    if (prevToken.Type == ptrLexer.THEN_UPPER || prevToken.Type == ptrLexer.ELSE_UPPER)
                     {
                         foreach (int followIdx in follows)
                         {
@@ -191,7 +191,7 @@ namespace Requirements.Parsing.Analysis
                 if (ruleStack != null && ruleStack.Count > 0)
                 {
                     string ruleName = ruleStack.Peek().ToString();
-                    if (expectingType == 20)
+                    if (expectingType == ptrLexer.THEN_UPPER)
                     {
                         // Hack: use the next rule as the lookahead key
                         ruleName = "exprSingle";

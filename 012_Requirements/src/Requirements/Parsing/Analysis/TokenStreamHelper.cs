@@ -8,7 +8,7 @@ namespace Requirements.Parsing.Analysis
     /// </summary>
     public static class TokenStreamHelper
     {
-        private const int kWhitespaceTokenType = 300;
+        private const int kWhitespaceTokenType = ptrLexer.WS;
 
         public static IToken GetPreviousNonWSToken(CommonTokenStream tokens, int tokenIndex)
         {

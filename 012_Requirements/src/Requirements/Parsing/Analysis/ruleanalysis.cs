@@ -80,7 +80,7 @@ namespace Requirements.Parsing.Analysis
         }
 
         /******************************** private ********************************/
-        private const int kWhitespaceTokenType = 300;
+        private const int kWhitespaceTokenType = ptrLexer.WS;
 
         private readonly char[] kWordDelimeterChars = { ' ', '\r', '\n', '/', '(', ')', ':', '[', ']', '$' };
 
@@ -404,14 +404,14 @@ namespace Requirements.Parsing.Analysis
 				}
                 CommonToken token = (CommonToken)tokens.Get(i);
 				res = token.Text;
-				if (token.Type == 154 || token.Type == 18 || token.Type == 96)
+				if (token.Type == ptrLexer.IDENTIFIER || token.Type == ptrLexer.IF_UPPER || token.Type == ptrLexer.IF_LOWER)
 				{
 					if (String.Equals("if", res, StringComparison.OrdinalIgnoreCase))
 					{
                         CommonToken t = (CommonToken)TokenStreamHelper.GetNextNonWSToken(tokens, i);
-						// An "if" at the end of the text, or one followed by a type-97 token when
+						// An "if" at the end of the text, or one followed by an LPAREN token when
 						// "else" appears anywhere in the text, keeps its original case.
-						if (t == null || (t.Type == 97 && ptr.IndexOf("else", StringComparison.OrdinalIgnoreCase) != -1))
+						if (t == null || (t.Type == ptrLexer.LPAREN && ptr.IndexOf("else", StringComparison.OrdinalIgnoreCase) != -1))
 						{
 							continue;
 						}
@@ -419,12 +419,12 @@ namespace Requirements.Parsing.Analysis
 						continue;
 					}
 				}
-				if (token.Type == 154 || token.Type == 20 || token.Type == 99)
+				if (token.Type == ptrLexer.IDENTIFIER || token.Type == ptrLexer.THEN_UPPER || token.Type == ptrLexer.THEN_LOWER)
 				{
 					if (String.Equals("then", res, StringComparison.OrdinalIgnoreCase))
 					{
                         CommonToken t = (CommonToken)TokenStreamHelper.GetPreviousNonWSToken(tokens, i);
-						if (t == null || t.Type == 98)
+						if (t == null || t.Type == ptrLexer.RPAREN)
 						{
 							continue;
 						}
@@ -432,7 +432,7 @@ namespace Requirements.Parsing.Analysis
 						continue;
 					}
 				}
-				if (token.Type == 154 || token.Type == 21 || token.Type == 100)
+				if (token.Type == ptrLexer.IDENTIFIER || token.Type == ptrLexer.ELSE_UPPER || token.Type == ptrLexer.ELSE_LOWER)
 				{
 					if (String.Equals("else", res, StringComparison.OrdinalIgnoreCase))
 					{
@@ -455,7 +455,7 @@ namespace Requirements.Parsing.Analysis
 						continue;
 					}
 				}
-				if (token.Type == 154)
+				if (token.Type == ptrLexer.IDENTIFIER)
 				{
 					if (String.Equals("elseif", res, StringComparison.OrdinalIgnoreCase))
 					{
@@ -576,13 +576,13 @@ namespace Requirements.Parsing.Analysis
         }
         
         /// <summary>
-        /// A keyword is treated as a step name when it directly follows a token of type 136, 137 or
-        /// 146, ignoring whitespace. A token at the start of the text counts as not a step.
+        /// A keyword is treated as a step name when it directly follows a SLASHSLASH, SLASH or
+        /// DOUBLE_COLON token, ignoring whitespace. A token at the start of the text counts as not a step.
         /// </summary>
         private bool TokenIsNotAStep(CommonTokenStream tokenStream, int tokenIndex)
         {
             CommonToken t = (CommonToken)TokenStreamHelper.GetPreviousNonWSToken(tokenStream, tokenIndex);
-            if (t == null || (t.Type != 137 && t.Type != 136 && t.Type != 146))
+            if (t == null || (t.Type != ptrLexer.SLASH && t.Type != ptrLexer.SLASHSLASH && t.Type != ptrLexer.DOUBLE_COLON))
             {
                 return true;
             }
@@ -624,15 +624,15 @@ namespace Requirements.Parsing.Analysis
                 // followed on its own line.
                 switch (t.Type)
                 {
-                    case 14:
-                    case 17:
-                    case 18:
-                    case 19:
-                    case 21:
-                    case 22:
-                    case 23:
-	                case 28:
-	                case 29:
+                    case ptrLexer.ITERATE:
+                    case ptrLexer.ENDITERATE:
+                    case ptrLexer.IF_UPPER:
+                    case ptrLexer.ENDIF:
+                    case ptrLexer.ELSE_UPPER:
+                    case ptrLexer.ELSEIF:
+                    case ptrLexer.PRINT:
+	                case ptrLexer.PRINTMETADATA:
+	                case ptrLexer.PRINTFORMAT:
                         if (indentFlag)          // if indentFlag is true, then indentLevel was inappropriately incremented before this
                         {
                             indentFlag = false;
@@ -654,14 +654,15 @@ namespace Requirements.Parsing.Analysis
                         }
                         break;
                 }
-                // The second switch adjusts the nesting level. Openers (14, 18, 23, 28, 29) raise
-                // it and closers (17, 19, 21, 22) lower it. When the token starts a fresh line,
+                // The second switch adjusts the nesting level. Openers (ITERATE, IF_UPPER, PRINT,
+                // PRINTMETADATA, PRINTFORMAT) raise it and closers (ENDITERATE, ENDIF, ELSE_UPPER,
+                // ELSEIF) lower it. When the token starts a fresh line,
                 // the raise is deferred through increaseIndent so the opener itself is not
                 // indented.
                 switch (t.Type)
                 {
-                    case 14:
-                    case 18:
+                    case ptrLexer.ITERATE:
+                    case ptrLexer.IF_UPPER:
                         if (addReturn || precedingReturnCount(tokens, i) > 0)
                         {
                             increaseIndent = true;
@@ -677,8 +678,8 @@ namespace Requirements.Parsing.Analysis
                         }
                         break;
 
-                    case 21:
-                    case 22:
+                    case ptrLexer.ELSE_UPPER:
+                    case ptrLexer.ELSEIF:
                         // argumentListFlag means the level was already lowered when the newline
                         // before this closer was written, so it is not lowered twice.
                         if (!argumentListFlag)
@@ -689,8 +690,8 @@ namespace Requirements.Parsing.Analysis
                         argumentListFlag = false;
                         break;
                         
-                    case 17:
-	                case 19:
+                    case ptrLexer.ENDITERATE:
+	                case ptrLexer.ENDIF:
                         if (!argumentListFlag)
                         {
                            indentLevel--;
@@ -698,9 +699,9 @@ namespace Requirements.Parsing.Analysis
                         argumentListFlag = false;
                         break;
 
-                    case 23:
-                    case 28:
-                    case 29:
+                    case ptrLexer.PRINT:
+                    case ptrLexer.PRINTMETADATA:
+                    case ptrLexer.PRINTFORMAT:
                         if (addReturn)
                         {
                             increaseIndent = true;
@@ -764,7 +765,7 @@ namespace Requirements.Parsing.Analysis
                         {
                             // When the next real token is a closer, the level drops before the
                             // newline is written, so the closer lines up with its opener.
-                            if (next.Type == 22 || next.Type == 21 || next.Type == 19 || next.Type == 17)
+                            if (next.Type == ptrLexer.ELSEIF || next.Type == ptrLexer.ELSE_UPPER || next.Type == ptrLexer.ENDIF || next.Type == ptrLexer.ENDITERATE)
                             {
                                 argumentListFlag = true;
                                 indentLevel--;
@@ -808,13 +809,13 @@ namespace Requirements.Parsing.Analysis
                 // After these token types, the next real token is pushed onto a new line.
                 switch (t.Type)
                 {
-                case 10:
-                case 11:
-                case 12:
-                case 17:
-                case 19:
-                case 20:
-                case 21:
+                case ptrLexer.INCLUDE:
+                case ptrLexer.CHECKBOX:
+                case ptrLexer.SELECT:
+                case ptrLexer.ENDITERATE:
+                case ptrLexer.ENDIF:
+                case ptrLexer.THEN_UPPER:
+                case ptrLexer.ELSE_UPPER:
                     addReturn = true;
                     break;
                 }
@@ -921,14 +922,14 @@ namespace Requirements.Parsing.Analysis
             int stopIndex = -1;
             if (tree.Token != null)
             {
-                // Type 117 marks EQ/NEQ and type 118 marks IEQ/NIEQ, going by the flag names. A
-                // non-literal operand gets wrapped for EQ/NEQ when some literal operand is empty,
-                // and for IEQ/NIEQ when some literal operand is non-empty.
-                if (tree.Token.Type == 117) 
+                // EQUAL sets foundEQorNEQ and NOTEQUAL sets foundIEQorNIEQ. A non-literal operand
+                // gets wrapped for EQUAL when some literal operand is empty, and for NOTEQUAL when
+                // some literal operand is non-empty.
+                if (tree.Token.Type == ptrLexer.EQUAL) 
                 {
                     foundEQorNEQ = true;
                 }
-                else if (tree.Token.Type == 118)
+                else if (tree.Token.Type == ptrLexer.NOTEQUAL)
                 {
                     foundIEQorNIEQ = true;
                 }
@@ -937,13 +938,13 @@ namespace Requirements.Parsing.Analysis
                 {
                     foreach (CommonTree child in tree.Children)
                     {
-                        if (child.Token.Type == 6)
+                        if (child.Token.Type == ptrLexer.VALUE_EXPR)
                         {
                             bool hasString = false;
                             if (child.ChildCount == 1)
                             {
                                 CommonTree firstChild = child.GetChild(0) as CommonTree;
-                                if (firstChild.Type == 24)
+                                if (firstChild.Type == ptrLexer.STRING)
                                 {
                                     string value = firstChild.Text;
                                     if (value.Length >= 2)
@@ -1009,12 +1010,12 @@ namespace Requirements.Parsing.Analysis
         private CommonToken FindStartToken(CommonTree tree, out bool abort)
         {
             abort = false;
-            // Types 5 and 6 and imaginary tokens (TokenIndex -1) carry no text span, so the search
-            // goes down into their children instead. The first real token ends the search. A
-            // type-248 token ends it with no result, which leaves the operand unwrapped.
-            if (tree.Type != 5 && tree.Type != 6 && tree.Token.TokenIndex != -1)
+            // XPATH_EXPR, VALUE_EXPR and imaginary tokens (TokenIndex -1) carry no text span, so the
+            // search goes down into their children instead. The first real token ends the search.
+            // A STRING_FUNC token ends it with no result, which leaves the operand unwrapped.
+            if (tree.Type != ptrLexer.XPATH_EXPR && tree.Type != ptrLexer.VALUE_EXPR && tree.Token.TokenIndex != -1)
             {
-                if (tree.Token.Type == 248)
+                if (tree.Token.Type == ptrLexer.STRING_FUNC)
                 {
                     abort = true;
                     return null;
@@ -1039,7 +1040,7 @@ namespace Requirements.Parsing.Analysis
 
         private CommonToken FindStopToken(CommonTree tree)
         {
-            if (tree.Type != 5 && tree.Type != 6 && tree.Token.TokenIndex != -1)
+            if (tree.Type != ptrLexer.XPATH_EXPR && tree.Type != ptrLexer.VALUE_EXPR && tree.Token.TokenIndex != -1)
             {
                 return (CommonToken)tree.Token;
             }
