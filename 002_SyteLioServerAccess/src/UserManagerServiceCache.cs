@@ -61,7 +61,7 @@ namespace SyteLio.ServerAccess
             }
             catch (Exception ne) { }
             UserAccount ret = null;
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             // Accounts looked up by login are cached per service object and then per login. An
             // entry, once added, is never expired or refreshed in this class, and null results are
@@ -102,7 +102,7 @@ namespace SyteLio.ServerAccess
                 }
             }
             // The elapsed time is logged for cache hits as well as remote calls.
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.getUserAccountFor: "+span.TotalMilliseconds+"ms");
             return ret;
@@ -116,7 +116,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.resetPassword " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
             try
             {
                 userManagerSet_.resetPassword( oid, pwd );
@@ -126,7 +126,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentException(e);
                 TopMostOkMessageBox.Show("Warning", "Could not save data to the server.  Please try again.", true);
             }
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.resetPassword: "+span.TotalMilliseconds+"ms");
 		}
@@ -138,7 +138,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.changePassword " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
             bool success = false;
             try
             {
@@ -151,7 +151,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentException(e);
                 TopMostOkMessageBox.Show("Warning", "Could not save data to the server.  Please try again.", true);
             }
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.changePassword " + (success? "succeeded" : "failed") + ": " + span.TotalMilliseconds + "ms");
             return success;
@@ -164,7 +164,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.saveUserAccount " + ObjectIdTools.toString(oid) + " " + ObjectIdTools.toString(ua.objectId));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             // The account list for the owning object is marked outdated before the save, so the
             // next listAccounts call fetches from the server even if the save fails.
@@ -184,7 +184,7 @@ namespace SyteLio.ServerAccess
             outdateGetUserAccountCache(ObjectIdTools.toString(ret));
 
             ObjectId res = ret;
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.saveUserAccount: "+span.TotalMilliseconds+"ms");
             return res;
@@ -197,7 +197,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.deleteUserAccount " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             // Deleting clears the whole account list cache rather than a single key, because only
             // the account id is known and not the list that holds it.
@@ -212,7 +212,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentException(e);
                 TopMostOkMessageBox.Show("Warning", "Could not delete data from the server.  Please try again.", true);
 			}
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.deleteUserAccount: "+span.TotalMilliseconds+"ms");
 		}
@@ -224,7 +224,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.saveuserGroup " + ObjectIdTools.toString(oid) + " " + ObjectIdTools.toString(ug.objectId));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             outdateListGroupsCache( ObjectIdTools.toString( oid ) );
             
@@ -238,7 +238,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentException(e);
                 TopMostOkMessageBox.Show( "Warning", "Could not save data to the server.  Please try again.", true);
 			}
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.saveUserGroup: " + span.TotalMilliseconds + "ms");
             return res;
@@ -251,7 +251,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.deleteUserGroup " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             // The whole group list cache is cleared for the same reason: the list that holds the
             // deleted group cannot be found from its id alone.
@@ -266,7 +266,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentException(e);
                 TopMostOkMessageBox.Show("Warning", "Could not delete data from the server.  Please try again.", true);
 			}
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.deleteUserGroup: "+span.TotalMilliseconds+"ms");
         }
@@ -278,7 +278,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.listGroups " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             string key = ObjectIdTools.toString( oid );
             DateTime now_ = DateTime.Now;
@@ -297,7 +297,7 @@ namespace SyteLio.ServerAccess
                 updateListGroupsCache(oid);
             }
             ContentDescriptor[] ret = (ContentDescriptor[])listGroupsMap_[key];
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.listGroups: "+span.TotalMilliseconds+"ms");
             return ret;
@@ -346,7 +346,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.getUserAccount " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
 
             string key = ObjectIdTools.toString(oid);
             DateTime now_ = DateTime.Now;
@@ -364,7 +364,7 @@ namespace SyteLio.ServerAccess
                 updateGetUserAccountCache(oid);
             }
             UserAccount ret = (UserAccount)getUserAccountMap_[key];
-            DateTime now2 = (DateTime)DateTime.Now;
+            DateTime now2 = DateTime.Now;
             TimeSpan span = now2 - now;
             // The logged CacheHit value is the bypassCache flag itself, so "True" means the cache
             // was skipped.
@@ -410,7 +410,7 @@ namespace SyteLio.ServerAccess
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>UserManagerServiceCache.listAccounts " + ObjectIdTools.toString(oid));
             }
             catch (Exception ne) { }
-            DateTime now = (DateTime)DateTime.Now;
+            DateTime now = DateTime.Now;
             try
             {
 
@@ -428,7 +428,7 @@ namespace SyteLio.ServerAccess
                     updateListAccountsCache(oid);
                 }
                 AccountDescriptor[] ret = (AccountDescriptor[])listAccountsMap_[key];
-                DateTime now2 = (DateTime)DateTime.Now;
+                DateTime now2 = DateTime.Now;
                 TimeSpan span = now2 - now;
                 ErrorReporting.ErrorUtil.ReportSilentMsg(">>>>UserManagerServiceCache.listAccounts: "+span.TotalMilliseconds+"ms");
                 return ret;

@@ -1714,7 +1714,7 @@ namespace SyteLio.tools
 				doc.LoadXml(structuredCdaBodyAsXml);
 				XmlNamespaceManager ns =  new XmlNamespaceManager(doc.NameTable);
 				ns.AddNamespace("hl7", HL7_NAMESPACE);
-				XmlNode clinicalDoc = (XmlNode) doc.SelectSingleNode("hl7:ClinicalDocument", ns);
+				XmlNode clinicalDoc = doc.SelectSingleNode("hl7:ClinicalDocument", ns);
 
 				if (clinicalDoc != null) {
 						XmlNode bodyNode = doc.SelectSingleNode("hl7:ClinicalDocument/hl7:component/hl7:structuredBody", ns);
