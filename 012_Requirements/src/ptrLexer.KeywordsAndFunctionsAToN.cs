@@ -29,7 +29,7 @@ public partial class ptrLexer : Lexer {
 	        // for the same reason: once a sub-rule has failed, nothing more may be consumed.
 	        if (state.backtracking > 0) {state.failed = true; return; }
 	       NoViableAltException nvae =
-	           new NoViableAltException("", CHECKBOX, 0, input);
+	           new NoViableAltException("", 11, 0, input);
 	
 	       // Reached only outside backtracking, when the first character is neither a dot nor a
 	       // digit. No input has been consumed yet.
@@ -186,7 +186,7 @@ public partial class ptrLexer : Lexer {
 	        // This is silent failure during backtracking, as in mDECIMAL.
 	        if (state.backtracking > 0) {state.failed = true; return; }
 	       NoViableAltException nvae =
-	           new NoViableAltException("", SEMI_COLON_LIST, 0, input);
+	           new NoViableAltException("", 16, 0, input);
 	
 	       // Reached only outside backtracking, when the input starts with neither a dot nor a
 	       // digit.
@@ -223,7 +223,7 @@ public partial class ptrLexer : Lexer {
 	        		    if (cnt6 >= 1) goto loop6;
 	        		    if (state.backtracking > 0) {state.failed = true; return ;}
 	        	            EarlyExitException eee6 =
-	        		                new EarlyExitException(SELECT, input);
+	        		                new EarlyExitException(12, input);
 	        		        throw eee6;
 	        	    }
 	        	    cnt6++;
@@ -263,7 +263,7 @@ public partial class ptrLexer : Lexer {
 	        		    if (cnt7 >= 1) goto loop7;
 	        		    if (state.backtracking > 0) {state.failed = true; return ;}
 	        	            EarlyExitException eee7 =
-	        		                new EarlyExitException(PTRCOMMENT, input);
+	        		                new EarlyExitException(13, input);
 	        		        throw eee7;
 	        	    }
 	        	    cnt7++;
@@ -402,7 +402,7 @@ public partial class ptrLexer : Lexer {
 	    		    if (cnt12 >= 1) goto loop12;
 	    		    if (state.backtracking > 0) {state.failed = true; return ;}
 	    	            EarlyExitException eee12 =
-	    		                new EarlyExitException(IF_UPPER, input);
+	    		                new EarlyExitException(18, input);
 	    		        throw eee12;
 	    	    }
 	    	    cnt12++;
