@@ -25,11 +25,11 @@ namespace Requirements.PropertyAttributes
 		{
 			// GetProperty returns null for an unknown name, and p is used without a check.
 			PropertyInfo p = type.GetProperty(propertyName);
-			PropertyDisplayName[] stuff = (PropertyDisplayName[])p.GetCustomAttributes(typeof(PropertyDisplayName), false);
-			foreach (PropertyDisplayName stuffer in stuff)
+			PropertyDisplayName[] attributes = (PropertyDisplayName[])p.GetCustomAttributes(typeof(PropertyDisplayName), false);
+			foreach (PropertyDisplayName attribute in attributes)
 			{
 				// Only the first attribute is used; with none, the raw property name is returned.
-				return stuffer.DisplayName;
+				return attribute.DisplayName;
 			}
 			return propertyName;
 		}

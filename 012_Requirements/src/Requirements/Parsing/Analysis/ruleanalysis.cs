@@ -366,14 +366,14 @@ namespace Requirements.Parsing.Analysis
         {
             // The checks run on a lowercased copy with all whitespace removed, so "IF ( a ) THEN"
             // is seen as "if(a)then".
-            string demoralizedPTR = demoralizePTR(ptr);
-            if (demoralizedPTR.StartsWith("if"))
+            string normalizedPTR = normalizePTR(ptr);
+            if (normalizedPTR.StartsWith("if"))
             {
                 // ENDIF is added only when the text starts with "if" and is not an
                 // if(...)then...else form, and "endif" does not appear anywhere in it.
-                if (!demoralizedPTR.StartsWith("if(") || !demoralizedPTR.Contains(")then") || !demoralizedPTR.Contains("else"))
+                if (!normalizedPTR.StartsWith("if(") || !normalizedPTR.Contains(")then") || !normalizedPTR.Contains("else"))
                 {
-                    if (!demoralizedPTR.Contains("endif"))
+                    if (!normalizedPTR.Contains("endif"))
                     {
                         ptr += " ENDIF"; // Auto-add ENDIF to IF Statements if the user hasn't done so yet
                     }
@@ -567,7 +567,7 @@ namespace Requirements.Parsing.Analysis
 			string newString = builder.ToString();
 			// Any rewrite that changes more than case and whitespace is thrown away, and the input
 			// is returned unchanged.
-			if (demoralizePTR(newString) != demoralizePTR(ptr))
+			if (normalizePTR(newString) != normalizePTR(ptr))
 			{
 				return ptr;
 			}
@@ -829,7 +829,7 @@ namespace Requirements.Parsing.Analysis
             string newString = builder.ToString();
 			// As in FixCase, the formatted text must still match the input once whitespace and
 			// case are ignored.
-			if (demoralizePTR(newString) != demoralizePTR(ptr))
+			if (normalizePTR(newString) != normalizePTR(ptr))
 			{
 				// It's possible our function isn't bulletproof.
 				// In this case, just return the original string.
@@ -866,7 +866,7 @@ namespace Requirements.Parsing.Analysis
         /// This produces a comparison key with tabs, CR, LF and spaces removed and the text
         /// lowercased.
         /// </summary>
-        private string demoralizePTR(string ptr)
+        private string normalizePTR(string ptr)
         {
             // ToLower uses the current culture.
             return ptr.Replace("\t", "").Replace("\r", "").Replace("\n", "").Replace(" ", "").ToLower();
