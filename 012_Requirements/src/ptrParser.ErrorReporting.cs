@@ -46,8 +46,3 @@ public partial class ptrParser
         }
     }
 }
-
-// AutoCompletionList.cs imports this namespace; the lexer and parser live in the global namespace.
-namespace AntlrPtrParser
-{
-}

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using AntlrPtrParser;
 using Antlr.Runtime;
 using Antlr.Runtime.Tree;
 

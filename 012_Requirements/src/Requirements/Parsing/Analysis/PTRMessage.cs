@@ -17,8 +17,3 @@ namespace Requirements.Parsing.Analysis
         }
     }
 }
-
-// Imported by DynamicRequirementsDocument.cs and ScreenDefinition.cs; nothing is declared in it.
-namespace Requirements.Parsing.Analysis.Executables
-{
-}
