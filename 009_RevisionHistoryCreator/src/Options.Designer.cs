@@ -121,8 +121,7 @@ public partial class Options : System.Windows.Forms.Form
         //
         ListBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
         ListBox1.FormattingEnabled = true;
-        var _with1 = ListBox1.Items;
-        _with1.AddRange(new object[] {
+        ListBox1.Items.AddRange(new object[] {
             "Quick Setup",
             "Locations"
         });

@@ -721,9 +721,8 @@ namespace SchemaInterface
                     typeName = "/" + rootElementName;
                 else
                 {
-                    XmlNode temp = node2.Attributes["type"];
-                    childNode = temp;
-                    if (temp != null)
+                    childNode = node2.Attributes["type"];
+                    if (childNode != null)
                         typeName = childNode.Value;
                 }
 
