@@ -139,7 +139,7 @@ ptrWalker : TreeParser
     	    	        // A child token that can start an expr continues the loop. Anything else,
     	    	        // including Up, ends the zero-or-more list, so a PTR node with no children
     	    	        // yields an empty statement list.
-    	    	        if ( ((LA1_0 >= 5 && LA1_0 <= 6) || (LA1_0 >= INCLUDE && LA1_0 <= SELECT) || LA1_0 == ITERATE || LA1_0 == IF_UPPER || LA1_0 == PRINT || (LA1_0 >= PRINTMETADATA && LA1_0 <= PRINTFORMAT) || (LA1_0 >= PLUS && LA1_0 <= MINUS) || (LA1_0 >= EQUAL && LA1_0 <= GTE) || (LA1_0 >= DIV && LA1_0 <= STAR)) )
+    	    	        if ( ((LA1_0 >= XPATH_EXPR && LA1_0 <= VALUE_EXPR) || (LA1_0 >= INCLUDE && LA1_0 <= SELECT) || LA1_0 == ITERATE || LA1_0 == IF_UPPER || LA1_0 == PRINT || (LA1_0 >= PRINTMETADATA && LA1_0 <= PRINTFORMAT) || (LA1_0 >= PLUS && LA1_0 <= MINUS) || (LA1_0 >= EQUAL && LA1_0 <= GTE) || (LA1_0 >= DIV && LA1_0 <= STAR)) )
     	    	        {
     	    	            alt1 = 1;
     	    	        }
@@ -232,7 +232,7 @@ ptrWalker : TreeParser
     	    {
     	        alt2 = 1;
     	    }
-    	    else if ( ((LA2_0 >= 5 && LA2_0 <= 6) || (LA2_0 >= PLUS && LA2_0 <= MINUS) || (LA2_0 >= EQUAL && LA2_0 <= GTE) || (LA2_0 >= DIV && LA2_0 <= STAR)) )
+    	    else if ( ((LA2_0 >= XPATH_EXPR && LA2_0 <= VALUE_EXPR) || (LA2_0 >= PLUS && LA2_0 <= MINUS) || (LA2_0 >= EQUAL && LA2_0 <= GTE) || (LA2_0 >= DIV && LA2_0 <= STAR)) )
     	    {
     	        alt2 = 2;
     	    }
@@ -610,7 +610,7 @@ ptrWalker : TreeParser
     	            // An xpath straight after Down is the returnIterator form. A statement token
     	            // means a parenthesized body, and COMMA_DELIMITED or SEMI_COLON_LIST selects a
     	            // separated list.
-    	            if ( ((LA7_2 >= 5 && LA7_2 <= 6) || (LA7_2 >= PLUS && LA7_2 <= MINUS) || (LA7_2 >= EQUAL && LA7_2 <= GTE) || (LA7_2 >= DIV && LA7_2 <= STAR)) )
+    	            if ( ((LA7_2 >= XPATH_EXPR && LA7_2 <= VALUE_EXPR) || (LA7_2 >= PLUS && LA7_2 <= MINUS) || (LA7_2 >= EQUAL && LA7_2 <= GTE) || (LA7_2 >= DIV && LA7_2 <= STAR)) )
     	            {
     	                alt7 = 1;
     	            }

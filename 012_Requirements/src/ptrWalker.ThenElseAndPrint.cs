@@ -55,7 +55,7 @@
                                     // These are the tokens that can begin an expr. Any other token
                                     // ends the loop, and the UP that follows must then match, so a
                                     // child token outside this set makes the closing Match fail.
-                                    if ( ((LA2_0 >= 5 && LA2_0 <= 6) || (LA2_0 >= INCLUDE && LA2_0 <= SELECT) || LA2_0 == ITERATE || LA2_0 == 18 || LA2_0 == PRINT || (LA2_0 >= PRINTMETADATA && LA2_0 <= PRINTFORMAT) || (LA2_0 >= PLUS && LA2_0 <= MINUS) || (LA2_0 >= EQUAL && LA2_0 <= GTE) || (LA2_0 >= DIV && LA2_0 <= STAR)) )
+                                    if ( ((LA2_0 >= XPATH_EXPR && LA2_0 <= VALUE_EXPR) || (LA2_0 >= INCLUDE && LA2_0 <= SELECT) || LA2_0 == ITERATE || LA2_0 == IF_UPPER || LA2_0 == PRINT || (LA2_0 >= PRINTMETADATA && LA2_0 <= PRINTFORMAT) || (LA2_0 >= PLUS && LA2_0 <= MINUS) || (LA2_0 >= EQUAL && LA2_0 <= GTE) || (LA2_0 >= DIV && LA2_0 <= STAR)) )
                                     {
                                         alt2 = 1;
                                     }
@@ -142,7 +142,7 @@
                                     // Same start set as in thenExpr; it has to stay in step with
                                     // the alternatives of expr, or a valid child stops the loop
                                     // early.
-                                    if ( ((LA4_0 >= 5 && LA4_0 <= 6) || (LA4_0 >= INCLUDE && LA4_0 <= SELECT) || LA4_0 == ITERATE || LA4_0 == 18 || LA4_0 == PRINT || (LA4_0 >= PRINTMETADATA && LA4_0 <= PRINTFORMAT) || (LA4_0 >= PLUS && LA4_0 <= MINUS) || (LA4_0 >= EQUAL && LA4_0 <= GTE) || (LA4_0 >= DIV && LA4_0 <= STAR)) )
+                                    if ( ((LA4_0 >= XPATH_EXPR && LA4_0 <= VALUE_EXPR) || (LA4_0 >= INCLUDE && LA4_0 <= SELECT) || LA4_0 == ITERATE || LA4_0 == IF_UPPER || LA4_0 == PRINT || (LA4_0 >= PRINTMETADATA && LA4_0 <= PRINTFORMAT) || (LA4_0 >= PLUS && LA4_0 <= MINUS) || (LA4_0 >= EQUAL && LA4_0 <= GTE) || (LA4_0 >= DIV && LA4_0 <= STAR)) )
                                     {
                                         alt4 = 1;
                                     }
@@ -273,7 +273,7 @@
                                     // printTarget, one for printXpath and one for printConst;
                                     // changing either set there means changing it here and in
                                     // printFormatExpr too.
-                                    if ( ((LA6_0 >= 5 && LA6_0 <= 6) || (LA6_0 >= STRING && LA6_0 <= DOCSEQUENCETOTAL) || LA6_0 == COMMA || (LA6_0 >= PLUS && LA6_0 <= MINUS) || (LA6_0 >= EQUAL && LA6_0 <= GTE) || (LA6_0 >= DIV && LA6_0 <= STAR)) )
+                                    if ( ((LA6_0 >= XPATH_EXPR && LA6_0 <= VALUE_EXPR) || (LA6_0 >= STRING && LA6_0 <= DOCSEQUENCETOTAL) || LA6_0 == COMMA || (LA6_0 >= PLUS && LA6_0 <= MINUS) || (LA6_0 >= EQUAL && LA6_0 <= GTE) || (LA6_0 >= DIV && LA6_0 <= STAR)) )
                                     {
                                         alt6 = 1;
                                     }
@@ -344,7 +344,7 @@
                         int alt8 = 2;
                         int LA8_0 = input.LA(1);
 
-                        if ( ((LA8_0 >= 5 && LA8_0 <= 6) || (LA8_0 >= STRING && LA8_0 <= DOCSEQUENCETOTAL) || LA8_0 == COMMA || (LA8_0 >= PLUS && LA8_0 <= MINUS) || (LA8_0 >= EQUAL && LA8_0 <= GTE) || (LA8_0 >= DIV && LA8_0 <= STAR)) )
+                        if ( ((LA8_0 >= XPATH_EXPR && LA8_0 <= VALUE_EXPR) || (LA8_0 >= STRING && LA8_0 <= DOCSEQUENCETOTAL) || LA8_0 == COMMA || (LA8_0 >= PLUS && LA8_0 <= MINUS) || (LA8_0 >= EQUAL && LA8_0 <= GTE) || (LA8_0 >= DIV && LA8_0 <= STAR)) )
                         {
                             alt8 = 1;
                         }
@@ -407,7 +407,7 @@
 
                 // Tokens that begin an xpath select printXpath, and the literal-like tokens select
                 // printConst. The two sets must not overlap, because the first test wins.
-                if ( ((LA9_0 >= 5 && LA9_0 <= 6) || (LA9_0 >= PLUS && LA9_0 <= MINUS) || (LA9_0 >= EQUAL && LA9_0 <= GTE) || (LA9_0 >= DIV && LA9_0 <= STAR)) )
+                if ( ((LA9_0 >= XPATH_EXPR && LA9_0 <= VALUE_EXPR) || (LA9_0 >= PLUS && LA9_0 <= MINUS) || (LA9_0 >= EQUAL && LA9_0 <= GTE) || (LA9_0 >= DIV && LA9_0 <= STAR)) )
                 {
                     alt9 = 1;
                 }

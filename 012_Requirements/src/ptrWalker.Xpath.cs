@@ -33,16 +33,16 @@ public partial class ptrWalker:TreeParser {
             // ptrWalker.g:217:2: ( ^( XPATH_EXPR ( step )* ) | ^( VALUE_EXPR ( step )* ) | ^( PLUS l= xpath n= xpath ) | ^( MINUS l= xpath n= xpath ) | ^( DIV l= xpath n= xpath ) | ^( MOD l= xpath n= xpath ) | ^( STAR l= xpath n= xpath ) | ^( op= EQUAL l= xpath n= xpath ) | ^( op= NOTEQUAL l= xpath n= xpath ) | ^( op= GTHAN l= xpath n= xpath ) | ^( op= LTHAN l= xpath n= xpath ) | ^( op= LTE l= xpath n= xpath ) | ^( op= GTE l= xpath n= xpath ) )
             int alt5 = 13;
             // Only one token of lookahead is needed, because every alternative starts with a
-            // distinct root node type. Token types 5 and 6 are the XPATH_EXPR and VALUE_EXPR
-            // roots, matching the literals passed to Match in cases 1 and 2.
+            // distinct root node type, such as the XPATH_EXPR and VALUE_EXPR roots of cases 1
+            // and 2.
             switch ( input.LA(1) ) 
             {
-            case 5:
+            case XPATH_EXPR:
             	{
                 alt5 = 1;
                 }
                 break;
-            case 6:
+            case VALUE_EXPR:
             	{
                 alt5 = 2;
                 }
@@ -118,7 +118,7 @@ public partial class ptrWalker:TreeParser {
                 case 1 :
                     // ptrWalker.g:218:3: ^( XPATH_EXPR ( step )* )
                     {
-                    	Match(input,5,FOLLOW_XPATH_EXPR_in_xpath1021); if (state.failed) return retval;
+                    	Match(input,XPATH_EXPR,FOLLOW_XPATH_EXPR_in_xpath1021); if (state.failed) return retval;
                     	// A path node may have no children at all, and then it carries no DOWN/UP
                     	// markers. The DOWN check keeps a childless XPATH_EXPR from failing to
                     	// match.
@@ -175,7 +175,7 @@ public partial class ptrWalker:TreeParser {
                 case 2 :
                     // ptrWalker.g:220:3: ^( VALUE_EXPR ( step )* )
                     {
-                    	Match(input,6,FOLLOW_VALUE_EXPR_in_xpath1046); if (state.failed) return retval;
+                    	Match(input,VALUE_EXPR,FOLLOW_VALUE_EXPR_in_xpath1046); if (state.failed) return retval;
                     	// Same child handling as case 1. The only difference is the root token, 6
                     	// instead of 5, so both shapes render through the same "xpath" template.
                     	if ( input.LA(1) == TokenTypes.Down ) 
