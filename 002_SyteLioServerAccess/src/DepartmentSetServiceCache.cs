@@ -57,11 +57,11 @@ namespace SyteLio.ServerAccess
 			catch (Exception)
 			{}
 			DateTime tstart = DateTime.Now;
-			Department d2 = null;
+			Department department = null;
 			try
 			{
 				// Errors are reported and shown as a warning, and null is returned.
-				d2 = this.departmentService_.getDepartment(oid);
+				department = this.departmentService_.getDepartment(oid);
 			}
 			catch (Exception e)
 			{
@@ -71,7 +71,7 @@ namespace SyteLio.ServerAccess
 			DateTime tend = DateTime.Now;
 			TimeSpan t = tend-tstart;
 			ErrorUtil.ReportSilentMsg(">>>>DepartmentSetServiceCache.getDepartment: "+t.TotalMilliseconds+"ms");
-			return(d2);
+			return(department);
 		}
 
 		/// <summary>

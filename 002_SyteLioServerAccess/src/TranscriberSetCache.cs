@@ -336,11 +336,11 @@ namespace SyteLio.ServerAccess
 				foreach (string fileSetOid in listContentTime_.Keys)
 				{
 					//for each content descriptors, look at the contentdescriptor if it has the key
-					ContentDescriptor[] tmp = (ContentDescriptor[])listContentMap_[fileSetOid];
+					ContentDescriptor[] descriptors = (ContentDescriptor[])listContentMap_[fileSetOid];
 					// A null entry comes from a failed fetch and is skipped.
-					if (tmp != null)
+					if (descriptors != null)
 					{
-						foreach (ContentDescriptor cd in tmp)
+						foreach (ContentDescriptor cd in descriptors)
 						{
 							// A key can name a listed member instead of a set, so each cached
 							// listing is searched for it.

@@ -1800,18 +1800,18 @@ namespace SyteLio.tools
 			  if (code != null) { // if none ... well invalid template but we are robust enough
 				 XmlNodeList subsections = section.SelectNodes("hl7:component/hl7:section", contentNSM);
 				 if (subsections != null) { // if none -> just move on (nothing left to do)
-					CodedValue temp1 = getCode((XmlElement) code);
+					CodedValue sectionCode = getCode((XmlElement) code);
 					// Throws if the section's code is not a single allowable section, which aborts
 					// the remaining sections.
-					cvs = getAllowableSubSections(temp1);
-					titles = getAllowableSubSectionTitles(temp1, cvs);
+					cvs = getAllowableSubSections(sectionCode);
+					titles = getAllowableSubSectionTitles(sectionCode, cvs);
 					ht.Clear();
 					  for (int i = 0; i < cvs.Length; i++) {
 					  // Same uniqueness rule for subsection titles within one parent section.
 					  ht.Add(titles[i], cvs[i]);
 					}
 
-					updateSections(subsections, ht, temp1);	    
+					updateSections(subsections, ht, sectionCode);	    
 				 }
 			  }
 		   }
