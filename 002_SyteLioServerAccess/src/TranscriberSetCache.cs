@@ -196,10 +196,6 @@ namespace SyteLio.ServerAccess
 				{
 					profileHash.Remove(oid);
 				}
-				if (result != null)
-				{
-					profileHash.Remove(result);
-				}
 			}
 			catch (System.Exception e)
 			{

@@ -28,25 +28,17 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             this.Win32ThreadId = AppDomain.GetCurrentThreadId().ToString();
         }
 
-        // An empty or null category gives an entry with no categories.
-        public LogEntry(object message, string category, int priority, int eventId, TraceEventType severity, string title, IDictionary<string, object> properties)
+        // The entry keeps the caller's collection of categories; an empty one gives no categories.
+        public LogEntry(object message, ICollection<string> categories, int priority, int eventId, TraceEventType severity, string title, IDictionary<string, object> properties)
             : this()
         {
             this.Message = message == null ? null : message.ToString();
-            if (!string.IsNullOrEmpty(category))
-                this.Categories.Add(category);
+            this.Categories = categories;
             this.Priority = priority;
             this.EventId = eventId;
             this.Severity = severity;
             this.Title = title;
             this.ExtendedProperties = properties;
-        }
-
-        // The entry keeps the caller's collection of categories; an empty one gives no categories.
-        public LogEntry(object message, ICollection<string> categories, int priority, int eventId, TraceEventType severity, string title, IDictionary<string, object> properties)
-            : this(message, (string)null, priority, eventId, severity, title, properties)
-        {
-            this.Categories = categories;
         }
 
         public string Message { get; set; }

@@ -15,7 +15,7 @@ namespace Microsoft.Office.Interop.Excel
 	public enum XlSaveAsAccessMode { xlNoChange }
 	public enum XlSaveConflictResolution { xlLocalSessionChanges, xlUserResolution }
 	public enum XlPageOrientation { xlPortrait, xlLandscape }
-	public enum XlFileFormat { xlAddIn, xlWorkbookNormal }
+	public enum XlFileFormat { xlWorkbookNormal }
 	public enum XlLineStyle { xlContinuous }
 	public enum XlVAlign { xlVAlignTop }
 	public enum XlHAlign { xlHAlignCenter }
