@@ -121,6 +121,22 @@ namespace Tests
             Assert.Equal("10210-3 name", Load(document.content).SelectSingleNode("//*[local-name()='section']/*[local-name()='code'][@code='10210-3']/@displayName").Value);
             Assert.Null(new HL7CdaV2(Load("<ClinicalDocument xmlns='urn:hl7-org:v3'><id root='1.2.3'/></ClinicalDocument>")).DocumentId.extension);
             Assert.Throws<Exception>(() => tools.ReplaceSectionContent(Code("0000-0"), "x"));
+
+            // A title, code or name set again replaces the earlier one, in both CDA forms.
+            HL7CdaV2B2 b2 = new HL7CdaV2B2();
+            EntityNamePart given = new EntityNamePart { partType = EntityNameTools.GIV, text = "Ann", qualifier = new[] { "BR", "CL" } };
+            Patient patient = new Patient { name = new EntityName { entityNamePart = new[] { given } } };
+            cda.Title = "A"; cda.Title = "B"; b2.Title = "A"; b2.Title = "B";
+            cda.Worktype = Code("11488-4"); b2.Worktype = Code("11488-4");
+            cda.Worktype = b2.Worktype = CodedValueTools.Construct("34117-2", null, null);
+            cda.Patient = b2.Patient = patient;
+            foreach (CodedValue worktype in new[] { cda.Worktype, b2.Worktype }) {
+                Assert.Null(worktype.codeSystem);
+                Assert.Null(worktype.displayName);
+            }
+            Assert.Equal(new[] { "B", "B" }, new[] { cda.Title, b2.Title });
+            Assert.Equal(new[] { "BR", "CL" }, cda.Patient.name.entityNamePart[0].qualifier);
+            Assert.Equal(new[] { "BR", "CL" }, b2.Patient.name.entityNamePart[0].qualifier);
         }
 
         [Fact]

@@ -101,13 +101,12 @@ namespace SyteLio {
                     node = dom_.CreateElement(string.Empty, "title", HL7NS);
                     parent.AppendChild(node);
                 }
-                // Null removes the title. Otherwise the text is appended, so setting a title that
-                // already exists adds to its current text instead of replacing it.
+                // Null removes the title. Otherwise the text replaces the title's current text.
                 if (value == null) {
                     node.ParentNode.RemoveChild(node);
                     return;
                 }
-                appendString((XmlElement)node, value);
+                node.InnerText = value;
             }
         }
         public Time EffectiveTime {
@@ -767,7 +766,7 @@ namespace SyteLio {
         }
 
         /// <summary>
-        /// Only non-null parts become attributes, so a null field keeps any value the element
+        /// Only non-null parts become attributes, and a null field removes the value the element
         /// already had.
         /// </summary>
         private void setCodedValue(XmlElement elt, CodedValue cv) {
@@ -777,15 +776,24 @@ namespace SyteLio {
                 att.Value = cv.code;
                 elt.Attributes.Append(att);
             }
+            else {
+                elt.RemoveAttribute("code");
+            }
             if ((s = cv.codeSystem) != (string)null) {
                 XmlAttribute att = dom_.CreateAttribute("codeSystem");
                 att.Value = s;
                 elt.Attributes.Append(att);
             }
+            else {
+                elt.RemoveAttribute("codeSystem");
+            }
             if ((s = cv.displayName) != (string)null) {
                 XmlAttribute att = dom_.CreateAttribute("displayName");
                 att.Value = s;
                 elt.Attributes.Append(att);
+            }
+            else {
+                elt.RemoveAttribute("displayName");
             }
         }
 
@@ -935,11 +943,11 @@ namespace SyteLio {
                     }
                     if (part.qualifier != null) {
                         string s = "";
-                        // Qualifiers are joined with no separator and the result is trimmed. For
-                        // example {"BR"," CL"} becomes "BR CL", while {"A","B"} becomes "AB". A
-                        // result that is empty after trimming adds no attribute.
+                        // Qualifiers are joined with spaces and the result is trimmed. For example
+                        // {"BR","CL"} becomes "BR CL". A result that is empty after trimming adds
+                        // no attribute.
                         foreach (string qual in part.qualifier) {
-                            s += qual;
+                            s += qual + " ";
                         }
                         s = s.Trim();
                         if (s.Length > 0) {

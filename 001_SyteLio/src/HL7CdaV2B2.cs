@@ -140,12 +140,11 @@ namespace SyteLio
 					n = dom_.CreateElement(string.Empty, "title", HL7NS);
 					e.AppendChild(n);
 				}
-				// appendString adds a new text node and does not replace existing ones. For
-				// example, setting "A" and then "B" on the same title reads back as "AB".
+				// The new text replaces the old, so setting "A" and then "B" reads back as "B".
 				if (value == null) {
 					n.ParentNode.RemoveChild(n);
 				} else {
-					appendString((XmlElement)n, value);
+					n.InnerText = value;
 				}
 			}
 		}	
@@ -762,8 +761,8 @@ namespace SyteLio
 		}
 
 		/// <summary>
-		/// Only non-null fields become attributes. An attribute already on the element is kept when
-		/// the matching field is null, so reused elements can keep older values.
+		/// Only non-null fields become attributes. A null field removes the attribute, so a reused
+		/// element keeps no older value.
 		/// </summary>
 		private void setCodedValue(XmlElement elt, CodedValue cv) {
 			string c = cv.code;
@@ -771,18 +770,24 @@ namespace SyteLio
 				XmlAttribute code = dom_.CreateAttribute("code");
 				code.Value = cv.code;
 				elt.Attributes.Append(code);
+			} else {
+				elt.RemoveAttribute("code");
 			}
 			string cs = cv.codeSystem;
 			if (cs != null) {
 				XmlAttribute codeSystem = dom_.CreateAttribute("codeSystem");
 				codeSystem.Value = cs;
 				elt.Attributes.Append(codeSystem);
+			} else {
+				elt.RemoveAttribute("codeSystem");
 			}
 			string dn = cv.displayName;
 			if (dn != null) {
 				XmlAttribute displayName = dom_.CreateAttribute("displayName");
 				displayName.Value = dn;
 				elt.Attributes.Append(displayName);
+			} else {
+				elt.RemoveAttribute("displayName");
 			}
 		}
 
@@ -902,11 +907,11 @@ namespace SyteLio
 					}
 					string[] qs = part.qualifier;
 					if (qs != null) {
-						// The qualifier strings are joined with no separator and then trimmed. An
-						// all-blank list produces no attribute.
+						// The qualifier strings are joined with spaces, as getEntityName splits
+						// them, and then trimmed. An all-blank list produces no attribute.
 						string qualifierValue = "";
 						foreach (string q in qs) {
-							qualifierValue += q;
+							qualifierValue += q + " ";
 						}
 						// Trimming means qualifiers that add up to only spaces produce no
 						// attribute.
