@@ -112,6 +112,12 @@ namespace Tests
             Assert.Null(form.Notes[1].EffectiveDate);
             Assert.Equal("descendant::Borrower", form.IteratorRules.Single().PTR);
             Assert.Equal(2, form.xTemplate.SelectNodes("//Field").Count);
+            // Overflow fields set through a fresh reader each go to the one overflow element.
+            var grid = new DocumentStaticIO().getDataGridIO();
+            grid.addRecord();
+            grid.getOverflowIO.behavior = "Continue";
+            grid.getOverflowIO.page = "2";
+            Assert.Equal(new[] { "Continue", "2" }, new[] { grid.getOverflowIO.behavior, grid.getOverflowIO.page });
         }
 
         [Fact]

@@ -145,8 +145,8 @@ namespace Requirements.IO
 
         /// <summary>
         /// Wraps a single overflow element. Getters return null when no overflow element exists,
-        /// which keeps that case apart from an empty value "". Setters create the element on their
-        /// first write.
+        /// which keeps that case apart from an empty value "". Setters write to the element read,
+        /// or create it when there is none.
         /// </summary>
         public class OverFlowDataItemsIO : IOverflow
         {
@@ -167,7 +167,7 @@ namespace Requirements.IO
                 }
                 set
                 {
-                    if (mIO.newNode == null)
+                    if (mIO.currentNode == null)
                         mIO.addRecord();
                     mIO.setChildText("behavior", value);
                 }
@@ -183,7 +183,7 @@ namespace Requirements.IO
                 }
                 set
                 {
-                    if (mIO.newNode == null)
+                    if (mIO.currentNode == null)
                         mIO.addRecord();
                     mIO.setChildText("forwardingMessage", value);
                 }
@@ -198,7 +198,7 @@ namespace Requirements.IO
                 }
                 set
                 {
-                    if (mIO.newNode == null)
+                    if (mIO.currentNode == null)
                         mIO.addRecord();
                     mIO.setChildText("page", value);
                 }
@@ -214,7 +214,7 @@ namespace Requirements.IO
                 }
                 set
                 {
-                    if (mIO.newNode == null)
+                    if (mIO.currentNode == null)
                         mIO.addRecord();
                     mIO.setChildText("title", value);
                 }
@@ -230,7 +230,7 @@ namespace Requirements.IO
                 }
                 set
                 {
-                    if (mIO.newNode == null)
+                    if (mIO.currentNode == null)
                         mIO.addRecord();
                     mIO.setChildText("target", value);
                 }
