@@ -87,17 +87,16 @@
                     int index4_4 = input.Index;
                     input.Rewind();
                     s = -1;
-                    // This is the include-versus-select choice: when synpred1 parses, the rule is
-                    // INCLUDE, and otherwise it is SELECT, so this state always returns a token
-                    // type.
+                    // When synpred1 parses, the prediction moves to state 10, and otherwise to state
+                    // 12, so this state always returns a state.
                     if ((synpred1_ptr()))
                     {
-                        s = INCLUDE;
+                        s = 10;
                     }
 
                     else
                     {
-                        s = SELECT;
+                        s = 12;
                     }
 
 
@@ -124,7 +123,7 @@
                     }
                     else if ((LA4_37 == 40) && (synpred1_ptr()))
                     {
-                        s = INCLUDE;
+                        s = 10;
                     }
 
 
