@@ -145,6 +145,18 @@ namespace Tests
 
                 File.WriteAllText(Path.Combine(dir, "f.txt"), "");
                 File.WriteAllText(Path.Combine(dir, "g.xml"), "");
+                // A folder that can't be created, under a file, is reported in a message.
+                bool shown = false;
+                var closer = new System.Windows.Forms.Timer { Interval = 200 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                        if (open != form) { shown = true; open.Close(); }
+                };
+                closer.Start();
+                path._Path = Path.Combine(dir, "f.txt", "sub", "out.txt");
+                closer.Stop();
+                Assert.True(shown);
                 list._FileFilter = "*.txt";
                 list.filesAdd(new[] { dir });
                 Assert.Equal(new[] { Path.Combine(dir, "f.txt") }, list.files);

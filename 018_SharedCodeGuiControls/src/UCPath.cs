@@ -776,20 +776,26 @@ namespace SharedCodeGuiControls
                                 if( this.mAutoCompleteDirPath != dirPath )
                                 {
                                     this.mAutoCompleteDirPath = dirPath;
+                                    // A directory that can't be listed offers no names.
+                                    this.mAutoCompleteDirFiles = null;
 
                                     CArrayList< string > array = new CArrayList<string>();
 
-                                    // Directories are added before files, so when both match the
-                                    // prefix the first matching directory wins.
-                                    string[] names = Directory.GetDirectories( dirPath );
-                                    foreach( string name in names )
-                                    { array.Add( Path.GetFileName( name ) ); }
+                                    try
+                                    {
+                                        // Directories are added before files, so when both match
+                                        // the prefix the first matching directory wins.
+                                        string[] names = Directory.GetDirectories( dirPath );
+                                        foreach( string name in names )
+                                        { array.Add( Path.GetFileName( name ) ); }
 
-                                    names = Directory.GetFiles( dirPath );
-                                    foreach( string name in names )
-                                    { array.Add( Path.GetFileName( name ) ); }
+                                        names = Directory.GetFiles( dirPath );
+                                        foreach( string name in names )
+                                        { array.Add( Path.GetFileName( name ) ); }
 
-                                    this.mAutoCompleteDirFiles = array.getFixedArray();
+                                        this.mAutoCompleteDirFiles = array.getFixedArray();
+                                    }
+                                    catch( UnauthorizedAccessException ) { }
                                 }
 
                                 // The same typed text is never completed twice in a row, so the
@@ -872,8 +878,18 @@ namespace SharedCodeGuiControls
             }
 
             // Directory.CreateDirectory creates every missing level of the path, not just the last
-            // one.
-            Directory.CreateDirectory( dirPath );
+            // one. A directory that can't be created is reported, as a failed browse is.
+            try
+            {
+                Directory.CreateDirectory( dirPath );
+            }
+            catch( Exception e )
+            {
+                MessageBox.Show( this.ParentForm,
+                    "An error occurred: " + e.Message,
+                    System.IO.Path.GetFileNameWithoutExtension( Application.ExecutablePath ) );
+                return;
+            }
             this.updateLabelPathString();
 
             if( this._DirectoryCreated != null )
