@@ -804,10 +804,6 @@ namespace SyteLio {
             }
             return elt.InnerText;
         }
-        private void appendString(XmlElement elt, string s) {
-            XmlText text = dom_.CreateTextNode(s);
-            elt.AppendChild(text);
-        }
         private string getAttributeValue(string path) {
             XmlAttribute att = getAttribute(path);
             if (att == null) {

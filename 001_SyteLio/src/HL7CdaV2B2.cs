@@ -798,11 +798,6 @@ namespace SyteLio
 			}
 			return e.InnerText;
 		}
-
-		private void appendString(XmlElement elt, string s) {
-			XmlText t = dom_.CreateTextNode(s);
-			elt.AppendChild(t);
-		}
 		
 		private string getAttributeValue(string path) {
 			XmlAttribute a = getAttribute(path);
